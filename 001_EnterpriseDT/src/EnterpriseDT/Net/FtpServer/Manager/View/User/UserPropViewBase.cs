@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Manager.Base;
+
+namespace EnterpriseDT.Net.FtpServer.Manager.View.User 
+{
+	/// <summary>
+	/// Property view base bound to ConfigDataSet.UserRow rows of the configuration.
+	/// </summary>
+	public class UserPropViewBase : PropertyViewBase<ConfigDataSet.UserRow>
+    {
+        public UserPropViewBase()
+        {
+        }
+	}
+}

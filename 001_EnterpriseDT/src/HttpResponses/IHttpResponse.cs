@@ -1,0 +1,28 @@
+using System.Net;
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using System.Management;
+using Microsoft.Win32;
+using System.Web;
+using DevExpress.XtraBars;
+
+namespace HttpResponses
+{
+     /// <summary>
+     /// Read-only view of a finished HTTP response. Close releases it, so finish reading the body
+     /// stream before calling Close.
+     /// </summary>
+     interface IHttpResponse
+	{
+		HttpStatusCode GetStatusCode();
+		string GetStatusDescription();
+		CookieCollection Cookies { get; }
+		DateTime GetLastModified();
+		long GetContentLength();
+        Stream GetBodyStream();
+
+        void Close();
+	}
+}

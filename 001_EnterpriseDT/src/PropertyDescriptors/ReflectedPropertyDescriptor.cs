@@ -1,0 +1,90 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+
+namespace PropertyDescriptors
+{
+    /// <summary>
+    /// Property-grid descriptor for one property of a settings object; display text and visibility
+    /// come from the PropertyItem, values and type from the reflected property.
+    /// </summary>
+    internal class ReflectedPropertyDescriptor : PropertyDescriptor
+    {
+        private kTIJnG5eatQ09ZaoEwo.PropertyItem PropertyComponent;
+        private PropertyInfo prop;
+        private object component;
+        override public bool IsBrowsable
+        {
+            get
+            {
+                // Hidden whenever either the property or its whole category is marked invisible.
+                return PropertyComponent.Category.Visible && PropertyComponent.Visible;
+            }
+        }
+        override public string DisplayName { get { return PropertyComponent.GetName(); } }
+        override public string Category { get { return PropertyComponent.Category.GetName(); } }
+        override public string Description { get { return PropertyComponent.Description; } }
+        public override bool CanResetValue(object c)
+        {
+            DefaultValueAttribute db = (DefaultValueAttribute)GetAttribute(prop, typeof(DefaultValueAttribute));
+            return !ReferenceEquals(db, null);
+        }
+        override public Type ComponentType
+        {
+            get
+            {
+                return component.GetType();
+            }
+        }
+        public override object GetValue(object c)
+        {
+            // Reads from the stored component, not the argument the grid passes in.
+            return prop.GetValue(component, new object[] { });
+        }
+        public override bool IsReadOnly
+        {
+            get
+            {
+                ReadOnlyAttribute ae = (ReadOnlyAttribute)GetAttribute(prop, typeof(ReadOnlyAttribute));
+                // A property without a setter is read-only even when no ReadOnlyAttribute says so.
+                return !prop.CanWrite || (!ReferenceEquals(ae, null) && ae.IsReadOnly);
+            }
+        }
+        public override Type PropertyType
+        {
+            get
+            {
+                return prop.PropertyType;
+            }
+        }
+        public override void ResetValue(object c)
+        {
+            DefaultValueAttribute db = (DefaultValueAttribute)GetAttribute(prop, typeof(DefaultValueAttribute));
+            if (!ReferenceEquals(db, null))
+            {
+                // Nothing happens when no DefaultValueAttribute is present, matching
+                // CanResetValue.
+                prop.SetValue(c, db.Value, new object[] { });
+            }
+        }
+        public override void SetValue(object c, object v)
+        {
+            prop.SetValue(c, v, new object[] { });
+        }
+        public override bool ShouldSerializeValue(object c)
+        {
+            // Always false, so the grid never shows a value as changed from its default in bold.
+            return false;
+        }
+        private object GetAttribute(PropertyInfo a, Type p)
+        {
+            object[] b = a.GetCustomAttributes(p, true);
+            if (!ReferenceEquals(b, null) && (b.Length > 0))
+            {
+                // Only the first matching attribute counts, inherited ones included.
+                return b[0];
+            }
+            return null;
+        }
+    }
+}

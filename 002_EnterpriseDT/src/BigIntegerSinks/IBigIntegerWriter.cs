@@ -1,0 +1,10 @@
+using EnterpriseDT.Util;
+namespace BigIntegerSinks;
+
+/// <summary>
+/// Sink that accepts BigInteger values one at a time.
+/// </summary>
+internal interface IBigIntegerWriter
+{
+	void Write(BigInteger value);
+}
