@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Management;
 using Microsoft.Win32;
 using System.Web;
-using DevExpress.XtraBars;
 
 namespace DataSinks
 {

@@ -1,12 +1,6 @@
 using System.Net;
 using System;
 using System.IO;
-using System.Windows.Forms;
-using System.Data.SqlClient;
-using System.Management;
-using Microsoft.Win32;
-using System.Web;
-using DevExpress.XtraBars;
 
 namespace HttpResponses
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Management;
 using Microsoft.Win32;
-using DevExpress.XtraBars;
 
 namespace ZipFormat
 {

@@ -1,6 +1,5 @@
 using System.Data;
 
-using EnterpriseDT.Net.Ftp.Util;
 
 using EnterpriseDT.Net.FtpServer.Manager.View.Trigger;
 using EnterpriseDT.Util;
