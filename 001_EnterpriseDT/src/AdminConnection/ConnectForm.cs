@@ -127,7 +127,7 @@ namespace AdminConnection
 			{
 				try
 				{
-					connection.Password = PasswordCipher.PasswordCipher.Decode(connection.Password);
+					connection.Password = PasswordCipher.PasswordCipher.Decrypt(connection.Password);
 				}
 				catch (System.Exception ex)
 				{
@@ -331,7 +331,7 @@ namespace AdminConnection
                         // Get the server's configuration
                         LoadServerConfiguration();
 
-                        if (SessionState.AppState.IsTestMode())
+                        if (SessionState.AppState.IsTestMode)
                         {
                             SessionState.AppState.ServerLink.SetTestMode(true);
                         }

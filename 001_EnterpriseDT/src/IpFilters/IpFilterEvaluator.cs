@@ -101,7 +101,7 @@ namespace IpFilters
         {
             // System rules always apply; all other rules apply only when the configured edition is
             // Standard or higher.
-            return rule.System || configDataSet.ConfigEdition >= EnterpriseServerConfigEdition.Standard;
+            return rule.System || configDataSet.ConfigEdition >= Edition.Standard;
         }
 
         /// <summary>

@@ -42,8 +42,7 @@ namespace ManagerStartup
 			{
 				CultureInfo cultureInfo = CultureInfo.CreateSpecificCulture("en-US");
 
-				Utility.DefaultThreadCurrentCulture.SetCulture(cultureInfo);
-				Utility.DefaultThreadCurrentCulture.SetUICulture(cultureInfo);
+				CultureOverride.CultureSetter.SetDefaultCulture(cultureInfo);
 
 				DeleteLogFiles();
 

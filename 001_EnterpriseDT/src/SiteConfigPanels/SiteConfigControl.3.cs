@@ -454,7 +454,7 @@ namespace SiteConfigPanels {
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining ) ]
         private void OnInterfaceSwitched(object sender, InterfaceSwitchedEventArgs e) {
-            bool showSFTPSCPRows = (int)e.Edition >= (int)Edition.Starter;
+            bool showSFTPSCPRows = (int)e.Edition >= (int)Edition.Standard;
             sftpInterfacesRow.Visible = sftpRow.Visible = showSFTPSCPRows;
 
             bool atLeastPro = (int)e.Edition >= (int)Edition.Professional;

@@ -280,7 +280,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 					}
 				}
 				
-				if (AppState.IsTestMode())
+				if (AppState.IsTestMode)
 				{
 					AppState.ServerLink.SetTestMode(false);
 				}
@@ -354,7 +354,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				{
 					// In test mode the overview always opens instead of the last saved view. A
 					// name that fails to resolve is ignored.
-					string viewName = (!AppState.IsTestMode()) ? Settings.Default.CurrentView : typeof(OverviewView).FullName;
+					string viewName = (!AppState.IsTestMode) ? Settings.Default.CurrentView : typeof(OverviewView).FullName;
 					if (viewName != null)
 						this.NavigateHistory(Type.GetType(viewName));
 				}

@@ -317,12 +317,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             if (siteRow.FTPSEnabled) supportedProtocols.Add("FTPS");
             // LicensedEditions is compared by its numeric order. FTP and FTPS are listed at every
             // edition; the others need Standard or Professional.
-            if (siteRow.SFTPEnabled && GetEdition() >= LicensedEditions.Standard) supportedProtocols.Add("SFTP");
-            if (siteRow.SCPEnabled && GetEdition() >= LicensedEditions.Professional) supportedProtocols.Add("SCP");
-            if (siteRow.SSHTerminalEnabled && GetEdition() >= LicensedEditions.Professional)
+            if (siteRow.SFTPEnabled && GetEdition() >= Edition.Standard) supportedProtocols.Add("SFTP");
+            if (siteRow.SCPEnabled && GetEdition() >= Edition.Professional) supportedProtocols.Add("SCP");
+            if (siteRow.SSHTerminalEnabled && GetEdition() >= Edition.Professional)
                 supportedProtocols.Add("SSH");
-            if (siteRow.HTTPEnabled && GetEdition() >= LicensedEditions.Professional) supportedProtocols.Add("HTTP");
-            if (siteRow.HTTPSEnabled && GetEdition() >= LicensedEditions.Professional) supportedProtocols.Add("HTTPS");
+            if (siteRow.HTTPEnabled && GetEdition() >= Edition.Professional) supportedProtocols.Add("HTTP");
+            if (siteRow.HTTPSEnabled && GetEdition() >= Edition.Professional) supportedProtocols.Add("HTTPS");
 
             string html = "<html>\n<body>\n<p>Please click '" + applyButton2.Text + "' to send your changes to the server.</p>" +
                           "<p>After that you may connect using any client application that supports any of the following protocols: " +
@@ -345,7 +345,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 height += 50;
             }
 
-            if (siteRow.SharingEnabled && GetEdition() >= LicensedEditions.Professional)
+            if (siteRow.SharingEnabled && GetEdition() >= Edition.Professional)
             {
                 html +=
                     "<p>File-sharing is enabled. You can try out this feature by installing the <a href='http://localhost/Share/Help/en/html/index.html'>CompleteBox</a> Windows file-sharing client.</p>\n";
@@ -439,7 +439,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                     overviewView.Build();
 
                     // Show the tester in test mode
-                    if (overviewView.IsBuilt && AppState.IsTestMode())
+                    if (overviewView.IsBuilt && AppState.IsTestMode)
                         ShowTesterForm(sender, e);
                     return;
                 }
@@ -648,7 +648,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             string statusFormat = "{0}@{1}:{2}";
 
-            if (edition >= LicensedEditions.Enterprise)
+            if (edition >= Edition.Enterprise)
                 statusFormat += " ({3})";
 
             IServerConnection cxn = AppState.ServerLink.Connection;

@@ -293,7 +293,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             shownHandler += new EventHandler( OnDisplayChanged );
 
             // The licensing menu only appears in test mode.
-            licensingMenuItem.Visible = AppState.IsTestMode();
+            licensingMenuItem.Visible = AppState.IsTestMode;
             editionMenuItem.Visible = false;
             // Must be captured before ApplyEdition, because UpdateTitle builds Text from
             // baseTitle. Capturing it afterwards would take in the server name and role prefix,
@@ -493,7 +493,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             // lower ones.
             bool isEnterprise = (int)edition >= (int)Edition.Enterprise;
             bool isStandard = (int)edition >= (int)Edition.Standard;
-            bool isSpecial  = (int)edition >= (int)Edition.Solo;
+            bool isSpecial  = (int)edition >= (int)Edition.Professional;
 
             if ( SelectedView != null )
             {

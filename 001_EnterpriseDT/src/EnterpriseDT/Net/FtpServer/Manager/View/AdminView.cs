@@ -162,7 +162,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
     /// <param name="e"></param>
     private void AdminView_InterfaceSwitched(object sender, InterfaceSwitchedEventArgs e) {
       // hide advanced settings link if not advanced edition
-      showAdvanced.Visible = (int)e.Edition >= (int)EnterpriseDT.Util.License.Edition.Advanced;
+      showAdvanced.Visible = (int)e.Edition >= (int)EnterpriseDT.Util.License.Edition.Professional;
 
       // hide or show help browser
       advancedPanel.Panel2Collapsed = !e.ShowHelpBrowser;

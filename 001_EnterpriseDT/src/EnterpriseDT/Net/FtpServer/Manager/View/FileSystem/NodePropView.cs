@@ -167,13 +167,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
         /// <param name="e"></param>
         private void NodePropView_InterfaceSwitched(object sender, InterfaceSwitchedEventArgs e) {
             // Show the simple permissions list only in lower editions; otherwise show the group and advanced permissions
-            rowPermStd.Visible = (e.Edition < Edition.Server);
+            rowPermStd.Visible = (e.Edition < Edition.Professional);
             // The group row and the detailed permissions popup are shown together from the Server
             // edition upward. Below that, only the three preset choices are offered.
-            rowPermPro.Visible = rowGroup.Visible = (e.Edition >= Edition.Server);
+            rowPermPro.Visible = rowGroup.Visible = (e.Edition >= Edition.Professional);
 
             // Toggle visibility of unix/win
-            ShowWindowsSettings( e.Edition >= Edition.Business );
+            ShowWindowsSettings( e.Edition >= Edition.Professional );
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
                     rowConfiguration.Enabled = (fse != null && fse.IsUserConfigurable);
 
                     // Toggle visibility of unix/win
-                    ShowWindowsSettings(AppState.MainForm.GetRegisteredEdition() >= Edition.Business
+                    ShowWindowsSettings(AppState.MainForm.GetRegisteredEdition() >= Edition.Professional
                         && fse.GetType().Namespace == "EnterpriseDT.Net.FtpServer.FileSystem.Windows");
                 }
             } catch (Exception ex) {

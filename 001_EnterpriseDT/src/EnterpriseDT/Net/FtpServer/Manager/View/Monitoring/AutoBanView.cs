@@ -84,7 +84,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		void HandleInterfaceSwitched( object sender, InterfaceSwitchedEventArgs ea )
 		{
 			// The permanent-ban link is shown only for the Standard edition and above.
-			m_logPermanentlyButton.Visible = ea.Edition >= ProductEdition.Standard;
+			m_logPermanentlyButton.Visible = ea.Edition >= Edition.Standard;
 		}
 
 		/// <summary>

@@ -43,7 +43,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
         void OnInterfaceSwitched(object sender, InterfaceSwitchedEventArgs e)
         {
             // Disk usage is shown only for Server edition and above.
-            colCurrentStorageUsed.Visible = e.Edition >= FtpServerEdition.Server;
+            colCurrentStorageUsed.Visible = e.Edition >= Edition.Professional;
         }
 
 		private void DoRefresh()

@@ -107,8 +107,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		/// <param name="e"></param>
 		private void DiagnosticView_InterfaceSwitched(object sender, InterfaceSwitchedEventArgs e)
 		{
-			// Auditing can only be configured in editions at or above Safe.
-			auditing.Visible = e.Edition >= Editions.Safe;
+			// Auditing can only be configured in editions at or above Professional.
+			auditing.Visible = e.Edition >= Edition.Professional;
 		}
 
 		#endregion

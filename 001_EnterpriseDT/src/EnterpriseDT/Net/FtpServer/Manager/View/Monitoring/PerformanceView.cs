@@ -121,7 +121,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
             // Labels depend on the edition, so the checklist is rebuilt on a switch.
             LoadSeriesChoices();
             // The site selector is shown only from the Professional edition up.
-            bool visible = e.Edition >= ApplicationEdition.Professional;
+            bool visible = e.Edition >= Edition.Professional;
             siteSelectorLabel.Visible = siteSelector.Visible = visible;
         }
 

@@ -96,7 +96,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 		}
 		void Access_EditionChanged(object a, InterfaceSwitchedEventArgs b) {
 			// Below the Pro edition the admins group is filtered out of the group list.
-			bindingSource.Filter = b.Edition < FtpServerEdition.Pro ? "GroupID<>'" + SystemGuids.AdminsGroup + "'" : "";
+			bindingSource.Filter = b.Edition < Edition.Professional ? "GroupID<>'" + SystemGuids.AdminsGroup + "'" : "";
 			ShowHelp = b.ShowHelpBrowser;
 		}
 		public bool ShowHelp {

@@ -169,9 +169,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
         private void SetVersionSpecificState(Edition edition) {
             // These flags rely on the Edition values being ordered, so each higher edition
             // includes the rows of the lower ones.
-            bool started = edition >= Edition.STANDARD_EDITION;
-            bool trial = edition >= Edition.TRIAL_EDITION;
-            bool adv = edition >= Edition.ADVANCED_EDITION;
+            bool started = edition >= Edition.Standard;
+            bool trial = edition >= Edition.Trial;
+            bool adv = edition >= Edition.Professional;
             bool isSystemUser = SelectedRow != null && SelectedRow.System;
             bool isAnonymousUser = SelectedRow != null && SelectedRow.IsAnonymousUser;
 
@@ -1493,7 +1493,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
         private bool LocateHomeDirRowIfPossible() {
             // A single home folder row is enough when there is only one non-system site or when
             // the edition is below advanced.
-            if (AppState.ServerLink.GetServer().NonSystemSites.Length == 1 || MainForm.Instance.GetEdition() < Edition.ADVANCED_EDITION) {
+            if (AppState.ServerLink.GetServer().NonSystemSites.Length == 1 || MainForm.Instance.GetEdition() < Edition.Professional) {
                 return true;
             }
             return false;

@@ -1,0 +1,9 @@
+namespace EnterpriseDT.Net.FtpServer.Utility
+{
+	/// <summary>
+	/// Ends the sequence that yields it.
+	/// </summary>
+	public class FinishRunInfo : RunInfo
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace EnterpriseDT.Util.Json
+{
+	/// <summary>
+	/// A JSON array.
+	/// </summary>
+	public class JsonArray : List<object>
+	{
+	}
+}
