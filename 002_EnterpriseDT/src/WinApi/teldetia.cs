@@ -7,14 +7,14 @@ namespace WinApi
     {
         #region Fields
 
-        private frrP1v47K57WoLLVG7T.WinApiDataType dataType;
+        private WinApiDataType dataType;
 
         #endregion
 
         #region Constructors
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public WinApiDataTypeAttribute (frrP1v47K57WoLLVG7T.WinApiDataType type)
+        public WinApiDataTypeAttribute (WinApiDataType type)
         {
             dataType = type;            
         }
@@ -23,7 +23,7 @@ namespace WinApi
 
         #region Properties
 
-        public frrP1v47K57WoLLVG7T.WinApiDataType Type
+        public WinApiDataType Type
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get 
@@ -55,11 +55,11 @@ namespace WinApi
             // as a long.
             switch (dataType)
             {
-                case frrP1v47K57WoLLVG7T.WinApiDataType.@int: return 4;
-                case frrP1v47K57WoLLVG7T.WinApiDataType.fileTime: return 8;
-                case frrP1v47K57WoLLVG7T.WinApiDataType.pointer: return 4;
-                case frrP1v47K57WoLLVG7T.WinApiDataType.handle: return 4;
-                case frrP1v47K57WoLLVG7T.WinApiDataType.hwnd: return 4;
+                case WinApiDataType.@int: return 4;
+                case WinApiDataType.fileTime: return 8;
+                case WinApiDataType.pointer: return 4;
+                case WinApiDataType.handle: return 4;
+                case WinApiDataType.hwnd: return 4;
                 default: throw new System.ApplicationException("Unknown WinAPIDataType: " + dataType);
             }
         }
@@ -69,13 +69,13 @@ namespace WinApi
         {
             switch (dataType)
             {
-                case frrP1v47K57WoLLVG7T.WinApiDataType.@int: return value;
+                case WinApiDataType.@int: return value;
                 // A FILETIME is 8 bytes, so ReadValue only ever reaches the fileTime case through
                 // ConvertFromLong.
-                case frrP1v47K57WoLLVG7T.WinApiDataType.fileTime: throw new System.ApplicationException("Cannot convert an int to a FILETIME");
-                case frrP1v47K57WoLLVG7T.WinApiDataType.pointer: return new System.IntPtr(value);
-                case frrP1v47K57WoLLVG7T.WinApiDataType.handle: return new System.IntPtr(value);
-                case frrP1v47K57WoLLVG7T.WinApiDataType.hwnd: return new System.IntPtr(value);
+                case WinApiDataType.fileTime: throw new System.ApplicationException("Cannot convert an int to a FILETIME");
+                case WinApiDataType.pointer: return new System.IntPtr(value);
+                case WinApiDataType.handle: return new System.IntPtr(value);
+                case WinApiDataType.hwnd: return new System.IntPtr(value);
                 default: throw new System.ApplicationException("Unknown WinAPIDataType: " + dataType);
             }
         }
@@ -86,13 +86,13 @@ namespace WinApi
             switch (dataType)
             {
                 // The cast keeps only the low 32 bits, so 0x1_0000_0005 becomes 5.
-                case frrP1v47K57WoLLVG7T.WinApiDataType.@int: return (int) value;
-                case frrP1v47K57WoLLVG7T.WinApiDataType.fileTime: return value;
+                case WinApiDataType.@int: return (int) value;
+                case WinApiDataType.fileTime: return value;
                 // The long is cut to 32 bits before it becomes an IntPtr, so values above
                 // int.MaxValue do not survive as pointers.
-                case frrP1v47K57WoLLVG7T.WinApiDataType.pointer: return new System.IntPtr((int)value);
-                case frrP1v47K57WoLLVG7T.WinApiDataType.handle: return new System.IntPtr((int)value);
-                case frrP1v47K57WoLLVG7T.WinApiDataType.hwnd: return new System.IntPtr((int)value);
+                case WinApiDataType.pointer: return new System.IntPtr((int)value);
+                case WinApiDataType.handle: return new System.IntPtr((int)value);
+                case WinApiDataType.hwnd: return new System.IntPtr((int)value);
                 default: throw new System.ApplicationException("Unknown WinAPIDataType: " + dataType);
             }
         }

@@ -10,17 +10,13 @@ namespace EnterpriseDT.Net.Ftp
 	using System.Text;
 	using System.Threading;
 	using System.Net;
-	using EnterpriseDT.Net.Ftp.Common;
 	using EnterpriseDT.Util;
 	using EnterpriseDT.Util.Debug;
-	using EnterpriseDT.Util.Memory;
 	using EnterpriseDT.Net.Ftp.Ssl;
 	using EnterpriseDT.Net.Ftp.Ssh;
     using EnterpriseDT.Net.Proxy;
     using EnterpriseDT.Net.Http;
-    using EnterpriseDT.Net;
     using EnterpriseDT.Net.Ssh;
-    using EnterpriseDT.Util.Conv;
     using EnterpriseDT.Util.Socks;
 
 	/// <summary>

@@ -273,6 +273,10 @@ namespace EnterpriseDT.Net.Ftp.Ssl
         case SSLFTPSSLVersion.SSL3:
           options.Protocol = SecureProtocol.Ssl3;
           break;
+
+        case SSLFTPSSLVersion.TLS12:
+          options.Protocol = SecureProtocol.Tls12;
+          break;
 				
         default:
           throw new SSLFTPException("Unrecognized SSL version, {0}.", sslVersion);
