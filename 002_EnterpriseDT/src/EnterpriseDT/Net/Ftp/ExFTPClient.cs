@@ -228,7 +228,6 @@ namespace EnterpriseDT.Net.Ftp
 		private string[] ReadListing(string command)
 		{
 			CheckConnectionState(true);
-			SendType(FTPTransferType.ASCII);
 			List<string> lines = new List<string>();
 			try
 			{
@@ -245,10 +244,6 @@ namespace EnterpriseDT.Net.Ftp
 				if (ex.ReplyCode == 450 || ex.ReplyCode == 550)
 					return new string[0];
 				throw;
-			}
-			finally
-			{
-				SendType(transferType);
 			}
 			lastValidReply = control_.ValidateReply(control_.ReadReply(), "226", "250");
 			return lines.ToArray();
@@ -333,10 +328,10 @@ namespace EnterpriseDT.Net.Ftp
 
 		private void SendType(FTPTransferType type)
 		{
-			if (typeSent && (type == transferType))
+			if (typeSent)
 				return;
 			Quote(type == FTPTransferType.ASCII ? "TYPE A" : "TYPE I", "200");
-			typeSent = type == transferType;
+			typeSent = true;
 		}
 	}
 }

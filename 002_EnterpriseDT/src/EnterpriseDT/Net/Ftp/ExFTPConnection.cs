@@ -1391,16 +1391,19 @@ namespace EnterpriseDT.Net.Ftp
 		}
 
 		/// <summary>
-		/// Writes the named property of the object as an element holding its text form; a null
-		/// value is left out.
+		/// Writes the named property of the object as an element holding its text form, or
+		/// marked null.
 		/// </summary>
 		protected void SerializeProperty(XmlWriter writer, string propertyName, object obj)
 		{
 			PropertyInfo property = obj.GetType().GetProperty(propertyName);
 			object value = property.GetValue(obj, null);
+			writer.WriteStartElement(propertyName);
 			if (value == null)
-				return;
-			writer.WriteElementString(propertyName, TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(value));
+				writer.WriteAttributeString("null", "true");
+			else
+				writer.WriteString(TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(value));
+			writer.WriteEndElement();
 		}
 
 		protected void DeserializeProperty(XmlElement element, string propertyName)
@@ -1410,15 +1413,17 @@ namespace EnterpriseDT.Net.Ftp
 
 		/// <summary>
 		/// Sets the named property of the object from the element of that name, when there is
-		/// one.
+		/// one and the property can be set.
 		/// </summary>
 		protected void DeserializeProperty(XmlElement element, string propertyName, object obj)
 		{
 			XmlNode node = element.SelectSingleNode(propertyName);
-			if (node == null)
-				return;
 			PropertyInfo property = obj.GetType().GetProperty(propertyName);
-			property.SetValue(obj, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(node.InnerText), null);
+			if (node == null || !property.CanWrite)
+				return;
+			XmlAttribute isNull = node.Attributes["null"];
+			property.SetValue(obj, isNull != null && isNull.Value == "true" ? null
+				: TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(node.InnerText), null);
 		}
 
 		/// <summary>

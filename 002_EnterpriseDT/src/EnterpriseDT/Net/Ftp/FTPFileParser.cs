@@ -17,7 +17,7 @@ namespace EnterpriseDT.Net.Ftp
 		private static readonly Regex windowsLine = new Regex(
 			@"^(\d{2}-\d{2}-\d{2,4})\s+(\d{1,2}:\d{2}\s*[AaPp][Mm])\s+(<DIR>|\d+)\s+(.*)$");
 		private static readonly string[] unixDateFormats = { "MMM d HH:mm yyyy", "MMM d yyyy" };
-		private static readonly string[] windowsDateFormats = { "MM-dd-yy hh:mmtt", "MM-dd-yyyy hh:mmtt" };
+		private static readonly string[] windowsDateFormats = { "MM-dd-yy h:mmtt", "MM-dd-yyyy h:mmtt" };
 
 		private readonly CultureInfo culture = CultureInfo.InvariantCulture;
 
@@ -89,8 +89,6 @@ namespace EnterpriseDT.Net.Ftp
 			if (!m.Success)
 				return null;
 			string stamp = m.Groups[1].Value + " " + m.Groups[2].Value.Replace(" ", "").ToUpper();
-			if (stamp.IndexOf(':') == stamp.Length - 5)
-				stamp = stamp.Insert(stamp.LastIndexOf(' ') + 1, "0");
 			DateTime lastModified = DateTime.ParseExact(stamp, windowsDateFormats, culture, DateTimeStyles.None);
 			bool dir = m.Groups[3].Value == "<DIR>";
 			return new FTPFile(line, m.Groups[4].Value, dir ? 0 : long.Parse(m.Groups[3].Value, culture), dir, lastModified);

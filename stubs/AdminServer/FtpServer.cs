@@ -1,0 +1,99 @@
+// Stand-in for the administered file-transfer server: accepts FTP connections on 127.0.0.1
+// and runs a session for each.
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace AdminServer
+{
+	public class FtpServer
+	{
+		private readonly string root;
+		private readonly string adminUser;
+		private readonly string adminPassword;
+		private readonly Dictionary<string, SiteCommand> siteCommands = new Dictionary<string, SiteCommand>();
+		private TcpListener listener;
+		private Thread acceptThread;
+
+		/// <summary>
+		/// A SITE verb: gets the arguments after the verb, returns the payload of the 200 reply.
+		/// </summary>
+		public delegate string SiteCommand(string arguments);
+
+		public FtpServer(string root, string adminUser, string adminPassword)
+		{
+			this.root = root;
+			this.adminUser = adminUser;
+			this.adminPassword = adminPassword;
+			Directory.CreateDirectory(Path.Combine(root, "Admin"));
+			siteCommands["VERSION"] = delegate { return typeof(FtpServer).Assembly.GetName().Version.ToString(); };
+		}
+
+		public string Root
+		{
+			get { return root; }
+		}
+
+		public int Port
+		{
+			get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
+		}
+
+		internal IDictionary<string, SiteCommand> SiteCommands
+		{
+			get { return siteCommands; }
+		}
+
+		internal bool CheckLogin(string user, string password)
+		{
+			return user == adminUser && password == adminPassword;
+		}
+
+		/// <summary>
+		/// Listens on 127.0.0.1 at the port (0 for any free one).
+		/// </summary>
+		public void Start(int port)
+		{
+			listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			acceptThread = new Thread(Accept);
+			acceptThread.IsBackground = true;
+			acceptThread.Start();
+		}
+
+		public void Stop()
+		{
+			listener.Stop();
+		}
+
+		public void Wait()
+		{
+			acceptThread.Join();
+		}
+
+		private void Accept()
+		{
+			while (true)
+			{
+				TcpClient client;
+				try
+				{
+					client = listener.AcceptTcpClient();
+				}
+				catch (SocketException)
+				{
+					return;
+				}
+				catch (System.ObjectDisposedException)
+				{
+					return;
+				}
+				Thread session = new Thread(new FtpSession(this, client).Run);
+				session.IsBackground = true;
+				session.Start();
+			}
+		}
+	}
+}

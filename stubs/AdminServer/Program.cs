@@ -1,0 +1,27 @@
+// Stand-in for the administered file-transfer server, which can't be had here: a plain FTP
+// server on 127.0.0.1 that serves a data folder, with /Admin as its admin area.
+using System;
+using System.IO;
+
+namespace AdminServer
+{
+	internal static class Program
+	{
+		/// <summary>
+		/// AdminServer.exe PORT DATAFOLDER ADMINUSER ADMINPASSWORD
+		/// </summary>
+		private static int Main(string[] args)
+		{
+			if (args.Length < 4)
+			{
+				Console.Error.WriteLine("usage: AdminServer PORT DATAFOLDER ADMINUSER ADMINPASSWORD");
+				return 2;
+			}
+			FtpServer server = new FtpServer(Path.GetFullPath(args[1]), args[2], args[3]);
+			server.Start(int.Parse(args[0]));
+			Console.WriteLine("Listening on 127.0.0.1:" + server.Port + ", serving " + server.Root);
+			server.Wait();
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using AdminServer;
+using EnterpriseDT.Net.Ftp;
+using Xunit;
+
+namespace Manager.Tests
+{
+	public class FtpClientTests : IDisposable
+	{
+		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
+		private readonly FtpServer server;
+
+		public FtpClientTests()
+		{
+			server = new FtpServer(root, "admin", "secret");
+			server.Start(0);
+		}
+
+		public void Dispose()
+		{
+			server.Stop();
+			Directory.Delete(root, true);
+		}
+
+		private SecureFTPConnection NewConnection(string password)
+		{
+			SecureFTPConnection connection = new SecureFTPConnection();
+			connection.Protocol = FileTransferProtocol.FTP;
+			connection.ServerAddress = "127.0.0.1";
+			connection.ServerPort = server.Port;
+			connection.UserName = "admin";
+			connection.Password = password;
+			connection.ServerDirectory = "/Admin";
+			return connection;
+		}
+
+		[Fact]
+		public void ConnectsToTheAdminAreaListsAndTransfersFiles()
+		{
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			{
+				connection.Connect();
+				Assert.True(connection.IsConnected);
+				Assert.Equal("/Admin", connection.ServerDirectory);
+
+				byte[] bytes = Enumerable.Range(0, 70000).Select(i => (byte)i).ToArray();
+				connection.UploadByteArray(bytes, "data.bin");
+				FTPFile entry = Assert.Single(connection.GetFileInfos(), f => f.Name == "data.bin");
+				Assert.Equal(70000, entry.Size);
+				Assert.False(entry.Dir);
+				Assert.Equal(bytes, connection.DownloadByteArray("data.bin"));
+
+				string local = Path.Combine(root, "local.txt");
+				File.WriteAllText(local, "hello file");
+				connection.UploadFile(local, "copy.txt");
+				connection.DownloadFile(local + ".back", "copy.txt");
+				Assert.Equal("hello file", File.ReadAllText(local + ".back"));
+
+				Assert.Equal(typeof(FtpServer).Assembly.GetName().Version.ToString(), connection.InvokeAdminCommand("VERSION"));
+				Assert.Throws<FTPException>(() => connection.InvokeAdminCommand("NOSUCHVERB"));
+				connection.Close();
+				Assert.False(connection.IsConnected);
+			}
+		}
+
+		[Fact]
+		public void AWrongPasswordIsRefusedWithReplyCode530()
+		{
+			using (SecureFTPConnection connection = NewConnection("wrong"))
+			{
+				FTPException error = Assert.Throws<FTPException>(() => connection.Connect());
+				Assert.Equal(530, error.ReplyCode);
+				Assert.False(connection.IsConnected);
+			}
+		}
+
+		[Fact]
+		public void BeginConnectCompletesThroughTheCallbackAndEndConnectPassesOnErrors()
+		{
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			{
+				var done = new ManualResetEvent(false);
+				IAsyncResult result = connection.BeginConnect(r => done.Set(), "state");
+				Assert.True(done.WaitOne(10000));
+				Assert.Equal("state", result.AsyncState);
+				connection.EndConnect(result);
+				Assert.True(connection.IsConnected);
+				connection.Close();
+			}
+			using (SecureFTPConnection connection = NewConnection("wrong"))
+			{
+				IAsyncResult result = connection.BeginConnect(null, null);
+				Assert.Equal(530, Assert.Throws<FTPException>(() => connection.EndConnect(result)).ReplyCode);
+			}
+		}
+
+		[Fact]
+		public void ConnectionSettingsSurviveTheirXml()
+		{
+			using (SecureFTPConnection connection = NewConnection("p<&>ss"))
+			using (SecureFTPConnection copy = new SecureFTPConnection())
+			{
+				connection.Protocol = FileTransferProtocol.FTPSExplicit;
+				connection.ServerPort = 2121;
+				connection.Timeout = 5000;
+				connection.ProxySettings.ProxyType = EnterpriseDT.Net.Proxy.ProxyType.Socks5;
+				connection.ProxySettings.ProxyAddress = "proxy.local";
+				copy.ReadXml(connection.GetXml());
+				Assert.Equal(FileTransferProtocol.FTPSExplicit, copy.Protocol);
+				Assert.Equal(2121, copy.ServerPort);
+				Assert.Equal("p<&>ss", copy.Password);
+				Assert.Equal("/Admin", copy.ServerDirectory);
+				Assert.Equal(5000, copy.Timeout);
+				Assert.Equal("proxy.local", copy.ProxySettings.ProxyAddress);
+
+				copy.ClearProperties();
+				Assert.Null(copy.ServerAddress);
+				Assert.Equal(FileTransferProtocol.FTP, copy.Protocol);
+			}
+		}
+
+		[Fact]
+		public void ListingParserReadsUnixAndWindowsLines()
+		{
+			FTPFile[] unix = new FTPFileParser().Parse(new[]
+			{
+				"total 3",
+				"drwxr-xr-x 2 user group 4096 Jan 01 2020 logs",
+				"-rw-r--r-- 1 user group 1234 Mar 5 2019 my file.txt",
+				"lrwxrwxrwx 1 user group 7 Mar 5 2019 link -> target",
+			});
+			Assert.Equal(3, unix.Length);
+			Assert.True(unix[0].Dir);
+			Assert.Equal("my file.txt", unix[1].Name);
+			Assert.Equal(1234, unix[1].Size);
+			Assert.Equal(new DateTime(2019, 3, 5), unix[1].LastModified);
+			Assert.True(unix[2].Link);
+			Assert.Equal("link", unix[2].Name);
+
+			FTPFile[] windows = new FTPFileParser().Parse(new[]
+			{
+				"01-15-20  02:30PM       <DIR>          folder",
+				"01-15-20  09:05AM                12345 file.bin",
+			});
+			Assert.True(windows[0].Dir);
+			Assert.Equal(12345, windows[1].Size);
+			Assert.Equal(new DateTime(2020, 1, 15, 9, 5, 0), windows[1].LastModified);
+
+			Assert.Throws<FTPException>(() => new FTPFileParser().Parse(new[] { "not a listing line" }));
+		}
+	}
+}
