@@ -1,6 +1,7 @@
 // Stand-in for the administered file-transfer server: accepts FTP connections on 127.0.0.1
-// and runs a session for each.
+// and runs a session for each; with a certificate it also offers explicit FTPS.
 using System.Collections.Generic;
+using System.Security.Cryptography.X509Certificates;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -14,6 +15,7 @@ namespace AdminServer
 		private readonly string adminUser;
 		private readonly string adminPassword;
 		private readonly Dictionary<string, SiteCommand> siteCommands = new Dictionary<string, SiteCommand>();
+		private X509Certificate2 certificate;
 		private TcpListener listener;
 		private Thread acceptThread;
 
@@ -29,6 +31,15 @@ namespace AdminServer
 			this.adminPassword = adminPassword;
 			Directory.CreateDirectory(Path.Combine(root, "Admin"));
 			siteCommands["VERSION"] = delegate { return typeof(FtpServer).Assembly.GetName().Version.ToString(); };
+		}
+
+		/// <summary>
+		/// The server certificate for AUTH TLS; null offers no FTPS.
+		/// </summary>
+		public X509Certificate2 Certificate
+		{
+			get { return certificate; }
+			set { certificate = value; }
 		}
 
 		public string Root

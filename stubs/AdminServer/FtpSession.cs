@@ -1,10 +1,12 @@
 // Stand-in for the administered file-transfer server: one FTP session (login, folders,
-// listings, transfers over PASV/EPSV/PORT data connections, SITE verbs).
+// listings, transfers over PASV/EPSV/PORT data connections, explicit FTPS, SITE verbs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Net.Security;
+using System.Security.Authentication;
 using System.Net.Sockets;
 using System.Text;
 
@@ -23,6 +25,8 @@ namespace AdminServer
 		private TcpListener passive;
 		private IPEndPoint active;
 		private bool binary;
+		private NetworkStream network;
+		private bool protectData;
 
 		public FtpSession(FtpServer server, TcpClient client)
 		{
@@ -36,11 +40,8 @@ namespace AdminServer
 			{
 				using (client)
 				{
-					NetworkStream stream = client.GetStream();
-					reader = new StreamReader(stream, new UTF8Encoding(false));
-					writer = new StreamWriter(stream, new UTF8Encoding(false));
-					writer.NewLine = "\r\n";
-					writer.AutoFlush = true;
+					network = client.GetStream();
+					UseControlStream(network);
 					Reply(220, "Admin server stand-in ready");
 					string line;
 					while ((line = reader.ReadLine()) != null)
@@ -61,6 +62,21 @@ namespace AdminServer
 				if (passive != null)
 					passive.Stop();
 			}
+		}
+
+		private void UseControlStream(Stream stream)
+		{
+			reader = new StreamReader(stream, new UTF8Encoding(false));
+			writer = new StreamWriter(stream, new UTF8Encoding(false));
+			writer.NewLine = "\r\n";
+			writer.AutoFlush = true;
+		}
+
+		private SslStream Secure(Stream stream)
+		{
+			SslStream ssl = new SslStream(stream, false);
+			ssl.AuthenticateAsServer(server.Certificate, false, SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12, false);
+			return ssl;
 		}
 
 		private void Reply(int code, string text)
@@ -96,6 +112,26 @@ namespace AdminServer
 						return true;
 					case "SYST":
 						Reply(215, "UNIX Type: L8");
+						return true;
+					case "AUTH":
+						if (server.Certificate == null || (argument.ToUpperInvariant() != "TLS" && argument.ToUpperInvariant() != "SSL"))
+						{
+							Reply(504, "AUTH " + argument + " not supported");
+							return true;
+						}
+						Reply(234, "AUTH " + argument + " ok, starting TLS");
+						UseControlStream(Secure(network));
+						return true;
+					case "PBSZ":
+						Reply(200, "PBSZ=0");
+						return true;
+					case "PROT":
+						protectData = argument.ToUpperInvariant() == "P";
+						Reply(200, "Protection level " + (protectData ? "P" : "C"));
+						return true;
+					case "CCC":
+						Reply(200, "Control connection in the clear");
+						UseControlStream(network);
 						return true;
 					case "FEAT":
 						writer.WriteLine("211-Features:");
@@ -314,7 +350,7 @@ namespace AdminServer
 			}
 			else
 				throw new InvalidOperationException("Use PASV or PORT first");
-			return data.GetStream();
+			return protectData ? (Stream)Secure(data.GetStream()) : data.GetStream();
 		}
 
 		private void List(string argument, bool namesOnly)

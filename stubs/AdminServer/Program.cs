@@ -2,22 +2,25 @@
 // server on 127.0.0.1 that serves a data folder, with /Admin as its admin area.
 using System;
 using System.IO;
+using System.Security.Cryptography.X509Certificates;
 
 namespace AdminServer
 {
 	internal static class Program
 	{
 		/// <summary>
-		/// AdminServer.exe PORT DATAFOLDER ADMINUSER ADMINPASSWORD
+		/// AdminServer.exe PORT DATAFOLDER ADMINUSER ADMINPASSWORD [CERTIFICATE.pfx [PFXPASSWORD]]
 		/// </summary>
 		private static int Main(string[] args)
 		{
 			if (args.Length < 4)
 			{
-				Console.Error.WriteLine("usage: AdminServer PORT DATAFOLDER ADMINUSER ADMINPASSWORD");
+				Console.Error.WriteLine("usage: AdminServer PORT DATAFOLDER ADMINUSER ADMINPASSWORD [CERTIFICATE.pfx [PFXPASSWORD]]");
 				return 2;
 			}
 			FtpServer server = new FtpServer(Path.GetFullPath(args[1]), args[2], args[3]);
+			if (args.Length > 4)
+				server.Certificate = new X509Certificate2(args[4], args.Length > 5 ? args[5] : "");
 			server.Start(int.Parse(args[0]));
 			Console.WriteLine("Listening on 127.0.0.1:" + server.Port + ", serving " + server.Root);
 			server.Wait();

@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
 using AdminServer;
+using EnterpriseDT.Net.Ftp.Forms;
 using EnterpriseDT.Net.Ftp;
 using Xunit;
 
@@ -16,6 +19,7 @@ namespace Manager.Tests
 		public FtpClientTests()
 		{
 			server = new FtpServer(root, "admin", "secret");
+			server.Certificate = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server.pfx"), "test");
 			server.Start(0);
 		}
 
@@ -119,6 +123,69 @@ namespace Manager.Tests
 				copy.ClearProperties();
 				Assert.Null(copy.ServerAddress);
 				Assert.Equal(FileTransferProtocol.FTP, copy.Protocol);
+			}
+		}
+
+		[Fact]
+		public void ExplicitFtpsProtectsTheDataAndValidatesTheServerCertificate()
+		{
+			File.WriteAllText(Path.Combine(root, "Admin", "secure.txt"), "over TLS");
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			{
+				connection.Protocol = FileTransferProtocol.FTPSExplicit;
+				connection.ServerPort = server.Port;
+				connection.Connect();
+				Assert.True(connection.IsConnected);
+				Assert.Equal("over TLS", System.Text.Encoding.ASCII.GetString(connection.DownloadByteArray("secure.txt")));
+				connection.Close();
+			}
+
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			{
+				connection.Protocol = FileTransferProtocol.FTPSExplicit;
+				connection.ServerPort = server.Port;
+				connection.ServerValidation = SecureFTPServerValidationType.Automatic;
+				Assert.ThrowsAny<Exception>(() => connection.Connect());
+				Assert.False(connection.IsConnected);
+
+				string subject = null;
+				connection.ServerValidation = SecureFTPServerValidationType.Callback;
+				connection.ValidatingServer += (sender, e) =>
+				{
+					subject = e.SSLServerCertificate.ToString();
+					e.IsValid = true;
+				};
+				connection.Connect();
+				Assert.Equal("CN=localhost", subject);
+				connection.Close();
+			}
+		}
+
+		[Fact]
+		public void RemoteFileListShowsTheFolderItChangesTo()
+		{
+			Directory.CreateDirectory(Path.Combine(root, "Admin", "log"));
+			File.WriteAllText(Path.Combine(root, "Admin", "log", "a.log"), "a");
+			File.WriteAllText(Path.Combine(root, "Admin", "log", "b.log"), "bb");
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			using (Form form = new Form())
+			{
+				FTPRemoteFileList list = new FTPRemoteFileList();
+				form.Controls.Add(list);
+				form.Show();
+				list.Connection = connection;
+				connection.ParentControl = list;
+				connection.Connect();
+				list.ChangeDirectory("/Admin/log");
+				DateTime until = DateTime.Now.AddSeconds(10);
+				while (list.FileItems.Length < 3 && DateTime.Now < until)
+				{
+					Application.DoEvents();
+					Thread.Sleep(10);
+				}
+				Assert.Equal(new[] { "..", "a.log", "b.log" }, list.FileItems.Select(i => i.FileName).OrderBy(n => n).ToArray());
+				Assert.Equal("/Admin/log", list.CurrentDirectory);
+				connection.Close();
 			}
 		}
 

@@ -26,7 +26,7 @@ namespace EnterpriseDT.Net.Ftp
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(ExFTPConnection.XmlConverter))]
-	public class ExFTPConnection : Component, ISerializable
+	public class ExFTPConnection : Component, ISerializable, Forms.IFTPComponent
 	{
 		private static readonly string[] baseXmlProperties =
 		{
@@ -1278,6 +1278,16 @@ namespace EnterpriseDT.Net.Ftp
 			EndTask(asyncResult, MethodIdentifier.Close);
 		}
 
+		public IAsyncResult BeginChangeWorkingDirectory(string directory, AsyncCallback callback, object state)
+		{
+			return BeginTask(MethodIdentifier.ChangeWorkingDirectory, false, callback, state, directory);
+		}
+
+		public bool EndChangeWorkingDirectory(IAsyncResult asyncResult)
+		{
+			return (bool)EndTask(asyncResult, MethodIdentifier.ChangeWorkingDirectory);
+		}
+
 		public IAsyncResult BeginGetFileInfos(AsyncCallback callback, object state)
 		{
 			return BeginTask(MethodIdentifier.GetFileInfos, false, callback, state, (object)null);
@@ -1523,6 +1533,15 @@ namespace EnterpriseDT.Net.Ftp
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Links the component (e.g. a view or status bar) to this connection.
+		/// </summary>
+		public void LinkComponent(Forms.IFTPComponent component)
+		{
+			if (component is Forms.FTPControl)
+				component.LinkComponent(this);
+		}
 
 		public virtual string GetURL()
 		{

@@ -24,6 +24,11 @@ namespace EnterpriseDT.Net.Ftp
 			this.lastModified = lastModified;
 		}
 
+		public FTPFile(string name, long size, bool dir, DateTime lastModified)
+			: this(null, name, size, dir, lastModified)
+		{
+		}
+
 		public string Raw
 		{
 			get { return raw; }

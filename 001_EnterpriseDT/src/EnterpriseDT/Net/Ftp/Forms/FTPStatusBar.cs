@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
+using EnterpriseDT.Net.FtpServer.Utility;
 
 namespace EnterpriseDT.Net.Ftp.Forms
 {
