@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using EnterpriseDT.Net.FtpServer.Trigger;
-using EnterpriseDT.Net.FtpServer.Trigger.TriggerDataSetTableAdapters;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 {
