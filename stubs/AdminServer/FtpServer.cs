@@ -1,5 +1,6 @@
 // Stand-in for the administered file-transfer server: accepts FTP connections on 127.0.0.1
 // and runs a session for each; with a certificate it also offers explicit FTPS.
+using System;
 using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
@@ -23,6 +24,19 @@ namespace AdminServer
 		/// A SITE verb: gets the arguments after the verb, returns the payload of the 200 reply.
 		/// </summary>
 		public delegate string SiteCommand(string arguments);
+
+		/// <summary>
+		/// Checks a login (user, password, client address); by default against the admin user.
+		/// </summary>
+		internal Func<string, string, string, bool> LoginCheck;
+
+		/// <summary>
+		/// Whether a client address may connect; a refused client is told so and dropped.
+		/// </summary>
+		internal Func<string, bool> Admits = delegate { return true; };
+
+		internal event Action<FtpSession> SessionStarted;
+		internal event Action<FtpSession> SessionEnded;
 
 		public FtpServer(string root, string adminUser, string adminPassword)
 		{
@@ -57,9 +71,23 @@ namespace AdminServer
 			get { return siteCommands; }
 		}
 
-		internal bool CheckLogin(string user, string password)
+		internal bool CheckLogin(string user, string password, string address)
 		{
+			if (LoginCheck != null)
+				return LoginCheck(user, password, address);
 			return user == adminUser && password == adminPassword;
+		}
+
+		internal void Started(FtpSession session)
+		{
+			if (SessionStarted != null)
+				SessionStarted(session);
+		}
+
+		internal void Ended(FtpSession session)
+		{
+			if (SessionEnded != null)
+				SessionEnded(session);
 		}
 
 		/// <summary>

@@ -28,10 +28,32 @@ namespace AdminServer
 		private NetworkStream network;
 		private bool protectData;
 
+		private static int lastId;
+
 		public FtpSession(FtpServer server, TcpClient client)
 		{
 			this.server = server;
 			this.client = client;
+			Id = System.Threading.Interlocked.Increment(ref lastId);
+			ConnectTime = DateTime.Now;
+			RemoteEndPoint = (IPEndPoint)client.Client.RemoteEndPoint;
+			LocalPort = ((IPEndPoint)client.Client.LocalEndPoint).Port;
+		}
+
+		public int Id { get; private set; }
+		public FtpServer Server { get { return server; } }
+		public IPEndPoint RemoteEndPoint { get; private set; }
+		public int LocalPort { get; private set; }
+		public DateTime ConnectTime { get; private set; }
+		public DateTime LoginTime { get; private set; }
+		public string User { get { return loggedIn ? user : null; } }
+
+		/// <summary>
+		/// Ends the session by closing its connection.
+		/// </summary>
+		public void Close()
+		{
+			client.Close();
 		}
 
 		public void Run()
@@ -42,6 +64,12 @@ namespace AdminServer
 				{
 					network = client.GetStream();
 					UseControlStream(network);
+					if (!server.Admits(RemoteEndPoint.Address.ToString()))
+					{
+						Reply(421, "Address banned");
+						return;
+					}
+					server.Started(this);
 					Reply(220, "Admin server stand-in ready");
 					string line;
 					while ((line = reader.ReadLine()) != null)
@@ -57,8 +85,12 @@ namespace AdminServer
 			catch (IOException)
 			{
 			}
+			catch (ObjectDisposedException)
+			{
+			}
 			finally
 			{
+				server.Ended(this);
 				if (passive != null)
 					passive.Stop();
 			}
@@ -96,9 +128,10 @@ namespace AdminServer
 						Reply(331, "Password required for " + argument);
 						return true;
 					case "PASS":
-						if (user != null && server.CheckLogin(user, argument))
+						if (user != null && server.CheckLogin(user, argument, RemoteEndPoint.Address.ToString()))
 						{
 							loggedIn = true;
+							LoginTime = DateTime.Now;
 							Reply(230, "User " + user + " logged in");
 						}
 						else

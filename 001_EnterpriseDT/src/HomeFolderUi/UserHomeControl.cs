@@ -67,7 +67,7 @@ namespace HomeFolderUi
 			// DataTable filter literal.
 			string escapedName=(userName ?? "").Replace("'", "''");
 			string filter=string.Format("ParentNodeID='{0}' AND Name='{1}'",defaultHomeRow.NodeID, escapedName);
-			EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.NodeRow[] rows= (EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.NodeRow[])AppState.ServerLink.ConfigStore().Node.Select(filter);
+			EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.NodeRow[] rows= (EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.NodeRow[])AppState.ServerLink.GetConfig().Node.Select(filter);
 			return rows.Length > 0;
 		}
 
@@ -78,7 +78,7 @@ namespace HomeFolderUi
 			{
 				// Only the first non-system site's default home folder is used; any failure here
 				// drops to the non-default choice in the catch.
-				defaultHomeRow = AppState.ServerLink.ConfigStore().NonSystemSites[0].DefaultHomeDirRow;
+				defaultHomeRow = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
 			
 				nodeTree1.BringToFront();
 			
@@ -88,7 +88,7 @@ namespace HomeFolderUi
 				if (nodeTree1.SelectedNode == null)
 				{
 					// Preselect the default home folder in the node tree
-					nodeTree1.SelectedNode = AppState.ServerLink.MappingStore().GetNodeByID(AppState.ServerLink.Session, defaultHomeRow.NodeID);
+					nodeTree1.SelectedNode = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, defaultHomeRow.NodeID);
 				}
 
 				UpdateDefaultHomeDisplay();
@@ -181,9 +181,9 @@ namespace HomeFolderUi
 		public static string GetHomeFolderPath(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.NodeRow defaultHomeRow,string userName)
 		{
 			EnterpriseDT.Net.FtpServer.Core.ISession session = AppState.ServerLink.Session;
-			FolderNode defaultHome = AppState.ServerLink.MappingStore().GetNodeByID(session,defaultHomeRow.NodeID);
+			FolderNode defaultHome = AppState.ServerLink.GetFileSystem().GetNode(session,defaultHomeRow.NodeID);
 			string virtualPath=PathUtil.Combine(defaultHome.GetPath(session), userName);
-			return AppState.ServerLink.MappingStore().GetNodeByPath(session, virtualPath).GetVirtualPath(session);
+			return AppState.ServerLink.GetFileSystem().GetNodeByPath(session, virtualPath).GetVirtualPath(session);
 		}
 	}
 }

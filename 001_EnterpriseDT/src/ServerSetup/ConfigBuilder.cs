@@ -28,7 +28,7 @@ namespace ServerSetup
 		{
 			// Throws if there is no non-system site, as do all callers through GetHomeRoot and
 			// DefaultHomeDirID.
-			return SessionState.AppState.ServerLink.GetConfigDataSet().NonSystemSites[0];
+			return SessionState.AppState.ServerLink.GetConfig().NonSystemSites[0];
 		}
 
 		/// <summary>
@@ -65,12 +65,12 @@ namespace ServerSetup
 		/// </summary>
 		public static ConfigDataSet.SiteRow AddSite(IWin32Window window, Runner callback)
 		{
-			return AddSiteForServer(SessionState.AppState.ServerLink.GetConfigDataSet().ServerID, window, callback);
+			return AddSiteForServer(SessionState.AppState.ServerLink.GetConfig().ServerID, window, callback);
 		}
 
 		public static ConfigDataSet.SiteRow AddSiteForServer(Guid serverID, IWin32Window window, Runner callback)
 		{
-			ConfigDataSet.SiteRow siteRow = SessionState.AppState.ServerLink.GetConfigDataSet().Site.NewSiteRow();
+			ConfigDataSet.SiteRow siteRow = SessionState.AppState.ServerLink.GetConfig().Site.NewSiteRow();
 
 			Sequence s = new Sequence();
 			// The progress dialog is modal, so the callback runs on the GUI thread only after the
@@ -193,7 +193,7 @@ namespace ServerSetup
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(1000);
 
-				ConfigDataSet configDataSet = SessionState.AppState.ServerLink.GetConfigDataSet();
+				ConfigDataSet configDataSet = SessionState.AppState.ServerLink.GetConfig();
 				// Read before the new site row is added, so the copy source is the existing site
 				// last changed and never the new site itself.
 				ConfigDataSet.SiteRow mostRecentSite = configDataSet.MostRecentlyModifiedSite;
@@ -333,23 +333,23 @@ namespace ServerSetup
 		/// </summary>
 		public static ConfigDataSet.UserRow CreateNewUser()
 		{
-			ConfigDataSet.UserRow newUserRow = SessionState.AppState.ServerLink.GetConfigDataSet().User.NewUserRow();
+			ConfigDataSet.UserRow newUserRow = SessionState.AppState.ServerLink.GetConfig().User.NewUserRow();
 			newUserRow.AuthenticationTypeID = Platform.ServerPlatform.SERVER.ID;
 			newUserRow.AuthorizationTypeID = AuthorizationTypes.AuthorizationTypes.SERVER.ID;
-			SessionState.AppState.ServerLink.GetConfigDataSet().User.AddUserRow(newUserRow);
+			SessionState.AppState.ServerLink.GetConfig().User.AddUserRow(newUserRow);
 
-			foreach (ConfigDataSet.SiteRow siteRow in SessionState.AppState.ServerLink.GetConfigDataSet().Site)
+			foreach (ConfigDataSet.SiteRow siteRow in SessionState.AppState.ServerLink.GetConfig().Site)
 			{
 				// The user is linked to every site including system ones, but enabled only on
 				// non-system sites, with no home node yet.
-				SessionState.AppState.ServerLink.GetConfigDataSet().SiteUser.AddSiteUserRow(siteRow, newUserRow, DateTime.Now, DateTime.Now, null, !siteRow.System, null);
+				SessionState.AppState.ServerLink.GetConfig().SiteUser.AddSiteUserRow(siteRow, newUserRow, DateTime.Now, DateTime.Now, null, !siteRow.System, null);
 			}
 
 			// add membership of the users group
-			ConfigDataSet.GroupRow group = SessionState.AppState.ServerLink.GetConfigDataSet().Group.FindByGroupID(SystemGuids.UsersGroup);
+			ConfigDataSet.GroupRow group = SessionState.AppState.ServerLink.GetConfig().Group.FindByGroupID(SystemGuids.UsersGroup);
 			// Assumes the users group row exists; if the lookup finds nothing, the membership row
 			// gets no group.
-			SessionState.AppState.ServerLink.GetConfigDataSet().Membership.AddMembershipRow(newUserRow, group, DateTime.Now, DateTime.Now, null);
+			SessionState.AppState.ServerLink.GetConfig().Membership.AddMembershipRow(newUserRow, group, DateTime.Now, DateTime.Now, null);
 			return newUserRow;
 		}
 
@@ -358,7 +358,7 @@ namespace ServerSetup
 		/// </summary>
 		public static ConfigDataSet.UserRow CreateUserFromAdmin()
 		{
-			ConfigDataSet configDataSet = SessionState.AppState.ServerLink.GetConfigDataSet();
+			ConfigDataSet configDataSet = SessionState.AppState.ServerLink.GetConfig();
 
 			// The admin user row must exist, since its fields and links are read without a null
 			// check.
@@ -494,9 +494,9 @@ namespace ServerSetup
 				return nodeRow;
 
 			// new node
-			nodeRow = SessionState.AppState.ServerLink.GetConfigDataSet().Node.NewNodeRow();
+			nodeRow = SessionState.AppState.ServerLink.GetConfig().Node.NewNodeRow();
 			nodeRow.NodeID = Guid.NewGuid();
-			nodeRow.NodeTypeRow = SessionState.AppState.ServerLink.GetConfigDataSet().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
+			nodeRow.NodeTypeRow = SessionState.AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
 			// New home nodes always hang under the first non-system site's default home directory,
 			// whichever site the user belongs to.
 			nodeRow.ParentNodeID = DefaultHomeDirID;
@@ -523,7 +523,7 @@ namespace ServerSetup
 
 			// The node row is added only after the directory call succeeds, so a failure leaves no
 			// node without a directory.
-			SessionState.AppState.ServerLink.GetConfigDataSet().Node.AddNodeRow(nodeRow);
+			SessionState.AppState.ServerLink.GetConfig().Node.AddNodeRow(nodeRow);
 
 			return nodeRow;
 		}
@@ -548,7 +548,7 @@ namespace ServerSetup
 			// filter literal; a name such as O'Neil becomes O''Neil and still matches.
 			string escapedName = userName == null ? null : userName.Replace("'", "''");
 			string filter = string.Format("ParentNodeID='{0}' AND Name='{1}'", DefaultHomeDirID, escapedName);
-			ConfigDataSet.NodeRow[] rows = (ConfigDataSet.NodeRow[]) SessionState.AppState.ServerLink.GetConfigDataSet().Node.Select(filter);
+			ConfigDataSet.NodeRow[] rows = (ConfigDataSet.NodeRow[]) SessionState.AppState.ServerLink.GetConfig().Node.Select(filter);
 			if (rows.Length > 0)
 				return rows[0];
 			return null;
@@ -559,9 +559,9 @@ namespace ServerSetup
 		/// </summary>
 		private static FileSystemHost.FolderNode GetHomeRoot()
 		{
-			ConfigDataSet.SiteRow nonSystemSite = SessionState.AppState.ServerLink.GetConfigDataSet().NonSystemSites[0];
+			ConfigDataSet.SiteRow nonSystemSite = SessionState.AppState.ServerLink.GetConfig().NonSystemSites[0];
 
-			FileSystemHost.FolderNode root = SessionState.AppState.ServerLink.GetFileSystem().GetFolder(SessionState.AppState.ServerLink.Session, nonSystemSite.DefaultHomeDirID);
+			FileSystemHost.FolderNode root = SessionState.AppState.ServerLink.GetFileSystem().GetNode(SessionState.AppState.ServerLink.Session, nonSystemSite.DefaultHomeDirID);
 
 			return root;
 		}
@@ -572,7 +572,7 @@ namespace ServerSetup
 		public static bool ConfirmSaveChanges(IWin32Window window)
 		{
 			// commit all changes via the server link if there are changes
-			if (SessionState.AppState.ServerLink.GetConfigDataSet().HasChanges())
+			if (SessionState.AppState.ServerLink.GetConfig().HasChanges())
 			{
 				// prompt the user to apply the changes
 				MsgBox msg = new MsgBox();

@@ -88,7 +88,7 @@ namespace SiteConfigPanels {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CheckPortInUse(DevExpress.XtraVerticalGrid.Rows.BaseRow row,
             int newPort) {
-            foreach(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.SiteRow siteRow in AppState.ServerLink.vMmDaFhkxh().Site) {
+            foreach(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.SiteRow siteRow in AppState.ServerLink.GetConfig().Site) {
                 // Deleted rows are skipped because reading a column of a deleted DataRow throws.
                 // Detached rows are not part of the live configuration.
                 if(siteRow.RowState != DataRowState.Deleted && siteRow.RowState != DataRowState.Detached) {

@@ -170,8 +170,8 @@ namespace SiteConfigPanels {
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining ) ]
         private void LoadInterfaces( InterfaceControl.InterfaceType type ) {
             Guid? serverID = null;
-            if (AppState.ServerLink.GetConfigDataSet().Server.Count == 1 || (int)AppState.ServerLink.GetConfigDataSet().ConfigEdition < (int)Edition.Enterprise) {
-                serverID = AppState.ServerLink.GetConfigDataSet().MachineServerRow.ServerID;
+            if (AppState.ServerLink.GetConfig().Server.Count == 1 || (int)AppState.ServerLink.GetConfig().ConfigEdition < (int)Edition.Enterprise) {
+                serverID = AppState.ServerLink.GetConfig().MachineServerRow.ServerID;
             }
             
             interfaceControl.SetFilter(serverID, SelectedRow.SiteID );
@@ -181,15 +181,15 @@ namespace SiteConfigPanels {
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining ) ]
         private string GetInterfaceDisplayText( InterfaceControl.InterfaceType type ) {
-            bool showServerColumn = (int)AppState.MainForm.GetEdition() >= (int)Edition.Enterprise && AppState.ServerLink.GetConfigDataSet().Server.Count > 1;
+            bool showServerColumn = (int)AppState.MainForm.GetEdition() >= (int)Edition.Enterprise && AppState.ServerLink.GetConfig().Server.Count > 1;
             List<ConfigDataSet.ServerRow> rows = new List<ConfigDataSet.ServerRow>();
             if( showServerColumn ) {
-                foreach( ConfigDataSet.ServerRow row in AppState.ServerLink.GetConfigDataSet().Server ) {
+                foreach( ConfigDataSet.ServerRow row in AppState.ServerLink.GetConfig().Server ) {
                     rows.Add( row );
                 }
             }
             else {
-                rows.Add(AppState.ServerLink.GetConfigDataSet().MachineServerRow);
+                rows.Add(AppState.ServerLink.GetConfig().MachineServerRow);
             }
             
             StringBuilder sb = new StringBuilder();
@@ -291,7 +291,7 @@ namespace SiteConfigPanels {
             // Select IP filter
             if( SelectedRow.IsIPFilterIDNull() ) {
                 ListSelectionForm chooserForm = new ListSelectionForm();
-                foreach( ConfigDataSet.IPFilterRow row in AppState.ServerLink.GetConfigDataSet().IPFilter ) {
+                foreach( ConfigDataSet.IPFilterRow row in AppState.ServerLink.GetConfig().IPFilter ) {
                     chooserForm.Items.Add( row.Name, row );
                 }
                 chooserForm.Title = "IP Filter";
@@ -303,7 +303,7 @@ namespace SiteConfigPanels {
             }
 
             IPFilterForm ipFilterForm = new IPFilterForm();
-            ipFilterForm.ConfigDataSet = AppState.ServerLink.GetConfigDataSet();
+            ipFilterForm.ConfigDataSet = AppState.ServerLink.GetConfig();
             ipFilterForm.ShowSingleFilter = true;
             ipFilterForm.ShowHelpBrowser = EnterpriseDT.Net.FtpServer.Properties.Settings.Default.ShowHelpBrowser;
             ipFilterForm.SelectSiteRow( SelectedRow );
@@ -380,10 +380,10 @@ namespace SiteConfigPanels {
         private void UpdateSiteRowsVisibility( Edition edition ) {
             filterActiveDirectoryRow.Visible =
                 filterIPFilterRow.Visible = (int)edition >= (int)Edition.Enterprise &&
-                                            AppState.ServerLink.GetConfigDataSet().Site.Count > 1 &&
+                                            AppState.ServerLink.GetConfig().Site.Count > 1 &&
                                             ( SelectedRow == null || SelectedRow.SiteID != SystemGuids.AdminSite );
             enabledServersRow.Visible = (int)edition >= (int)Edition.Enterprise &&
-                                            AppState.ServerLink.GetConfigDataSet().Server.Count > 1 &&
+                                            AppState.ServerLink.GetConfig().Server.Count > 1 &&
                                             ( SelectedRow == null || SelectedRow.SiteID != SystemGuids.AdminSite );
         }
 

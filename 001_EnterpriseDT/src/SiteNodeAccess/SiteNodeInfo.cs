@@ -62,7 +62,7 @@ namespace SiteNodeAccess
 
 			EnterpriseDT.Net.FtpServer.Core.ISession ISessionLocal = AppState.ServerLink.Session;
 
-			return AppState.ServerLink.MappingStore().GetNodeByID(ISessionLocal, NodeID).GetVirtualPath(ISessionLocal);
+			return AppState.ServerLink.GetFileSystem().GetNode(ISessionLocal, NodeID).GetVirtualPath(ISessionLocal);
 		}
 
 		/// <summary>

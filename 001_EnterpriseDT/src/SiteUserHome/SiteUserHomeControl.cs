@@ -250,7 +250,7 @@ namespace SiteUserHome
 			form.IsSelectionEnabled = okToEdit;
 			if (!siteUserEnable.HasNoNodeId())
 			{
-				form.SelectedNode = AppState.ServerLink.GetAdminService().GetHomeNode(
+				form.SelectedNode = AppState.ServerLink.GetFileSystem().GetNode(
 							AppState.ServerLink.Session, siteUserEnable.NodeID);
 			}
 			form.UserName = UserName;
@@ -514,7 +514,7 @@ namespace SiteUserHome
 			}
 			if (enabledNode.HasValue)
 			{
-				userHomeControl.SelectedFolder = AppState.ServerLink.GetAdminService().GetHomeNode(AppState.ServerLink.Session, enabledNode.Value);
+				userHomeControl.SelectedFolder = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, enabledNode.Value);
 			}
 			ResumeLayout();
 		}
@@ -615,7 +615,7 @@ namespace SiteUserHome
 			//Null if no enabled site has a home-folder or the enabled sites differ.
 			if (nodeID != null)
 			{
-				userHomeControl.SelectedFolder = AppState.ServerLink.GetAdminService().GetHomeNode(
+				userHomeControl.SelectedFolder = AppState.ServerLink.GetFileSystem().GetNode(
 					AppState.ServerLink.Session, nodeID.Value);
 			}
 			else

@@ -64,7 +64,7 @@ namespace UserWizard {
       this.wizard.SelectedTabPageIndex = 0;
 
       // Bind the user-name field to the user dataset.
-      this.siteBindingSource.DataSource = this.siteBindingSource1.DataSource = AppState.ServerLink.vMmDaFhkxh();
+      this.siteBindingSource.DataSource = this.siteBindingSource1.DataSource = AppState.ServerLink.GetConfig();
       this.siteBindingSource1.Position = this.siteBindingSource1.Find("UserID", this.user.UserID);
 
       // Update the navigation buttons and the step caption.
@@ -202,7 +202,7 @@ namespace UserWizard {
 
         if (this.userHome.iRNbctconcI) {
           // In single-site mode the default site is used, so its default home folder applies.
-          AppState.ServerLink.qv8DOA6maj().dk7gZNcBr1(AppState.ServerLink.Session, DefaultHomeDirNode.Identifier);
+          AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, DefaultHomeDirNode.Identifier);
           path = HomeFolderUi.UserHomeControl.GetHomeFolderPath(sur.SiteRow.DefaultHomeDirRow, user.UserName);
         } else {
           // Display the path of the selected folder node.
@@ -223,7 +223,7 @@ namespace UserWizard {
               || (!this.userHome.SameHomeFolder && sur.IsNodeIDNull())) {
               summary.Append(HomeFolderUi.UserHomeControl.GetHomeFolderPath(sur.SiteRow.DefaultHomeDirRow, user.UserName));
             } else if (!this.userHome.SameHomeFolder && !sur.IsNodeIDNull()) {
-              summary.Append(AppState.ServerLink.qv8DOA6maj().dk7gZNcBr1(
+              summary.Append(AppState.ServerLink.GetFileSystem().GetNode(
                 AppState.ServerLink.Session, sur.NodeID).dn7QtypAKE4(
                 AppState.ServerLink.Session));
             } else {

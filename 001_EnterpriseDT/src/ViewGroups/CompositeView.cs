@@ -179,7 +179,7 @@ namespace ViewGroups {
             }
             // The notice is shown only by a top-level view. Sub-views share the same configuration
             // object, so the user is warned once rather than once per nested container.
-            if ((SessionState.AppState.ServerLink.vMmDaFhkxh().HasChanges() && !this.parentView.IsSubView)) {
+            if ((SessionState.AppState.ServerLink.GetConfig().HasChanges() && !this.parentView.IsSubView)) {
                 EnterpriseDT.Util.MsgBox.Show((System.Windows.Forms.IWin32Window)(EnterpriseDT.Net.FtpServer.Manager.MainForm.Instance), ("You\'ve made some configuration changes that have not yet been applied.\nPress \'Ap" +
                         "ply\' when you wish to apply the changes you\'ve made"), "Unapplied Changes", System.Windows.Forms.MessageBoxIcon.Asterisk, "UnappliedChanges");
             }
@@ -245,9 +245,9 @@ namespace ViewGroups {
                         }
                         else {
                             // Every matching source on every view gets the same object from
-                            // ServerLink.vMmDaFhkxh(). Edits made in any view therefore land in
+                            // ServerLink.GetConfig(). Edits made in any view therefore land in
                             // the one object whose HasChanges is checked in HideViews.
-                            source.DataSource = SessionState.AppState.ServerLink.vMmDaFhkxh();
+                            source.DataSource = SessionState.AppState.ServerLink.GetConfig();
                         }
                     }
                 }

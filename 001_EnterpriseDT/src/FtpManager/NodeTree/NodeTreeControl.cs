@@ -60,14 +60,14 @@ namespace FtpManager.NodeTree
         {
             // Nothing is bound when there is no server link or the link check fails, so the tree
             // and the add menus stay empty.
-            if (AppState.ServerLink == null || !AppState.ServerLink.rsiDGisWqY())
+            if (AppState.ServerLink == null || !AppState.ServerLink.IsConfigInitialized())
                 return;
 
             nodeBindingSource.Filter = EnterpriseDT.Net.FtpServer.Manager.View.FileSystem.NodeTreeView.WgMbdMpfI4c(MainForm.Instance.QNuJOciN3O(), false);
-            nodeBindingSource.DataSource = AppState.ServerLink.vMmDaFhkxh();
-            nodeTypeBindingSource.DataSource = AppState.ServerLink.vMmDaFhkxh();
+            nodeBindingSource.DataSource = AppState.ServerLink.GetConfig();
+            nodeTypeBindingSource.DataSource = AppState.ServerLink.GetConfig();
 
-            plugInLoader = new PlugInLoader(null, AppState.ServerLink.vMmDaFhkxh(), null);
+            plugInLoader = new PlugInLoader(null, AppState.ServerLink.GetConfig(), null);
 
             this.newRootFolderMenuItem.DropDownItems.Clear();
             this.newFolderMenu.Items.Clear();
@@ -107,7 +107,7 @@ namespace FtpManager.NodeTree
                 if (fileTree.FocusedNode == null) return null;
                 DataRowView rv = (DataRowView)fileTree.GetDataRecordByNode(fileTree.FocusedNode);
                 ConfigDataSet.NodeRow nodeX = (ConfigDataSet.NodeRow)rv.Row;
-                return AppState.ServerLink.qv8DOA6maj().dk7gZNcBr1(AppState.ServerLink.Session, nodeX.NodeID);
+                return AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, nodeX.NodeID);
             }
             set
             {
@@ -192,7 +192,7 @@ namespace FtpManager.NodeTree
 
         private string GetUserName(Guid userId)
         {
-            return AppState.ServerLink.vMmDaFhkxh().User.FindByUserID(userId).UserName;
+            return AppState.ServerLink.GetConfig().User.FindByUserID(userId).UserName;
         }
 
         #endregion
@@ -228,7 +228,7 @@ namespace FtpManager.NodeTree
         {
             ToolStripItem mi = (ToolStripItem)sender;
             ConfigDataSet.NodeTypeRow ntr = (ConfigDataSet.NodeTypeRow)mi.Tag;
-            ConfigDataSet.NodeRow newNode = AppState.ServerLink.vMmDaFhkxh().Node.NewNodeRow();
+            ConfigDataSet.NodeRow newNode = AppState.ServerLink.GetConfig().Node.NewNodeRow();
             newNode.NodeID = Guid.NewGuid();
             newNode.NodeTypeRow = ntr;
             newNode.Hidden = false;
@@ -247,7 +247,7 @@ namespace FtpManager.NodeTree
             }
             else
             {
-                FolderNode rootNode = AppState.ServerLink.qv8DOA6maj().YIjgYj8mZb();
+                FolderNode rootNode = AppState.ServerLink.GetFileSystem().GetRootNode();
                 newNode.Name = rootNode.wsHgtjwTuB(AppState.ServerLink.Session, ntr.Name + " ");
                 // Only root folders get explicit permissions "770", the admin user as owner and
                 // the users group. Sub-folders leave these fields unset here.
@@ -257,13 +257,13 @@ namespace FtpManager.NodeTree
             }
 
             // The row is added to the Node table before it is looked up by its NodeID below.
-            AppState.ServerLink.vMmDaFhkxh().Node.AddNodeRow(newNode);
+            AppState.ServerLink.GetConfig().Node.AddNodeRow(newNode);
             if (parentNode != null)
             {
                 parentNode.Expanded = true;
             }
 
-            FolderNode newNodeType = AppState.ServerLink.qv8DOA6maj().dk7gZNcBr1(AppState.ServerLink.Session, newNode.NodeID);
+            FolderNode newNodeType = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, newNode.NodeID);
             PlugInEditor fileSystemAdapterEditor = GetEditor(newNodeType);
 
             if (fileSystemAdapterEditor != null && fileSystemAdapterEditor.IsUserConfigurable)
@@ -288,7 +288,7 @@ namespace FtpManager.NodeTree
             // lookup.
             if (node.Tag == null)
             {
-                node.Tag = AppState.ServerLink.qv8DOA6maj().dk7gZNcBr1(AppState.ServerLink.Session, GetFocusedNodeRow().NodeID);
+                node.Tag = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, GetFocusedNodeRow().NodeID);
             }
             return (FolderNode)node.Tag;
         }
@@ -368,7 +368,7 @@ namespace FtpManager.NodeTree
                     msg.Text = "This folder cannot be deleted because it or one of its sub-folders is the home for one or more users.";
                     foreach (ConfigDataSet.SiteUserRow siteUserX in sites)
                     {
-                        FolderNode ntHomeFolderX = AppState.ServerLink.qv8DOA6maj().dk7gZNcBr1(AppState.ServerLink.Session, siteUserX.NodeID);
+                        FolderNode ntHomeFolderX = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, siteUserX.NodeID);
                         sb.Append(ntHomeFolderX.GetPath(AppState.ServerLink.Session)).Append(" is the home folder for the user, ").Append(siteUserX.UserRow.UserName);
                         // The site name is appended only when the edition value is 3 or higher.
                         if ((int)MainForm.Instance.QNuJOciN3O() >= 3)
@@ -383,7 +383,7 @@ namespace FtpManager.NodeTree
                     msg.Text = "This folder cannot be deleted because it or one of its sub-folders is the users root folder of one or more sites.";
                     foreach (ConfigDataSet.SiteRow siteX in userSites)
                     {
-                        FolderNode ntHomeFolderX = AppState.ServerLink.qv8DOA6maj().dk7gZNcBr1(AppState.ServerLink.Session, siteX.DefaultHomeDirID);
+                        FolderNode ntHomeFolderX = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, siteX.DefaultHomeDirID);
                         sb.Append(ntHomeFolderX.GetPath(AppState.ServerLink.Session)).Append(" is the default home folder for the site, ").AppendLine(siteX.Name).AppendLine();
                     }
                 }

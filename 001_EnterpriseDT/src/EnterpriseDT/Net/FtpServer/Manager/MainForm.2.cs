@@ -94,12 +94,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.RefreshGuiState();
 			this.UpdateConnectionStatus();
 			this.versionLabel.Text = string.Format("Version {0}.{1}.{2} ",
-				AppState.ServerLink.vMmDaFhkxh().VersionMajor,
-				AppState.ServerLink.vMmDaFhkxh().VersionMiddle,
-				AppState.ServerLink.vMmDaFhkxh().VersionMinor);
+				AppState.ServerLink.GetConfig().VersionMajor,
+				AppState.ServerLink.GetConfig().VersionMiddle,
+				AppState.ServerLink.GetConfig().VersionMinor);
 			
 			this.xy0Jeeg5K7();
-			AppState.ServerLink.vMmDaFhkxh().LogLevelChanged += new System.EventHandler(this.HandleReloadClick);
+			AppState.ServerLink.GetConfig().LogLevelChanged += new System.EventHandler(this.HandleReloadClick);
 			
 			#region Check for updates
 			
@@ -229,9 +229,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				
 				#region Apply configuration
 				
-				if (AppState.ServerLink.gPWDTZoxqW())
+				if (AppState.ServerLink.IsConnected())
 				{
-					if (AppState.ServerLink.vMmDaFhkxh().HasChanges() || AppState.ServerLink.SourceCodeManager.xFvir9biM1())
+					if (AppState.ServerLink.GetConfig().HasChanges() || AppState.ServerLink.SourceCodeManager.HasChanges())
 					{
 						MsgBox dlg = new MsgBox();
 						dlg.Title = "Application Closing";
@@ -240,7 +240,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						dlg.Button1Text = "Apply";
 						dlg.Button2Text = "Discard";
 						
-						dlg.Detail = BuildChangeSummary(AppState.ServerLink.vMmDaFhkxh());
+						dlg.Detail = BuildChangeSummary(AppState.ServerLink.GetConfig());
 						ItemWithPath[] changedFiles = AppState.ServerLink.SourceCodeManager.dTiijoUZii();
 						if (changedFiles.Length > 0)
 						{
@@ -264,7 +264,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 							case DialogResult.Yes:
 								try
 								{
-									AppState.ServerLink.HV0DAKKDUb();
+									AppState.ServerLink.SaveConfig();
 								}
 								catch(Exception ex)
 								{
@@ -342,7 +342,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			System.EventArgs e)
 		{
 			// Runs on every idle pass. The code below the isTrial guard runs only once.
-			this.applyButton2.Enabled = this.purchaseButton.Enabled = (AppState.ServerLink.gPWDTZoxqW() && AppState.ServerLink.vMmDaFhkxh().HasChanges());
+			this.applyButton2.Enabled = this.purchaseButton.Enabled = (AppState.ServerLink.IsConnected() && AppState.ServerLink.GetConfig().HasChanges());
 			
 			if (this.isTrial)
 				return;
@@ -625,12 +625,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private void OnServerRowChanging(Object sender,
 			System.Data.DataRowChangeEventArgs e)
 		{
-			if (AppState.ServerLink.PUaDHtsT3O())
+			if (AppState.ServerLink.IsUpdatingProxy())
 			{
 				return;
 			}
 			
-			ConfigDataSet.ServerRow server = AppState.ServerLink.vMmDaFhkxh().MachineServerRow;
+			ConfigDataSet.ServerRow server = AppState.ServerLink.GetConfig().MachineServerRow;
 			// A row with no Original or Proposed version counts as not primary.
 			bool originally = server.HasVersion(DataRowVersion.Original) && (bool)(server["IsPrimary", DataRowVersion.Original]);
 			bool modified = server.HasVersion(DataRowVersion.Proposed) && (bool)(server["IsPrimary", DataRowVersion.Proposed]);
@@ -651,7 +651,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnConfigEditionChanged(Object sender,
 			System.EventArgs e) {
-			this.ApplyEdition( AppState.ServerLink.vMmDaFhkxh().ConfigEdition );
+			this.ApplyEdition( AppState.ServerLink.GetConfig().ConfigEdition );
 			this.QueueGuiRefresh();
 		}
 		
@@ -714,8 +714,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 					continue;
 				}
 				
-				ConfigDataSet.ServerSiteRow siteRow = AppState.ServerLink.vMmDaFhkxh().ServerSite.FindByServerIDSiteID(
-					AppState.ServerLink.vMmDaFhkxh().MachineServerRow.ServerID,
+				ConfigDataSet.ServerSiteRow siteRow = AppState.ServerLink.GetConfig().ServerSite.FindByServerIDSiteID(
+					AppState.ServerLink.GetConfig().MachineServerRow.ServerID,
 					stats.SiteID);
 				
 				if (!siteRow.Enabled) {

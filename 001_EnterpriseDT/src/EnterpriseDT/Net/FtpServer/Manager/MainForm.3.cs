@@ -44,11 +44,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			{
 				// Both configuration data and source code changes are discarded; the buttons are
 				// then recomputed from the data's state.
-				AppState.ServerLink.GetData().UndoChanges();
+				AppState.ServerLink.GetConfig().UndoChanges();
 				AppState.ServerLink.SourceCodeManager.DiscardChanges();
 				this.applyButton2.Enabled
 					= this.purchaseButton.Enabled 
-					= AppState.ServerLink.IsConnected() && AppState.ServerLink.GetData().HasChanges();
+					= AppState.ServerLink.IsConnected() && AppState.ServerLink.GetConfig().HasChanges();
 			}
 		}
 		#endregion
@@ -80,7 +80,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			} 
 			else
 			{
-				updater.hasChanges = AppState.ServerLink.GetData().HasChanges() || AppState.ServerLink.SourceCodeManager.HasChanges();
+				updater.hasChanges = AppState.ServerLink.GetConfig().HasChanges() || AppState.ServerLink.SourceCodeManager.HasChanges();
 
 				// Deferred so the buttons update after the current event has finished.
 				BeginInvoke(new MethodInvoker(updater.UpdateButtons));
@@ -96,7 +96,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			{
 				this.applyButton2.Enabled
 					= this.purchaseButton.Enabled 
-					= AppState.ServerLink.IsConnected() && AppState.ServerLink.GetData().HasChanges();
+					= AppState.ServerLink.IsConnected() && AppState.ServerLink.GetConfig().HasChanges();
 			}
 		}
 		#endregion
@@ -243,9 +243,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
 						// this version i.e. 30103 for 3.1.03
 						int thisVersion =
-							10000 * AppState.ServerLink.GetData().VersionMajor + 
-							100	* AppState.ServerLink.GetData().VersionMiddle + 
-							AppState.ServerLink.GetData().VersionMinor;
+							10000 * AppState.ServerLink.GetConfig().VersionMajor + 
+							100	* AppState.ServerLink.GetConfig().VersionMiddle + 
+							AppState.ServerLink.GetConfig().VersionMinor;
 
 						if (latestVersion > thisVersion)
 						{
@@ -259,9 +259,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 							updateMsgBox.Text = string.Format("A new version of CompleteFTP is available.\n\n"+
 								"The new version is {0}.{1}.{2}.\nYour version is {3}.{4}.{5}.",
 								major, middle, minor, 
-								AppState.ServerLink.GetData().VersionMajor,
-								AppState.ServerLink.GetData().VersionMiddle,
-								AppState.ServerLink.GetData().VersionMinor);
+								AppState.ServerLink.GetConfig().VersionMajor,
+								AppState.ServerLink.GetConfig().VersionMiddle,
+								AppState.ServerLink.GetConfig().VersionMinor);
 							updateMsgBox.Icon = MessageBoxIcon.Asterisk;
 							updateMsgBox.Button1Text = "Read More";
 							updateMsgBox.Button2Text = "Download";
@@ -280,7 +280,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 									Process.Start(@"http://www.ftpvendor.example/products/completeftp/doc/guide/html/history.html");
 									break;
 								case DialogResult.No:
-									LicenseService.ServerLicense license = AppState.ServerLink.GetData().MachineServerRow.GetLicense();
+									LicenseService.ServerLicense license = AppState.ServerLink.GetConfig().MachineServerRow.GetLicense();
 									// A license lookup that returns null is treated as not in
 									// trial mode.
 									bool trialMode = (license != null && license.IsTrialModeValid());
@@ -354,7 +354,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				MessageBoxIcon.Warning ) == DialogResult.Yes)
 			{
 				// Every server row is lowered, not only the one set to Debug or All.
-				foreach (ConfigDataSet.ServerRow row in AppState.ServerLink.GetData().Server)
+				foreach (ConfigDataSet.ServerRow row in AppState.ServerLink.GetConfig().Server)
 				{
 					row.LogLevel = "Information";
 				}
@@ -420,15 +420,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 					// An existing folder is matched by its path only and is left untouched rather
 					// than merged.
 					ConfigDataSet.NodeRow[] rows = 
-						(ConfigDataSet.NodeRow[])AppState.ServerLink.GetData().Node.Select(criteria);
+						(ConfigDataSet.NodeRow[])AppState.ServerLink.GetConfig().Node.Select(criteria);
 
 					// no node/directory in config set exists exists, so
 					// create it 
 					if (rows.Length == 0)
 					{
-						ConfigDataSet.NodeRow newRow = AppState.ServerLink.GetData().Node.NewNodeRow();
+						ConfigDataSet.NodeRow newRow = AppState.ServerLink.GetConfig().Node.NewNodeRow();
 						newRow.NodeID = Guid.NewGuid();
-						newRow.NodeTypeRow = AppState.ServerLink.GetData().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
+						newRow.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
 						newRow.ParentNodeID = Guid.Empty;
 						newRow.Name = fzd.Name;
 						newRow.Configuration = fzd.Path;
@@ -438,7 +438,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						newRow.System = false;
 						newRow.Hidden = false;
 
-						AppState.ServerLink.GetData().Node.AddNodeRow(newRow);
+						AppState.ServerLink.GetConfig().Node.AddNodeRow(newRow);
 						logger.Debug("Added folder {0}", fzd.Name);
 					}
 					else
@@ -452,15 +452,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 					string criteria = string.Format("Name='{0}'", EscapeFilterValue(fzg.Name));
 
 					ConfigDataSet.GroupRow[] rows = 
-						(ConfigDataSet.GroupRow[])AppState.ServerLink.GetData().Group.Select(criteria);
+						(ConfigDataSet.GroupRow[])AppState.ServerLink.GetConfig().Group.Select(criteria);
 
 					if (rows.Length == 0)
 					{
-						ConfigDataSet.GroupRow newRow = AppState.ServerLink.GetData().Group.NewGroupRow();
+						ConfigDataSet.GroupRow newRow = AppState.ServerLink.GetConfig().Group.NewGroupRow();
 						newRow.GroupID = Guid.NewGuid();
 						newRow.Name = fzg.Name;
 
-						AppState.ServerLink.GetData().Group.AddGroupRow(newRow);
+						AppState.ServerLink.GetConfig().Group.AddGroupRow(newRow);
 						logger.Debug("Added group {0}", fzg.Name);
 					}
 					else
@@ -471,14 +471,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
 				// Needs at least one non-system site; with none, indexing throws before any user
 				// is imported.
-				ConfigDataSet.NodeRow pubBasePermittedArea = AppState.ServerLink.GetData().NonSystemSites[0].DefaultHomeDirRow;
+				ConfigDataSet.NodeRow pubBasePermittedArea = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
 
 				foreach(FilezillaUser fzu in fz.Users)
 				{
 					string criteria = string.Format("UserName='{0}'", EscapeFilterValue(fzu.Name));
 
 					ConfigDataSet.UserRow[] rows = 
-						(ConfigDataSet.UserRow[])AppState.ServerLink.GetData().User.Select(criteria);
+						(ConfigDataSet.UserRow[])AppState.ServerLink.GetConfig().User.Select(criteria);
 
 					if (rows.Length == 0)
 					{
@@ -492,13 +492,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						{
 							criteria = string.Format("Name='{0}'", EscapeFilterValue(fzu.Group));
 							ConfigDataSet.GroupRow[] groupRows = 
-								(ConfigDataSet.GroupRow[])AppState.ServerLink.GetData().Group.Select(criteria);
+								(ConfigDataSet.GroupRow[])AppState.ServerLink.GetConfig().Group.Select(criteria);
 
 							// Membership is added only when exactly one group has that name; the
 							// built-in users group is skipped.
 							if ( groupRows.Length == 1 && groupRows[0].GroupID != SystemGuids.UsersGroup )
 							{
-								AppState.ServerLink.GetData().Membership.AddMembershipRow(newRow, groupRows[0], DateTime.Now, DateTime.Now, null);
+								AppState.ServerLink.GetConfig().Membership.AddMembershipRow(newRow, groupRows[0], DateTime.Now, DateTime.Now, null);
 							}
 
 
@@ -508,9 +508,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						{
 							// Each home folder sits under the site's default home folder, owned by
 							// the new user, with owner-only permissions.
-							ConfigDataSet.NodeRow userRow = AppState.ServerLink.GetData().Node.NewNodeRow();
+							ConfigDataSet.NodeRow userRow = AppState.ServerLink.GetConfig().Node.NewNodeRow();
 							userRow.NodeID = Guid.NewGuid();
-							userRow.NodeTypeRow = AppState.ServerLink.GetData().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
+							userRow.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
 							userRow.ParentNodeID = pubBasePermittedArea.NodeID;
 							userRow.Name = fzu.Name;
 							userRow.Configuration = fzu.HomeDir;
@@ -520,7 +520,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 							userRow.System = false;
 							userRow.Hidden = false;
 
-							AppState.ServerLink.GetData().Node.AddNodeRow(userRow);
+							AppState.ServerLink.GetConfig().Node.AddNodeRow(userRow);
 
 							foreach(ConfigDataSet.SiteUserRow siteUserRow in newRow.GetSiteUserRows())
 							{
@@ -702,7 +702,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			supportMsgBox.Text = "";
 			try
 			{
-				LicenseService.ServerLicense license = AppState.ServerLink.GetData().MachineServerRow.GetLicense();
+				LicenseService.ServerLicense license = AppState.ServerLink.GetConfig().MachineServerRow.GetLicense();
 				if (license  != null && license.IsTrialModeValid())
 				{
 					supportMsgBox.Text = "EnterpriseDT offers free support for the CompleteFTP trial.\n\n";

@@ -278,7 +278,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             Properties.Settings.Default.NotifiedServerReady = true;
 
             int userCount =
-                AppState.ServerLink.GetApi().User.GetFilteredUserList(
+                AppState.ServerLink.GetConfig().User.GetFilteredUserList(
                     GetEdition(), false).Length;
             if (userCount > 0)
                 return;
@@ -651,7 +651,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             if (edition >= Edition.Enterprise)
                 statusFormat += " ({3})";
 
-            IServerConnection cxn = AppState.ServerLink.Connection;
+            SecureFTPConnection cxn = AppState.ServerLink.Connection;
 
             AsyncRunner.RunGUI(delegate
                        {
@@ -990,7 +990,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                     {
                                         // A failed RejectChanges is only logged, so the GUI is
                                         // still cleared of pending changes below.
-                                        AppState.ServerLink.Connection.RejectChanges();
+                                        AppState.ServerLink.GetConfig().RejectChanges();
                                     }
                                     catch (Exception ex)
                                     {
@@ -1026,7 +1026,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             if (ex is MergeConflictException)
             {
                 // Abandon changes
-                AppState.ServerLink.GetApi().RejectChanges();
+                AppState.ServerLink.GetConfig().RejectChanges();
 
                 message =
                     "Sorry.  Changes have arrived from the server that conflict with the ones you've just made.  It's" +

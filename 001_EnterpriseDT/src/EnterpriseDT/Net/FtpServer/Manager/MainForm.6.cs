@@ -54,7 +54,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private void ShowLogLevelChanged()
         {
             MsgBox.Show(this, "Logging level has been set to " +
-                              AppState.ServerLink.vMmDaFhkxh().MachineServerRow.LogLevel,
+                              AppState.ServerLink.GetConfig().MachineServerRow.LogLevel,
                         "Logging Level Changed", MessageBoxIcon.Information);
         }
 
@@ -111,7 +111,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             // notify the server that it is primary
             AppState.ServerLink.PromoteToPrimary();
-            AppState.ServerLink.HDIDmTvnp4(false,
+            AppState.ServerLink.RefreshCommitAsync(false,
                 new UpdateCompleteCallback(OnPromoteComplete));
         }
 
@@ -165,7 +165,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                     || !Form.ActiveForm.Modal)
                 {
                     owner.applyButton2.Enabled = owner.purchaseButton.Enabled =
-                        AppState.ServerLink.gPWDTZoxqW() && hasChanges;
+                        AppState.ServerLink.IsConnected() && hasChanges;
                 }
             }
         }
@@ -240,7 +240,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 owner.SetStatusText(
                      String.Format(format, connection.UserName,
                                    connection.ServerAddress, connection.ServerPort,
-                                   AppState.ServerLink.vMmDaFhkxh().MachineServerRow.Name), false);
+                                   AppState.ServerLink.GetConfig().MachineServerRow.Name), false);
             }
         }
 
@@ -280,11 +280,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 {
                     try
                     {
-                        if (AppState.ServerLink.vMmDaFhkxh().HasChanges())
+                        if (AppState.ServerLink.GetConfig().HasChanges())
                         {
-                            AppState.ServerLink.HV0DAKKDUb();
+                            AppState.ServerLink.SaveConfig();
                         }
-                        if (AppState.ServerLink.SourceCodeManager.xFvir9biM1())
+                        if (AppState.ServerLink.SourceCodeManager.HasChanges())
                         {
                             AppState.ServerLink.SourceCodeManager.pshikRORSC();
                         }
@@ -406,7 +406,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             {
                 try
                 {
-                    owner.SiteStatuses(AppState.ServerLink.GetSiteStatuses());
+                    owner.SiteStatuses = AppState.ServerLink.GetSiteStatuses();
                     owner.isSelectingTab = true;
                     owner.UpdateConnectionStatus();
 
@@ -416,7 +416,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                             new Runner(RunProblemsHandler));
                     }
 
-                    AppState.ServerLink.HDIDmTvnp4(false,
+                    AppState.ServerLink.RefreshCommitAsync(false,
                         new UpdateCompleteCallback(OnUpdateComplete));
                 }
                 catch (Exception ex)

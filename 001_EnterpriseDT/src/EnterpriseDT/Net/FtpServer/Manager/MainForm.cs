@@ -301,7 +301,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             baseTitle = Text;
             // Through RefreshLicenseState this does nothing more when the server state has no
             // machine row yet.
-            ApplyEdition( AppState.ServerLink.ServerState.ConfigEdition );
+            ApplyEdition( AppState.ServerLink.GetConfig().ConfigEdition );
 
             foreach ( XtraTabPage page in mainTabControl.TabPages )
             {
@@ -330,12 +330,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
             // These row handlers are attached only if server state exists at construction time.
             // Without it, no row-change notifications reach this form.
-            if ( AppState.ServerLink.haveServerState() )
+            if ( AppState.ServerLink.IsConfigInitialized() )
             {
-                AppState.ServerLink.ServerState.RowChanging += OnServerRowChanging;
-                AppState.ServerLink.ServerState.Site.RowChanged += OnSiteRowChanged;
-                AppState.ServerLink.ServerState.Server.RowChanged += OnViewsRowChanged;
-                AppState.ServerLink.ServerState.ChangesUndone += OnConfigEditionChanged;
+                AppState.ServerLink.GetConfig().RowChanging += OnServerRowChanging;
+                AppState.ServerLink.GetConfig().Site.RowChanged += OnSiteRowChanged;
+                AppState.ServerLink.GetConfig().Server.RowChanged += OnViewsRowChanged;
+                AppState.ServerLink.GetConfig().ChangesUndone += OnConfigEditionChanged;
             }
 
             helpBrowserMenuItem.Checked = ShowHelpBrowser;
@@ -487,7 +487,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             // Returns before any menu, title or licence update while there is no machine server
             // row.
-            if ( AppState.ServerLink.ServerState.MachineServerRow == null ) return;
+            if ( AppState.ServerLink.GetConfig().MachineServerRow == null ) return;
 
             // Treats Edition values as ordered, so each higher edition includes the menus of the
             // lower ones.
@@ -533,7 +533,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
             try
             {
-                LicenseService.ServerLicense license = AppState.ServerLink.ServerState.MachineServerRow.GetLicense();
+                LicenseService.ServerLicense license = AppState.ServerLink.GetConfig().MachineServerRow.GetLicense();
 
                 if ( license != null && license.HasExpiryDate() && license.IsTimeLimited() )
                 {
@@ -548,7 +548,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
                     // On a deactivated server the remaining days count toward migration, and the
                     // purchase link is kept visible but with empty text.
-                    if ( !AppState.ServerLink.ServerState.IsDeactivated )
+                    if ( !AppState.ServerLink.GetConfig().IsDeactivated )
                     {
                         if ( isSpecial )
                         {
@@ -667,8 +667,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             {
                 // This local hides the captionText field, which is left unchanged. A server named
                 // "srv1" that is primary gives "srv1 (primary) - " followed by baseTitle.
-                string captionText = AppState.ServerLink.ServerState.MachineServerRow.Name + " (";
-                if ( AppState.ServerLink.ServerState.MachineServerRow.IsPrimary )
+                string captionText = AppState.ServerLink.GetConfig().MachineServerRow.Name + " (";
+                if ( AppState.ServerLink.GetConfig().MachineServerRow.IsPrimary )
                 {
                     captionText += "primary";
                 }

@@ -29,6 +29,17 @@ namespace EnterpriseDT.Net.FtpServer.Properties
 			set { this["ActivityViewAutoRefresh"] = value; }
 		}
 
+		/// <summary>
+		/// The admin connection, kept as its XML (the password encrypted or cleared).
+		/// </summary>
+		[UserScopedSetting]
+		[SettingsSerializeAs(SettingsSerializeAs.String)]
+		public EnterpriseDT.Net.Ftp.SecureFTPConnection ConnectionSettings
+		{
+			get { return (EnterpriseDT.Net.Ftp.SecureFTPConnection)this["ConnectionSettings"]; }
+			set { this["ConnectionSettings"] = value; }
+		}
+
 		[UserScopedSetting]
 		[DefaultSettingValue("")]
 		public string AddMultiUserSites

@@ -241,7 +241,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
 		private static bool HasChanges()
 		{
-			return AppState.ServerLink.GetConfigDataSet().HasChanges();
+			return AppState.ServerLink.GetConfig().HasChanges();
 		}
 
 		public static IEnumerable<RunInfo> ApplyChanges(string reasonForSave)
@@ -287,7 +287,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			var nodeRow = GetHomeNodeRow(userName, siteName);
 
 			var session = AppState.ServerLink.Session;
-			var node = AppState.ServerLink.GetNodeDao().Get(session, nodeRow.NodeID);
+			var node = AppState.ServerLink.GetFileSystem().GetNode(session, nodeRow.NodeID);
 			return node.GetPath(session).ToWindowsPath();
 
 		}

@@ -132,7 +132,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         {
             // A count above one means secondary servers are already linked, and they are removed
             // before new ones are added.
-            if (AppState.ServerLink.vMmDaFhkxh().Server.Count > 1)
+            if (AppState.ServerLink.GetConfig().Server.Count > 1)
             {
                 yield return RunInfo.Run(TestRemoveSecondaryServers(hostNames, adminUserName, adminPassword));
             }

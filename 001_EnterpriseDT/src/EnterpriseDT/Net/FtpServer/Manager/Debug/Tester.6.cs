@@ -31,7 +31,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
             // A count of one means only the primary exists, so secondaries are added first to give
             // the removal step something to remove.
-            if (AppState.ServerLink.CreateServer().Server.Count == 1)
+            if (AppState.ServerLink.GetConfig().Server.Count == 1)
             {
                 yield return RunInfo.Run(AddServer(hostNames, adminUserName, adminPassword));
             }

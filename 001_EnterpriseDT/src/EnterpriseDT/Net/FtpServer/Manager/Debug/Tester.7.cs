@@ -90,7 +90,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			// DataTable filter expression.
 			string escapedUserName = userName == null ? null : userName.Replace("'", "''");
 			ConfigDataSet.UserRow[] matchedUserRows = 
-				(ConfigDataSet.UserRow[])AppState.ServerLink.GetServer().User.Select("UserName='" + escapedUserName + "'");
+				(ConfigDataSet.UserRow[])AppState.ServerLink.GetConfig().User.Select("UserName='" + escapedUserName + "'");
 			if (matchedUserRows.Length == 0)
 				throw new TestException("User not found: {0}", userName);
 			// Only the first matching row is changed; the change reaches the server only after

@@ -40,7 +40,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
       // Sites come from the server's config data set. System sites are skipped, so only non-admin
       // sites have their filters changed.
-      foreach(ConfigDataSet.SiteRow siteRow in AppState.ServerLink.GetConfigDataSet().Site)
+      foreach(ConfigDataSet.SiteRow siteRow in AppState.ServerLink.GetConfig().Site)
       {
         if(siteRow.System)
           continue;

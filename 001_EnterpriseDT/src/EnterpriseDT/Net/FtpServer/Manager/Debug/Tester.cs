@@ -87,7 +87,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 
 			// The first non-system site is the target of the site tests. This throws if no such
 			// site exists.
-			testSite = AppState.ServerLink.ConfigDataSet.NonSystemSites[0].Name;
+			testSite = AppState.ServerLink.GetConfig().NonSystemSites[0].Name;
 
 			// Add all the test sequences:
 			foreach (MethodInfo method in GetType().GetMethods(
@@ -113,7 +113,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 			// Store the main-form:
 			this.mainForm = mainForm;
 
-			testSite = AppState.ServerLink.ConfigDataSet.NonSystemSites[0].Name;
+			testSite = AppState.ServerLink.GetConfig().NonSystemSites[0].Name;
 
 			// Add the test sequence:
 			MethodInfo method = GetType().GetMethod(methodName, 
@@ -1544,7 +1544,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 
 			// Each row's connection info is parsed from XML to read its address. The comparison is
 			// an exact, case-sensitive string match, and the first matching row wins.
-			foreach (ServerRow row in AppState.ServerLink.ConfigDataSet.Server) {
+			foreach (ServerRow row in AppState.ServerLink.GetConfig().Server) {
 
 				SecureFTPConnection conn = new SecureFTPConnection();
 				conn.ReadXml(new StringReader(row.ConnectionInfo));
@@ -1585,7 +1585,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		/// </returns>
 		public bool UserExists(string userName) {
 			// Exactly one match is required, so duplicate user names count as not existing.
-			return (AppState.ServerLink.ConfigDataSet.User.Select("UserName='" + 
+			return (AppState.ServerLink.GetConfig().User.Select("UserName='" + 
 				FilterValue(userName) + "'").Length == 1);
 		}
 
@@ -1603,7 +1603,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		/// </returns>
 		public UserRow GetUserRow(Guid userID) {
 			// A Guid's string form contains no quotes, so no escaping is needed.
-			return ((UserRow)AppState.ServerLink.ConfigDataSet.User.Select("UserID='" + 
+			return ((UserRow)AppState.ServerLink.GetConfig().User.Select("UserID='" + 
 				userID + "'")[0]);
 		}
 
@@ -1622,7 +1622,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		public UserRow GetUserRow(string userName) {
 			// Indexing [0] throws when no user matches. With several matches, the first is
 			// returned.
-			return ((UserRow)AppState.ServerLink.ConfigDataSet.User.Select("UserName='" + 
+			return ((UserRow)AppState.ServerLink.GetConfig().User.Select("UserName='" + 
 				FilterValue(userName) + "'")[0]);
 		}
 
@@ -1640,7 +1640,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		/// </returns>
 		public bool SiteExists(string siteName) {
 			// Exactly one match is required, as with users.
-			return (AppState.ServerLink.ConfigDataSet.Site.Select("Name='" + 
+			return (AppState.ServerLink.GetConfig().Site.Select("Name='" + 
 				FilterValue(siteName) + "'").Length == 1);
 		}
 
@@ -1657,7 +1657,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		/// The wanted <see cref="SiteRow"/>.
 		/// </returns>
 		public SiteRow GetSiteRow(Guid siteID) {
-			return ((SiteRow)AppState.ServerLink.ConfigDataSet.Site.Select("SiteID='" + 
+			return ((SiteRow)AppState.ServerLink.GetConfig().Site.Select("SiteID='" + 
 				siteID + "'")[0]);
 		}
 
@@ -1676,7 +1676,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		public SiteRow GetSiteRow(string siteName) {
 			// Throws when no site has this name. This is how TestSiteProtocol and the anonymous
 			// tests fail on an unknown site.
-			return ((SiteRow)AppState.ServerLink.ConfigDataSet.Site.Select("Name='" + 
+			return ((SiteRow)AppState.ServerLink.GetConfig().Site.Select("Name='" + 
 				FilterValue(siteName) + "'")[0]);
 		}
 
@@ -1706,7 +1706,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 			// Get the node-GUID and node-row:
 			Guid nodeID = nodeFile.GetNative(serializer).Identifier;
 			// FindByNodeID also returns null when no node row has this identifier.
-			return (AppState.ServerLink.ConfigDataSet.Node.FindByNodeID(nodeID));
+			return (AppState.ServerLink.GetConfig().Node.FindByNodeID(nodeID));
 
 		}
 
@@ -1738,7 +1738,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 			// This select also runs when the iterator resumes, outside any step. It checks the
 			// state left by the EnableUser step only if that step has run first. The filter
 			// expects -1 for an enabled user and 0 for a disabled one.
-			DataRow[] shouldFind = AppState.ServerLink.ConfigDataSet.User.Select("Username='" + 
+			DataRow[] shouldFind = AppState.ServerLink.GetConfig().User.Select("Username='" + 
 				FilterValue(userName) + "' AND Enabled=" + (enabled ? "-1" : "0"));
 			// The failure is yielded as a step that throws, so it is reported at this point in the
 			// sequence rather than while the steps are being built.

@@ -410,7 +410,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 		/// <param name="gridView">The grid view bound to a binding source</param>
 		protected void PrepareGridView ( GridView gridView ) {
 			// Returns early when a server link exists but does not use a database.
-			if (SessionState.AppState.ServerLink != null && !SessionState.AppState.ServerLink.UseDB()) {
+			if (SessionState.AppState.ServerLink != null && !SessionState.AppState.ServerLink.IsConfigInitialized()) {
 				return; // don't do this in non-database mode
 			}
 			// The grid must be bound to a BindingSource, or this cast throws.
@@ -427,7 +427,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 			gridView.ValidatingEditor += delegate ( object sender2, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e2 ) {
 				// The table is looked up by DataMember on every edit, so the current data set is
 				// used. Without that table, no validation is done.
-				DataTable tab = SessionState.AppState.ServerLink.GetData().Tables[bs.DataMember];
+				DataTable tab = SessionState.AppState.ServerLink.GetConfig().Tables[bs.DataMember];
 				if (tab == null) {
 					return;
 				}
@@ -450,7 +450,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 		/// </summary>
 		/// <param name="grid">The vertical grid bound to a binding source</param>
 		protected void PrepareVGridControl ( VGridControl grid ) {
-			if (SessionState.AppState.ServerLink == null || !SessionState.AppState.ServerLink.UseDB()) {
+			if (SessionState.AppState.ServerLink == null || !SessionState.AppState.ServerLink.IsConfigInitialized()) {
 				return; // don't do this in non-database mode
 			}
 			// bs is null when the grid is not bound, and then no editors are assigned.
@@ -467,13 +467,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 				}
 			};
 			if (bs != null) {
-				DataTable table = SessionState.AppState.ServerLink.GetData().Tables[bs.DataMember];
+				DataTable table = SessionState.AppState.ServerLink.GetConfig().Tables[bs.DataMember];
 				// Check editors get the commit handler, so toggling a checkbox commits
 				// immediately, without waiting for validation.
 				JustifyRows(grid, table.Columns, grid.Rows, eventhandler);
 			}
 			grid.ValidatingEditor += delegate ( object sender2, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e2 ) {
-				DataTable tab = SessionState.AppState.ServerLink.GetData().Tables[bs.DataMember];
+				DataTable tab = SessionState.AppState.ServerLink.GetConfig().Tables[bs.DataMember];
 				DataRow row = GetCurrentRow<DataRow>(bs);
 				DataColumn column = tab.Columns[grid.FocusedRow.Properties.FieldName];
 				// Rows whose field is not a table column are not validated.

@@ -390,7 +390,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			if (AppState.ServerLink != null)
 			{
 				foreach (ConfigDataSet.PlugInTypeRow pRow in
-					AppState.ServerLink.LocalConfigDataSet.PlugInType)
+					AppState.ServerLink.GetConfig().PlugInType)
 				{
 					// Only these types are offered as JavaScript extensions.
 					if (pRow.PlugInTypeID == 3
@@ -501,7 +501,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 		private void AddNewJSSPlugIn(object sender2, EventArgs e2)
 		{
 			// Cancel abandons the add; any other answer goes ahead.
-			if (!AppState.ServerLink.LocalConfigDataSet.HasChanges()
+			if (!AppState.ServerLink.GetConfig().HasChanges()
 				|| EnterpriseDT.Util.MsgBox.Ask(this, 
 					"Your configuration changes must be saved.", 
 					"Save Changes?", 
@@ -511,10 +511,10 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 				ConfigDataSet.PlugInTypeRow pRow = 
 					(ConfigDataSet.PlugInTypeRow) ((ToolStripItem) sender2).Tag;
 				ConfigDataSet.PlugInRow plugIn = 
-					AppState.ServerLink.LocalConfigDataSet.PlugIn.NewPlugInRow();
+					AppState.ServerLink.GetConfig().PlugIn.NewPlugInRow();
 				plugIn.PlugInTypeID = pRow.PlugInTypeID;
 				string name = ConfigDataSet.GetNewName(
-					AppState.ServerLink.LocalConfigDataSet.PlugIn, "Name", 
+					AppState.ServerLink.GetConfig().PlugIn, "Name", 
 					"JSS " + pRow.Name + " ");
 				plugIn.Name = name;
 
@@ -527,7 +527,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 					case 0:
 						plugIn.ClassName = 
 							"EnterpriseDT.Net.FtpServer.Extensions.Javascript.FileSystemScript";
-						node = AppState.ServerLink.LocalConfigDataSet.NodeType.NewNodeTypeRow();
+						node = AppState.ServerLink.GetConfig().NodeType.NewNodeTypeRow();
 						node.Name = name;
 						node.PlugInRow = plugIn;
 						node.CanHaveChildren = true;
@@ -564,24 +564,24 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 
 				// The plug-in row is added before the folder-type and authenticator rows that
 				// reference it.
-				AppState.ServerLink.LocalConfigDataSet.PlugIn.AddPlugInRow(plugIn);
+				AppState.ServerLink.GetConfig().PlugIn.AddPlugInRow(plugIn);
 				if (node != null)
 				{
-					AppState.ServerLink.LocalConfigDataSet.NodeType.AddNodeTypeRow(node);
+					AppState.ServerLink.GetConfig().NodeType.AddNodeTypeRow(node);
 				}
 
 				if (promptToEnableAuthenticator)
 				{
 					// One authenticator row per non-system site, each tied to the extension user.
 					foreach (ConfigDataSet.SiteRow sRow in 
-						AppState.ServerLink.LocalConfigDataSet.Site.Rows)
+						AppState.ServerLink.GetConfig().Site.Rows)
 					{
 						if (!sRow.System)
 						{
 							ConfigDataSet.UserRow extUserRow = 
-								AppState.ServerLink.LocalConfigDataSet.User.FindByUserID(
+								AppState.ServerLink.GetConfig().User.FindByUserID(
 									SystemGuids.ExtensionUser);
-							AppState.ServerLink.LocalConfigDataSet.Authenticator.AddAuthenticatorRow(
+							AppState.ServerLink.GetConfig().Authenticator.AddAuthenticatorRow(
 								plugIn, sRow, extUserRow, null, DateTime.Now, DateTime.Now, 
 								true, null);
 						}
@@ -612,26 +612,26 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			}
 
 			ConfigDataSet.PlugInRow plugIn = 
-				AppState.ServerLink.LocalConfigDataSet.PlugIn.NewPlugInRow();
+				AppState.ServerLink.GetConfig().PlugIn.NewPlugInRow();
 			plugIn.Name = ConfigDataSet.GetNewName(
-				AppState.ServerLink.LocalConfigDataSet.PlugIn, 
+				AppState.ServerLink.GetConfig().PlugIn, 
 				"Name", 
 				pRow.Name + " ");
 			plugIn.PlugInTypeID = pRow.PlugInTypeID;
 			plugIn.AssemblyPath = assemblyPath;
 			plugIn.ClassName = className;
 			plugIn.MinimumEdition = 3;
-			AppState.ServerLink.LocalConfigDataSet.PlugIn.AddPlugInRow(plugIn);
+			AppState.ServerLink.GetConfig().PlugIn.AddPlugInRow(plugIn);
 
 			// File-system .NET extensions also get a folder type, as in the JavaScript path.
 			if (pRow.PlugInTypeID == 0)
 			{
 				ConfigDataSet.NodeTypeRow node = null;
-				node = AppState.ServerLink.LocalConfigDataSet.NodeType.NewNodeTypeRow();
+				node = AppState.ServerLink.GetConfig().NodeType.NewNodeTypeRow();
 				node.Name = plugIn.Name;
 				node.PlugInRow = plugIn;
 				node.CanHaveChildren = true;
-				AppState.ServerLink.LocalConfigDataSet.NodeType.AddNodeTypeRow(node);
+				AppState.ServerLink.GetConfig().NodeType.AddNodeTypeRow(node);
 			}
 
 			plugInBindingSource.Position = 
@@ -1484,7 +1484,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 				form.IsSystem = nodeType.System;
 			}
 			foreach (ConfigDataSet.NodeTypeRow nRow in 
-				AppState.ServerLink.LocalConfigDataSet.NodeType.Rows)
+				AppState.ServerLink.GetConfig().NodeType.Rows)
 			{
 				// Names used by other extensions' folder types are disallowed, so names stay
 				// unique across extensions.
@@ -1519,7 +1519,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 				else
 				{
 					// An extension with no folder type gets a new one with a fresh ID.
-					AppState.ServerLink.LocalConfigDataSet.NodeType.AddNodeTypeRow(
+					AppState.ServerLink.GetConfig().NodeType.AddNodeTypeRow(
 						Guid.NewGuid(), form.FolderTypeName, form.CanHaveChildren, pRow, 
 						DateTime.Now, DateTime.Now, form.IsSystem, form.IsVisible, null);
 				}

@@ -53,7 +53,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
                     return;
 
                 ConfigDataSet.WebAppRow row = (ConfigDataSet.WebAppRow)e.Row;
-                ConfigDataSet configDataSet = AppState.ServerLink.GetConfiguration();
+                ConfigDataSet configDataSet = AppState.ServerLink.GetConfig();
 
                 // Spaces are removed from the name, so "My App" gives the base path "/MyApp".
                 String webAppPath = "/" + row.Name.Replace(" ", "");
@@ -158,7 +158,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
             }
             
             FileSystemHost.FolderNode node;
-            node = AppState.ServerLink.GetConfigurationAccess().NodeGetByID(
+            node = AppState.ServerLink.GetFileSystem().GetNode(
                 AppState.ServerLink.Session, (Guid)e.Value);
 
             e.DisplayText = node.GetPath(AppState.ServerLink.Session);

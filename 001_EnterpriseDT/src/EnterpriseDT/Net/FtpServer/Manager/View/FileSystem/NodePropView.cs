@@ -139,7 +139,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
         private void NodePropView_ViewInitializing(object sender, EventArgs e) {
             // The loader must exist before any binding happens, because every display-text and
             // button handler reaches it through GetNodeUIPlugIn.
-            plugInRegistry = new PlugInLoader(null, AppState.ServerLink.EditArgs, null);
+            plugInRegistry = new PlugInLoader(null, AppState.ServerLink.GetConfig(), null);
 
             // Each list gets its own ListBoxItem instances tagged with the permission bit. The
             // popup, change-detection and bit-building code read only that tag, not the text.
@@ -188,7 +188,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
                     // Each read wraps the node again from the currently selected row. Callers that
                     // need the same node several times hold it in a local. The property is null
                     // when no row is selected.
-                    return AppState.ServerLink.Instance.WrapAdminNode(AppState.ServerLink.Session, SelectedRow.NodeID);
+                    return AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, SelectedRow.NodeID);
                 }
             }
         }
@@ -280,7 +280,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
                 // Deleted rows are skipped because reading the columns of a deleted DataRow
                 // throws.
                 if (currentNode != null && currentNode.RowState != DataRowState.Deleted) {
-                    FolderNode wNode = AppState.ServerLink.Instance.WrapAdminNode(AppState.ServerLink.Session, currentNode.NodeID);
+                    FolderNode wNode = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, currentNode.NodeID);
                     // The configuration dialog may be read-only for this user
                     PlugInEditor fse = GetNodeUIPlugIn(wNode);
                     rowConfiguration.Enabled = (fse != null && fse.IsUserConfigurable);
@@ -554,7 +554,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
                     NodePermissions perms = node.GetAppliedPermissions(AppState.ServerLink.Session);
                     // The owner is looked up by ID in the edit set. A failed lookup is logged, and
                     // the display text is left as the grid supplied it.
-                    e.DisplayText = AppState.ServerLink.EditArgs.User[perms.OwnerID].UserName;
+                    e.DisplayText = AppState.ServerLink.GetConfig().User[perms.OwnerID].UserName;
                     // A different NodeID means the values come from an ancestor folder, so the
                     // text is marked as inherited, for example "admin (inherited)".
                     if (perms.NodeID != node.Identifier) {
@@ -579,7 +579,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
                 if (CurrentWindowsNode != null) {
                     FolderNode node = CurrentWindowsNode;
                     NodePermissions perms = node.GetAppliedPermissions(AppState.ServerLink.Session);
-                    e.DisplayText = AppState.ServerLink.EditArgs.Group[perms.GroupID].Name;
+                    e.DisplayText = AppState.ServerLink.GetConfig().Group[perms.GroupID].Name;
                     // As with the owner, a different NodeID means the group is inherited from an
                     // ancestor folder.
                     if (perms.NodeID != node.Identifier) {

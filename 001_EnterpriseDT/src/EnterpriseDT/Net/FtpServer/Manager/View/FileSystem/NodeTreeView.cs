@@ -520,7 +520,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 					AppState.ServerLink.GetConfig().Node.AddNodeRow(newRow);
 
 					// Initialize node, if config needed show config dialog...
-					FileSystemHost.FolderNode na = AppState.ServerLink.GetFileSystem().CreateNodeAccess(AppState.ServerLink.Session, newRow.NodeID);
+					FileSystemHost.FolderNode na = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, newRow.NodeID);
 					PluginConfig.PlugInEditor plugIn = GetResponder(na);
 					if (plugIn != null && plugIn.IsUserConfigurable)
 					{
@@ -691,7 +691,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 			// The accessor is cached per TreeListNode. EndUpdate's rebind drops these caches along
 			// with the nodes.
 			if (node.Tag == null)
-				node.Tag = AppState.ServerLink.GetFileSystem().CreateNodeAccess(AppState.ServerLink.Session, row.NodeID);
+				node.Tag = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, row.NodeID);
 
 			return (FileSystemHost.FolderNode)node.Tag;
 		}
@@ -834,7 +834,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 
 					foreach (ConfigDataSet.SiteUserRow suRow in suRows)
 					{
-						FileSystemHost.FolderNode n = AppState.ServerLink.GetFileSystem().CreateNodeAccess(AppState.ServerLink.Session, suRow.NodeID);
+						FileSystemHost.FolderNode n = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, suRow.NodeID);
 						strMessage.Append(n.GetPath(AppState.ServerLink.Session)).Append(" is the home folder for the user, ")
 							.Append(suRow.UserRow.UserName);
 						// Site names are added only in the Enterprise edition.
@@ -849,7 +849,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 
 					foreach (ConfigDataSet.SiteRow sRow in sRows)
 					{
-						FileSystemHost.FolderNode n = AppState.ServerLink.GetFileSystem().CreateNodeAccess(AppState.ServerLink.Session, sRow.DefaultHomeDirID);
+						FileSystemHost.FolderNode n = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, sRow.DefaultHomeDirID);
 						strMessage.Append(n.GetPath(AppState.ServerLink.Session)).Append(" is the default home folder for the site, ")
 							.AppendLine(sRow.Name).AppendLine();
 					}

@@ -95,7 +95,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
         {
             get
             {
-                return AppState.ServerLink.GetServer().MachineServerRow.GetLicense();
+                return AppState.ServerLink.GetConfig().MachineServerRow.GetLicense();
             }
         }
 
@@ -103,7 +103,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
         {
             get
             {
-                return AppState.ServerLink.GetServer().MachineServerRow;
+                return AppState.ServerLink.GetConfig().MachineServerRow;
             }
         }
         #endregion
@@ -225,7 +225,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
         public void SwitchEditions(Edition toEdition)
         {
             LicenseService.ServerLicense license = CurrentLicense;
-            Edition oldEdition = AppState.ServerLink.GetServer().ConfigEdition;
+            Edition oldEdition = AppState.ServerLink.GetConfig().ConfigEdition;
 
             // ask user to confirm if told to downgrade
             if (oldEdition > toEdition && !ConfirmDowngrade(oldEdition, toEdition))
@@ -317,7 +317,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
             // change config
             try
             {
-                AppState.ServerLink.GetServer().ConfigEdition = toEdition;
+                AppState.ServerLink.GetConfig().ConfigEdition = toEdition;
                 MainForm.Instance.ApplyEdition(toEdition);
                 MainForm.Instance.RefreshLicenseState();
             }
@@ -335,7 +335,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
         void HandleFreeFeatures(Edition toEdition)
         {
             // switch based on free features from- and toEdition
-            Edition oldEdition = AppState.ServerLink.GetServer().ConfigEdition;
+            Edition oldEdition = AppState.ServerLink.GetConfig().ConfigEdition;
             if (oldEdition == Edition.Enterprise)
             {
                 DisableFreeFeaturesEnterprise();
@@ -355,7 +355,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
         {
             logger.Info("Downgrading from Enterprise to Professional");
             // disable other sites
-            foreach (ConfigDataSet.SiteRow row in AppState.ServerLink.GetServer().Site)
+            foreach (ConfigDataSet.SiteRow row in AppState.ServerLink.GetConfig().Site)
             {
                 // don't disable the reserved sites
                 if (row.SiteID == SystemGuids.AdminSite || row.SiteID == SystemGuids.DefaultSite)
@@ -375,7 +375,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                 SystemGuids.NetworkMacroFolder
             };
             List<string> convertedTypes = new List<string>();
-            foreach (ConfigDataSet.NodeRow nodeRow in AppState.ServerLink.GetServer().Node)
+            foreach (ConfigDataSet.NodeRow nodeRow in AppState.ServerLink.GetConfig().Node)
             {
                 // System nodes are never converted. Any other folder whose type is not in the list
                 // becomes a virtual folder.
@@ -399,13 +399,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
 
             // Each step leaves ConfigEdition at its own target tier, and ExecuteSwitch then sets
             // the final edition.
-            AppState.ServerLink.GetServer().ConfigEdition = Edition.Professional;
+            AppState.ServerLink.GetConfig().ConfigEdition = Edition.Professional;
         }
 
         void DisableFreeFeaturesProfessional()
         {
             logger.Info("Downgrading from Professional to Standard");
-            AppState.ServerLink.GetServer().ConfigEdition = Edition.Standard;
+            AppState.ServerLink.GetConfig().ConfigEdition = Edition.Standard;
         }
 
         void DisableFreeFeaturesStandard()
@@ -414,7 +414,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
 
             // count Windows users and users with expiry dates
             int windowsUsers = 0, expiryUsers = 0;
-            foreach (ConfigDataSet.UserRow userRow in AppState.ServerLink.GetServer().User)
+            foreach (ConfigDataSet.UserRow userRow in AppState.ServerLink.GetConfig().User)
             {
                 // System users and the default Windows user are not counted and are never deleted
                 // or converted below.
@@ -446,7 +446,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                     Buttons = MessageBoxButtons.YesNo
                 }.ShowDialog(this) == DialogResult.Yes;
                 
-                foreach (ConfigDataSet.UserRow userRow in AppState.ServerLink.GetServer().User)
+                foreach (ConfigDataSet.UserRow userRow in AppState.ServerLink.GetConfig().User)
                 {
                     if (userRow.System || userRow.IsExpiryDateNull())
                     {
@@ -481,7 +481,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                 }.ShowDialog(this) == DialogResult.Yes;
 
                 // delete or convert windows users
-                foreach (ConfigDataSet.UserRow userRow in AppState.ServerLink.GetServer().User)
+                foreach (ConfigDataSet.UserRow userRow in AppState.ServerLink.GetConfig().User)
                 {
                     // Rows marked deleted in the expiry step are skipped, since reading columns of
                     // a deleted DataRow throws.
@@ -516,7 +516,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
 
             // check separate network/macro folder
             bool foldersConverted = false;
-            foreach (ConfigDataSet.NodeRow nodeRow in AppState.ServerLink.GetServer().Node)
+            foreach (ConfigDataSet.NodeRow nodeRow in AppState.ServerLink.GetConfig().Node)
             {
                 // The extension folder and the database users' home node keep their network/macro
                 // type.
@@ -538,7 +538,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                 }
             }
 
-            AppState.ServerLink.GetServer().ConfigEdition = Edition.Free;
+            AppState.ServerLink.GetConfig().ConfigEdition = Edition.Free;
         }
         
         void activateFree_Click(object sender, LinkLabelLinkClickedEventArgs e)
@@ -619,7 +619,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
             activateForm.ActivationEdition = AppState.MainForm.GetEdition();
             // The "trialuser" placeholder reference is not offered as a purchase reference.
             activateForm.PurchaseReference = CurrentLicense != null ? (CurrentLicense.GetPurchaseReference() != "trialuser" ? CurrentLicense.GetPurchaseReference() : "") : "";
-            activateForm.MachineID = AppState.ServerLink.GetServer().MachineServerRow.GetMachineID();
+            activateForm.MachineID = AppState.ServerLink.GetConfig().MachineServerRow.GetMachineID();
 
             // show form
             DialogResult result = activateForm.ShowDialog(this);
@@ -632,8 +632,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                 // The key is stored before CurrentLicense is read again, so the edition applied
                 // below comes from the new licence on the same server row.
                 ServerRow.ActivationKey = activateForm.ActivationKey;
-                AppState.ServerLink.GetServer().ConfigEdition = CurrentLicense.Edition;
-                MainForm.Instance.ApplyEdition(AppState.ServerLink.GetServer().ConfigEdition);
+                AppState.ServerLink.GetConfig().ConfigEdition = CurrentLicense.Edition;
+                MainForm.Instance.ApplyEdition(AppState.ServerLink.GetConfig().ConfigEdition);
                 MainForm.Instance.RefreshLicenseState();
                 // quick save
                 MainForm.Instance.BeginSaveConfig(
@@ -668,7 +668,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
         bool VerifyActivationKey(string activationKey)
         {
             LicenseService.ServerLicense license;
-            string machineID = AppState.ServerLink.GetServer().MachineID;
+            string machineID = AppState.ServerLink.GetConfig().MachineID;
             // check the key
             license = new LicenseService.ServerLicense(
                 "0011010001040097BEC4C3BF19A537AFFFA37FCB881A3AA6DF99F12A6068F87199463CBE7414" +
@@ -694,7 +694,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                 MsgBox.Show(this, "Corrupt license.  Please contact support (support@vendor.example).", "License Error", MessageBoxIcon.Error);
                 return false;
             }
-            Edition currentEdition = AppState.ServerLink.GetServer().ConfigEdition;
+            Edition currentEdition = AppState.ServerLink.GetConfig().ConfigEdition;
             Edition licenseEdition = license.Edition;
             // Runs while ConfigEdition still holds the higher edition, so HandleFreeFeatures
             // starts from it. For example, a Standard key on an Enterprise config runs the
@@ -771,7 +771,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
             // prepare the activate form
             activateForm.ActivationEdition = AppState.MainForm.GetEdition();
             activateForm.PurchaseReference = CurrentLicense != null ? CurrentLicense.GetPurchaseReference() : "";
-            activateForm.MachineID = AppState.ServerLink.GetServer().MachineServerRow.GetMachineID();
+            activateForm.MachineID = AppState.ServerLink.GetConfig().MachineServerRow.GetMachineID();
 
             // show form
             return activateForm.ShowDialog(this);

@@ -58,8 +58,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 			{
 				// An undo can change the row's log level without raising LogLevelChanged, so both
 				// events resync the combo box.
-				AppState.ServerLink.Data.LogLevelChanged += new EventHandler(MachineServerLogLevelChanged);
-				AppState.ServerLink.Data.ChangesUndone += new EventHandler(MachineServerLogLevelChanged);
+				AppState.ServerLink.GetConfig().LogLevelChanged += new EventHandler(MachineServerLogLevelChanged);
+				AppState.ServerLink.GetConfig().ChangesUndone += new EventHandler(MachineServerLogLevelChanged);
 			}
 
 			// Hides any file whose name contains "realtime" in any letter case.
@@ -120,7 +120,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
             AppState.ServerLink.Connection.TransferNotifyInterval = 100000;
             fileList.Connection = AppState.ServerLink.Connection;
 			ftpStatusBar1.Connection = AppState.ServerLink.Connection;
-			loggingLevel.SelectedItem = AppState.ServerLink.Data.MachineServerRow.LogLevel;
+			loggingLevel.SelectedItem = AppState.ServerLink.GetConfig().MachineServerRow.LogLevel;
 
 			AppState.ServerLink.Connection.ServerDirectoryChanging += new FTPDirectoryEventHandler(ServerConnection_ServerDirectoryChanging);
 			AppState.ServerLink.Connection.DirectoryListing += new FTPDirectoryListEventHandler(Connection_DirectoryListing);
@@ -141,18 +141,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 
 		private void MachineServerLogLevelChanged(object sender, EventArgs e)
 		{
-            loggingLevel.SelectedItem = AppState.ServerLink.Data.MachineServerRow.LogLevel;
+            loggingLevel.SelectedItem = AppState.ServerLink.GetConfig().MachineServerRow.LogLevel;
 		}
 
 		private void loggingLevel_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			string level = AppState.ServerLink.Data.MachineServerRow.LogLevel;
+			string level = AppState.ServerLink.GetConfig().MachineServerRow.LogLevel;
 			// Setting SelectedItem from the row also raises this event. The comparison keeps that
 			// from writing an unchanged value back into the row.
 			bool levelChanged = level != (string)loggingLevel.SelectedItem;
             if (levelChanged)
             {
-                AppState.ServerLink.Data.MachineServerRow.LogLevel = (string)loggingLevel.SelectedItem;
+                AppState.ServerLink.GetConfig().MachineServerRow.LogLevel = (string)loggingLevel.SelectedItem;
             }
 		}
 		
@@ -310,9 +310,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                         buf.Append(@"\viewkind4\uc1\pard\cf1\lang3081\f0\fs17 ");
 
                         // See http://www.wotsit.org/list.asp?al=R for Rich Text Format info
-                        D.LogLevelHelper.GetLogLevel(AppState.ServerLink.Data.MachineServerRow.LogLevel);
+                        D.LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfig().MachineServerRow.LogLevel);
                         reader = new StreamReader(log);
-                        string adminSiteName = AppState.ServerLink.Data.Site[SystemGuids.AdminSite].Name;
+                        string adminSiteName = AppState.ServerLink.GetConfig().Site[SystemGuids.AdminSite].Name;
                         string s = ":" + adminSiteName;
                         string cl = "[Cluster";
                         string line = null;

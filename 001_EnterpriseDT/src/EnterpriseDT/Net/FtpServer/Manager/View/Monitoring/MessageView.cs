@@ -71,9 +71,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                 this.messages.ListChanged += new ListChangedEventHandler(HandleMessagesChanged);
 				
 				//reset log level from server link
-				AppState.ServerLink.GetConfiguration().MachineServerRow.Changed += new EventHandler(HandleServerRowChanged);
+				AppState.ServerLink.GetConfig().MachineServerRow.Changed += new EventHandler(HandleServerRowChanged);
                 Level serverLevel = Level.GetLevel(
-                    LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfiguration().MachineServerRow.LogLevel));
+                    LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfig().MachineServerRow.LogLevel));
 
                 // [CFTP-87] - if message level is set to OFF and the server level is not OFF reset
                 //             to current server level setting.
@@ -84,7 +84,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                 if (messageLevel.IsGreaterOrEqual(serverLevel))
                 {
                     Settings.Default.MessageViewLogLevel
-                        = AppState.ServerLink.GetConfiguration().MachineServerRow.LogLevel;
+                        = AppState.ServerLink.GetConfig().MachineServerRow.LogLevel;
                 }
 			}
 
@@ -489,7 +489,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
         private void HandleLogLevelPopUp(object sender, CancelEventArgs e)
         {
             EnterpriseDT.Util.Debug.Level serverLevel = Level.GetLevel(
-                    LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfiguration().MachineServerRow.LogLevel));
+                    LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfig().MachineServerRow.LogLevel));
 
             if (serverLevel == EnterpriseDT.Util.Debug.Level.OFF)
             {
@@ -535,7 +535,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
             try
             {
                 LogLevel serverLevel = LogLevelHelper.GetLogLevel(
-                    AppState.ServerLink.GetConfiguration().MachineServerRow.LogLevel);
+                    AppState.ServerLink.GetConfig().MachineServerRow.LogLevel);
 
                 EnterpriseDT.Util.Debug.Level serverDebugLevel
                     = EnterpriseDT.Util.Debug.Level.GetLevel(serverLevel);

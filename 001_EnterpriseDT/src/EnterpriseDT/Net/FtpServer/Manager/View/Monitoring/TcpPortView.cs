@@ -45,7 +45,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		{
 			// Fetched anew on every refresh; a result of any other type throws on this cast.
 			TcpMonitorDataSet tcpPortDataset = 
-				(TcpMonitorDataSet) AppContext.AppState.ServerLink.GetTcpUsage();
+				(TcpMonitorDataSet) AppState.ServerLink.GetTcpUsage();
 
 			// The binding source keeps DataMember "TcpPort", so each fetched dataset must hold a
 			// table of that name.

@@ -165,7 +165,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
                 string xml = PasswordCipher.PasswordCipher.Decompress(serverRow.ConnectionInfo);
                 mTransferSchedulesEditor.Connection.ReadXml(xml);
             }
-            OnPrimaryChanged(AppState.ServerLink.GetServer().ConfigEdition);
+            OnPrimaryChanged(AppState.ServerLink.GetConfig().ConfigEdition);
         }
 
         private void TransferScheduleEditor_PropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -313,10 +313,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
                     // edition becomes the config edition, and then the server is saved, the
                     // connection reset and the edition applied before the links are refreshed.
                     SelectedRow.ActivationKey = form.ActivationKey;
-                    AppState.ServerLink.GetServer().ConfigEdition = SelectedRow.GetLicense().Edition;
-                    AppState.ServerLink.SaveCurrentServer();
+                    AppState.ServerLink.GetConfig().ConfigEdition = SelectedRow.GetLicense().Edition;
+                    AppState.ServerLink.SaveConfig();
                     AppState.ServerLink.ResetServerConnection(false);
-                    MainForm.Instance.ApplyEdition(AppState.ServerLink.GetServer().ConfigEdition);
+                    MainForm.Instance.ApplyEdition(AppState.ServerLink.GetConfig().ConfigEdition);
                     OnPrimaryChanged(MainForm.Instance.GetEdition());
                     
                     // Need to to this to refresh sites that are no longer enabled
@@ -358,12 +358,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
             // Edition values are compared by enum order. A license for a lower edition than the
             // one configured is rejected, while an equal or higher one is accepted.
-            if (licenseRow.Edition < AppState.ServerLink.GetServer().ConfigEdition)
+            if (licenseRow.Edition < AppState.ServerLink.GetConfig().ConfigEdition)
             {
                 string message = string.Format(
                     "This license is for a lower edition.  {0} features have been enabled, " + 
                     "but the license is only for the {1} edition.", 
-                    AppState.ServerLink.GetServer().ConfigEdition, licenseRow.Edition);
+                    AppState.ServerLink.GetConfig().ConfigEdition, licenseRow.Edition);
                 MsgBox.Show(this, message, 
                     "License Error", MessageBoxIcon.Hand);
 
@@ -441,7 +441,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             string message = string.Format(
                 "The installed license is for a lower edition.  {0} features have been enabled, " + 
                 "but the installed license is only for the {1} edition.", 
-                AppState.ServerLink.GetServer().ConfigEdition, 
+                AppState.ServerLink.GetConfig().ConfigEdition, 
                 SelectedRow.GetLicense() != null ? 
                 SelectedRow.GetLicense().Edition : Edition.Professional);
             MsgBox.Show(this, message, 
@@ -490,7 +490,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
                 if (msgBox.ShowDialog(this) == DialogResult.Yes)
                 {
-                    Edition licenseEdition = AppState.ServerLink.GetServer().ConfigEdition;
+                    Edition licenseEdition = AppState.ServerLink.GetConfig().ConfigEdition;
                     // Moves up one step from the configured edition: Standard becomes
                     // Professional, and anything else becomes Enterprise.
                     Edition upgradeEdition = (licenseEdition == Edition.Standard) ?
@@ -498,7 +498,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
                     // The edition is written as an int into the first Version entry before the
                     // connection is reset and the edition applied.
-                    AppState.ServerLink.GetServer().Version[0].Edition = (int)upgradeEdition;
+                    AppState.ServerLink.GetConfig().Version[0].Edition = (int)upgradeEdition;
                     AppState.ServerLink.ResetServerConnection(false);
                     MainForm.Instance.ApplyEdition(upgradeEdition);
                     OnPrimaryChanged(MainForm.Instance.GetEdition());
@@ -660,7 +660,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         {
             StringBuilder builder = new StringBuilder();
 
-            foreach (ConfigDataSet.SiteRow site in AppState.ServerLink.GetServer().NonSystemSites)
+            foreach (ConfigDataSet.SiteRow site in AppState.ServerLink.GetConfig().NonSystemSites)
             {
                 ConfigDataSet.ServerSiteRow serverSite = SelectedRow[site.SiteID];
 

@@ -99,7 +99,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         {
             UpdateButtonStates();
             AppState.ServerLink.TestingConnectionPulse += new EventHandler(CheckMachineId);
-            AppState.ServerLink.Config.Server.RowChanged += new DataRowChangeEventHandler(ConnectionServerRow_RowChanged);
+            AppState.ServerLink.GetConfig().Server.RowChanged += new DataRowChangeEventHandler(ConnectionServerRow_RowChanged);
             SetServerDisplaySpecifics();
         }
 
@@ -113,7 +113,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // method. Each subscription in ViewOpening needs its matching removal here, or the
             // handlers keep firing after close and stack up on reopen.
             AppState.ServerLink.TestingConnectionPulse -= new EventHandler(CheckMachineId);
-            AppState.ServerLink.Config.Server.RowChanged -= new DataRowChangeEventHandler(ConnectionServerRow_RowChanged);
+            AppState.ServerLink.GetConfig().Server.RowChanged -= new DataRowChangeEventHandler(ConnectionServerRow_RowChanged);
         }
         
         void ConnectionServerRow_RowChanged(object sender, DataRowChangeEventArgs e)
@@ -124,7 +124,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         void SetServerDisplaySpecifics()
         {
             // With no machine row, column visibility is left as it was.
-            if (AppState.ServerLink.Config.MachineServerRow == null)
+            if (AppState.ServerLink.GetConfig().MachineServerRow == null)
             {
                 return;
             }
@@ -132,9 +132,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // Status and last-contact columns are shown only when the connected machine is the
             // primary, and last contact also stays hidden in compact mode.
             this.colStatus.Visible =
-                AppState.ServerLink.Config.MachineServerRow.IsPrimary;
+                AppState.ServerLink.GetConfig().MachineServerRow.IsPrimary;
             this.colLastContact.Visible = !CompactMode && 
-                AppState.ServerLink.Config.MachineServerRow.IsPrimary;
+                AppState.ServerLink.GetConfig().MachineServerRow.IsPrimary;
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         private void addServerMenuItem_Click(object sender, EventArgs e)
         {
             // Adding from the menu is refused unless the connected machine is the primary.
-            if (AppState.ServerLink.Config.MachineServerRow.IsPrimary)
+            if (AppState.ServerLink.GetConfig().MachineServerRow.IsPrimary)
             {
                 AddServer();
             }
@@ -217,7 +217,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
         private void removeServerMenuItem_Click(object sender, EventArgs e)
         {
-            if (AppState.ServerLink.Config.MachineServerRow.IsPrimary)
+            if (AppState.ServerLink.GetConfig().MachineServerRow.IsPrimary)
             {
                 DeleteSelectedRow();
             }
@@ -250,7 +250,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
                 // Promotion acts on the connected machine, so the focused row must be that
                 // machine's own server row.
-                if (row != AppState.ServerLink.Config.MachineServerRow)
+                if (row != AppState.ServerLink.GetConfig().MachineServerRow)
                 {
                     MsgBox.Show(this,
                         "Please connect directly to this server before attempting to select it as the primary.",
@@ -359,9 +359,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             {
                 // This machine's connection info is filled in and saved before the registration
                 // form opens. A failed save reports the error and the form is never shown.
-                if (AppState.ServerLink.Config.MachineServerRow.IsConnectionInfoNull())
+                if (AppState.ServerLink.GetConfig().MachineServerRow.IsConnectionInfoNull())
                 {
-                    AppState.ServerLink.Config.MachineServerRow.ConnectionInfo =
+                    AppState.ServerLink.GetConfig().MachineServerRow.ConnectionInfo =
                         PasswordCipher.PasswordCipher.Encrypt(AppState.ServerLink.Connection.GetXml());
                     try
                     {
@@ -391,7 +391,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
                 // The connected machine's own row is skipped; only the other selected rows get a
                 // forced overwrite.
-                if (sr != AppState.ServerLink.Config.MachineServerRow)
+                if (sr != AppState.ServerLink.GetConfig().MachineServerRow)
                 {
                     AppState.ServerLink.ForceOverwrite(sr.ServerID);
                 }
@@ -413,7 +413,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
                 // If one selected row is the connected machine's own server, the whole removal
                 // stops here and none of the selected rows is deleted, not even the secondaries.
-                if (sr == AppState.ServerLink.Config.MachineServerRow)
+                if (sr == AppState.ServerLink.GetConfig().MachineServerRow)
                 {
                     MsgBox.Show(this,
                         "The server to which you're currently connected cannot be deregistered.",
@@ -720,7 +720,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             for (int i = 0; i < serverGridView.RowCount; i++)
             {
                 ConfigDataSet.ServerRow row = (ConfigDataSet.ServerRow)serverGridView.GetDataRow(i);
-                if (row != AppState.ServerLink.Config.MachineServerRow)
+                if (row != AppState.ServerLink.GetConfig().MachineServerRow)
                 {
                     serverGridView.SelectRow(i);
                 }

@@ -38,9 +38,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
 			InitializeComponent();
 
 			if (AppState.ServerLink != null &&
-				AppState.ServerLink.EditMode)
+				AppState.ServerLink.IsConfigInitialized())
 			{
-				serverSiteBindingSource.DataSource = AppState.ServerLink.ConfigData;
+				serverSiteBindingSource.DataSource = AppState.ServerLink.GetConfig();
 			}
 		}
 

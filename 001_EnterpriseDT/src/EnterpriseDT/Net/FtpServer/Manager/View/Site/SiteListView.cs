@@ -92,7 +92,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
 			{
 				// register event on row changed so we can warn the
 				// user when they are updating the admin site
-				AppState.ServerLink.Instance.Site.RowChanged += OnModifiedSite;
+				AppState.ServerLink.GetConfig().Site.RowChanged += OnModifiedSite;
 
 				// reset the flag after every send
 				AppState.ServerLink.ConfigChanged += OnConfigChanged;

@@ -49,7 +49,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
                 // Any failure here becomes the same ApplicationException, including when no
                 // plug-in row matches and the empty result is indexed.
                 m_AudiTriggerPlugin = (ConfigDataSet.PlugInRow) 
-                    AppState.ServerLink.GetServer().PlugIn.Select("PlugInID='" + SystemGuids.AuditPlugIn + "'")[ 0 ];
+                    AppState.ServerLink.GetConfig().PlugIn.Select("PlugInID='" + SystemGuids.AuditPlugIn + "'")[ 0 ];
             }
             catch
             {

@@ -36,7 +36,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 
 			// After changes to the server configuration are undone, the view is opened again so
 			// the tabs show the restored settings.
-			SessionState.AppState.ServerLink.GetServerConfig().ChangesUndone += new System.EventHandler(ServerLink_ChangesUndone);
+			SessionState.AppState.ServerLink.GetConfig().ChangesUndone += new System.EventHandler(ServerLink_ChangesUndone);
 		}
 
 		private void ServerLink_ChangesUndone(object sender, System.EventArgs e) {

@@ -165,7 +165,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
             try {
                 // No matching plug-in row makes the [0] index throw. Any failure here becomes one
                 // ApplicationException, and the original exception is not kept.
-                pluginRow = (ConfigDataSet.PlugInRow)SessionState.AppState.ServerLink.ConfigDataSet.PlugIn.Select("PlugInID='" + PlugInID + "'")[0];
+                pluginRow = (ConfigDataSet.PlugInRow)SessionState.AppState.ServerLink.GetConfig().PlugIn.Select("PlugInID='" + PlugInID + "'")[0];
             } catch {
                 throw new ApplicationException("Could not load trigger configuration.");
             }
@@ -775,7 +775,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
                 // The list is rebuilt from the server configuration on each selection, so added or
                 // removed users and sites appear.
                 userFilter.Properties.Items.Clear();
-                foreach (ConfigDataSet.UserRow u in SessionState.AppState.ServerLink.ConfigDataSet.User) {
+                foreach (ConfigDataSet.UserRow u in SessionState.AppState.ServerLink.GetConfig().User) {
                     userFilter.Properties.Items.Add(u.UserID, u.UserName);
                 }
                 // A null filter shows every item checked, which displays as the all-items text.
@@ -786,7 +786,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
                 }
 
                 siteFilter.Properties.Items.Clear();
-                foreach (ConfigDataSet.SiteRow s in SessionState.AppState.ServerLink.ConfigDataSet.Site) {
+                foreach (ConfigDataSet.SiteRow s in SessionState.AppState.ServerLink.GetConfig().Site) {
                     siteFilter.Properties.Items.Add(s.SiteID, s.Name);
                 }
 

@@ -33,7 +33,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 		/// </summary>
 		private void AdminUserForm_Load(object sender, System.EventArgs e) {
 			userRow = ServerSetup.ConfigBuilder.CreateUserFromAdmin ();
-			siteBindingSource.DataSource = SessionState.AppState.ServerLink.GetServerConfig ();			
+			siteBindingSource.DataSource = SessionState.AppState.ServerLink.GetConfig();			
             siteBindingSource.Position = siteBindingSource.Find ("UserID", userRow.UserID);
 		}
 

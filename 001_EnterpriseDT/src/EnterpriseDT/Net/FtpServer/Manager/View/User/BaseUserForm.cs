@@ -30,7 +30,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			get { 
 				// Single-site mode applies when there is exactly one non-system site, or when the
 				// edition value is below 3.
-				return SessionState.AppState.ServerLink.GetServerConfig().NonSystemSites.Length == 1 
+				return SessionState.AppState.ServerLink.GetConfig().NonSystemSites.Length == 1 
 					|| (int) MainForm.Instance.GetEdition () < 3;
 			}
 		}

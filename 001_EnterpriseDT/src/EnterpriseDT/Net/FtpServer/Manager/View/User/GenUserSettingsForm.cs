@@ -50,14 +50,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 
 			sessionHost = new PlugInLoader(
 				AppState.ServerLink.Session,
-				AppState.ServerLink.Config,
+				AppState.ServerLink.GetConfig(),
 				null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)] private void LoadHandler(object sender, EventArgs e)
 		{
 			// Reconstruct authRows
-			foreach (ConfigDataSet.SiteRow siteRow in AppState.ServerLink.Config.Site)
+			foreach (ConfigDataSet.SiteRow siteRow in AppState.ServerLink.GetConfig().Site)
 			{
 				// Every site gets an inner dictionary before authenticators are indexed. The next
 				// loop and GetAuthenticatorFromAuthRows index by site directly and would throw for
@@ -67,14 +67,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			}
 
 			foreach (ConfigDataSet.AuthenticatorRow authRow in
-				AppState.ServerLink.Config.Authenticator)
+				AppState.ServerLink.GetConfig().Authenticator)
 			{
 				// If two authenticator rows share a site and plug-in, the later one wins.
 				authRows[authRow.SiteRow][authRow.PlugInRow] = authRow;
 			}
 		
 			// Replaces the design-time typeof(ConfigDataSet) sources with the live configuration.
-			siteBindingSource.DataSource = plugInBindingSource.DataSource = userBindingSource.DataSource = AppState.ServerLink.Config;
+			siteBindingSource.DataSource = plugInBindingSource.DataSource = userBindingSource.DataSource = AppState.ServerLink.GetConfig();
 			
 			// If site has been set using ShowOnlySite,
 			// then only show that site... site dropdown is not visible.
@@ -212,7 +212,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 		private ConfigDataSet.AuthenticatorRow AddAuthenticatorForPlugIn (ConfigDataSet.PlugInRow plugInRow) {
 			// Not yet added - add a new auth for this plugIn using the current USer setting...
 			ConfigDataSet.AuthenticatorRow authRow =
-					AppState.ServerLink.Config.Authenticator.AddAuthenticatorRow (plugInRow, CurrentSite,
+					AppState.ServerLink.GetConfig().Authenticator.AddAuthenticatorRow (plugInRow, CurrentSite,
 					GetCurrentUserRowForPlugIn (plugInRow), null, DateTime.Now, DateTime.Now, false, null);
 			return authRows[CurrentSite][plugInRow] = authRow;
 		}
@@ -221,10 +221,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			// Default log-in user: the Windows user for the AWU plug-in, the database user for the
 			// DB plug-in, and the extension user for any other plug-in.
 			if (plugInRow.PlugInID == SystemGuids.AWUAuthPlugIn)
-				return AppState.ServerLink.Config.User.FindByUserID (SystemGuids.DefaultWindowsUser);
+				return AppState.ServerLink.GetConfig().User.FindByUserID (SystemGuids.DefaultWindowsUser);
 			else if (plugInRow.PlugInID == SystemGuids.DBAuthPlugIn)
-				return AppState.ServerLink.Config.User.FindByUserID (SystemGuids.DatabaseUser);
-			return AppState.ServerLink.Config.User.FindByUserID (SystemGuids.ExtensionUser);
+				return AppState.ServerLink.GetConfig().User.FindByUserID (SystemGuids.DatabaseUser);
+			return AppState.ServerLink.GetConfig().User.FindByUserID (SystemGuids.ExtensionUser);
 		}
 
 		private void GridMouseHandler(object sender, MouseEventArgs e)
@@ -280,13 +280,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 						authRow.Configuration = form.Configuration;
 					} else if (fRowWasAdded) {
 						// If we added the row, and the edits form was cancelled, the remove it again...
-						AppState.ServerLink.Config.Authenticator.RemoveAuthenticatorRow(authRow);
+						AppState.ServerLink.GetConfig().Authenticator.RemoveAuthenticatorRow(authRow);
 					}
 				}
 				catch (Exception ex) {
 					if (fRowWasAdded) {
 						// If we added the row, and the edits form was cancelled, the remove it again...
-						AppState.ServerLink.Config.Authenticator.RemoveAuthenticatorRow(authRow);
+						AppState.ServerLink.GetConfig().Authenticator.RemoveAuthenticatorRow(authRow);
 					}
 					MsgBox.ShowAndLog(this, ex, logger);
 				}
@@ -396,7 +396,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			if (e.Column == colPlugInID)
 			{
 				string name
-					= AppState.ServerLink.Config
+					= AppState.ServerLink.GetConfig()
 						.PlugIn.FindByPlugInID((System.Guid) e.Value).Name;
 
 				e.DisplayText

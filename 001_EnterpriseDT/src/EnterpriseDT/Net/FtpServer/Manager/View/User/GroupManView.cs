@@ -346,7 +346,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 				// A single folder is named in the message. Several folders are counted, and their
 				// names go into the details text, one per line.
 				if (referringNodes.Length == 1) {
-					dlg.Text += AppState.ServerLink.GetLogicalFileManager().ResolveFromID(
+					dlg.Text += AppState.ServerLink.GetFileSystem().GetNode(
 						AppState.ServerLink.Session, referringNodes[0].NodeID).GetName();
 					dlg.Text +=
 						".  If you proceed then this folder will be set to inherit permissions from its "+
@@ -357,7 +357,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 						"inherit permissions from their parent folders.";
 					dlg.Detail = CommaSeparatedList.ToString<ConfigDataSet.NodeRow>(referringNodes, "\n",
 						delegate(ConfigDataSet.NodeRow n) {
-							return AppState.ServerLink.GetLogicalFileManager().ResolveFromID(
+							return AppState.ServerLink.GetFileSystem().GetNode(
 								AppState.ServerLink.Session, n.NodeID).GetName();
 						});
 				}

@@ -20,7 +20,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			// -------------------------------------------------
 			// Get the current Global settings
 			// -------------------------------------------------
-			this.global = SessionState.AppContext.AppState.ServerLink.GetConfig().Global[0];
+			this.global = SessionState.AppState.ServerLink.GetConfig().Global[0];
 
 			// ---------------------------
 			// Set GUI values

@@ -142,11 +142,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
         private void SingleUserPropView_ViewInitializing(object sender, EventArgs e) {
             // This assumes at least one non-system site exists, because indexing an empty array
             // throws.
-            currentSiteRow = AppState.ServerLink.GetServer().NonSystemSites[0];
-            defaultHomeFolder = AppState.ServerLink.GetProvider().LoadNode(AppState.ServerLink.Session, currentSiteRow.DefaultHomeDirID);
+            currentSiteRow = AppState.ServerLink.GetConfig().NonSystemSites[0];
+            defaultHomeFolder = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, currentSiteRow.DefaultHomeDirID);
             // Changes to site memberships made elsewhere must repaint the Sites row, which this
             // row has no binding to notice.
-            AppState.ServerLink.GetServer().SiteUser.RowChanged += new DataRowChangeEventHandler(SiteUser_RowChanged);
+            AppState.ServerLink.GetConfig().SiteUser.RowChanged += new DataRowChangeEventHandler(SiteUser_RowChanged);
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
                     // The home folder shown is the user's entry for the first non-system site. Any
                     // lookup failure shows "[error]" so that painting the grid does not throw.
                     Guid nodeId = SelectedRow[ConfigBuilder.GetFirstNonSystemSite()].NodeID;
-                    FolderNode node = AppState.ServerLink.GetProvider().LoadNode(AppState.ServerLink.Session, nodeId);
+                    FolderNode node = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, nodeId);
                     e.DisplayText = node.GetPath(AppState.ServerLink.Session);
                 }
             } catch (Exception) {
@@ -568,7 +568,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
                     // no rule for it.
                     foreach (EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.SiteUserRow siteUserRow in user.GetSiteUserRows()) {
                         if (siteUserRow.Enabled) {
-                            AppState.ServerLink.GetServer().IPFilterRule.AddIPFilterRuleRow(System.Guid.NewGuid(),
+                            AppState.ServerLink.GetConfig().IPFilterRule.AddIPFilterRuleRow(System.Guid.NewGuid(),
                                 siteUserRow.SiteRow.IPFilterRow, newIP, System.DateTime.Now, System.DateTime.Now, 
                                 null, 1, user, false);
                         }
@@ -615,7 +615,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             Config.ConfigDataSet.SiteUserRow user = SelectedRow[ConfigBuilder.GetFirstNonSystemSite()];
 
             if (!user.IsNodeIDNull()) {
-                homeFolderForm.SelectedNode = AppState.ServerLink.GetProvider().LoadNode(AppState.ServerLink.Session, user.NodeID);
+                homeFolderForm.SelectedNode = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, user.NodeID);
             }
 
             homeFolderForm.UserName = SelectedRow.UserName;
@@ -629,7 +629,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             if (e.Value is Guid) {
                 Config.ConfigDataSet.SiteUserRow user = SelectedRow[ConfigBuilder.GetFirstNonSystemSite()];
                 if (user != null && !user.IsNodeIDNull()) {
-                    FolderNode node = AppState.ServerLink.GetProvider().LoadNode(AppState.ServerLink.Session, user.NodeID);
+                    FolderNode node = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, user.NodeID);
                     e.DisplayText = node.GetPath(AppState.ServerLink.Session);
                 } else {
                     e.DisplayText = "";
@@ -664,7 +664,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 
         private void repSite_CustomDisplayText(object sender, CustomDisplayTextEventArgs e) {
             if (e.Value is Guid) {
-                EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.UserRow user = AppState.ServerLink.GetServer().User.FindByUserID((Guid)e.Value);
+                EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.UserRow user = AppState.ServerLink.GetConfig().User.FindByUserID((Guid)e.Value);
                 // The Sites row is bound to UserID, so the text is looked up from that user. An
                 // unknown ID shows nothing.
                 e.DisplayText = user != null ? user.Sites : "";
@@ -1493,7 +1493,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
         private bool LocateHomeDirRowIfPossible() {
             // A single home folder row is enough when there is only one non-system site or when
             // the edition is below advanced.
-            if (AppState.ServerLink.GetServer().NonSystemSites.Length == 1 || MainForm.Instance.GetEdition() < Edition.Professional) {
+            if (AppState.ServerLink.GetConfig().NonSystemSites.Length == 1 || MainForm.Instance.GetEdition() < Edition.Professional) {
                 return true;
             }
             return false;

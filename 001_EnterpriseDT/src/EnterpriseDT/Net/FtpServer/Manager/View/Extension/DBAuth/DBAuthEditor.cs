@@ -241,7 +241,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension.DBAuth
 							groupsString = "\nGroup-list: " + CommaSeparatedList.ToString(groups);
 							foreach (string group in groups)
 							{
-								if (AppState.ServerLink.GetServerConfiguration().Group[group] == null)
+								if (AppState.ServerLink.GetConfig().Group[group] == null)
 								{
 									groupsString += "\n  Warning: " + group + " is not a known group";
 								}

@@ -199,7 +199,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.HttpHeader {
                 return;
             }
 
-            httpHeaderBindingSource.DataSource = AppState.ServerLink.GetConfigDataSet();
+            httpHeaderBindingSource.DataSource = AppState.ServerLink.GetConfig();
 
             // A Guid formats with hyphens, giving for example
             // SiteID='3f2504e0-4f89-11d3-9a0c-0305e82c3301'.

@@ -467,12 +467,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
 			{
 				// System protection is overridden only around the deletion. The finally block
 				// turns it off again even if the deletion throws.
-				SessionState.AppState.ServerLink.GetServer().OverrideSystemProtection = true;
+				SessionState.AppState.ServerLink.GetConfig().OverrideSystemProtection = true;
 				ruleView.DeleteSelectedRows();
 			}
 			finally
 			{
-				SessionState.AppState.ServerLink.GetServer().OverrideSystemProtection = false;
+				SessionState.AppState.ServerLink.GetConfig().OverrideSystemProtection = false;
 			}
 
 			yield return RunInfo.Trace("Deleted all rules");

@@ -45,7 +45,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.MimeType
 			// schema assigned in InitializeComponent.
 			if (DesignMode) return;
 
-			this.dsFTPbindingSource.DataSource = SessionState.AppState.ServerLink.GetMimeTypes();
+			this.dsFTPbindingSource.DataSource = SessionState.AppState.ServerLink.GetConfig();
 			// SiteID is read only here, so it must be set before Load. The filter also limits
 			// Count, which makes the duplicate check per site.
 			this.dsFTPbindingSource.Filter = "SiteID='" + this.siteID + "'";

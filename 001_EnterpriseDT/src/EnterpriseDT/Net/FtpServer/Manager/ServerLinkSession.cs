@@ -1,0 +1,409 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Xml.Serialization;
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.FtpServer.Admin;
+using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Core;
+using EnterpriseDT.Net.FtpServer.Properties;
+using EnterpriseDT.Net.FtpServer.Utility;
+using EnterpriseDT.Util.Debug;
+using RemoteErrors;
+
+namespace EnterpriseDT.Net.FtpServer.Manager
+{
+	/// <summary>
+	/// The Manager's link to the administered server: its admin connection, the working copy
+	/// of the server's configuration that every view edits, and the server's admin commands,
+	/// sent as SITE commands over the admin connection.
+	/// </summary>
+	/// <remarks>
+	/// Arguments go as invariant text, free strings as base64 of their UTF-8; a reply carries
+	/// its value as text, structured values as base64 of their XML. The configuration travels
+	/// as DataSet XML under /Admin/config.
+	/// </remarks>
+	internal class ServerLinkSession : IRemoteAccess, IDisposable
+	{
+		internal const string ConfigFile = "/Admin/config/config.xml";
+		internal const string UploadFile = "/Admin/config/upload.xml";
+
+		private static Logger log = Logger.GetLogger("ServerLinkSession");
+
+		private readonly SecureFTPConnection connection;
+		private readonly ConfigDataSet config = new ConfigDataSet();
+		private readonly object linkLock = new object();
+		private bool configLoaded;
+		private bool connecting;
+		private bool updating;
+		private bool testMode;
+		private long revision;
+		private string serverMessage;
+
+		private event ConfigSaveErrorEventHandler ConfigSaveError;
+		private event EventHandler ConnectionStatusChanged;
+		private event EventHandler SitesReloaded;
+
+		/// <summary>
+		/// Raised after a save to the server succeeds.
+		/// </summary>
+		public event EventHandler ConfigChanged;
+
+		/// <summary>
+		/// A link over the admin connection kept in the settings, or a new one.
+		/// </summary>
+		public ServerLinkSession(ILogTag logTag)
+			: this(Settings.Default.ConnectionSettings ?? new SecureFTPConnection())
+		{
+			connection.LogTag = logTag;
+		}
+
+		/// <summary>
+		/// A link over the given connection; nothing is sent until it is used.
+		/// </summary>
+		public ServerLinkSession(SecureFTPConnection connection)
+		{
+			this.connection = connection;
+		}
+
+		public SecureFTPConnection Connection
+		{
+			get { return connection; }
+		}
+
+		/// <summary>
+		/// The working copy of the server's configuration.
+		/// </summary>
+		public ConfigDataSet GetConfig()
+		{
+			return config;
+		}
+
+		public bool IsConnected()
+		{
+			return connection.IsConnected && configLoaded;
+		}
+
+		public bool IsConfigInitialized()
+		{
+			return configLoaded;
+		}
+
+		public bool IsConnecting()
+		{
+			return connecting;
+		}
+
+		public bool IsUpdatingProxy()
+		{
+			return updating;
+		}
+
+		public void SetTestMode(bool testMode)
+		{
+			this.testMode = testMode;
+			log.Info("Test mode " + (testMode ? "on" : "off"));
+		}
+
+		public void AddConfigSaveErrorEventHandler(ConfigSaveErrorEventHandler handler)
+		{
+			ConfigSaveError += handler;
+		}
+
+		public void AddConnectionStatusChangedHandler(EventHandler handler)
+		{
+			ConnectionStatusChanged += handler;
+		}
+
+		public void AddSitesReloadedHandler(EventHandler handler)
+		{
+			SitesReloaded += handler;
+		}
+
+		private void Raise(EventHandler handler)
+		{
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Sends an admin command; a refusal comes back as a RemoteCallException carrying the
+		/// server's error code.
+		/// </summary>
+		private string Call(string verb, params string[] args)
+		{
+			try
+			{
+				lock (linkLock)
+					return connection.InvokeAdminCommand(verb, args);
+			}
+			catch (FTPException ex)
+			{
+				string text = ex.Message ?? "";
+				int space = text.IndexOf(' ');
+				string code = space < 0 ? text : text.Substring(0, space);
+				string message = space < 0 ? text : text.Substring(space + 1);
+				if (code == "DirectoryExistsException")
+					throw new DirectoryExistsException(message);
+				if (code == "DirectoryNotFoundException")
+					throw new DirectoryNotFoundException(message);
+				throw new RemoteCallException(code, message);
+			}
+		}
+
+		internal static string Encode(string text)
+		{
+			return Convert.ToBase64String(Encoding.UTF8.GetBytes(text ?? ""));
+		}
+
+		internal static string Decode(string text)
+		{
+			return Encoding.UTF8.GetString(Convert.FromBase64String(text ?? ""));
+		}
+
+		internal static T FromXml<T>(string payload)
+		{
+			using (StringReader reader = new StringReader(Decode(payload)))
+				return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+		}
+
+		public string GetVersionNumber()
+		{
+			return Call("VERSION");
+		}
+
+		/// <summary>
+		/// Loads the server's configuration into the working copy, dropping local changes.
+		/// </summary>
+		public void DownloadConfiguration()
+		{
+			string[] info = Call("SERVERINFO").Split(' ');
+			Guid serverID = new Guid(info[0]);
+			long newRevision = long.Parse(info[1], CultureInfo.InvariantCulture);
+			serverMessage = Decode(info[2]);
+			byte[] xml;
+			lock (linkLock)
+				xml = connection.DownloadByteArray(ConfigFile);
+			config.EnforceConstraints = false;
+			config.Clear();
+			using (MemoryStream stream = new MemoryStream(xml))
+				config.ReadXml(stream);
+			config.EnforceConstraints = true;
+			config.ServerID = serverID;
+			config.AcceptChanges();
+			revision = newRevision;
+			configLoaded = true;
+			Raise(SitesReloaded);
+			Raise(ConnectionStatusChanged);
+		}
+
+		public ServerInfo GetServerInfo()
+		{
+			return new ServerInfo(config.MachineServerRow, serverMessage);
+		}
+
+		/// <summary>
+		/// Sends the changed working copy to the server, which takes it only if its
+		/// configuration is still the one downloaded.
+		/// </summary>
+		public void SaveConfig()
+		{
+			if (!config.HasChanges())
+				return;
+			try
+			{
+				using (MemoryStream stream = new MemoryStream())
+				{
+					config.WriteXml(stream);
+					lock (linkLock)
+						connection.UploadByteArray(stream.ToArray(), UploadFile);
+				}
+				revision = long.Parse(Call("APPLYCONFIG", revision.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+			}
+			catch (RemoteCallException ex)
+			{
+				if (ex.Code == "MergeConflictException")
+					throw new ConfigSaveException("The server's configuration was changed elsewhere", false, new MergeConflictException(ex.Message));
+				throw new ConfigSaveException("The server refused the configuration", false, ex);
+			}
+			catch (Exception ex) when (ex is FTPException || ex is IOException)
+			{
+				throw new ConfigSaveException("Could not send the configuration to the server", false, ex);
+			}
+			config.AcceptChanges();
+			Raise(ConfigChanged);
+		}
+
+		/// <summary>
+		/// On a worker thread: saves local changes first if asked, then takes in what changed on
+		/// the server, keeping local changes, and reports whether anything was merged.
+		/// </summary>
+		public void RefreshCommitAsync(bool commit, UpdateCompleteCallback callback)
+		{
+			ThreadPool.QueueUserWorkItem(delegate
+			{
+				bool merged = false;
+				Exception error = null;
+				try
+				{
+					if (commit)
+					{
+						try
+						{
+							SaveConfig();
+						}
+						catch (ConfigSaveException ex)
+						{
+							if (ConfigSaveError != null)
+								ConfigSaveError(this, new ConfigSaveErrorEventArgs(ex.IsFatal, ex.InnerException ?? ex));
+							throw;
+						}
+					}
+					merged = MergeServerChanges();
+				}
+				catch (Exception ex)
+				{
+					error = ex;
+				}
+				if (callback != null)
+					callback(merged, error);
+			});
+		}
+
+		private bool MergeServerChanges()
+		{
+			long serverRevision = long.Parse(Call("CONFIGREV"), CultureInfo.InvariantCulture);
+			if (serverRevision == revision)
+				return false;
+			ConfigDataSet fresh = new ConfigDataSet();
+			byte[] xml;
+			lock (linkLock)
+				xml = connection.DownloadByteArray(ConfigFile);
+			using (MemoryStream stream = new MemoryStream(xml))
+				fresh.ReadXml(stream);
+			fresh.AcceptChanges();
+			updating = true;
+			try
+			{
+				config.Merge(fresh, true);
+			}
+			finally
+			{
+				updating = false;
+			}
+			revision = serverRevision;
+			Raise(SitesReloaded);
+			return true;
+		}
+
+		/// <summary>
+		/// Closes and opens the admin connection again, then reloads the configuration if asked.
+		/// </summary>
+		public void ResetServerConnection(bool reload)
+		{
+			connecting = true;
+			try
+			{
+				if (connection.IsConnected)
+					connection.Close();
+				connection.Connect();
+			}
+			finally
+			{
+				connecting = false;
+				Raise(ConnectionStatusChanged);
+			}
+			if (reload)
+				DownloadConfiguration();
+		}
+
+		public SiteStatus[] GetSiteStatuses()
+		{
+			return FromXml<SiteStatus[]>(Call("SITESTATUS"));
+		}
+
+		public void StartSites()
+		{
+			Call("STARTSITES");
+		}
+
+		public void StopSites()
+		{
+			Call("STOPSITES");
+		}
+
+		public void StartConflictingProtocols()
+		{
+			Call("STARTCONFLICTING");
+		}
+
+		/// <summary>
+		/// Whether the server's sites are listening.
+		/// </summary>
+		public bool IsServerRunning
+		{
+			get
+			{
+				foreach (SiteStatus site in GetSiteStatuses())
+					foreach (ProtocolStatus protocol in site.ProtocolStatuses)
+						if (protocol.IsListening)
+							return true;
+				return false;
+			}
+		}
+
+		public ConnectionInfo[] GetAllConnections()
+		{
+			return FromXml<ConnectionInfo[]>(Call("CONNECTIONS"));
+		}
+
+		public void KillSession(Guid siteID, int sessionID)
+		{
+			Call("KILL", siteID.ToString(), sessionID.ToString(CultureInfo.InvariantCulture));
+		}
+
+		public TemporaryBan[] GetCurrentAutoBans(Guid siteID)
+		{
+			return FromXml<TemporaryBan[]>(Call("AUTOBANS", siteID.ToString()));
+		}
+
+		public void UnbanAddress(Guid siteID, string ipAddress)
+		{
+			Call("UNBAN", siteID.ToString(), Encode(ipAddress));
+		}
+
+		public void UnbanAllAddresses(Guid siteID)
+		{
+			Call("UNBANALL", siteID.ToString());
+		}
+
+		public FileSystemEntry[] GetFileSystemEntries(string path, FileAttributes filter, int depth)
+		{
+			return FromXml<FileSystemEntry[]>(Call("LISTDIR", Encode(path), ((int)filter).ToString(CultureInfo.InvariantCulture), depth.ToString(CultureInfo.InvariantCulture)));
+		}
+
+		public void CreateDirectory(string path)
+		{
+			Call("MKDIR", Encode(path));
+		}
+
+		public void Dispose()
+		{
+			if (connection.IsConnected)
+			{
+				try
+				{
+					connection.Close();
+				}
+				catch (Exception ex)
+				{
+					log.Warn("Closing the admin connection", ex);
+				}
+			}
+			connection.Dispose();
+		}
+	}
+}

@@ -1,0 +1,497 @@
+// Stand-in for the administered file-transfer server: its configuration (ConfigDataSet XML in
+// the data folder, seeded on first start), its site listeners, sessions and failed-login bans,
+// and the admin verbs the Manager sends as SITE commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Xml.Serialization;
+using EnterpriseDT.Net.FtpServer.Admin;
+using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Core;
+using EnterpriseDT.Net.FtpServer.Utility;
+
+namespace AdminServer
+{
+	public class Administration
+	{
+		private readonly object stateLock = new object();
+		private readonly string root;
+		private readonly FtpServer adminServer;
+		private readonly Dictionary<int, FtpSession> sessions = new Dictionary<int, FtpSession>();
+		private readonly Dictionary<FtpServer, Guid> siteOfServer = new Dictionary<FtpServer, Guid>();
+		private readonly Dictionary<Guid, FtpServer> listeners = new Dictionary<Guid, FtpServer>();
+		private readonly Dictionary<Guid, string> listenerErrors = new Dictionary<Guid, string>();
+		private readonly Dictionary<Guid, Dictionary<string, TemporaryBan>> bans = new Dictionary<Guid, Dictionary<string, TemporaryBan>>();
+		private readonly Dictionary<Guid, Dictionary<string, List<DateTime>>> failures = new Dictionary<Guid, Dictionary<string, List<DateTime>>>();
+		private ConfigDataSet config = new ConfigDataSet();
+		private long revision;
+		private bool sitesRunning = true;
+
+		/// <summary>
+		/// The server over the data folder: its configuration is loaded, or seeded with the given
+		/// admin user and a public site listening on publicPort.
+		/// </summary>
+		public Administration(FtpServer adminServer, string adminUser, string adminPassword, int publicPort)
+		{
+			this.adminServer = adminServer;
+			root = adminServer.Root;
+			Directory.CreateDirectory(Path.Combine(root, "Admin", "config"));
+			if (File.Exists(ConfigPath))
+			{
+				config.ReadXml(ConfigPath);
+				revision = long.Parse(File.ReadAllText(RevisionPath), CultureInfo.InvariantCulture);
+			}
+			else
+			{
+				Seed(adminUser, adminPassword, publicPort);
+				Store();
+			}
+			config.AcceptChanges();
+			SetMachine(config);
+			Attach(adminServer, SystemGuids.AdminSite);
+			IDictionary<string, FtpServer.SiteCommand> verbs = adminServer.SiteCommands;
+			verbs["VERSION"] = delegate { return typeof(ConfigDataSet).Assembly.GetName().Version.ToString(); };
+			verbs["SERVERINFO"] = delegate
+			{
+				lock (stateLock)
+					return config.MachineServerRow.ServerID + " " + revision.ToString(CultureInfo.InvariantCulture) + " " + Encode("Administered server stand-in on " + Environment.MachineName);
+			};
+			verbs["CONFIGREV"] = delegate { lock (stateLock) return revision.ToString(CultureInfo.InvariantCulture); };
+			verbs["APPLYCONFIG"] = ApplyConfig;
+			verbs["SITESTATUS"] = delegate { return ToXml(GetSiteStatuses()); };
+			verbs["STARTSITES"] = delegate { StartSites(false); return ""; };
+			verbs["STARTCONFLICTING"] = delegate { StartSites(true); return ""; };
+			verbs["STOPSITES"] = delegate { StopSites(); return ""; };
+			verbs["CONNECTIONS"] = delegate { return ToXml(GetConnections()); };
+			verbs["KILL"] = Kill;
+			verbs["AUTOBANS"] = delegate(string args) { return ToXml(GetBans(new Guid(args))); };
+			verbs["UNBAN"] = delegate(string args)
+			{
+				string[] parts = args.Split(' ');
+				lock (stateLock)
+					BansOf(new Guid(parts[0])).Remove(Decode(parts[1]));
+				return "";
+			};
+			verbs["UNBANALL"] = delegate(string args) { lock (stateLock) BansOf(new Guid(args)).Clear(); return ""; };
+			verbs["LISTDIR"] = ListDirectory;
+			verbs["MKDIR"] = MakeDirectory;
+			StartSites(false);
+		}
+
+		private string ConfigPath
+		{
+			get { return Path.Combine(root, "Admin", "config", "config.xml"); }
+		}
+
+		private string RevisionPath
+		{
+			get { return Path.Combine(root, "Admin", "config", "revision"); }
+		}
+
+		private static string Encode(string text)
+		{
+			return Convert.ToBase64String(Encoding.UTF8.GetBytes(text ?? ""));
+		}
+
+		private static string Decode(string text)
+		{
+			return Encoding.UTF8.GetString(Convert.FromBase64String(text));
+		}
+
+		private static string ToXml<T>(T value)
+		{
+			using (StringWriter writer = new StringWriter(CultureInfo.InvariantCulture))
+			{
+				new XmlSerializer(typeof(T)).Serialize(writer, value);
+				return Encode(writer.ToString());
+			}
+		}
+
+		/// <summary>
+		/// The first configuration: this machine's server, the admin site with its admin user,
+		/// a public site with a home folder, the users group and the folder node type.
+		/// </summary>
+		private void Seed(string adminUser, string adminPassword, int publicPort)
+		{
+			DateTime now = DateTime.Now;
+			ConfigDataSet.ServerRow server = config.Server.NewServerRow();
+			server.ServerID = Guid.NewGuid();
+			server.Name = Environment.MachineName;
+			server.MachineName = Environment.MachineName;
+			server.IsPrimary = true;
+			server.LogLevel = "INFO";
+			server.CreatedTime = server.ModifiedTime = now;
+			config.Server.AddServerRow(server);
+
+			ConfigDataSet.NodeTypeRow folderType = config.NodeType.NewNodeTypeRow();
+			folderType.NodeTypeID = SystemGuids.WindowsFolder;
+			folderType.Name = "Windows folder";
+			folderType.CanHaveChildren = true;
+			folderType.Visible = true;
+			folderType.System = true;
+			folderType.CreatedTime = folderType.ModifiedTime = now;
+			config.NodeType.AddNodeTypeRow(folderType);
+
+			ConfigDataSet.GroupRow users = config.Group.NewGroupRow();
+			users.GroupID = SystemGuids.UsersGroup;
+			users.Name = "users";
+			users.System = true;
+			users.CreatedTime = users.ModifiedTime = now;
+			config.Group.AddGroupRow(users);
+
+			ConfigDataSet.UserRow admin = config.User.NewUserRow();
+			admin.UserID = SystemGuids.AdminUser;
+			admin.UserName = adminUser;
+			admin.Password = adminPassword;
+			admin.Enabled = true;
+			admin.System = true;
+			admin.FTPEnabled = true;
+			admin.CreatedTime = admin.ModifiedTime = now;
+			config.User.AddUserRow(admin);
+
+			string home = Path.Combine(root, "Sites", "Default");
+			Directory.CreateDirectory(home);
+			ConfigDataSet.NodeRow homeNode = config.Node.NewNodeRow();
+			homeNode.NodeID = Guid.NewGuid();
+			homeNode.NodeTypeID = SystemGuids.WindowsFolder;
+			homeNode.Name = "Home";
+			homeNode.Configuration = home;
+			homeNode.OwnerID = SystemGuids.AdminUser;
+			homeNode.GroupID = SystemGuids.UsersGroup;
+			homeNode.CreatedTime = homeNode.ModifiedTime = now;
+			config.Node.AddNodeRow(homeNode);
+
+			AddSite(SystemGuids.AdminSite, "Admin", true, 0, null, server, now);
+			AddSite(SystemGuids.DefaultSite, "Default Site", false, publicPort, homeNode, server, now);
+
+			ConfigDataSet.GlobalRow global = config.Global.NewGlobalRow();
+			global.AllowChangePassword = true;
+			global.StorePasswords = true;
+			global.PasswordMinLength = 6;
+			config.Global.AddGlobalRow(global);
+
+			ConfigDataSet.VersionRow version = config.Version.NewVersionRow();
+			Version assembly = typeof(ConfigDataSet).Assembly.GetName().Version;
+			version.Major = assembly.Major;
+			version.Middle = assembly.Minor;
+			version.Minor = assembly.Build;
+			config.Version.AddVersionRow(version);
+		}
+
+		private void AddSite(Guid id, string name, bool system, int port, ConfigDataSet.NodeRow home, ConfigDataSet.ServerRow server, DateTime now)
+		{
+			ConfigDataSet.SiteRow site = config.Site.NewSiteRow();
+			site.SiteID = id;
+			site.Name = name;
+			site.System = system;
+			site.Enabled = true;
+			site.FTPEnabled = true;
+			site.PortFTP = port;
+			site.MaxLoginAttempts = 3;
+			site.AutoBanTriggerCount = 3;
+			site.AutoBanTriggerPeriod = 60000;
+			site.AutoBanDuration = 600000;
+			if (home != null)
+				site.DefaultHomeDirID = home.NodeID;
+			site.CreatedTime = site.ModifiedTime = now;
+			config.Site.AddSiteRow(site);
+			ConfigDataSet.ServerSiteRow serverSite = config.ServerSite.NewServerSiteRow();
+			serverSite.ServerID = server.ServerID;
+			serverSite.SiteID = id;
+			serverSite.Enabled = true;
+			serverSite.CreatedTime = serverSite.ModifiedTime = now;
+			config.ServerSite.AddServerSiteRow(serverSite);
+		}
+
+		/// <summary>
+		/// Makes the server row of this machine the configuration's own.
+		/// </summary>
+		private static void SetMachine(ConfigDataSet set)
+		{
+			foreach (ConfigDataSet.ServerRow server in set.Server)
+				if (server.MachineName == Environment.MachineName || set.Server.Count == 1)
+					set.ServerID = server.ServerID;
+		}
+
+		private void Store()
+		{
+			config.WriteXml(ConfigPath);
+			File.WriteAllText(RevisionPath, revision.ToString(CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
+		/// Takes the uploaded configuration if it was made from the current one.
+		/// </summary>
+		private string ApplyConfig(string args)
+		{
+			long baseRevision = long.Parse(args, CultureInfo.InvariantCulture);
+			ConfigDataSet uploaded = new ConfigDataSet();
+			uploaded.ReadXml(Path.Combine(root, "Admin", "config", "upload.xml"));
+			uploaded.AcceptChanges();
+			SetMachine(uploaded);
+			lock (stateLock)
+			{
+				if (baseRevision != revision)
+					throw new MergeConflictException("The configuration was changed at revision " + revision);
+				config = uploaded;
+				revision++;
+				Store();
+			}
+			if (sitesRunning)
+			{
+				StopSites();
+				StartSites(false);
+			}
+			return revision.ToString(CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Runs the server's side of a listener: logins against the configuration, bans, and
+		/// the session table.
+		/// </summary>
+		private void Attach(FtpServer server, Guid siteID)
+		{
+			siteOfServer[server] = siteID;
+			server.LoginCheck = delegate(string user, string password, string address) { return CheckLogin(siteID, user, password, address); };
+			server.Admits = delegate(string address)
+			{
+				lock (stateLock)
+				{
+					TemporaryBan ban;
+					if (!BansOf(siteID).TryGetValue(address, out ban))
+						return true;
+					ConfigDataSet.SiteRow site = config.Site.FindBySiteID(siteID);
+					if (site != null && site.AutoBanDuration > 0 && ban.Time.AddMilliseconds(site.AutoBanDuration) < DateTime.Now)
+					{
+						BansOf(siteID).Remove(address);
+						return true;
+					}
+					ban.RejectCount++;
+					return false;
+				}
+			};
+			server.SessionStarted += delegate(FtpSession session) { lock (stateLock) sessions[session.Id] = session; };
+			server.SessionEnded += delegate(FtpSession session) { lock (stateLock) sessions.Remove(session.Id); };
+		}
+
+		private bool CheckLogin(Guid siteID, string userName, string password, string address)
+		{
+			lock (stateLock)
+			{
+				foreach (ConfigDataSet.UserRow user in config.User)
+				{
+					if (!string.Equals(user.UserName, userName, StringComparison.OrdinalIgnoreCase) || !user.Enabled
+						|| user.IsPasswordNull() || user.Password != password)
+						continue;
+					bool member = siteID == SystemGuids.AdminSite
+						? user.UserID == SystemGuids.AdminUser
+						: config.SiteUser.Rows.Find(new object[] { siteID, user.UserID }) != null;
+					if (member)
+						return true;
+				}
+				CountFailure(siteID, address);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Counts a failed login; enough of them within the site's period ban the address.
+		/// </summary>
+		private void CountFailure(Guid siteID, string address)
+		{
+			ConfigDataSet.SiteRow site = config.Site.FindBySiteID(siteID);
+			if (site == null || site.AutoBanTriggerCount <= 0)
+				return;
+			Dictionary<string, List<DateTime>> siteFailures;
+			if (!failures.TryGetValue(siteID, out siteFailures))
+				failures[siteID] = siteFailures = new Dictionary<string, List<DateTime>>();
+			List<DateTime> times;
+			if (!siteFailures.TryGetValue(address, out times))
+				siteFailures[address] = times = new List<DateTime>();
+			DateTime now = DateTime.Now;
+			times.Add(now);
+			if (site.AutoBanTriggerPeriod > 0)
+				times.RemoveAll(time => time < now.AddMilliseconds(-site.AutoBanTriggerPeriod));
+			if (times.Count >= site.AutoBanTriggerCount)
+			{
+				times.Clear();
+				BansOf(siteID)[address] = new TemporaryBan { IPAddress = address, Time = now };
+			}
+		}
+
+		private Dictionary<string, TemporaryBan> BansOf(Guid siteID)
+		{
+			Dictionary<string, TemporaryBan> siteBans;
+			if (!bans.TryGetValue(siteID, out siteBans))
+				bans[siteID] = siteBans = new Dictionary<string, TemporaryBan>();
+			return siteBans;
+		}
+
+		private TemporaryBan[] GetBans(Guid siteID)
+		{
+			lock (stateLock)
+				return new List<TemporaryBan>(BansOf(siteID).Values).ToArray();
+		}
+
+		/// <summary>
+		/// Starts an FTP listener on 127.0.0.1 for each enabled public site of this server (or
+		/// only for those that failed before).
+		/// </summary>
+		private void StartSites(bool onlyFailed)
+		{
+			lock (stateLock)
+			{
+				sitesRunning = true;
+				foreach (ConfigDataSet.SiteRow site in config.NonSystemSites)
+				{
+					if (listeners.ContainsKey(site.SiteID) || (onlyFailed && !listenerErrors.ContainsKey(site.SiteID)))
+						continue;
+					listenerErrors.Remove(site.SiteID);
+					ConfigDataSet.ServerSiteRow serverSite = config.ServerSite.FindByServerIDSiteID(config.MachineServerRow.ServerID, site.SiteID);
+					if (!site.Enabled || !site.FTPEnabled || serverSite == null || !serverSite.Enabled)
+						continue;
+					string home = site.DefaultHomeDirRow != null && !site.DefaultHomeDirRow.IsConfigurationNull()
+						? site.DefaultHomeDirRow.Configuration : Path.Combine(root, "Sites", site.Name);
+					Directory.CreateDirectory(home);
+					FtpServer listener = new FtpServer(home, null, null);
+					Attach(listener, site.SiteID);
+					try
+					{
+						listener.Start(site.PortFTP);
+						listeners[site.SiteID] = listener;
+					}
+					catch (System.Net.Sockets.SocketException ex)
+					{
+						listenerErrors[site.SiteID] = "FTP port " + site.PortFTP + ": " + ex.Message;
+					}
+				}
+			}
+		}
+
+		private void StopSites()
+		{
+			List<FtpSession> closing = new List<FtpSession>();
+			lock (stateLock)
+			{
+				sitesRunning = false;
+				foreach (FtpServer listener in listeners.Values)
+					listener.Stop();
+				foreach (FtpSession session in sessions.Values)
+					if (session.Server != adminServer)
+						closing.Add(session);
+				listeners.Clear();
+				listenerErrors.Clear();
+			}
+			foreach (FtpSession session in closing)
+				session.Close();
+		}
+
+		private SiteStatus[] GetSiteStatuses()
+		{
+			List<SiteStatus> statuses = new List<SiteStatus>();
+			lock (stateLock)
+			{
+				foreach (ConfigDataSet.SiteRow site in config.NonSystemSites)
+				{
+					string error;
+					ProtocolStatus ftp = new ProtocolStatus { Protocol = "FTP", IsListening = listeners.ContainsKey(site.SiteID) };
+					if (listenerErrors.TryGetValue(site.SiteID, out error))
+						ftp.Errors = new string[] { error };
+					statuses.Add(new SiteStatus { SiteID = site.SiteID, ProtocolStatuses = new ProtocolStatus[] { ftp } });
+				}
+			}
+			return statuses.ToArray();
+		}
+
+		private ConnectionInfo[] GetConnections()
+		{
+			List<ConnectionInfo> list = new List<ConnectionInfo>();
+			lock (stateLock)
+			{
+				foreach (FtpSession session in sessions.Values)
+				{
+					Guid siteID = siteOfServer[session.Server];
+					ConfigDataSet.SiteRow site = config.Site.FindBySiteID(siteID);
+					list.Add(new ConnectionInfo
+					{
+						SessionID = session.Id,
+						SiteID = siteID,
+						SiteName = site != null ? site.Name : "",
+						UserName = session.User,
+						IsAdminConnection = session.Server == adminServer,
+						RemoteAddress = session.RemoteEndPoint.Address.ToString(),
+						RemotePort = session.RemoteEndPoint.Port,
+						LocalPort = session.LocalPort,
+						Protocol = "FTP",
+						ConnectTime = session.ConnectTime,
+						LoginTime = session.LoginTime
+					});
+				}
+			}
+			return list.ToArray();
+		}
+
+		private string Kill(string args)
+		{
+			string[] parts = args.Split(' ');
+			FtpSession session;
+			lock (stateLock)
+				if (!sessions.TryGetValue(int.Parse(parts[1], CultureInfo.InvariantCulture), out session) || siteOfServer[session.Server] != new Guid(parts[0]))
+					throw new ArgumentException("No session " + parts[1] + " on site " + parts[0]);
+			session.Close();
+			return "";
+		}
+
+		/// <summary>
+		/// The folders (and, unless only folders are asked for, files) of a folder of this
+		/// machine, or its roots.
+		/// </summary>
+		private string ListDirectory(string args)
+		{
+			string[] parts = args.Split(' ');
+			string path = Decode(parts[0]);
+			FileAttributes filter = (FileAttributes)int.Parse(parts[1], CultureInfo.InvariantCulture);
+			int depth = int.Parse(parts[2], CultureInfo.InvariantCulture);
+			return ToXml(List(path, filter, depth));
+		}
+
+		private static FileSystemEntry[] List(string path, FileAttributes filter, int depth)
+		{
+			List<FileSystemEntry> entries = new List<FileSystemEntry>();
+			if (string.IsNullOrEmpty(path))
+			{
+				if (Path.DirectorySeparatorChar == '/')
+					entries.Add(new FileSystemEntry("/", "Directory"));
+				else
+					foreach (DriveInfo drive in DriveInfo.GetDrives())
+						entries.Add(new FileSystemEntry(drive.RootDirectory.FullName, "Directory"));
+				return entries.ToArray();
+			}
+			DirectoryInfo folder = new DirectoryInfo(path);
+			foreach (DirectoryInfo child in folder.GetDirectories())
+			{
+				FileSystemEntry entry = new FileSystemEntry(child.FullName, "Directory") { LastWriteTime = child.LastWriteTime };
+				if (depth > 0)
+					entry.Children = List(child.FullName, filter, depth - 1);
+				entries.Add(entry);
+			}
+			if ((filter & ~FileAttributes.Directory) != 0)
+				foreach (FileInfo file in folder.GetFiles())
+					entries.Add(new FileSystemEntry(file.FullName, "File") { LastWriteTime = file.LastWriteTime });
+			return entries.ToArray();
+		}
+
+		private string MakeDirectory(string args)
+		{
+			string path = Decode(args);
+			if (Directory.Exists(path))
+				throw new DirectoryExistsException("The folder " + path + " already exists");
+			if (!Directory.Exists(Path.GetDirectoryName(path)))
+				throw new DirectoryNotFoundException("The folder " + Path.GetDirectoryName(path) + " does not exist");
+			Directory.CreateDirectory(path);
+			return "";
+		}
+	}
+}

@@ -1,0 +1,176 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using AdminServer;
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.FtpServer.Admin;
+using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Core;
+using EnterpriseDT.Net.FtpServer.Manager;
+using Xunit;
+
+namespace Manager.Tests
+{
+	public class ServerLinkTests : IDisposable
+	{
+		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
+		private readonly FtpServer server;
+		private readonly int publicPort;
+
+		public ServerLinkTests()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = new FtpServer(root, "admin", "secret");
+			new Administration(server, "admin", "secret", publicPort);
+			server.Start(0);
+		}
+
+		public void Dispose()
+		{
+			server.Stop();
+			try
+			{
+				Directory.Delete(root, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+
+		private SecureFTPConnection NewConnection(int port, string user, string password)
+		{
+			SecureFTPConnection connection = new SecureFTPConnection();
+			connection.Protocol = FileTransferProtocol.FTP;
+			connection.ServerAddress = "127.0.0.1";
+			connection.ServerPort = port;
+			connection.UserName = user;
+			connection.Password = password;
+			return connection;
+		}
+
+		private ServerLinkSession Link()
+		{
+			SecureFTPConnection connection = NewConnection(server.Port, "admin", "secret");
+			connection.ServerDirectory = "/Admin";
+			ServerLinkSession link = new ServerLinkSession(connection);
+			connection.Connect();
+			link.DownloadConfiguration();
+			return link;
+		}
+
+		private static ConfigDataSet.UserRow AddUser(ConfigDataSet config, string name)
+		{
+			ConfigDataSet.UserRow user = config.User.NewUserRow();
+			user.UserID = Guid.NewGuid();
+			user.UserName = name;
+			user.Password = "pw";
+			user.Enabled = true;
+			config.User.AddUserRow(user);
+			return user;
+		}
+
+		[Fact]
+		public void DownloadedConfigurationHoldsTheSeededServerSitesAndAdmin()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				Assert.True(link.IsConnected());
+				ConfigDataSet config = link.GetConfig();
+				ConfigDataSet.SiteRow site = Assert.Single(config.NonSystemSites);
+				Assert.NotNull(site.DefaultHomeDirRow);
+				Assert.NotNull(config.SystemSite);
+				Assert.Equal("admin", config.User.FindByUserID(SystemGuids.AdminUser).UserName);
+				Assert.Same(config.MachineServerRow, link.GetServerInfo().MachineServerRow);
+				Assert.Equal(typeof(ConfigDataSet).Assembly.GetName().Version.ToString(), link.GetVersionNumber());
+			}
+		}
+
+		[Fact]
+		public void SavedUserIsInTheServersConfigurationAndAStaleSaveFails()
+		{
+			using (ServerLinkSession first = Link())
+			using (ServerLinkSession second = Link())
+			{
+				AddUser(first.GetConfig(), "alice");
+				first.SaveConfig();
+				Assert.False(first.GetConfig().HasChanges());
+
+				using (ServerLinkSession fresh = Link())
+					Assert.Single(fresh.GetConfig().User.Select("UserName = 'alice'"));
+
+				AddUser(second.GetConfig(), "bob");
+				ConfigSaveException ex = Assert.Throws<ConfigSaveException>(() => second.SaveConfig());
+				Assert.IsType<MergeConflictException>(ex.InnerException);
+			}
+		}
+
+		[Fact]
+		public void ConnectionsListTheLinkAndKillClosesAnotherSession()
+		{
+			using (ServerLinkSession link = Link())
+			using (SecureFTPConnection other = NewConnection(server.Port, "admin", "secret"))
+			{
+				other.Connect();
+				ConnectionInfo[] connections = link.GetAllConnections();
+				Assert.Equal(2, connections.Length);
+				Assert.All(connections, c => Assert.True(c.IsAdminConnection));
+				ConnectionInfo victim = connections.OrderBy(c => c.SessionID).Last();
+				link.KillSession(victim.SiteID, victim.SessionID);
+				for (int i = 0; i < 50 && link.GetAllConnections().Length > 1; i++)
+					Thread.Sleep(20);
+				Assert.Single(link.GetAllConnections());
+				Assert.ThrowsAny<Exception>(() => other.GetFileInfos());
+			}
+		}
+
+		[Fact]
+		public void StoppingAndStartingSitesChangesTheirStatus()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				Guid site = link.GetConfig().NonSystemSites[0].SiteID;
+				Assert.True(Assert.Single(link.GetSiteStatuses(), s => s.SiteID == site).ProtocolStatuses[0].IsListening);
+				link.StopSites();
+				Assert.False(link.GetSiteStatuses()[0].ProtocolStatuses[0].IsListening);
+				Assert.False(link.IsServerRunning);
+				link.StartSites();
+				Assert.True(link.GetSiteStatuses()[0].ProtocolStatuses[0].IsListening);
+			}
+		}
+
+		[Fact]
+		public void FailedLoginsBanTheAddressUntilUnbanned()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				ConfigDataSet.SiteRow site = link.GetConfig().NonSystemSites[0];
+				for (int i = 0; i < site.AutoBanTriggerCount; i++)
+					using (SecureFTPConnection attempt = NewConnection(publicPort, "nobody", "wrong"))
+						Assert.ThrowsAny<Exception>(() => attempt.Connect());
+				TemporaryBan ban = Assert.Single(link.GetCurrentAutoBans(site.SiteID));
+				Assert.Equal("127.0.0.1", ban.IPAddress);
+
+				link.UnbanAddress(site.SiteID, ban.IPAddress);
+				Assert.Empty(link.GetCurrentAutoBans(site.SiteID));
+			}
+		}
+
+		[Fact]
+		public void CreateDirectoryReportsAnExistingFolder()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				string folder = Path.Combine(root, "made");
+				link.CreateDirectory(folder);
+				Assert.Contains(link.GetFileSystemEntries(root, FileAttributes.Directory, 0), e => e.FullName == folder);
+				Assert.Throws<EnterpriseDT.Net.FtpServer.Utility.DirectoryExistsException>(() => link.CreateDirectory(folder));
+			}
+		}
+	}
+}
