@@ -77,6 +77,60 @@ namespace AdminServer
 			verbs["UNBANALL"] = delegate(string args) { lock (stateLock) BansOf(new Guid(args)).Clear(); return ""; };
 			verbs["LISTDIR"] = ListDirectory;
 			verbs["MKDIR"] = MakeDirectory;
+			verbs["FORCEOVERWRITE"] = delegate(string args)
+			{
+				Console.WriteLine("Asked to overwrite server " + args + "; this stand-in has no cluster to sync");
+				return "";
+			};
+			verbs["VARIABLE"] = delegate(string args)
+			{
+				string name = Decode(args);
+				if (name != "ExtensionsDirectoryPath")
+					throw new ArgumentException("Unknown variable " + name);
+				return Encode(Directory.CreateDirectory(Path.Combine(root, "Extensions")).FullName);
+			};
+			verbs["TCPUSAGE"] = delegate { return Encode(TcpUsage()); };
+			verbs["DBPROVIDERS"] = delegate
+			{
+				List<DatabaseProviderInfo> providers = new List<DatabaseProviderInfo>();
+				foreach (System.Data.DataRow row in System.Data.Common.DbProviderFactories.GetFactoryClasses().Rows)
+					providers.Add(new DatabaseProviderInfo { Name = (string)row["InvariantName"], Description = (string)row["Description"] });
+				return ToXml(providers.ToArray());
+			};
+			verbs["DBTEST"] = delegate(string args)
+			{
+				string[] parts = args.Split(' ');
+				using (System.Data.Common.DbConnection connection = OpenDatabase(Decode(parts[0]), Decode(parts[1])))
+					return "";
+			};
+			verbs["DBQUERY"] = delegate(string args)
+			{
+				string[] parts = args.Split(' ');
+				string provider = Decode(parts[1]);
+				using (System.Data.Common.DbConnection connection = OpenDatabase(Decode(parts[0]), provider))
+				using (System.Data.Common.DbCommand command = connection.CreateCommand())
+				{
+					command.CommandText = Decode(parts[2]);
+					System.Data.Common.DbDataAdapter adapter = System.Data.Common.DbProviderFactories.GetFactory(provider).CreateDataAdapter();
+					adapter.SelectCommand = command;
+					System.Data.DataSet result = new System.Data.DataSet();
+					adapter.Fill(result);
+					using (StringWriter writer = new StringWriter(CultureInfo.InvariantCulture))
+					{
+						result.WriteXml(writer, System.Data.XmlWriteMode.WriteSchema);
+						return Encode(writer.ToString());
+					}
+				}
+			};
+			verbs["PLUGINCLASSES"] = delegate(string args)
+			{
+				List<string> classes = new List<string>();
+				foreach (Type type in System.Reflection.Assembly.LoadFrom(Decode(args.Split(' ')[0])).GetExportedTypes())
+					if (type.IsClass && !type.IsAbstract && type.GetInterface(typeof(IPlugIn).FullName) != null)
+						classes.Add(type.FullName);
+				return ToXml(classes.ToArray());
+			};
+			verbs["PLUGININFO"] = delegate { return ""; };
 			StartSites(false);
 		}
 
@@ -431,6 +485,37 @@ namespace AdminServer
 				}
 			}
 			return list.ToArray();
+		}
+
+		private static System.Data.Common.DbConnection OpenDatabase(string connectionString, string provider)
+		{
+			System.Data.Common.DbConnection connection = System.Data.Common.DbProviderFactories.GetFactory(provider).CreateConnection();
+			connection.ConnectionString = connectionString;
+			connection.Open();
+			return connection;
+		}
+
+		/// <summary>
+		/// The ports this server listens on and its connections, as TcpMonitorDataSet XML.
+		/// </summary>
+		private string TcpUsage()
+		{
+			TcpMonitorDataSet usage = new TcpMonitorDataSet();
+			System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess();
+			lock (stateLock)
+			{
+				List<FtpServer> servers = new List<FtpServer>(listeners.Values);
+				servers.Add(adminServer);
+				foreach (FtpServer server in servers)
+					usage.TcpPort.Rows.Add("127.0.0.1", server.Port, "0.0.0.0", 0, "LISTEN", process.ProcessName, process.Id);
+				foreach (FtpSession session in sessions.Values)
+					usage.TcpPort.Rows.Add("127.0.0.1", session.LocalPort, session.RemoteEndPoint.Address.ToString(), session.RemoteEndPoint.Port, "ESTABLISHED", process.ProcessName, process.Id);
+			}
+			using (StringWriter writer = new StringWriter(CultureInfo.InvariantCulture))
+			{
+				usage.WriteXml(writer);
+				return writer.ToString();
+			}
 		}
 
 		private string Kill(string args)

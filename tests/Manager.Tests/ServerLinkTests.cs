@@ -172,5 +172,19 @@ namespace Manager.Tests
 				Assert.Throws<EnterpriseDT.Net.FtpServer.Utility.DirectoryExistsException>(() => link.CreateDirectory(folder));
 			}
 		}
+
+		[Fact]
+		public void ServerMachineResourcesAreReportedAndRefusalsRaised()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				TcpMonitorDataSet usage = (TcpMonitorDataSet)link.GetTcpUsage();
+				Assert.Contains(usage.TcpPort.Rows.Cast<TcpMonitorDataSet.TcpPortRow>(), row => row.LocalPort == server.Port && row.State == "LISTEN");
+				Assert.Contains(usage.TcpPort.Rows.Cast<TcpMonitorDataSet.TcpPortRow>(), row => row.LocalPort == server.Port && row.State == "ESTABLISHED");
+				Assert.True(Directory.Exists(link.GetVariableValue("ExtensionsDirectoryPath")));
+				RemoteErrors.RemoteCallException ex = Assert.Throws<RemoteErrors.RemoteCallException>(() => link.TestConnectionString("Data Source=x", "No.Such.Provider"));
+				Assert.Equal("ArgumentException", ex.Code);
+			}
+		}
 	}
 }

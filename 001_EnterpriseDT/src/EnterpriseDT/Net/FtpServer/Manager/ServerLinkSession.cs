@@ -53,6 +53,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		public event EventHandler ConfigChanged;
 
 		/// <summary>
+		/// Raised when the link to the server stops.
+		/// </summary>
+		public event EventHandler Stopped;
+
+		/// <summary>
+		/// Raised after each poll of the server.
+		/// </summary>
+		public event EventHandler TestingConnectionPulse;
+
+		/// <summary>
 		/// A link over the admin connection kept in the settings, or a new one.
 		/// </summary>
 		public ServerLinkSession(ILogTag logTag)
@@ -268,9 +278,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				{
 					error = ex;
 				}
+				Raise(TestingConnectionPulse);
 				if (callback != null)
 					callback(merged, error);
 			});
+		}
+
+		public void RequestPoll(PollRequest request)
+		{
+			RefreshCommitAsync(false, null);
 		}
 
 		private bool MergeServerChanges()
@@ -355,6 +371,98 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			}
 		}
 
+		/// <summary>
+		/// True while the admin connection is down.
+		/// </summary>
+		public bool OfflineState
+		{
+			get { return !connection.IsConnected; }
+		}
+
+		/// <summary>
+		/// Makes this machine's server the primary one of the cluster, and saves.
+		/// </summary>
+		public void PromoteToPrimary()
+		{
+			foreach (ConfigDataSet.ServerRow server in config.Server)
+				server.IsPrimary = server == config.MachineServerRow;
+			SaveConfig();
+		}
+
+		public void ForceOverwrite(Guid serverID)
+		{
+			Call("FORCEOVERWRITE", serverID.ToString());
+		}
+
+		/// <summary>
+		/// Cluster pulses are not collected, so their dates and statuses are unknown.
+		/// </summary>
+		public bool IsCollectServerPulseImplemented()
+		{
+			return false;
+		}
+
+		public DateTime? GetTestingPulseDate(Guid serverID)
+		{
+			return null;
+		}
+
+		public object GetStatus(Guid serverID)
+		{
+			return null;
+		}
+
+		public string GetVariableValue(string name)
+		{
+			return Decode(Call("VARIABLE", Encode(name)));
+		}
+
+		/// <summary>
+		/// The TCP ports the server uses, with the process that holds each.
+		/// </summary>
+		public object GetTcpUsage()
+		{
+			TcpMonitorDataSet usage = new TcpMonitorDataSet();
+			using (StringReader reader = new StringReader(Decode(Call("TCPUSAGE"))))
+				usage.ReadXml(reader);
+			return usage;
+		}
+
+		public DatabaseProviderInfo[] GetDatabaseProviders()
+		{
+			return FromXml<DatabaseProviderInfo[]>(Call("DBPROVIDERS"));
+		}
+
+		public void TestConnectionString(string connectionString, string providerName)
+		{
+			Call("DBTEST", Encode(connectionString), Encode(providerName));
+		}
+
+		/// <summary>
+		/// Runs the SQL on the server's database; the result comes as DataSet XML.
+		/// </summary>
+		public string ExecuteAdHocQuery(string connectionString, string providerName, string sql)
+		{
+			return Decode(Call("DBQUERY", Encode(connectionString), Encode(providerName), Encode(sql)));
+		}
+
+		/// <summary>
+		/// The extension classes in an assembly on the server's machine.
+		/// </summary>
+		public string[] GetPlugInClassesInAssembly(string assemblyPath, int plugInTypeID)
+		{
+			return FromXml<string[]>(Call("PLUGINCLASSES", Encode(assemblyPath), plugInTypeID.ToString(CultureInfo.InvariantCulture)));
+		}
+
+		/// <summary>
+		/// How the server loaded the extension; null if it has not.
+		/// </summary>
+		public PlugInLoadInfo GetPlugInLoadInfo(Guid plugInID)
+		{
+			string payload = Call("PLUGININFO", plugInID.ToString());
+			return payload.Length == 0 ? null : FromXml<PlugInLoadInfo>(payload);
+		}
+
 		public ConnectionInfo[] GetAllConnections()
 		{
 			return FromXml<ConnectionInfo[]>(Call("CONNECTIONS"));
@@ -392,6 +500,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
 		public void Dispose()
 		{
+			Raise(Stopped);
 			if (connection.IsConnected)
 			{
 				try
