@@ -599,8 +599,8 @@ namespace AdminConnection
         {
             if (eval)
             {
-                LicenseReminder.LicenseExpiredForm f = new LicenseReminder.LicenseExpiredForm();
-                f.Reason(licText);
+                LicenseUi.LicenseReminderForm f = new LicenseUi.LicenseReminderForm();
+                f.SetReason(licText);
                 f.ShowDialog(this);
             }
             else

@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using EnterpriseDT.Configuration;
-using EnterpriseDT.Licensing;
-using EnterpriseDT.Xml;
 using EnterpriseDT.Net.FtpServer;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Util;

@@ -356,6 +356,16 @@ namespace EnterpriseDT.Net.FtpServer.Config
 			}
 
 			/// <summary>
+			/// The licence of this server from its activation key; null when it has none.
+			/// </summary>
+			public LicenseService.ServerLicense GetLicense()
+			{
+				if (IsActivationKeyNull() || ActivationKey.Trim().Length == 0)
+					return null;
+				return new LicenseService.ServerLicense(ActivationKey);
+			}
+
+			/// <summary>
 			/// The names of the sites enabled on the server.
 			/// </summary>
 			public string EnabledSitesString

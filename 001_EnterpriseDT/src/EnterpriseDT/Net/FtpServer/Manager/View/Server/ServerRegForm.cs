@@ -75,10 +75,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         {
             ConnectionSettingsDialog form = new ConnectionSettingsDialog();
             form.DisableAutoTestConnection = false;
-            form.SetConnection(m_Conn);
+            form.LoadFrom(m_Conn);
             if (form.ShowDialog(this) == DialogResult.OK)
             {
-                form.GetConnection(m_Conn);
+                form.SaveTo(m_Conn);
             }
         }
 
