@@ -48,7 +48,7 @@ namespace EnterpriseDT.Net.Ftp.Ssh
 		/// </summary>
 		public void AddKnownHost(string host, PublicKey key)
 		{
-			string[] entry = { host, key.Algorithm, Convert.ToBase64String(key.GetBytes()) };
+			string[] entry = { host, key.Name, Convert.ToBase64String(key.GetBytes()) };
 			hosts.Add(entry);
 			if (!string.IsNullOrEmpty(knownHostsFile))
 				File.AppendAllText(knownHostsFile, string.Join(" ", entry) + Environment.NewLine);
@@ -62,7 +62,7 @@ namespace EnterpriseDT.Net.Ftp.Ssh
 			string blob = Convert.ToBase64String(key.GetBytes());
 			foreach (string[] entry in hosts)
 				foreach (string name in entry[0].Split(','))
-					if (string.Equals(name, host, StringComparison.OrdinalIgnoreCase) && entry[1] == key.Algorithm && entry[2] == blob)
+					if (string.Equals(name, host, StringComparison.OrdinalIgnoreCase) && entry[1] == key.Name && entry[2] == blob)
 						return true;
 			return false;
 		}

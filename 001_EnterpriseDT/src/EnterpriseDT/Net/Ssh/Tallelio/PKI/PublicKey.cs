@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using EnterpriseDT.Net.Ssh.Tallelio.SSHC;
 
 namespace EnterpriseDT.Net.Ssh.Tallelio.PKI
 {
@@ -10,18 +12,33 @@ namespace EnterpriseDT.Net.Ssh.Tallelio.PKI
 	/// </summary>
 	public class PublicKey
 	{
-		private readonly string algorithm;
+		private readonly string name;
 		private readonly byte[] blob;
 
-		public PublicKey(string algorithm, byte[] blob)
+		public PublicKey(string name, byte[] blob)
 		{
-			this.algorithm = algorithm;
+			this.name = name;
 			this.blob = blob;
 		}
 
-		public string Algorithm
+		/// <summary>
+		/// The wire name of the key's algorithm.
+		/// </summary>
+		public string Name
 		{
-			get { return algorithm; }
+			get { return name; }
+		}
+
+		public PublicKeyAlgorithm Algorithm
+		{
+			get
+			{
+				if (name == "ssh-dss")
+					return PublicKeyAlgorithm.DSA;
+				if (name == "ssh-rsa" || name.StartsWith("rsa-"))
+					return PublicKeyAlgorithm.RSA;
+				throw new NotSupportedException("No algorithm value for " + name + " keys");
+			}
 		}
 
 		public byte[] GetBytes()
@@ -38,9 +55,67 @@ namespace EnterpriseDT.Net.Ssh.Tallelio.PKI
 				return BitConverter.ToString(md5.ComputeHash(blob)).Replace('-', ':').ToLowerInvariant();
 		}
 
+		public string FormatBase64EncodedPublicKeyBody()
+		{
+			return Convert.ToBase64String(blob);
+		}
+
+		/// <summary>
+		/// The key as a line of an OpenSSH authorized_keys file.
+		/// </summary>
+		public byte[] ToByteArrayOpenSSH(string comment)
+		{
+			return Encoding.ASCII.GetBytes(name + " " + FormatBase64EncodedPublicKeyBody() + (string.IsNullOrEmpty(comment) ? "" : " " + comment) + "\n");
+		}
+
+		/// <summary>
+		/// The key in the SECSH public key file format (RFC 4716).
+		/// </summary>
+		public byte[] ToByteArraySECSH(string comment)
+		{
+			StringBuilder text = new StringBuilder("---- BEGIN SSH2 PUBLIC KEY ----\n");
+			if (!string.IsNullOrEmpty(comment))
+				text.Append("Comment: \"").Append(comment).Append("\"\n");
+			string body = FormatBase64EncodedPublicKeyBody();
+			for (int i = 0; i < body.Length; i += 70)
+				text.Append(body.Substring(i, Math.Min(70, body.Length - i))).Append('\n');
+			text.Append("---- END SSH2 PUBLIC KEY ----\n");
+			return Encoding.ASCII.GetBytes(text.ToString());
+		}
+
+		/// <summary>
+		/// Writes the fields of a key blob: the name, then each value as an SSH mpint.
+		/// </summary>
+		internal static byte[] MakeBlob(string name, params byte[][] values)
+		{
+			using (MemoryStream stream = new MemoryStream())
+			{
+				WriteString(stream, Encoding.ASCII.GetBytes(name));
+				foreach (byte[] value in values)
+					WriteString(stream, value.Length > 0 && value[0] >= 0x80 ? Prefix(value) : value);
+				return stream.ToArray();
+			}
+		}
+
+		private static byte[] Prefix(byte[] value)
+		{
+			byte[] result = new byte[value.Length + 1];
+			Array.Copy(value, 0, result, 1, value.Length);
+			return result;
+		}
+
+		private static void WriteString(Stream stream, byte[] value)
+		{
+			stream.WriteByte((byte)(value.Length >> 24));
+			stream.WriteByte((byte)(value.Length >> 16));
+			stream.WriteByte((byte)(value.Length >> 8));
+			stream.WriteByte((byte)value.Length);
+			stream.Write(value, 0, value.Length);
+		}
+
 		public override string ToString()
 		{
-			return algorithm + " " + GetFingerprint();
+			return name + " " + GetFingerprint();
 		}
 	}
 }

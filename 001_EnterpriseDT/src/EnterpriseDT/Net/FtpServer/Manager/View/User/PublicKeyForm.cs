@@ -244,7 +244,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 						// Save file
 						using (System.IO.FileStream fos = new System.IO.FileStream(this.privateKeySave.FileName, System.IO.FileMode.Create)) {
 							KeyFormats.KeyPairWriter formatter = new KeyFormats.KeyPairWriter(keys);
-							formatter.Save(fos, "", this.passwordForm.Password);
+							formatter.WritePrivateKey(fos, "", this.passwordForm.Password);
 							fos.Close();
 						}
 						// The public key is listed only after the private key file is written.

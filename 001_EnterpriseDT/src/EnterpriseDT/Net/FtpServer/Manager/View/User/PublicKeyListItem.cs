@@ -1,5 +1,4 @@
 using System;
-using EnterpriseDT.Net.Ssh.SSHC;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 {

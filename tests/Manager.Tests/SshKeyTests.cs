@@ -1,0 +1,44 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using EnterpriseDT.Net.Ftp.Ssh;
+using EnterpriseDT.Net.Ssh.Tallelio.PKI;
+using KeyFormats;
+using Renci.SshNet;
+using Xunit;
+
+namespace Manager.Tests
+{
+	public class SshKeyTests
+	{
+		[Fact]
+		public void WrittenPrivateKeysLoadInSshNetWithTheirPublicKey()
+		{
+			KeyPair[] pairs = { RSAKeyPair.GenerateRSAKeyPair(1024, null), DSAKeyPair.GenerateKeyPair(1024, null) };
+			foreach (KeyPair pair in pairs)
+			{
+				foreach (string password in new[] { "", "s3cret" })
+				{
+					MemoryStream stream = new MemoryStream();
+					new KeyPairWriter(pair).WritePrivateKey(stream, "", password);
+					stream.Position = 0;
+					PrivateKeyFile loaded = password.Length > 0 ? new PrivateKeyFile(stream, password) : new PrivateKeyFile(stream);
+					Assert.Contains(loaded.HostKeyAlgorithms, algorithm => ((System.Collections.Generic.IEnumerable<byte>)algorithm.Data).SequenceEqual(pair.PublicKey.GetBytes()));
+				}
+			}
+		}
+
+		[Fact]
+		public void OpenSshAndSecshFormsOfAKeyParseBackToTheSameFingerprint()
+		{
+			PublicKey key = RSAKeyPair.GenerateRSAKeyPair(1024, null).PublicKey;
+			PublicKeyFactory factory = new PublicKeyFactory();
+			PublicKey fromOpenSsh = factory.GeneratePublicKey(key.ToByteArrayOpenSSH("me@host"));
+			PublicKey fromSecsh = factory.GeneratePublicKey(key.ToByteArraySECSH("a comment"));
+			Assert.IsType<RsaPublicKey>(fromSecsh);
+			Assert.Equal(key.GetFingerprint(), fromOpenSsh.GetFingerprint());
+			Assert.Equal(key.GetFingerprint(), fromSecsh.GetFingerprint());
+			Assert.Throws<System.FormatException>(() => factory.GeneratePublicKey(Encoding.ASCII.GetBytes("not a key")));
+		}
+	}
+}
