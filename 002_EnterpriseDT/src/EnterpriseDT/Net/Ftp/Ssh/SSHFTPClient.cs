@@ -74,8 +74,9 @@ namespace EnterpriseDT.Net.Ftp.Ssh
 			ConnectionInfo info = CreateConnectionInfo();
 			if (filenameEncoding != null)
 				info.Encoding = filenameEncoding;
-			sftp = new SftpClient(info);
-			Connect(sftp);
+			SftpClient client = new SftpClient(info);
+			Connect(client);
+			sftp = client;
 		}
 
 		private SftpClient Client

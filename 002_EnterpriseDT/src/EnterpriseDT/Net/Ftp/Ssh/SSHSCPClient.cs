@@ -22,8 +22,9 @@ namespace EnterpriseDT.Net.Ftp.Ssh
 		{
 			if (IsConnected)
 				throw new SFTPException("Already connected");
-			scp = new ScpClient(CreateConnectionInfo());
-			Connect(scp);
+			ScpClient client = new ScpClient(CreateConnectionInfo());
+			Connect(client);
+			scp = client;
 		}
 
 		private ScpClient Client
