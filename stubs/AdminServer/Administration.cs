@@ -25,6 +25,7 @@ namespace AdminServer
 		private readonly Dictionary<Guid, string> listenerErrors = new Dictionary<Guid, string>();
 		private readonly Dictionary<Guid, Dictionary<string, TemporaryBan>> bans = new Dictionary<Guid, Dictionary<string, TemporaryBan>>();
 		private readonly Dictionary<Guid, Dictionary<string, List<DateTime>>> failures = new Dictionary<Guid, Dictionary<string, List<DateTime>>>();
+		private readonly List<LogMessage> logMessages = new List<LogMessage>();
 		private ConfigDataSet config = new ConfigDataSet();
 		private long revision;
 		private bool sitesRunning = true;
@@ -131,6 +132,13 @@ namespace AdminServer
 				return ToXml(classes.ToArray());
 			};
 			verbs["PLUGININFO"] = delegate { return ""; };
+			verbs["LOG"] = delegate(string args)
+			{
+				long since = long.Parse(args, CultureInfo.InvariantCulture);
+				lock (logMessages)
+					return ToXml(logMessages.FindAll(m => m.Timestamp.Ticks > since).ToArray());
+			};
+			Log("INFO", "Server", "Administered server stand-in started", null, null);
 			StartSites(false);
 		}
 
@@ -142,6 +150,23 @@ namespace AdminServer
 		private string RevisionPath
 		{
 			get { return Path.Combine(root, "Admin", "config", "revision"); }
+		}
+
+		/// <summary>
+		/// Adds a line to the log the Manager's real-time view fetches (the last 1000 are kept).
+		/// </summary>
+		private void Log(string level, string category, string message, string address, string user)
+		{
+			lock (logMessages)
+			{
+				DateTime now = DateTime.Now;
+				if (logMessages.Count > 0 && now.Ticks <= logMessages[logMessages.Count - 1].Timestamp.Ticks)
+					now = new DateTime(logMessages[logMessages.Count - 1].Timestamp.Ticks + 1);
+				logMessages.Add(new LogMessage(now, level, category, "AdminServer", message) { IPAddress = address, UserName = user });
+				if (logMessages.Count > 1000)
+					logMessages.RemoveAt(0);
+			}
+			Console.WriteLine(level + " [" + category + "] " + message);
 		}
 
 		private static string Encode(string text)
@@ -292,6 +317,7 @@ namespace AdminServer
 				config = uploaded;
 				revision++;
 				Store();
+				Log("INFO", "Config", "Configuration revision " + revision + " applied", null, null);
 			}
 			if (sitesRunning)
 			{
@@ -326,8 +352,18 @@ namespace AdminServer
 					return false;
 				}
 			};
-			server.SessionStarted += delegate(FtpSession session) { lock (stateLock) sessions[session.Id] = session; };
-			server.SessionEnded += delegate(FtpSession session) { lock (stateLock) sessions.Remove(session.Id); };
+			server.SessionStarted += delegate(FtpSession session)
+			{
+				lock (stateLock)
+					sessions[session.Id] = session;
+				Log("INFO", "Session", "Session " + session.Id + " connected on port " + session.LocalPort, session.RemoteEndPoint.Address.ToString(), null);
+			};
+			server.SessionEnded += delegate(FtpSession session)
+			{
+				lock (stateLock)
+					sessions.Remove(session.Id);
+				Log("INFO", "Session", "Session " + session.Id + " closed", session.RemoteEndPoint.Address.ToString(), session.User);
+			};
 		}
 
 		private bool CheckLogin(Guid siteID, string userName, string password, string address)
@@ -343,8 +379,12 @@ namespace AdminServer
 						? user.UserID == SystemGuids.AdminUser
 						: config.SiteUser.Rows.Find(new object[] { siteID, user.UserID }) != null;
 					if (member)
+					{
+						Log("INFO", "Login", "User " + userName + " logged in", address, userName);
 						return true;
+					}
 				}
+				Log("WARN", "Login", "Login refused for user " + userName, address, userName);
 				CountFailure(siteID, address);
 				return false;
 			}
@@ -372,6 +412,7 @@ namespace AdminServer
 			{
 				times.Clear();
 				BansOf(siteID)[address] = new TemporaryBan { IPAddress = address, Time = now };
+				Log("WARN", "Security", "Address banned after " + site.AutoBanTriggerCount + " failed logins", address, null);
 			}
 		}
 
@@ -419,6 +460,7 @@ namespace AdminServer
 					catch (System.Net.Sockets.SocketException ex)
 					{
 						listenerErrors[site.SiteID] = "FTP port " + site.PortFTP + ": " + ex.Message;
+						Log("ERROR", "Site", "Site " + site.Name + ": " + listenerErrors[site.SiteID], null, null);
 					}
 				}
 			}

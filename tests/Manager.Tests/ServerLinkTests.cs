@@ -186,5 +186,27 @@ namespace Manager.Tests
 				Assert.Equal("ArgumentException", ex.Code);
 			}
 		}
+
+		[Fact]
+		public void LogChannelHandsOnTheServersLogLines()
+		{
+			using (ServerLinkSession link = Link())
+			using (ManualResetEvent arrived = new ManualResetEvent(false))
+			{
+				LogMessage login = null;
+				LogMessageEventHandler handler = delegate(object sender, LogMessageEventArgs e)
+				{
+					login = login ?? e.Messages.FirstOrDefault(m => m.Category == "Login" && m.UserName == "admin");
+					if (login != null)
+						arrived.Set();
+				};
+				link.LogChannel.AddMessageHandler(handler);
+				Assert.True(arrived.WaitOne(5000));
+				Assert.True(link.LogChannel.IsLoggingOn());
+				Assert.False(link.LogChannel.IsEmpty());
+				link.LogChannel.RemoveMessageHandler(handler);
+				Assert.Equal(LogChannelStatus.Stopped, link.LogChannel.Status);
+			}
+		}
 	}
 }

@@ -36,6 +36,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private readonly SecureFTPConnection connection;
 		private readonly ConfigDataSet config = new ConfigDataSet();
 		private readonly object linkLock = new object();
+		private readonly LogChannel logChannel;
 		private bool configLoaded;
 		private bool connecting;
 		private bool updating;
@@ -77,6 +78,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		public ServerLinkSession(SecureFTPConnection connection)
 		{
 			this.connection = connection;
+			logChannel = new LogChannel(delegate(long sinceTicks)
+			{
+				return FromXml<LogMessage[]>(Call("LOG", sinceTicks.ToString(CultureInfo.InvariantCulture)));
+			});
+		}
+
+		/// <summary>
+		/// The server's log as it is written.
+		/// </summary>
+		public LogChannel LogChannel
+		{
+			get { return logChannel; }
 		}
 
 		public SecureFTPConnection Connection
