@@ -132,6 +132,13 @@ namespace AdminServer
 				return ToXml(classes.ToArray());
 			};
 			verbs["PLUGININFO"] = delegate { return ""; };
+			verbs["READFILE"] = delegate(string args) { return Encode(File.ReadAllText(Decode(args))); };
+			verbs["WRITEFILE"] = delegate(string args)
+			{
+				string[] parts = args.Split(' ');
+				File.WriteAllText(Decode(parts[0]), Decode(parts[1]));
+				return "";
+			};
 			verbs["LOG"] = delegate(string args)
 			{
 				long since = long.Parse(args, CultureInfo.InvariantCulture);

@@ -208,5 +208,34 @@ namespace Manager.Tests
 				Assert.Equal(LogChannelStatus.Stopped, link.LogChannel.Status);
 			}
 		}
+
+		[Fact]
+		public void ExtensionSourceIsReadEditedSavedAndDiscarded()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				ConfigDataSet.PlugInRow plugIn = link.GetConfig().PlugIn.NewPlugInRow();
+				plugIn.ConfigurationPath = Path.Combine(root, "script.js");
+				File.WriteAllText(plugIn.ConfigurationPath, "var a = 1;");
+				SourceCodeManager sources = link.SourceCodeManager;
+				int reloads = 0;
+				ItemWithPath item = sources.Open(plugIn, 4, delegate { reloads++; });
+				Assert.Equal("var a = 1;", item.SourceCode);
+
+				item.SourceCode = "var a = 2;";
+				Assert.True(sources.HasChanges());
+				sources.DiscardChanges();
+				Assert.Equal("var a = 1;", item.SourceCode);
+				Assert.Equal(1, reloads);
+
+				item.SourceCode = "var a = 3;";
+				sources.SaveAll();
+				Assert.False(sources.HasChanges());
+				Assert.Equal("var a = 3;", File.ReadAllText(plugIn.ConfigurationPath));
+
+				plugIn.ConfigurationPath = Path.Combine(root, "missing.js");
+				Assert.Throws<FileNotFoundException>(() => sources.Open(plugIn, 4, null));
+			}
+		}
 	}
 }

@@ -241,7 +241,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						dlg.Button2Text = "Discard";
 						
 						dlg.Detail = BuildChangeSummary(AppState.ServerLink.GetConfig());
-						ItemWithPath[] changedFiles = AppState.ServerLink.SourceCodeManager.dTiijoUZii();
+						ItemWithPath[] changedFiles = AppState.ServerLink.SourceCodeManager.GetChangedFiles();
 						if (changedFiles.Length > 0)
 						{
 							dlg.Detail += "Source files:\n- " +

@@ -286,7 +286,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                         }
                         if (AppState.ServerLink.SourceCodeManager.HasChanges())
                         {
-                            AppState.ServerLink.SourceCodeManager.pshikRORSC();
+                            AppState.ServerLink.SourceCodeManager.SaveAll();
                         }
 
                         owner.QueueGuiRefresh();

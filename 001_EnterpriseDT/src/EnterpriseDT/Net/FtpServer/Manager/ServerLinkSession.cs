@@ -37,6 +37,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private readonly ConfigDataSet config = new ConfigDataSet();
 		private readonly object linkLock = new object();
 		private readonly LogChannel logChannel;
+		private readonly SourceCodeManager sourceCodeManager;
 		private bool configLoaded;
 		private bool connecting;
 		private bool updating;
@@ -82,6 +83,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			{
 				return FromXml<LogMessage[]>(Call("LOG", sinceTicks.ToString(CultureInfo.InvariantCulture)));
 			});
+			sourceCodeManager = new SourceCodeManager(
+				delegate(string path) { return Decode(Call("READFILE", Encode(path))); },
+				delegate(string path, string text) { Call("WRITEFILE", Encode(path), Encode(text)); });
+		}
+
+		/// <summary>
+		/// The extensions' source files open in the Manager.
+		/// </summary>
+		public SourceCodeManager SourceCodeManager
+		{
+			get { return sourceCodeManager; }
 		}
 
 		/// <summary>
@@ -173,6 +185,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 					throw new DirectoryExistsException(message);
 				if (code == "DirectoryNotFoundException")
 					throw new DirectoryNotFoundException(message);
+				if (code == "FileNotFoundException")
+					throw new FileNotFoundException(message);
 				throw new RemoteCallException(code, message);
 			}
 		}
