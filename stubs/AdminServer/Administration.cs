@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 using EnterpriseDT.Net.FtpServer.Admin;
@@ -26,6 +27,7 @@ namespace AdminServer
 		private readonly Dictionary<Guid, Dictionary<string, TemporaryBan>> bans = new Dictionary<Guid, Dictionary<string, TemporaryBan>>();
 		private readonly Dictionary<Guid, Dictionary<string, List<DateTime>>> failures = new Dictionary<Guid, Dictionary<string, List<DateTime>>>();
 		private readonly List<LogMessage> logMessages = new List<LogMessage>();
+		private readonly Dictionary<string, SortedDictionary<DateTime, int>> counts = new Dictionary<string, SortedDictionary<DateTime, int>>();
 		private ConfigDataSet config = new ConfigDataSet();
 		private long revision;
 		private bool sitesRunning = true;
@@ -139,6 +141,7 @@ namespace AdminServer
 				File.WriteAllText(Decode(parts[0]), Decode(parts[1]));
 				return "";
 			};
+			verbs["MONITOR"] = Monitor;
 			verbs["LOG"] = delegate(string args)
 			{
 				long since = long.Parse(args, CultureInfo.InvariantCulture);
@@ -356,6 +359,7 @@ namespace AdminServer
 						return true;
 					}
 					ban.RejectCount++;
+					Count(siteID, MonitorCounter.AutoBanBlocks, 1);
 					return false;
 				}
 			};
@@ -364,6 +368,12 @@ namespace AdminServer
 				lock (stateLock)
 					sessions[session.Id] = session;
 				Log("INFO", "Session", "Session " + session.Id + " connected on port " + session.LocalPort, session.RemoteEndPoint.Address.ToString(), null);
+				Count(siteID, MonitorCounter.Connections, 1);
+			};
+			server.FileTransferred += delegate(FtpSession session, bool upload, long bytes)
+			{
+				Count(siteID, upload ? MonitorCounter.FilesUploaded : MonitorCounter.FilesDownloaded, 1);
+				Count(siteID, upload ? MonitorCounter.BytesUploaded : MonitorCounter.BytesDownloaded, (int)Math.Min(bytes, int.MaxValue));
 			};
 			server.SessionEnded += delegate(FtpSession session)
 			{
@@ -388,10 +398,12 @@ namespace AdminServer
 					if (member)
 					{
 						Log("INFO", "Login", "User " + userName + " logged in", address, userName);
+						Count(siteID, MonitorCounter.Logins, 1);
 						return true;
 					}
 				}
 				Log("WARN", "Login", "Login refused for user " + userName, address, userName);
+				Count(siteID, MonitorCounter.FailedLogins, 1);
 				CountFailure(siteID, address);
 				return false;
 			}
@@ -534,6 +546,59 @@ namespace AdminServer
 				}
 			}
 			return list.ToArray();
+		}
+
+		/// <summary>
+		/// Adds to a site's counter in the current second (all protocols are FTP here); a day
+		/// of seconds is kept.
+		/// </summary>
+		private void Count(Guid siteID, MonitorCounter counter, int amount)
+		{
+			DateTime now = DateTime.Now;
+			DateTime second = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second, now.Kind);
+			lock (counts)
+			{
+				foreach (MonitorProtocol protocol in new[] { MonitorProtocol.Any, MonitorProtocol.FTP })
+				{
+					string key = siteID + "/" + new MonitorSpec(counter, protocol).Code;
+					SortedDictionary<DateTime, int> values;
+					if (!counts.TryGetValue(key, out values))
+						counts[key] = values = new SortedDictionary<DateTime, int>();
+					int value;
+					values.TryGetValue(second, out value);
+					values[second] = value + amount;
+					while (values.Count > 86400)
+						values.Remove(values.Keys.First());
+				}
+			}
+		}
+
+		/// <summary>
+		/// The counts of the asked site/spec pairs since a UTC time.
+		/// </summary>
+		private string Monitor(string args)
+		{
+			string[] parts = args.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			DateTime since = new DateTime(long.Parse(parts[0], CultureInfo.InvariantCulture), DateTimeKind.Utc).ToLocalTime();
+			List<MonitorSeries> series = new List<MonitorSeries>();
+			lock (counts)
+			{
+				for (int i = 1; i < parts.Length; i++)
+				{
+					SortedDictionary<DateTime, int> values;
+					if (!counts.TryGetValue(parts[i], out values))
+						values = new SortedDictionary<DateTime, int>();
+					List<DateTime> times = values.Keys.Where(time => time >= since).ToList();
+					series.Add(new MonitorSeries
+					{
+						SiteID = new Guid(parts[i].Split('/')[0]),
+						Code = parts[i].Split('/')[1],
+						Times = times.ToArray(),
+						Values = times.Select(time => values[time]).ToArray()
+					});
+				}
+			}
+			return ToXml(new MonitorData { TimeReference = DateTime.Now, Series = series.ToArray() });
 		}
 
 		private static System.Data.Common.DbConnection OpenDatabase(string connectionString, string provider)

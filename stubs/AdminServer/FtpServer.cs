@@ -38,6 +38,11 @@ namespace AdminServer
 		internal event Action<FtpSession> SessionStarted;
 		internal event Action<FtpSession> SessionEnded;
 
+		/// <summary>
+		/// A file went up (true) or down, with its byte count.
+		/// </summary>
+		internal event Action<FtpSession, bool, long> FileTransferred;
+
 		public FtpServer(string root, string adminUser, string adminPassword)
 		{
 			this.root = root;
@@ -82,6 +87,12 @@ namespace AdminServer
 		{
 			if (SessionStarted != null)
 				SessionStarted(session);
+		}
+
+		internal void Transferred(FtpSession session, bool upload, long bytes)
+		{
+			if (FileTransferred != null)
+				FileTransferred(session, upload, bytes);
 		}
 
 		internal void Ended(FtpSession session)

@@ -429,20 +429,31 @@ namespace AdminServer
 		{
 			string local = ToLocal(path, true);
 			Reply(150, "Opening data connection for " + path);
+			long length;
 			using (FileStream file = File.OpenRead(local))
 			using (Stream data = OpenData())
+			{
 				file.CopyTo(data);
+				length = file.Length;
+			}
 			Reply(226, "Transfer complete");
+			server.Transferred(this, false, length);
 		}
 
 		private void Store(string path, bool append)
 		{
 			string local = ToLocal(path, false);
 			Reply(150, "Opening data connection for " + path);
+			long length;
 			using (FileStream file = new FileStream(local, append ? FileMode.Append : FileMode.Create, FileAccess.Write))
 			using (Stream data = OpenData())
+			{
+				long start = file.Position;
 				data.CopyTo(file);
+				length = file.Position - start;
+			}
 			Reply(226, "Transfer complete");
+			server.Transferred(this, true, length);
 		}
 	}
 }

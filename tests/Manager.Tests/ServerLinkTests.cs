@@ -237,5 +237,32 @@ namespace Manager.Tests
 				Assert.Throws<FileNotFoundException>(() => sources.Open(plugIn, 4, null));
 			}
 		}
+
+		[Fact]
+		public void PerformanceCountersCountTheSitesLoginsAndTransfers()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				Guid site = link.GetConfig().NonSystemSites[0].SiteID;
+				ConfigDataSet.UserRow user = AddUser(link.GetConfig(), "carol");
+				ConfigDataSet.SiteUserRow member = link.GetConfig().SiteUser.NewSiteUserRow();
+				member.SiteID = site;
+				member.UserID = user.UserID;
+				link.GetConfig().SiteUser.AddSiteUserRow(member);
+				link.SaveConfig();
+				using (SecureFTPConnection client = NewConnection(publicPort, "carol", "pw"))
+				{
+					client.Connect();
+					client.UploadByteArray(new byte[3000], "up.bin");
+				}
+				SiteMonitorSpec logins = new SiteMonitorSpec(site, MonitorSpec.Parse("Logins:Any"));
+				SiteMonitorSpec bytes = new SiteMonitorSpec(site, new MonitorSpec(MonitorCounter.BytesUploaded, MonitorProtocol.Any));
+				MonitorData data = link.GetMonitorData(DateTime.UtcNow.AddMinutes(-1).Ticks, new[] { logins, bytes });
+				Assert.Equal(1, data.GetSpecValues(logins).Values.Sum());
+				Assert.Equal(3000, data.GetSpecValues(bytes).Values.Sum());
+				Assert.Equal(MonitorUnit.Bytes, bytes.Spec.Unit);
+				Assert.Empty(link.GetMonitorData(DateTime.UtcNow.AddMinutes(1).Ticks, new[] { logins }).GetSpecValues(logins));
+			}
+		}
 	}
 }

@@ -490,6 +490,19 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			return payload.Length == 0 ? null : FromXml<PlugInLoadInfo>(payload);
 		}
 
+		/// <summary>
+		/// The counts of the specs since the given time (UTC ticks); null if the server has none.
+		/// </summary>
+		public MonitorData GetMonitorData(long sinceUtcTicks, SiteMonitorSpec[] specs)
+		{
+			List<string> args = new List<string>();
+			args.Add(sinceUtcTicks.ToString(CultureInfo.InvariantCulture));
+			foreach (SiteMonitorSpec spec in specs)
+				args.Add(spec.SiteID + "/" + spec.Spec.Code);
+			string payload = Call("MONITOR", args.ToArray());
+			return payload.Length == 0 ? null : FromXml<MonitorData>(payload);
+		}
+
 		public ConnectionInfo[] GetAllConnections()
 		{
 			return FromXml<ConnectionInfo[]>(Call("CONNECTIONS"));
