@@ -264,5 +264,41 @@ namespace Manager.Tests
 				Assert.Empty(link.GetMonitorData(DateTime.UtcNow.AddMinutes(1).Ticks, new[] { logins }).GetSpecValues(logins));
 			}
 		}
+
+		[Fact]
+		public void FoldersHavePathsUniqueNamesAndInheritedPermissions()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				ConfigDataSet config = link.GetConfig();
+				FileSystemHost.FolderTree folders = link.GetFileSystem();
+				FileSystemHost.FolderNode home = folders.GetNode(link.Session, config.NonSystemSites[0].DefaultHomeDirID);
+				Assert.Equal("/Home", home.GetPath(link.Session));
+
+				ConfigDataSet.NodeRow row = config.Node.NewNodeRow();
+				row.NodeID = Guid.NewGuid();
+				row.NodeTypeID = SystemGuids.WindowsFolder;
+				row.ParentNodeID = home.Identifier;
+				row.Name = home.GetNextUniqueNodeName(link.Session, "Windows folder ");
+				config.Node.AddNodeRow(row);
+				Assert.Equal("Windows folder 1", row.Name);
+				Assert.Equal("Windows folder 2", home.GetNextUniqueNodeName(link.Session, "Windows folder "));
+
+				FileSystemHost.FolderNode child = folders.GetNodeByPath(link.Session, "/home/Windows folder 1");
+				Assert.True(child.IsSubNodeOf(link.Session, home));
+				Assert.False(home.IsSubNodeOf(link.Session, child));
+				Assert.Single(home.GetChildNodes(link.Session));
+				Assert.Equal("/Home/alice", folders.GetNodeByPath(link.Session, "/Home/alice").GetVirtualPath(link.Session));
+
+				config.Node.FindByNodeID(home.Identifier).Permissions = "750";
+				NodePermissions applied = child.GetAppliedPermissions(link.Session);
+				Assert.Equal(home.Identifier, applied.NodeID);
+				Assert.Equal(EnterpriseDT.Net.FtpServer.FileSystem.PermissionBits.AllRead | EnterpriseDT.Net.FtpServer.FileSystem.PermissionBits.AllExecute, applied.GroupPermissionBits);
+				Assert.Equal("750", applied.PermissionCode);
+				string readOnly = new UserPermissions(EnterpriseDT.Net.FtpServer.FileSystem.PermissionBits.ReadOnly).PermissionCode;
+				Assert.Equal(EnterpriseDT.Net.FtpServer.FileSystem.PermissionBits.ReadOnly, new Permissions(readOnly + ":0000:0000").OwnerPermissionBits);
+				Assert.Throws<FormatException>(() => new Permissions("79"));
+			}
+		}
 	}
 }

@@ -206,7 +206,7 @@ namespace UserWizard {
           path = HomeFolderUi.UserHomeControl.GetHomeFolderPath(sur.SiteRow.DefaultHomeDirRow, user.UserName);
         } else {
           // Display the path of the selected folder node.
-          path = this.userHome.SelectedHomeFolder.dn7QtypAKE4(AppState.ServerLink.Session);
+          path = this.userHome.SelectedHomeFolder.GetPath(AppState.ServerLink.Session);
         }
 
         summary.AppendFormat("Home folder:\n  {0}\n\n", path);
@@ -224,10 +224,10 @@ namespace UserWizard {
               summary.Append(HomeFolderUi.UserHomeControl.GetHomeFolderPath(sur.SiteRow.DefaultHomeDirRow, user.UserName));
             } else if (!this.userHome.SameHomeFolder && !sur.IsNodeIDNull()) {
               summary.Append(AppState.ServerLink.GetFileSystem().GetNode(
-                AppState.ServerLink.Session, sur.NodeID).dn7QtypAKE4(
+                AppState.ServerLink.Session, sur.NodeID).GetPath(
                 AppState.ServerLink.Session));
             } else {
-              summary.Append(this.userHome.SelectedHomeFolder.dn7QtypAKE4(AppState.ServerLink.Session));
+              summary.Append(this.userHome.SelectedHomeFolder.GetPath(AppState.ServerLink.Session));
             }
             summary.AppendLine();
           }
@@ -311,7 +311,7 @@ namespace UserWizard {
         
         // Perform account creation
         ConfigDataSet.NodeRow homeNode = this.userHome.SameHomeFolder && !this.userHome.iRNbctconcI
-          ? this.userHome.SelectedHomeFolder.MGAgNhEnsY() : null;
+          ? this.userHome.SelectedHomeFolder.GetNodeRow() : null;
         return ServerSetup.ConfigBuilder.ApplyHomeDirToSiteUsers(this.user, this.userHome.SameHomeFolder, homeNode, this);
       } catch (ConfigException e) {
         MsgBox.Show(this, e.Message, "Configuration Error", MessageBoxIcon.Hand);

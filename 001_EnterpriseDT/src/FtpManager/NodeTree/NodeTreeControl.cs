@@ -237,7 +237,7 @@ namespace FtpManager.NodeTree
                 FolderNode pnt = GetNodeType(parentNode);
                 // The type name plus a trailing space is passed to the parent folder to form the
                 // new name.
-                newNode.Name = pnt.wsHgtjwTuB(AppState.ServerLink.Session, ntr.Name + " ");
+                newNode.Name = pnt.GetNextUniqueNodeName(AppState.ServerLink.Session, ntr.Name + " ");
                 // The row gets a ParentNodeID only when the parent's type can have children.
                 // Otherwise it is added without a parent.
                 if (pnt.NodeType.CanHaveChildren)
@@ -248,7 +248,7 @@ namespace FtpManager.NodeTree
             else
             {
                 FolderNode rootNode = AppState.ServerLink.GetFileSystem().GetRootNode();
-                newNode.Name = rootNode.wsHgtjwTuB(AppState.ServerLink.Session, ntr.Name + " ");
+                newNode.Name = rootNode.GetNextUniqueNodeName(AppState.ServerLink.Session, ntr.Name + " ");
                 // Only root folders get explicit permissions "770", the admin user as owner and
                 // the users group. Sub-folders leave these fields unset here.
                 newNode.Permissions = "770";
@@ -345,16 +345,16 @@ namespace FtpManager.NodeTree
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 ConfigDataSet.SiteUserRow[] sites =
-                    item.MGAgNhEnsY().GetRelatedSiteUserRows(true);
+                    item.GetNodeRow().GetRelatedSiteUserRows(true);
                 ConfigDataSet.SiteRow[] userSites =
-                    item.MGAgNhEnsY().GetRelatedSiteRows(true);
+                    item.GetNodeRow().GetRelatedSiteRows(true);
 
                 // The folder is removed only when no site-user row and no site row refer to it as
                 // a home folder. Otherwise an error listing the blocking homes is shown and
                 // nothing is deleted.
                 if (sites.Length == 0 && userSites.Length == 0)
                 {
-                    item.SoKgxfcwpK(AppState.ServerLink.Session);
+                    item.Delete(AppState.ServerLink.Session);
                     return;
                 }
 

@@ -38,6 +38,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private readonly object linkLock = new object();
 		private readonly LogChannel logChannel;
 		private readonly SourceCodeManager sourceCodeManager;
+		private readonly ISession session = new AdminSession();
 		private bool configLoaded;
 		private bool connecting;
 		private bool updating;
@@ -115,6 +116,22 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		public ConfigDataSet GetConfig()
 		{
 			return config;
+		}
+
+		/// <summary>
+		/// The Manager's administrator, as the file system's calls name who works on it.
+		/// </summary>
+		public ISession Session
+		{
+			get { return session; }
+		}
+
+		/// <summary>
+		/// The folders of the working configuration.
+		/// </summary>
+		public FileSystemHost.FolderTree GetFileSystem()
+		{
+			return new FileSystemHost.FolderTree(config);
 		}
 
 		public bool IsConnected()
@@ -553,6 +570,21 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				}
 			}
 			connection.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The Manager's administrator as a file-system session: not a Windows account.
+	/// </summary>
+	internal class AdminSession : ISession
+	{
+		public bool IsWindowsUser
+		{
+			get { return false; }
+		}
+
+		public void LoadWindowsUserProfile()
+		{
 		}
 	}
 }

@@ -130,8 +130,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
             } else {
                 // The value is set only when it differs, so re-picking the same folder leaves the
                 // row unchanged.
-                if (SelectedRow.IsNodeIDNull() || nodePath.GetNode().NodeID != SelectedRow.NodeID) {
-                    SelectedRow.NodeID = nodePath.GetNode().NodeID;
+                if (SelectedRow.IsNodeIDNull() || nodePath.GetNodeRow().NodeID != SelectedRow.NodeID) {
+                    SelectedRow.NodeID = nodePath.GetNodeRow().NodeID;
                 }
             }
 

@@ -1,0 +1,19 @@
+namespace EnterpriseDT.Net.FtpServer.Core
+{
+	/// <summary>
+	/// Whoever works on the file system: a client session on the server, or the Manager's
+	/// administrator.
+	/// </summary>
+	public interface ISession
+	{
+		/// <summary>
+		/// Whether the session's user is a Windows account.
+		/// </summary>
+		bool IsWindowsUser { get; }
+
+		/// <summary>
+		/// Loads the Windows user's profile, so that its special folders can be resolved.
+		/// </summary>
+		void LoadWindowsUserProfile();
+	}
+}
