@@ -300,5 +300,23 @@ namespace Manager.Tests
 				Assert.Throws<FormatException>(() => new Permissions("79"));
 			}
 		}
+
+		[Fact]
+		public void PasswordRulesComeFromTheConfiguration()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				ConfigDataSet.GlobalRow global = link.GetConfig().Global[0];
+				global.PasswordMinLength = 8;
+				global.PasswordMixedCase = true;
+				global.PasswordDigit = true;
+				PasswordPolicy policy = link.InterfaceObject;
+				Assert.Equal(8, policy.PasswordMinLength);
+				Assert.Contains("at least 8", policy.CheckPasswordStrength("Ab1"));
+				Assert.Contains("upper-case", policy.CheckPasswordStrength("abcdefg1"));
+				Assert.Contains("digit", policy.CheckPasswordStrength("Abcdefgh"));
+				Assert.Null(policy.CheckPasswordStrength("Abcdefg1"));
+			}
+		}
 	}
 }

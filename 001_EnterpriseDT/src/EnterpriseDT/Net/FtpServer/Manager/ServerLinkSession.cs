@@ -127,6 +127,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 
 		/// <summary>
+		/// The password rules of the working configuration.
+		/// </summary>
+		public PasswordPolicy InterfaceObject
+		{
+			get { return new PasswordPolicy(config); }
+		}
+
+		/// <summary>
 		/// The folders of the working configuration.
 		/// </summary>
 		public FileSystemHost.FolderTree GetFileSystem()
