@@ -142,6 +142,7 @@ namespace AdminServer
 				return "";
 			};
 			verbs["MONITOR"] = Monitor;
+			verbs["WINPERMS"] = delegate(string args) { return ToXml(WindowsPermissions(Decode(args))); };
 			verbs["LOG"] = delegate(string args)
 			{
 				long since = long.Parse(args, CultureInfo.InvariantCulture);
@@ -570,6 +571,42 @@ namespace AdminServer
 					while (values.Count > 86400)
 						values.Remove(values.Keys.First());
 				}
+			}
+		}
+
+		/// <summary>
+		/// Each account's allowed and denied rights on a folder, from its access control list.
+		/// </summary>
+		private static WindowsEffectivePermissions[] WindowsPermissions(string path)
+		{
+			if (!Directory.Exists(path))
+				throw new DirectoryNotFoundException("The folder " + path + " does not exist");
+			Dictionary<string, WindowsEffectivePermissions> accounts = new Dictionary<string, WindowsEffectivePermissions>();
+			System.Security.AccessControl.DirectorySecurity security = new DirectoryInfo(path).GetAccessControl();
+			foreach (System.Security.AccessControl.FileSystemAccessRule rule in security.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount)))
+			{
+				string name = rule.IdentityReference.Value;
+				WindowsEffectivePermissions account;
+				if (!accounts.TryGetValue(name, out account))
+					accounts[name] = account = new WindowsEffectivePermissions { Name = name };
+				List<WindowsEffectivePermissions.PermissionType> list = rule.AccessControlType == System.Security.AccessControl.AccessControlType.Allow ? account.Allowed : account.Denied;
+				foreach (WindowsEffectivePermissions.PermissionType type in Enum.GetValues(typeof(WindowsEffectivePermissions.PermissionType)))
+					if ((rule.FileSystemRights & Rights(type)) == Rights(type) && !list.Contains(type))
+						list.Add(type);
+			}
+			return accounts.Values.OrderBy(account => account.Name).ToArray();
+		}
+
+		private static System.Security.AccessControl.FileSystemRights Rights(WindowsEffectivePermissions.PermissionType type)
+		{
+			switch (type)
+			{
+				case WindowsEffectivePermissions.PermissionType.FullControl: return System.Security.AccessControl.FileSystemRights.FullControl;
+				case WindowsEffectivePermissions.PermissionType.Modify: return System.Security.AccessControl.FileSystemRights.Modify;
+				case WindowsEffectivePermissions.PermissionType.ReadAndExecute: return System.Security.AccessControl.FileSystemRights.ReadAndExecute;
+				case WindowsEffectivePermissions.PermissionType.ListDirectory: return System.Security.AccessControl.FileSystemRights.ListDirectory;
+				case WindowsEffectivePermissions.PermissionType.Read: return System.Security.AccessControl.FileSystemRights.Read;
+				default: return System.Security.AccessControl.FileSystemRights.Write;
 			}
 		}
 

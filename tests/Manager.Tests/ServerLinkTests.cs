@@ -318,5 +318,18 @@ namespace Manager.Tests
 				Assert.Null(policy.CheckPasswordStrength("Abcdefg1"));
 			}
 		}
+
+		[Fact]
+		public void AddingAServerReportsItsStepsAndRefusesOneAlreadyInTheCluster()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				SecureFTPConnection self = NewConnection(server.Port, "admin", "secret");
+				Assert.Throws<ConfigException>(() => link.AddServer(self));
+				Assert.Equal("Connected to 127.0.0.1", link.ClusterNodeBuildNext());
+				Assert.Null(link.ClusterNodeBuildNext());
+				Assert.False(self.IsConnected);
+			}
+		}
 	}
 }

@@ -39,6 +39,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private readonly LogChannel logChannel;
 		private readonly SourceCodeManager sourceCodeManager;
 		private readonly ISession session = new AdminSession();
+		private readonly Queue<string> clusterStatus = new Queue<string>();
 		private bool configLoaded;
 		private bool connecting;
 		private bool updating;
@@ -444,6 +445,52 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		public void ForceOverwrite(Guid serverID)
 		{
 			Call("FORCEOVERWRITE", serverID.ToString());
+		}
+
+		/// <summary>
+		/// Adds the server reached by the connection to the cluster of the working
+		/// configuration; ClusterNodeBuildNext then reports the steps.
+		/// </summary>
+		public void AddServer(SecureFTPConnection server)
+		{
+			if (!server.IsConnected)
+				server.Connect();
+			try
+			{
+				clusterStatus.Enqueue("Connected to " + server.ServerAddress);
+				Guid serverID = new Guid(server.InvokeAdminCommand("SERVERINFO").Split(' ')[0]);
+				if (config.Server.Rows.Find(serverID) != null)
+					throw new ConfigException("The server at " + server.ServerAddress + " is already in the cluster");
+				ConfigDataSet.ServerRow row = config.Server.NewServerRow();
+				row.ServerID = serverID;
+				row.Name = row.MachineName = server.ServerAddress;
+				row.IsPrimary = false;
+				row.LogLevel = config.MachineServerRow.LogLevel;
+				row.ConnectionInfo = PasswordCipher.PasswordCipher.Encrypt(server.GetXml());
+				row.CreatedTime = row.ModifiedTime = DateTime.Now;
+				config.Server.AddServerRow(row);
+				clusterStatus.Enqueue("Added " + server.ServerAddress + "; its sites follow this server's once changes are applied");
+			}
+			finally
+			{
+				server.Close();
+			}
+		}
+
+		/// <summary>
+		/// The next step of adding a server; null when there is none.
+		/// </summary>
+		public string ClusterNodeBuildNext()
+		{
+			return clusterStatus.Count > 0 ? clusterStatus.Dequeue() : null;
+		}
+
+		/// <summary>
+		/// What the folder's access control list on the server's machine gives each account.
+		/// </summary>
+		public WindowsEffectivePermissions[] GetWindowsPermissions(string path)
+		{
+			return FromXml<WindowsEffectivePermissions[]>(Call("WINPERMS", Encode(path)));
 		}
 
 		/// <summary>
