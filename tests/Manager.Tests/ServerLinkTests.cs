@@ -288,6 +288,8 @@ namespace Manager.Tests
 				Assert.True(child.IsSubNodeOf(link.Session, home));
 				Assert.False(home.IsSubNodeOf(link.Session, child));
 				Assert.Single(home.GetChildNodes(link.Session));
+				Assert.Single(home.GetNodeRow().GetRelatedSiteRows(false));
+				Assert.Empty(child.GetNodeRow().GetRelatedSiteRows(true));
 				Assert.Equal("/Home/alice", folders.GetNodeByPath(link.Session, "/Home/alice").GetVirtualPath(link.Session));
 
 				config.Node.FindByNodeID(home.Identifier).Permissions = "750";

@@ -459,5 +459,51 @@ namespace EnterpriseDT.Net.FtpServer.Config
 				get { return PlugInTypeID == 0 || PlugInTypeID == 1 || PlugInTypeID == 3 || PlugInTypeID == 7; }
 			}
 		}
+
+		public partial class NodeRow
+		{
+			/// <summary>
+			/// The site users whose home is this folder (or, with sub-folders, one below it).
+			/// </summary>
+			public SiteUserRow[] GetRelatedSiteUserRows(bool includeSubFolders)
+			{
+				List<SiteUserRow> rows = new List<SiteUserRow>();
+				foreach (NodeRow node in WithSubFolders(includeSubFolders))
+					foreach (SiteUserRow siteUser in ((ConfigDataSet)Table.DataSet).SiteUser)
+						if (siteUser.RowState != DataRowState.Deleted && !siteUser.IsNodeIDNull() && siteUser.NodeID == node.NodeID)
+							rows.Add(siteUser);
+				return rows.ToArray();
+			}
+
+			/// <summary>
+			/// The sites whose default home is this folder (or, with sub-folders, one below it).
+			/// </summary>
+			public SiteRow[] GetRelatedSiteRows(bool includeSubFolders)
+			{
+				List<SiteRow> rows = new List<SiteRow>();
+				foreach (NodeRow node in WithSubFolders(includeSubFolders))
+					rows.AddRange((SiteRow[])node.GetChildRows(Table.ChildRelations["FK_Node_Site"]));
+				return rows.ToArray();
+			}
+
+			private List<NodeRow> WithSubFolders(bool includeSubFolders)
+			{
+				List<NodeRow> nodes = new List<NodeRow> { this };
+				for (int i = 0; includeSubFolders && i < nodes.Count; i++)
+					nodes.AddRange((NodeRow[])Table.Select("ParentNodeID = '" + nodes[i].NodeID + "'"));
+				return nodes;
+			}
+		}
+
+		public partial class NodeTypeRow
+		{
+			/// <summary>
+			/// The name of the extension that implements folders of this type; null for none.
+			/// </summary>
+			public string PlugInName
+			{
+				get { return PlugInRow != null ? PlugInRow.Name : null; }
+			}
+		}
 	}
 }
