@@ -40,5 +40,21 @@ namespace Manager.Tests
 			Assert.Equal(key.GetFingerprint(), fromSecsh.GetFingerprint());
 			Assert.Throws<System.FormatException>(() => factory.GeneratePublicKey(Encoding.ASCII.GetBytes("not a key")));
 		}
+
+		[Fact]
+		public void SiteHostKeysAreStoredImportedAndExported()
+		{
+			EnterpriseDT.Net.FtpServer.Config.ConfigDataSet config = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
+			EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.SiteRow site = config.Site.NewSiteRow();
+			site.SSHKeyPairRSA = EnterpriseDT.Util.KeyCertUtilities.GenerateRsaKey(1024);
+			KeyPair stored = EnterpriseDT.Util.KeyCertUtilities.GetServerKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA);
+			Assert.Null(EnterpriseDT.Util.KeyCertUtilities.GetServerKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.DSA));
+
+			byte[] exported = EnterpriseDT.Util.KeyCertUtilities.ExportKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA, "SECSH", "pw");
+			Assert.Throws<System.FormatException>(() => EnterpriseDT.Util.KeyCertUtilities.ImportKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA, exported, "wrong"));
+			Assert.Throws<System.FormatException>(() => EnterpriseDT.Util.KeyCertUtilities.ImportKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.DSA, exported, "pw"));
+			EnterpriseDT.Util.KeyCertUtilities.ImportKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA, exported, "pw");
+			Assert.Equal(stored.PublicKey.GetFingerprint(), EnterpriseDT.Util.KeyCertUtilities.GetServerKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA).PublicKey.GetFingerprint());
+		}
 	}
 }

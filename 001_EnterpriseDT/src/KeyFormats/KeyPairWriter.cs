@@ -51,6 +51,32 @@ namespace KeyFormats
 		}
 
 		/// <summary>
+		/// Decrypts a 3DES-encrypted PEM body with the password and the hex IV of its DEK-Info.
+		/// </summary>
+		internal static byte[] Decrypt(byte[] data, string password, string hexIV)
+		{
+			byte[] iv = new byte[hexIV.Length / 2];
+			for (int i = 0; i < iv.Length; i++)
+				iv[i] = Convert.ToByte(hexIV.Substring(2 * i, 2), 16);
+			using (TripleDES des = TripleDES.Create())
+			{
+				des.Key = DeriveKey(Encoding.UTF8.GetBytes(password), iv, 24);
+				des.IV = iv;
+				des.Mode = CipherMode.CBC;
+				des.Padding = PaddingMode.PKCS7;
+				try
+				{
+					using (ICryptoTransform decryptor = des.CreateDecryptor())
+						return decryptor.TransformFinalBlock(data, 0, data.Length);
+				}
+				catch (CryptographicException)
+				{
+					throw new FormatException("The private key could not be read; is the password right?");
+				}
+			}
+		}
+
+		/// <summary>
 		/// OpenSSL's key derivation for PEM files: MD5 over the previous block, the password
 		/// and the first eight bytes of the IV, until there are enough bytes.
 		/// </summary>

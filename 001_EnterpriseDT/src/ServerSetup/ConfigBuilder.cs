@@ -113,7 +113,7 @@ namespace ServerSetup
 			Exception error = null;
 			try
 			{
-				serializedCert = Crypto.KeyCertUtilities.GenerateSelfSignedPfx(EnterpriseDT.Net.FtpServer.Admin.CertificateInfo.Default);
+				serializedCert = KeyCertUtilities.GenerateSelfSignedPfx(EnterpriseDT.Net.FtpServer.Admin.CertificateInfo.Default);
 			}
 			catch (Exception e)
 			{ 
@@ -141,7 +141,7 @@ namespace ServerSetup
 			byte [] sshRSAKeyPair = null;
 			try
 			{
-				sshRSAKeyPair = Crypto.KeyCertUtilities.GenerateRsaKey(EnterpriseDT.Net.Ssh.Tallelio.PKI.RSAKeyPair.DefaultKeyLength);
+				sshRSAKeyPair = KeyCertUtilities.GenerateRsaKey(EnterpriseDT.Net.Ssh.Tallelio.PKI.RSAKeyPair.DefaultKeyLength);
 			}
 			catch (Exception e)
 			{ 
@@ -166,7 +166,7 @@ namespace ServerSetup
 			byte [] sshDSAKeyPair = null;
 			try
 			{
-				sshDSAKeyPair = Crypto.KeyCertUtilities.GenerateDsaKey();
+				sshDSAKeyPair = KeyCertUtilities.GenerateDsaKey();
 			}
 			catch (Exception e)
 			{ 

@@ -175,7 +175,7 @@ namespace SiteConfigPanels {
             if (e.Value is byte[]) {
                 try {
                     X509Certificate2Collection coll = KeyCertUtilities.LoadSslCertificateCollection(SelectedRow);
-                    X509Certificate2 cert = KeyCertUtilities.dbSypopGU3(coll);
+                    X509Certificate2 cert = KeyCertUtilities.GetX509Certificate2(coll);
                     e.DisplayText = cert.Subject;
                     // The colour is set in every branch because it is applied to the whole row and
                     // would otherwise stay red after an earlier error.

@@ -125,7 +125,7 @@ namespace SiteConfigPanels
 			{
 				if (keyType	== SSHPublicKeyAlgorithm.RSA)
 				{
-					pair		= KeyCertUtilities.GenerateRsaKey(RSAKeyPair.DEFAULT_EXPONENT, canceller);
+					pair		= KeyCertUtilities.GenerateRsaKey(RSAKeyPair.DefaultKeyLength, canceller);
 				}
 				else if (keyType == SSHPublicKeyAlgorithm.DSA)
 				{

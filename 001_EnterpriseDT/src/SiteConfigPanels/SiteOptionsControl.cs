@@ -25,7 +25,6 @@ using EnterpriseDT.Net.Ssh.Tallelio.SSH;
 using EnterpriseDT.Net.Ssh.Tallelio.PKI;
 using EnterpriseDT.Net.Ssh.Tallelio.SSHV2;
 using VirtualHostEditing;
-using KeyGeneration;
 
 namespace SiteConfigPanels
 {
@@ -105,12 +104,12 @@ namespace SiteConfigPanels
 				// slot.
 				if (keyType == SSHPublicKeyAlgorithm.RSA)
 				{
-					keyData = ServerKeyGenerator.GenerateRsaKey(RSAKeyPair.DefaultKeyLength, canceller);
+					keyData = KeyCertUtilities.GenerateRsaKey(RSAKeyPair.DefaultKeyLength, canceller);
 				}
 				else
 				if (keyType == SSHPublicKeyAlgorithm.DSA)
 				{
-					keyData = ServerKeyGenerator.GenerateDsaKey(canceller);
+					keyData = KeyCertUtilities.GenerateDsaKey(canceller);
 				}
 			}
 			catch (Exception e)

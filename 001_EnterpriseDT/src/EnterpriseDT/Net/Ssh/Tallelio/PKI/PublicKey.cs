@@ -92,15 +92,23 @@ namespace EnterpriseDT.Net.Ssh.Tallelio.PKI
 			{
 				WriteString(stream, Encoding.ASCII.GetBytes(name));
 				foreach (byte[] value in values)
-					WriteString(stream, value.Length > 0 && value[0] >= 0x80 ? Prefix(value) : value);
+					WriteString(stream, Mpint(value));
 				return stream.ToArray();
 			}
 		}
 
-		private static byte[] Prefix(byte[] value)
+		/// <summary>
+		/// An unsigned big-endian number as an SSH mpint: no leading zero bytes, except one
+		/// before a first byte with its high bit set.
+		/// </summary>
+		private static byte[] Mpint(byte[] value)
 		{
-			byte[] result = new byte[value.Length + 1];
-			Array.Copy(value, 0, result, 1, value.Length);
+			int start = 0;
+			while (start < value.Length && value[start] == 0)
+				start++;
+			bool pad = start < value.Length && value[start] >= 0x80;
+			byte[] result = new byte[value.Length - start + (pad ? 1 : 0)];
+			Array.Copy(value, start, result, pad ? 1 : 0, value.Length - start);
 			return result;
 		}
 
