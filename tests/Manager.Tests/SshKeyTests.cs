@@ -56,5 +56,23 @@ namespace Manager.Tests
 			EnterpriseDT.Util.KeyCertUtilities.ImportKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA, exported, "pw");
 			Assert.Equal(stored.PublicKey.GetFingerprint(), EnterpriseDT.Util.KeyCertUtilities.GetServerKeyPair(site, EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA).PublicKey.GetFingerprint());
 		}
+
+		[Fact]
+		public void SelfSignedCertificateLoadsBackWithItsKey()
+		{
+			EnterpriseDT.Net.FtpServer.Admin.CertificateInfo info = EnterpriseDT.Net.FtpServer.Admin.CertificateInfo.Default;
+			info.CommonName = "ftp.example.test";
+			info.Organization = "Example";
+			info.KeySize = 1024;
+			EnterpriseDT.Net.FtpServer.Config.ConfigDataSet config = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
+			EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.SiteRow site = config.Site.NewSiteRow();
+			site.SSLCertificate = EnterpriseDT.Util.KeyCertUtilities.GenerateSelfSignedPfx(info);
+			System.Security.Cryptography.X509Certificates.X509Certificate2 certificate =
+				EnterpriseDT.Util.KeyCertUtilities.GetX509Certificate2(EnterpriseDT.Util.KeyCertUtilities.LoadSslCertificateCollection(site));
+			Assert.NotNull(certificate);
+			Assert.Contains("CN=ftp.example.test", certificate.Subject);
+			Assert.Equal(certificate.Subject, certificate.Issuer);
+			Assert.True(certificate.NotAfter > System.DateTime.Now.AddYears(9));
+		}
 	}
 }
