@@ -133,6 +133,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 	public class GridView : ColumnView
 	{
 		private IList list;
+		private CurrencyManager currency;
+		private bool syncingPosition;
 		private PropertyDescriptorCollection properties;
 		private List<int> rows = new List<int>();
 		private readonly List<GridColumnSortInfo> sorting = new List<GridColumnSortInfo>();
@@ -210,6 +212,30 @@ namespace DevExpress.XtraGrid.Views.Grid
 				sorting.AddRange(SortInfo);
 			BuildColumns();
 			RefreshData();
+			if (currency != null)
+				currency.PositionChanged -= OnPositionChanged;
+			currency = GridControl.DataSource != null && GridControl.BindingContext != null
+				? GridControl.BindingContext[GridControl.DataSource] as CurrencyManager : null;
+			if (currency != null)
+			{
+				currency.PositionChanged += OnPositionChanged;
+				OnPositionChanged(currency, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>
+		/// Focuses the row of the list's current record, as the grid follows its binding source.
+		/// </summary>
+		private void OnPositionChanged(object sender, EventArgs e)
+		{
+			if (syncingPosition || refreshing || currency.Position < 0)
+				return;
+			int handle = rows.IndexOf(currency.Position);
+			if (handle >= 0 && handle != FocusedRowHandle)
+			{
+				SetCurrentRow(handle);
+				CheckFocusedRow();
+			}
 		}
 
 		private void AttachGrid(DataGridView view)
@@ -650,6 +676,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			int previous = lastFocused;
 			lastFocused = focused;
+			if (currency != null && IsDataRow(focused) && rows[focused] < currency.Count && currency.Position != rows[focused])
+			{
+				syncingPosition = true;
+				try
+				{
+					currency.Position = rows[focused];
+				}
+				finally
+				{
+					syncingPosition = false;
+				}
+			}
 			if (FocusedRowChanged != null)
 				FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, focused));
 		}

@@ -245,15 +245,21 @@ namespace DevExpress.XtraTreeList
 			set
 			{
 				if (currency != null)
+				{
 					currency.ListChanged -= OnListChanged;
+					currency.PositionChanged -= OnPositionChanged;
+				}
 				dataSource = value;
 				currency = null;
 				if (value != null && BindingContext != null)
 				{
 					currency = (CurrencyManager)BindingContext[value];
 					currency.ListChanged += OnListChanged;
+					currency.PositionChanged += OnPositionChanged;
 				}
 				LoadFromList();
+				if (currency != null)
+					OnPositionChanged(currency, EventArgs.Empty);
 			}
 		}
 
@@ -268,6 +274,16 @@ namespace DevExpress.XtraTreeList
 			base.OnBindingContextChanged(e);
 			if (dataSource != null && currency == null)
 				DataSource = dataSource;
+		}
+
+		/// <summary>
+		/// Focuses the node of the list's current record, as the tree follows its binding source.
+		/// </summary>
+		private void OnPositionChanged(object sender, EventArgs e)
+		{
+			TreeListNode node = currency.Position >= 0 ? FindNodeByID(currency.Position) : null;
+			if (!loading && node != null && node != focusedNode)
+				SetFocusedNode(node);
 		}
 
 		private void OnListChanged(object sender, ListChangedEventArgs e)
@@ -480,6 +496,8 @@ namespace DevExpress.XtraTreeList
 				return;
 			TreeListNode old = focusedNode;
 			focusedNode = node;
+			if (currency != null && node != null && node.Record != null && node.Id < currency.Count && currency.Position != node.Id)
+				currency.Position = node.Id;
 			if (FocusedNodeChanged != null)
 				FocusedNodeChanged(this, new FocusedNodeChangedEventArgs(old, node));
 		}
