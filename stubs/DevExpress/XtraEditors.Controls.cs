@@ -119,9 +119,9 @@ namespace DevExpress.XtraEditors.Controls
 						return "\u25BE";
 					case ButtonPredefines.Delete:
 					case ButtonPredefines.Close:
-						return "\u2715";
+						return "x";
 					case ButtonPredefines.Right:
-						return "\u203A";
+						return ">";
 					default:
 						return "...";
 				}

@@ -295,6 +295,16 @@ namespace DevExpress.XtraEditors
 				button.Margin = Padding.Empty;
 				button.FlatStyle = FlatStyle.Flat;
 				button.TabStop = false;
+				if (current.Kind == ButtonPredefines.Combo && string.IsNullOrEmpty(current.Caption))
+				{
+					// The arrow is drawn, as fonts may lack its character.
+					button.Text = "";
+					button.Paint += delegate(object sender, PaintEventArgs e)
+					{
+						int x = button.Width / 2, y = button.Height / 2;
+						e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x - 4, y - 2), new Point(x + 4, y - 2), new Point(x, y + 2) });
+					};
+				}
 				if (!string.IsNullOrEmpty(current.ToolTip))
 					toolTip.SetToolTip(button, current.ToolTip);
 				button.Click += delegate { PerformButtonClick(current); };
@@ -542,8 +552,10 @@ namespace DevExpress.XtraEditors
 				if (Equals(item, current))
 					list.SelectedItem = entry;
 			}
+			list.Font = owner.Font;
 			list.Width = owner.Width;
-			list.Height = Math.Max(1, Math.Min(rows, Math.Max(1, list.Items.Count))) * list.ItemHeight + 4;
+			int itemHeight = Math.Max(list.ItemHeight, TextRenderer.MeasureText("Xg", owner.Font).Height + 2);
+			list.Height = Math.Max(1, Math.Min(rows, Math.Max(1, list.Items.Count))) * itemHeight + 4;
 			list.Tag = false;
 			list.MouseClick += delegate
 			{
@@ -967,9 +979,16 @@ namespace DevExpress.XtraEditors
 			: base(properties)
 		{
 			textBox.Multiline = true;
+			textBox.AutoSize = false;
 			textBox.AcceptsReturn = true;
 			textBox.ScrollBars = ScrollBars.Vertical;
 			textBox.WordWrap = true;
+		}
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			textBox.Bounds = ClientRectangle;
 		}
 
 		public new RepositoryItemMemoEdit Properties
