@@ -1,11 +1,11 @@
 // Stand-in for the DevExpress WinForms suite, which can't be had here: the chart, a model of
-// series, points and axes drawn by System.Windows.Forms.DataVisualization's Chart.
+// series, points and axes that draws itself as lines over time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
-using MsCharting = System.Windows.Forms.DataVisualization.Charting;
 
 namespace DevExpress.XtraCharts
 {
@@ -144,18 +144,6 @@ namespace DevExpress.XtraCharts
 				visible = value;
 				Changed();
 			}
-		}
-
-		internal void ApplyTo(MsCharting.Axis axis)
-		{
-			axis.Enabled = Visible ? MsCharting.AxisEnabled.True : MsCharting.AxisEnabled.False;
-			axis.Title = Title.Visible ? Title.Text ?? "" : "";
-			axis.IsMarginVisible = Range.SideMarginsEnabled;
-			if (Range.Auto)
-				axis.Maximum = double.NaN;
-			else
-				axis.Maximum = Range.maxValue;
-			axis.LabelStyle.IsStaggered = Label.Staggered;
 		}
 	}
 
@@ -411,22 +399,20 @@ namespace DevExpress.XtraCharts
 	}
 
 	/// <summary>
-	/// A chart of line series over time: the model here is drawn anew on a DataVisualization
-	/// chart whenever it changes.
+	/// A chart of line series over time, drawn from the model whenever it changes: the primary
+	/// value axis on the left, the secondary one on the right, the legend on top.
 	/// </summary>
 	public class ChartControl : Control, ISupportInitialize
 	{
-		private readonly MsCharting.Chart chart = new MsCharting.Chart();
+		private static readonly Color[] palette = { Color.SteelBlue, Color.OrangeRed, Color.SeaGreen, Color.DarkOrchid, Color.Goldenrod, Color.Teal, Color.Crimson, Color.SlateGray };
 		private Diagram diagram;
 		private int initCount;
 
 		public ChartControl()
 		{
 			Series = new SeriesCollection(this);
-			chart.Dock = DockStyle.Fill;
-			chart.ChartAreas.Add(new MsCharting.ChartArea("area"));
-			chart.Legends.Add(new MsCharting.Legend("legend"));
-			Controls.Add(chart);
+			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+			BackColor = Color.White;
 		}
 
 		public SeriesCollection Series { get; private set; }
@@ -476,44 +462,130 @@ namespace DevExpress.XtraCharts
 			Redraw();
 		}
 
-		/// <summary>
-		/// Draws the series, axes and legend as the model now has them.
-		/// </summary>
 		internal void Redraw()
 		{
-			if (initCount > 0)
-				return;
-			MsCharting.ChartArea area = chart.ChartAreas[0];
+			if (initCount <= 0)
+				Invalidate();
+		}
+
+		private AxisYBase AxisOf(Series series, XYDiagram xy)
+		{
+			LineSeriesView line = series.View as LineSeriesView;
+			return line != null && line.AxisY != null ? line.AxisY : xy.AxisY;
+		}
+
+		/// <summary>
+		/// The top of an axis: its fixed maximum, or the largest value drawn against it.
+		/// </summary>
+		private double Top(AxisYBase axis, XYDiagram xy)
+		{
+			if (!axis.Range.Auto && !double.IsNaN(axis.Range.maxValue))
+				return axis.Range.maxValue;
+			double top = 0;
+			foreach (Series series in Series)
+				if (series.Visible && AxisOf(series, xy) == axis)
+					foreach (SeriesPoint point in series.Points.Items)
+						if (point.Values.Length > 0)
+							top = Math.Max(top, point.Values[0]);
+			return top <= 0 ? 1 : top * (axis.Range.SideMarginsEnabled ? 1.1 : 1);
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
 			XYDiagram xy = diagram as XYDiagram;
-			SecondaryAxisY secondary = xy != null && xy.SecondaryAxesY.Count > 0 ? xy.SecondaryAxesY[0] : null;
-			if (xy != null)
-			{
-				xy.AxisX.ApplyTo(area.AxisX);
-				area.AxisX.LabelStyle.Format = xy.AxisX.DateTimeOptions.Format == DateTimeFormat.LongTime ? "T" : "";
-				xy.AxisY.ApplyTo(area.AxisY);
-				area.AxisY.LabelStyle.Format = "N" + xy.AxisY.NumericOptions.Precision;
-				if (secondary != null)
-					secondary.ApplyTo(area.AxisY2);
-			}
-			MsCharting.Legend legend = chart.Legends[0];
-			legend.Docking = Legend.AlignmentVertical == LegendAlignmentVertical.Bottom ? MsCharting.Docking.Bottom : MsCharting.Docking.Top;
-			legend.Alignment = Legend.AlignmentHorizontal == LegendAlignmentHorizontal.Left ? System.Drawing.StringAlignment.Near : System.Drawing.StringAlignment.Center;
-			chart.Series.Clear();
+			if (xy == null)
+				return;
+			Graphics g = e.Graphics;
+			SecondaryAxisY secondary = xy.SecondaryAxesY.Count > 0 ? xy.SecondaryAxesY[0] : null;
+			int legendHeight = DrawLegend(g);
+			Rectangle plot = new Rectangle(60, legendHeight + 10, Width - 120, Height - legendHeight - 40);
+			if (plot.Width <= 10 || plot.Height <= 10)
+				return;
+			DateTime first = DateTime.MaxValue, last = DateTime.MinValue;
+			foreach (Series series in Series)
+				if (series.Visible)
+					foreach (SeriesPoint point in series.Points.Items)
+					{
+						if (point.DateTimeArgument < first)
+							first = point.DateTimeArgument;
+						if (point.DateTimeArgument > last)
+							last = point.DateTimeArgument;
+					}
+			g.DrawRectangle(Pens.Gray, plot);
+			double primaryTop = Top(xy.AxisY, xy);
+			double secondaryTop = secondary != null ? Top(secondary, xy) : 1;
+			if (xy.AxisY.Visible)
+				DrawValueAxis(g, xy.AxisY, primaryTop, plot, plot.Left, StringAlignment.Far);
+			if (secondary != null && secondary.Visible)
+				DrawValueAxis(g, secondary, secondaryTop, plot, plot.Right, StringAlignment.Near);
+			if (first > last)
+				return;
+			double span = Math.Max(1, (last - first).TotalSeconds);
+			if (xy.AxisX.Visible)
+				for (int i = 0; i <= 4; i++)
+				{
+					DateTime time = first.AddSeconds(span * i / 4);
+					int x = plot.Left + plot.Width * i / 4;
+					string text = xy.AxisX.DateTimeOptions.Format == DateTimeFormat.LongTime ? time.ToLongTimeString() : time.ToString();
+					g.DrawString(text, Font, Brushes.Black, x - g.MeasureString(text, Font).Width / 2, plot.Bottom + 4);
+				}
+			int index = 0;
 			foreach (Series series in Series)
 			{
-				MsCharting.Series drawn = new MsCharting.Series(series.Name ?? "Series " + chart.Series.Count);
-				if (chart.Series.IndexOf(drawn.Name) >= 0)
-					drawn.Name += " " + chart.Series.Count;
-				drawn.ChartType = MsCharting.SeriesChartType.Line;
-				drawn.XValueType = MsCharting.ChartValueType.DateTime;
-				drawn.Enabled = series.Visible;
-				LineSeriesView line = series.View as LineSeriesView;
-				if (line != null && line.AxisY != null && line.AxisY == secondary)
-					drawn.YAxisType = MsCharting.AxisType.Secondary;
+				Color color = palette[index++ % palette.Length];
+				if (!series.Visible || series.Points.Count == 0)
+					continue;
+				double top = AxisOf(series, xy) == secondary && secondary != null ? secondaryTop : primaryTop;
+				List<PointF> points = new List<PointF>();
 				foreach (SeriesPoint point in series.Points.Items)
-					drawn.Points.AddXY(point.DateTimeArgument, point.Values.Length > 0 ? point.Values[0] : 0);
-				chart.Series.Add(drawn);
+					points.Add(new PointF(
+						plot.Left + (float)((point.DateTimeArgument - first).TotalSeconds / span * plot.Width),
+						plot.Bottom - (float)(Math.Min(point.Values.Length > 0 ? point.Values[0] : 0, top) / top * plot.Height)));
+				using (Pen pen = new Pen(color, 2))
+				{
+					if (points.Count > 1)
+						g.DrawLines(pen, points.ToArray());
+					foreach (PointF point in points)
+						g.FillEllipse(new SolidBrush(color), point.X - 2, point.Y - 2, 4, 4);
+				}
 			}
+		}
+
+		private void DrawValueAxis(Graphics g, AxisYBase axis, double top, Rectangle plot, int x, StringAlignment alignment)
+		{
+			using (StringFormat format = new StringFormat { Alignment = alignment, LineAlignment = StringAlignment.Center })
+			{
+				for (int i = 0; i <= 4; i++)
+				{
+					int y = plot.Bottom - plot.Height * i / 4;
+					string text = (top * i / 4).ToString("N" + axis.NumericOptions.Precision);
+					g.DrawString(text, Font, Brushes.Black, new RectangleF(alignment == StringAlignment.Far ? x - 58 : x + 4, y - 8, 54, 16), format);
+				}
+				if (axis.Title.Visible && !string.IsNullOrEmpty(axis.Title.Text))
+					g.DrawString(axis.Title.Text, Font, Brushes.DimGray, alignment == StringAlignment.Far ? 2 : x + 4, plot.Top - 2 - Font.Height);
+			}
+		}
+
+		/// <summary>
+		/// The series names with their colours in a row on top; returns the height used.
+		/// </summary>
+		private int DrawLegend(Graphics g)
+		{
+			int x = Legend.AlignmentHorizontal == LegendAlignmentHorizontal.Left ? 8 : Width / 3;
+			int index = 0;
+			foreach (Series series in Series)
+			{
+				Color color = palette[index++ % palette.Length];
+				if (!series.Visible)
+					continue;
+				string name = series.Name ?? "";
+				using (SolidBrush brush = new SolidBrush(color))
+					g.FillRectangle(brush, x, 6, 10, 10);
+				g.DrawString(name, Font, Brushes.Black, x + 14, 4);
+				x += 30 + (int)g.MeasureString(name, Font).Width;
+			}
+			return Font.Height + 8;
 		}
 	}
 }
