@@ -5,6 +5,8 @@ using EnterpriseDT.Net.FtpServer.Utility;
 using System.Net;
 using EnterpriseDT.Net.FtpServer.Core;
 using System.Net.Sockets;
+using EnterpriseDT.Util;
+using EnterpriseDT.Util.License;
 
 namespace IpFilters
 {

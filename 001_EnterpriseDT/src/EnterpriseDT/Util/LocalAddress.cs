@@ -36,5 +36,19 @@ namespace EnterpriseDT.Util
 			}
 			return false;
 		}
+
+		/// <summary>
+		/// True when the address is a loopback address or one of the given addresses of the
+		/// machine.
+		/// </summary>
+		public static bool IsAddressLocal(IPAddress address, IPAddress[] machineAddresses)
+		{
+			if (IPAddress.IsLoopback(address))
+				return true;
+			foreach (IPAddress local in machineAddresses ?? new IPAddress[0])
+				if (local.Equals(address))
+					return true;
+			return false;
+		}
 	}
 }
