@@ -129,5 +129,12 @@ namespace Manager.Tests
 			Assert.Equal(Edition.Professional, copy.ConfigEdition);
 			Assert.Equal("server1", copy.MachineServerRow.Name);
 		}
+
+		[Fact]
+		public void EventSchedulesAreDescribedAndBadOnesRefused()
+		{
+			Assert.Equal("every 1 hour, at minute 0, at second 0", EnterpriseDT.Net.FtpServer.Trigger.EventSchedule.GetDescription("cron: 0 0 */1 * * *"));
+			Assert.Throws<FormatException>(() => EnterpriseDT.Net.FtpServer.Trigger.EventSchedule.GetDescription("0 0 * * *"));
+		}
 	}
 }

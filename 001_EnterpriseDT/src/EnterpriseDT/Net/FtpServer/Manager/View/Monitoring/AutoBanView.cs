@@ -203,7 +203,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 				{
 					// Only an exact text match on a deny rule's mask counts as a duplicate. A
 					// wider deny rule is caught by the next check instead.
-					if( dupeCheck.Action == (int)FilterAction.Deny && dupeCheck.Mask == row.IPAddress )
+					if( dupeCheck.Action == (int)IPFilterAction.Deny && dupeCheck.Mask == row.IPAddress )
 					{
 						ruleExists = true;
 						break;
@@ -218,7 +218,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 				}
 
 				// Reason is read straight after this call, for use in the prompt.
-				if ( ipFilter[row.SiteID].GetFilterAction( IPFilter.ParseIPAddress(row.IPAddress), null ) == FilterAction.Deny )
+				if ( ipFilter[row.SiteID].GetFilterAction( IPFilter.ParseIPAddress(row.IPAddress), null ) == IPFilterAction.Deny )
 				{
 					yesNoAll.SetText( "The IP address, {0}, is already banned by the filter rule, {1}.\nDo you want add an rule for this specific IP address?", row.IPAddress, ipFilter[row.SiteID].Reason );
 					yesNoAll.Buttons = MessageBoxButtons.YesNo;
@@ -232,7 +232,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 				filterRule.IPFilterID = Guid.NewGuid(  );
 				filterRule.IPFilterRow = siteRow.IPFilterRow;
 				filterRule.Mask = row.IPAddress;
-				filterRule.Action = (int)FilterAction.Deny;
+				filterRule.Action = (int)IPFilterAction.Deny;
 				filterRule.CreatedTime = filterRule.ModifiedTime = DateTime.Now;
 				addRuleList.Add( filterRule );
 			}
