@@ -58,6 +58,9 @@ namespace Manager.Tests
 			Assert.Equal(IPFilterAction.Deny, new IpFilterEvaluator(config, filter, new FixedRule { Rule = deny }).GetAction(IPAddress.Parse("10.0.0.7"), null));
 			filter.IsDenyBeforeAllow = false;
 			Assert.Equal(IPFilterAction.Allow, new IpFilterEvaluator(config, filter, new FixedRule { Rule = allowNetwork }).GetAction(IPAddress.Parse("192.168.1.1"), null));
+			ConfigDataSet.IPFilterRuleRow named = AddRule(config, filter, "localhost", 0);
+			Assert.Same(named, new HostNameRuleResolver(config).GetMatchingRule(IPAddress.Loopback));
+			Assert.Null(new HostNameRuleResolver(config).GetMatchingRule(IPAddress.Parse("10.0.0.7")));
 			// Allow before deny: the network's allow wins over the host's deny.
 			Assert.Equal(IPFilterAction.Allow, evaluator.GetAction(IPAddress.Parse("10.0.0.5"), null));
 		}

@@ -136,6 +136,30 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 
 		/// <summary>
+		/// Resolves the host names of the working configuration's IP filter rules.
+		/// </summary>
+		public IIPFilterRuleManager IPFilterNameResolver
+		{
+			get { return new HostNameRuleResolver(config); }
+		}
+
+		/// <summary>
+		/// Makes the macro sets of the site templates.
+		/// </summary>
+		public MacroManager GetManager()
+		{
+			return new MacroManager();
+		}
+
+		/// <summary>
+		/// Whether the certificate manager can be offered beside the client-certificate setting.
+		/// </summary>
+		public bool IsInterfaceServersForThisSiteAsStringEnabled()
+		{
+			return true;
+		}
+
+		/// <summary>
 		/// The folders of the working configuration.
 		/// </summary>
 		public FileSystemHost.FolderTree GetFileSystem()
