@@ -1696,15 +1696,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 
 			// Browse to the node, and check for existance:
 			ISession serializer = AppState.ServerLink.Session;
-			PathText nodeFile = AppState.ServerLink.FtpsBackend.FtpsFile(serializer,
+			FileSystemHost.FolderNode nodeFile = AppState.ServerLink.GetFileSystem().GetNodeByPath(serializer,
 				virtualPath);
 			// A path with no file behind it gives null before any node lookup.
-			if (!nodeFile.Exists()) {
+			if (nodeFile.GetNodeRow() == null) {
 				return (null);
 			}
 
 			// Get the node-GUID and node-row:
-			Guid nodeID = nodeFile.GetNative(serializer).Identifier;
+			Guid nodeID = nodeFile.Identifier;
 			// FindByNodeID also returns null when no node row has this identifier.
 			return (AppState.ServerLink.GetConfig().Node.FindByNodeID(nodeID));
 
