@@ -699,7 +699,7 @@ namespace AdminServer
 			if (string.IsNullOrEmpty(path))
 			{
 				if (Path.DirectorySeparatorChar == '/')
-					entries.Add(new FileSystemEntry("/", "Directory"));
+					entries.Add(new FileSystemEntry("/", "Directory") { LastWriteTime = Directory.GetLastWriteTime("/") });
 				else
 					foreach (DriveInfo drive in DriveInfo.GetDrives())
 						entries.Add(new FileSystemEntry(drive.RootDirectory.FullName, "Directory"));

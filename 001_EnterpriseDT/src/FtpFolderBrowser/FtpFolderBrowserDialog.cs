@@ -475,7 +475,7 @@ namespace FtpFolderBrowser
                 return;
             }
 
-            string folderName = Prompts.InputPrompt.Show(this, "Enter name of new folder", "New Folder", "New Folder");
+            string folderName = Prompts.InputPrompt.Prompt(this, "Enter name of new folder", "New Folder", "New Folder");
 
             if (folderName != null)
             {

@@ -527,7 +527,7 @@ namespace SiteConfigPanels {
                                 ms.Write(b, 0, read);
 
                             // Ask for the password
-                            string keyPassword = InputPrompt.AqHutr9Y0ax(this,
+                            string keyPassword = InputPrompt.PromptMasked(this,
                                 "Password for key-file", "Enter Password", '#', "");
                             // Null means the password prompt was dismissed, and nothing is
                             // imported. An empty string is still tried as a password.

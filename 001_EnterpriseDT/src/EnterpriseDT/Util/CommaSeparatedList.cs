@@ -40,6 +40,11 @@ namespace EnterpriseDT.Util
 			return text.ToString();
 		}
 
+		public static string ToString<T>(IEnumerable<T> items, string separator, string prefix)
+		{
+			return ToString(items, separator, prefix, "");
+		}
+
 		public static string ToString<T>(IEnumerable<T> items, ItemToString<T> itemToString)
 		{
 			return ToString(items, DefaultSeparator, itemToString);

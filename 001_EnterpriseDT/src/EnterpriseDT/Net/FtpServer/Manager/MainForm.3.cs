@@ -577,7 +577,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		#region HandleSearchGuide method
 		private void HandleSearchGuide(object sender, System.EventArgs e)
 		{
-			string ret = InputPrompt.Show(this, "Search", "Search User's Guide", this.lastSearchQuery);
+			string ret = InputPrompt.Prompt(this, "Search", "Search User's Guide", this.lastSearchQuery);
 			if (ret != null)
 			{
 				this.lastSearchQuery = ret;
