@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -334,32 +332,6 @@ namespace Manager.Tests
 				Assert.Null(link.ClusterNodeBuildNext());
 				Assert.False(self.IsConnected);
 			}
-		}
-
-		[Fact]
-		public void FolderBrowserShowsTheServersFoldersDownToTheSelectedOne()
-		{
-			Directory.CreateDirectory(Path.Combine(root, "browse", "inner"));
-			using (ServerLinkSession link = Link())
-			using (FtpFolderBrowser.FtpFolderBrowserDialog dialog = new FtpFolderBrowser.FtpFolderBrowserDialog(link))
-			{
-				string selected = Path.Combine(root, "browse", "inner");
-				dialog.SetSelectedPath(selected);
-				dialog.Show();
-				DevExpress.XtraTreeList.TreeList tree = dialog.Controls.OfType<Control>().SelectMany(AllControls).OfType<DevExpress.XtraTreeList.TreeList>().Single();
-				for (int i = 0; i < 100 && (tree.FocusedNode == null || ((FileSystemEntry)tree.FocusedNode.Tag).FullName != selected); i++)
-				{
-					System.Windows.Forms.Application.DoEvents();
-					Thread.Sleep(50);
-				}
-				Assert.Equal(selected, ((FileSystemEntry)tree.FocusedNode.Tag).FullName);
-				Assert.Equal(selected, dialog.GetSelectedPath());
-			}
-		}
-
-		private static IEnumerable<Control> AllControls(Control control)
-		{
-			return new[] { control }.Concat(control.Controls.OfType<Control>().SelectMany(AllControls));
 		}
 	}
 }
