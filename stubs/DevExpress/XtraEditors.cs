@@ -139,6 +139,18 @@ namespace DevExpress.XtraEditors
 	public class TextEdit : BaseEdit
 	{
 		protected readonly TextBox textBox = new TextBox();
+
+		/// <summary>
+		/// Shows the control, filling the editor, in place of the text box.
+		/// </summary>
+		protected void ShowInstead(Control inner)
+		{
+			textBox.Visible = false;
+			inner.Dock = DockStyle.Fill;
+			Forward(inner);
+			Controls.Add(inner);
+			inner.BringToFront();
+		}
 		private string lastValidText = "";
 
 		public TextEdit()
@@ -836,16 +848,12 @@ namespace DevExpress.XtraEditors
 		public DateEdit(RepositoryItem properties)
 			: base(properties)
 		{
-			textBox.Visible = false;
-			picker.Dock = DockStyle.Fill;
+			ShowInstead(picker);
 			picker.ValueChanged += delegate
 			{
 				if (!updatingDisplay)
 					SetEditValue(picker.Value, true);
 			};
-			Forward(picker);
-			Controls.Add(picker);
-			picker.BringToFront();
 		}
 
 		public new RepositoryItemDateEdit Properties
@@ -903,16 +911,12 @@ namespace DevExpress.XtraEditors
 		public SpinEdit(RepositoryItem properties)
 			: base(properties)
 		{
-			textBox.Visible = false;
-			spinner.Dock = DockStyle.Fill;
+			ShowInstead(spinner);
 			spinner.ValueChanged += delegate
 			{
 				if (!updatingDisplay)
 					SetEditValue(spinner.Value, true);
 			};
-			Forward(spinner);
-			Controls.Add(spinner);
-			spinner.BringToFront();
 			OnPropertiesChanged();
 		}
 

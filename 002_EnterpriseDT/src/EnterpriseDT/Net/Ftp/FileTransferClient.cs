@@ -153,9 +153,24 @@ namespace EnterpriseDT.Net.Ftp
 
 		public abstract void ChDir(string dir);
 
-		public abstract FTPFile[] DirDetails(string dir);
+		/// <summary>
+		/// The error for an operation the protocol can't do; the operations below that not every
+		/// protocol has throw it unless a client overrides them.
+		/// </summary>
+		protected virtual Exception NotSupported()
+		{
+			return new FTPException("Operation not supported by this protocol");
+		}
 
-		public abstract string[] Dir(string dir);
+		public virtual FTPFile[] DirDetails(string dir)
+		{
+			throw NotSupported();
+		}
+
+		public virtual string[] Dir(string dir)
+		{
+			throw NotSupported();
+		}
 
 		/// <summary>
 		/// Writes the remote file into the stream.
@@ -167,13 +182,25 @@ namespace EnterpriseDT.Net.Ftp
 		/// </summary>
 		public abstract void Put(Stream source, string remoteFile, bool append);
 
-		public abstract void Delete(string remoteFile);
+		public virtual void Delete(string remoteFile)
+		{
+			throw NotSupported();
+		}
 
-		public abstract void Rename(string from, string to);
+		public virtual void Rename(string from, string to)
+		{
+			throw NotSupported();
+		}
 
-		public abstract void MkDir(string dir);
+		public virtual void MkDir(string dir)
+		{
+			throw NotSupported();
+		}
 
-		public abstract void RmDir(string dir);
+		public virtual void RmDir(string dir)
+		{
+			throw NotSupported();
+		}
 
 		public abstract long Size(string remoteFile);
 

@@ -85,7 +85,7 @@ namespace EnterpriseDT.Net.Http
 				return response.LastModified;
 		}
 
-		private static Exception NotSupported()
+		protected override Exception NotSupported()
 		{
 			return new FTPException("Operation not supported over HTTP");
 		}
@@ -100,39 +100,15 @@ namespace EnterpriseDT.Net.Http
 			throw NotSupported();
 		}
 
-		public override FTPFile[] DirDetails(string dir)
-		{
-			throw NotSupported();
-		}
 
-		public override string[] Dir(string dir)
-		{
-			throw NotSupported();
-		}
 
 		public override void Put(Stream source, string remoteFile, bool append)
 		{
 			throw NotSupported();
 		}
 
-		public override void Delete(string remoteFile)
-		{
-			throw NotSupported();
-		}
 
-		public override void Rename(string from, string to)
-		{
-			throw NotSupported();
-		}
 
-		public override void MkDir(string dir)
-		{
-			throw NotSupported();
-		}
 
-		public override void RmDir(string dir)
-		{
-			throw NotSupported();
-		}
 	}
 }

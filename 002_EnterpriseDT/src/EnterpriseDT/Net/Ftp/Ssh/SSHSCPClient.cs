@@ -84,7 +84,7 @@ namespace EnterpriseDT.Net.Ftp.Ssh
 			OnBytesTransferred(remoteFile, source.CanSeek ? source.Length : 0);
 		}
 
-		private static Exception NotSupported()
+		protected override Exception NotSupported()
 		{
 			return new SFTPException("Operation not supported by SCP");
 		}
@@ -99,35 +99,11 @@ namespace EnterpriseDT.Net.Ftp.Ssh
 			throw NotSupported();
 		}
 
-		public override FTPFile[] DirDetails(string dir)
-		{
-			throw NotSupported();
-		}
 
-		public override string[] Dir(string dir)
-		{
-			throw NotSupported();
-		}
 
-		public override void Delete(string remoteFile)
-		{
-			throw NotSupported();
-		}
 
-		public override void Rename(string from, string to)
-		{
-			throw NotSupported();
-		}
 
-		public override void MkDir(string dir)
-		{
-			throw NotSupported();
-		}
 
-		public override void RmDir(string dir)
-		{
-			throw NotSupported();
-		}
 
 		public override long Size(string remoteFile)
 		{
