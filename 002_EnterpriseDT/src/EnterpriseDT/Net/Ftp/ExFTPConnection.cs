@@ -559,6 +559,24 @@ namespace EnterpriseDT.Net.Ftp
 			set { name = value; }
 		}
 
+		/// <summary>
+		/// The version of the library.
+		/// </summary>
+		[Browsable(false)]
+		public string Version
+		{
+			get { return typeof(ExFTPConnection).Assembly.GetName().Version.ToString(); }
+		}
+
+		/// <summary>
+		/// When the library was built (the time its assembly file was written).
+		/// </summary>
+		[Browsable(false)]
+		public DateTime BuildTimestamp
+		{
+			get { return File.GetLastWriteTime(typeof(ExFTPConnection).Assembly.Location); }
+		}
+
 		[Browsable(false)]
 		public bool IsConnected
 		{
@@ -1037,11 +1055,19 @@ namespace EnterpriseDT.Net.Ftp
 		[MethodIdentifier(MethodIdentifier.UploadFile, typeof(string), typeof(string))]
 		public void UploadFile(string localPath, string remoteFile)
 		{
+			UploadFile(localPath, remoteFile, false);
+		}
+
+		/// <summary>
+		/// Uploads the file, appending it to the remote file when append is set.
+		/// </summary>
+		public void UploadFile(string localPath, string remoteFile, bool append)
+		{
 			lock (clientLock)
 			{
 				string path = GetLocalPath(localPath);
 				using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read))
-					Upload(file, remoteFile ?? Path.GetFileName(path), path, false);
+					Upload(file, remoteFile ?? Path.GetFileName(path), path, append);
 			}
 		}
 

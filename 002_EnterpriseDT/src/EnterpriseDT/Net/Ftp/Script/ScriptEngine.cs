@@ -742,7 +742,7 @@ namespace EnterpriseDT.Net.Ftp.Script
 				if(null != ftp){
 					if(ftp.Protocol == FileTransferProtocol.FTP || ftp.Protocol == FileTransferProtocol.FTPSExplicit || ftp.Protocol == FileTransferProtocol.FTPSImplicit){
 						if(null != result)
-							result.LastFTPReply = result.LastFTPReply;
+							result.LastFTPReply = ftp.LastValidReply;
 					}
 				}
 			}
@@ -857,7 +857,7 @@ namespace EnterpriseDT.Net.Ftp.Script
 					if(null != result ){
 						
 						string messages = result.ServerMessageLog;
-						scriptResult.AddServerMessageLogs( messages );
+						scriptResult.AddServerMessage( messages );
 						
 						// Only a non-null exception overwrites LastException, so the script keeps
 						// the most recent failure even if later commands succeed.

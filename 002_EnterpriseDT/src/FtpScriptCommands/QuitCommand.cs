@@ -1,0 +1,29 @@
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.Ftp.Script;
+
+namespace FtpScriptCommands
+{
+    /// <summary>
+    /// Closes the connection; quit, bye and exit also end the script.
+    /// </summary>
+    class QuitCommand : ScriptCommand
+    {
+        public QuitCommand()
+        {
+            MustBeConnected = false;
+        }
+
+        public override CommandResult Execute(ScriptEngine engine, ExFTPConnection ftp, string command, string args)
+        {
+            if (ftp != null && ftp.IsConnected)
+                ftp.Close();
+            bool exit = command == "quit" || command == "bye" || command == "exit";
+            return new CommandResult(exit, "Connection closed", "Connection closed");
+        }
+
+        public override string HelpMessage()
+        {
+            return "close (disconnect) - closes the connection; quit (bye, exit) - closes it and ends the script.";
+        }
+    }
+}
