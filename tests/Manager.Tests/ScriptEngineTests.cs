@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using AdminServer;
 using EnterpriseDT.Net.Ftp.Script;
 using Xunit;
@@ -52,6 +53,26 @@ namespace Manager.Tests
 				Assert.Equal("hello script", File.ReadAllText(Path.Combine(local, "back.txt")));
 				Assert.Contains(result.ServerMessageLog, m => m.StartsWith("220") && m.Contains("230 "));
 				Assert.Equal("221", result.LastFTPReply.ReplyCode);
+			}
+			finally
+			{
+				server.Stop();
+			}
+		}
+
+		[Fact]
+		public void AfterCccTheCommandChannelIsClearAndTransfersKeepTheirProtection()
+		{
+			FtpServer server = new FtpServer(Path.Combine(root, "server"), "admin", "secret");
+			server.Certificate = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server.pfx"), "test");
+			server.Start(2331);
+			try
+			{
+				ScriptEngine engine = NewEngine();
+				foreach (string line in new[] { "host=127.0.0.1", "port=2331", "user=admin", "password=secret", "protocol=FTPSExplicit", "open", "ccc" })
+					Assert.False(engine.RunCommand(line).ForceScriptExit, line);
+				Assert.Equal("Admin", engine.RunCommand("ls").Debug);
+				engine.Quit();
 			}
 			finally
 			{

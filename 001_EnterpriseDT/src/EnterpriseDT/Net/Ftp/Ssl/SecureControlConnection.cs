@@ -69,11 +69,11 @@ namespace EnterpriseDT.Net.Ftp.Ssl
 		}
 
 		/// <summary>
-		/// Before CCC: nothing more is sent secured once the reply is read.
+		/// Before CCC: nothing more is sent secured once the reply is read (CloseSecureChannel);
+		/// data connections keep the protection PROT chose, as the server's do.
 		/// </summary>
 		public void RemoveSecuritySettings()
 		{
-			dataProtected = false;
 		}
 
 		/// <summary>
