@@ -75,7 +75,7 @@ namespace FtpDesignerSerializers
 
                     bool collectionVisible;
 
-					foreach (PropertyCategory category in cp.Categories)
+					foreach (PropertyCategory category in cp.GetSortedCategories())
 					{
                         collectionVisible = category.Visible;
 
@@ -102,7 +102,7 @@ namespace FtpDesignerSerializers
 							CodeExpression[] dexprArgs = new CodeExpression[] 
 						    {
 							    new CodePrimitiveExpression( category.Name ),
-							    new CodePrimitiveExpression( category.AliasName ),
+							    new CodePrimitiveExpression( category.GetDisplayName() ),
 							    new CodePrimitiveExpression( category.Visible )
 						    };
 					
@@ -117,7 +117,7 @@ namespace FtpDesignerSerializers
 									CodeExpression[] eexprArgs = new CodeExpression[] {
 								                              new CodePrimitiveExpression(category.Name),
 								                              new CodePrimitiveExpression(cpi.Name),
-								                              new CodePrimitiveExpression(cpi.DefaultValue),
+								                              new CodePrimitiveExpression(cpi.GetDisplayName()),
 								                              new CodePrimitiveExpression(cpi.Description),
 								                              new CodePrimitiveExpression(cpi.Visible),
 								                              new CodePrimitiveExpression(cpi.Order)																							

@@ -10,9 +10,16 @@ namespace PropertyDescriptors
     /// </summary>
     internal class ReflectedPropertyDescriptor : PropertyDescriptor
     {
-        private kTIJnG5eatQ09ZaoEwo.PropertyItem PropertyComponent;
+        private EnterpriseDT.Net.Ftp.Forms.PropertyItem PropertyComponent;
         private PropertyInfo prop;
         private object component;
+        internal ReflectedPropertyDescriptor(EnterpriseDT.Net.Ftp.Forms.PropertyItem item, PropertyInfo prop, object component)
+            : base(prop.Name, null)
+        {
+            PropertyComponent = item;
+            this.prop = prop;
+            this.component = component;
+        }
         override public bool IsBrowsable
         {
             get
@@ -21,8 +28,8 @@ namespace PropertyDescriptors
                 return PropertyComponent.Category.Visible && PropertyComponent.Visible;
             }
         }
-        override public string DisplayName { get { return PropertyComponent.GetName(); } }
-        override public string Category { get { return PropertyComponent.Category.GetName(); } }
+        override public string DisplayName { get { return PropertyComponent.GetDisplayName(); } }
+        override public string Category { get { return PropertyComponent.Category.GetDisplayName(); } }
         override public string Description { get { return PropertyComponent.Description; } }
         public override bool CanResetValue(object c)
         {

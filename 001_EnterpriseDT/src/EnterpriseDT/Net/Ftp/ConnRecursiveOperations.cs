@@ -14,7 +14,7 @@ namespace EnterpriseDT.Net.Ftp
 		/// @param conn the connection to perform operations on
 		/// 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ConnRecursiveOperations(FTPConnection conn)
+		public ConnRecursiveOperations(ExFTPConnection conn)
 		{
 			// All operations forward to this connection, so they share its working directory and
 			// transfer type with any other user of it.
@@ -107,7 +107,7 @@ namespace EnterpriseDT.Net.Ftp
 		}
 
 		/// The connection.
-		private FTPConnection conn;
+		private ExFTPConnection conn;
 
 		/// Logging.
 		private static EnterpriseDT.Util.Debug.Logger logger = 

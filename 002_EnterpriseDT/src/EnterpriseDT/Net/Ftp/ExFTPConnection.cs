@@ -55,6 +55,7 @@ namespace EnterpriseDT.Net.Ftp
 		private Control parentControl;
 		private object tag;
 		private string name;
+		private TimeSpan timeDifference = TimeSpan.Zero;
 
 		private readonly Queue<FTPTask> tasks = new Queue<FTPTask>();
 		private Thread taskThread;
@@ -76,6 +77,8 @@ namespace EnterpriseDT.Net.Ftp
 		public event FTPFileTransferEventHandler Downloading;
 		public event FTPFileTransferEventHandler Downloaded;
 		public event FTPFileTransferEventHandler Deleted;
+		public event FTPFileRenameEventHandler RenamedFile;
+		public event FTPLoadSaveEventHandler PropertiesLoaded;
 		public event BytesTransferredHandler BytesTransferred;
 		public event FTPErrorEventHandler Error;
 		public event FTPMessageHandler CommandSent;
@@ -571,6 +574,41 @@ namespace EnterpriseDT.Net.Ftp
 			get { return transferring; }
 		}
 
+		/// <summary>
+		/// How far the server's clock is ahead of this machine's; the times of the server's
+		/// files are moved back by it.
+		/// </summary>
+		[Category("Connection")]
+		public TimeSpan TimeDifference
+		{
+			get { return timeDifference; }
+			set
+			{
+				bool changed = timeDifference != value;
+				timeDifference = value;
+				if (changed)
+					OnPropertyChanged("TimeDifference");
+			}
+		}
+
+		/// <summary>
+		/// Whether the times in listings have seconds: FTP listings give minutes only.
+		/// </summary>
+		[Browsable(false)]
+		public bool TimeIncludesSeconds
+		{
+			get { return ftpType == FileTransferProtocol.SFTP; }
+		}
+
+		/// <summary>
+		/// Identifies the connection in log messages.
+		/// </summary>
+		[Browsable(false)]
+		public int ConnectionHashCode
+		{
+			get { return GetHashCode(); }
+		}
+
 		[Browsable(false)]
 		internal virtual bool IsControlChannelSecure
 		{
@@ -645,11 +683,30 @@ namespace EnterpriseDT.Net.Ftp
 			}
 		}
 
-		private void Call(bool throwErrors, Delegate handler, object sender, EventArgs e)
+		/// <summary>
+		/// Runs the method with the arguments on the GUI thread of ParentControl when there is
+		/// one, waiting for it when wait is set; its exception is logged, or passed on when
+		/// throwErrors is set.
+		/// </summary>
+		public void InvokeDelegate(bool wait, bool throwErrors, Delegate method, object[] args)
+		{
+			Control control = parentControl;
+			if (control != null && control.IsHandleCreated && !control.IsDisposed && control.InvokeRequired)
+			{
+				if (wait)
+					control.Invoke(new Action(delegate { Call(throwErrors, method, args); }));
+				else
+					control.BeginInvoke(new Action(delegate { Call(false, method, args); }));
+			}
+			else
+				Call(throwErrors, method, args);
+		}
+
+		private void Call(bool throwErrors, Delegate handler, params object[] args)
 		{
 			try
 			{
-				handler.DynamicInvoke(sender, e);
+				handler.DynamicInvoke(args);
 			}
 			catch (TargetInvocationException ex)
 			{
@@ -867,6 +924,11 @@ namespace EnterpriseDT.Net.Ftp
 			}
 		}
 
+		public bool ChangeWorkingDirectoryUp()
+		{
+			return ChangeWorkingDirectory("..");
+		}
+
 		public FTPFile[] GetFileInfos()
 		{
 			return GetFileInfos(null);
@@ -887,6 +949,9 @@ namespace EnterpriseDT.Net.Ftp
 				if (e.Cancel)
 					return new FTPFile[0];
 				FTPFile[] files = activeClient.DirDetails(directory);
+				if (timeDifference != TimeSpan.Zero)
+					foreach (FTPFile file in files)
+						file.AdjustDateTime(file.LastModified, timeDifference);
 				RaiseEvent(DirectoryListed, new FTPDirectoryListEventArgs(false, path, files, null), false);
 				return files;
 			}
@@ -1045,6 +1110,65 @@ namespace EnterpriseDT.Net.Ftp
 			}
 		}
 
+		private static string RemotePath(string directory, string name)
+		{
+			return string.IsNullOrEmpty(directory) ? name : directory.TrimEnd('/') + "/" + name;
+		}
+
+		/// <summary>
+		/// Downloads the files of the remote directory that match the wildcard into the local
+		/// directory, and those of its subdirectories when recursive is set.
+		/// </summary>
+		[MethodIdentifier(MethodIdentifier.DownloadMultiple, typeof(string), typeof(string), typeof(string), typeof(bool))]
+		public void DownloadMultiple(string localDirectory, string remoteDirectory, string wildcard, bool recursive)
+		{
+			lock (clientLock)
+			{
+				string local = GetLocalPath(localDirectory);
+				Directory.CreateDirectory(local);
+				WildcardFilter filter = new WildcardFilter(wildcard);
+				foreach (FTPFile file in GetFileInfos(remoteDirectory))
+				{
+					if (file.Name == "." || file.Name == "..")
+						continue;
+					if (!file.Dir && filter.Accept(file))
+						DownloadFile(Path.Combine(local, file.Name), RemotePath(remoteDirectory, file.Name));
+					else if (file.Dir && recursive)
+						DownloadMultiple(Path.Combine(local, file.Name), RemotePath(remoteDirectory, file.Name), wildcard, true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Uploads the files of the local directory that match the wildcard into the remote
+		/// directory (made when it is missing), and those of its subdirectories when recursive
+		/// is set.
+		/// </summary>
+		[MethodIdentifier(MethodIdentifier.UploadMultiple, typeof(string), typeof(string), typeof(string), typeof(bool))]
+		public void UploadMultiple(string localDirectory, string remoteDirectory, string wildcard, bool recursive)
+		{
+			lock (clientLock)
+			{
+				string local = GetLocalPath(localDirectory);
+				CheckConnection(true);
+				try
+				{
+					activeClient.MkDir(remoteDirectory);
+				}
+				catch (FTPException ex)
+				{
+					log.Debug("Not made (it may exist): " + remoteDirectory + ": " + ex.Message);
+				}
+				WildcardFilter filter = new WildcardFilter(wildcard);
+				foreach (string file in Directory.GetFiles(local))
+					if (filter.Accept(new FTPFile(Path.GetFileName(file), 0, false, DateTime.MinValue)))
+						UploadFile(file, RemotePath(remoteDirectory, Path.GetFileName(file)));
+				if (recursive)
+					foreach (string directory in Directory.GetDirectories(local))
+						UploadMultiple(directory, RemotePath(remoteDirectory, Path.GetFileName(directory)), wildcard, true);
+			}
+		}
+
 		[MethodIdentifier(MethodIdentifier.DeleteFile, typeof(string))]
 		public bool DeleteFile(string remoteFile)
 		{
@@ -1064,6 +1188,7 @@ namespace EnterpriseDT.Net.Ftp
 			{
 				CheckConnection(true);
 				activeClient.Rename(from, to);
+				RaiseEvent(RenamedFile, new FTPFileRenameEventArgs(false, from, to, null), false);
 				return true;
 			}
 		}
@@ -1338,6 +1463,28 @@ namespace EnterpriseDT.Net.Ftp
 			EndTask(asyncResult, MethodIdentifier.UploadFile);
 		}
 
+		public IAsyncResult BeginDownloadMultiple(string localDirectory, string remoteDirectory, string wildcard, bool recursive,
+			AsyncCallback callback, object state)
+		{
+			return BeginTask(MethodIdentifier.DownloadMultiple, true, callback, state, localDirectory, remoteDirectory, wildcard, recursive);
+		}
+
+		public IAsyncResult BeginUploadMultiple(string localDirectory, string remoteDirectory, string wildcard, bool recursive,
+			AsyncCallback callback, object state)
+		{
+			return BeginTask(MethodIdentifier.UploadMultiple, true, callback, state, localDirectory, remoteDirectory, wildcard, recursive);
+		}
+
+		public IAsyncResult BeginGetLastWriteTime(string remoteFile, AsyncCallback callback, object state)
+		{
+			return BeginTask(MethodIdentifier.GetLastWriteTime, false, callback, state, remoteFile);
+		}
+
+		public DateTime EndGetLastWriteTime(IAsyncResult asyncResult)
+		{
+			return (DateTime)EndTask(asyncResult, MethodIdentifier.GetLastWriteTime);
+		}
+
 		public IAsyncResult BeginDeleteFile(string remoteFile, AsyncCallback callback, object state)
 		{
 			return BeginTask(MethodIdentifier.DeleteFile, false, callback, state, remoteFile);
@@ -1472,6 +1619,19 @@ namespace EnterpriseDT.Net.Ftp
 		public void Load(Stream stream)
 		{
 			ReadXml(new StreamReader(stream, Encoding.UTF8));
+			RaiseEvent(PropertiesLoaded, new FTPLoadSaveEventArgs(), false);
+		}
+
+		public void Save(string fileName)
+		{
+			using (FileStream file = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+				Save(file);
+		}
+
+		public void Load(string fileName)
+		{
+			using (FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+				Load(file);
 		}
 
 		/// <summary>

@@ -73,9 +73,17 @@ namespace EnterpriseDT.Net.Ftp
 		}
 
 		/// <summary>
-		/// The local file's path, or null for a stream or byte-array transfer.
+		/// The local file's name, or null for a stream or byte-array transfer.
 		/// </summary>
 		public string LocalFile
+		{
+			get { return localFile == null ? null : System.IO.Path.GetFileName(localFile); }
+		}
+
+		/// <summary>
+		/// The local file's path, or null for a stream or byte-array transfer.
+		/// </summary>
+		public string LocalPath
 		{
 			get { return localFile; }
 		}
@@ -83,6 +91,11 @@ namespace EnterpriseDT.Net.Ftp
 		public string RemoteFile
 		{
 			get { return remoteFile; }
+		}
+
+		public string RemoteDirectory
+		{
+			get { return remoteDirectory; }
 		}
 
 		public string RemotePath
@@ -226,6 +239,39 @@ namespace EnterpriseDT.Net.Ftp
 		}
 	}
 
+	/// <summary>
+	/// A rename of a file on the server.
+	/// </summary>
+	public class FTPFileRenameEventArgs : FTPCancelableEventArgs
+	{
+		private readonly string oldFileName;
+		private readonly string newFileName;
+
+		internal FTPFileRenameEventArgs(bool canBeCancelled, string oldFileName, string newFileName, Exception exception)
+			: base(canBeCancelled, false, exception)
+		{
+			this.oldFileName = oldFileName;
+			this.newFileName = newFileName;
+		}
+
+		public string OldFileName
+		{
+			get { return oldFileName; }
+		}
+
+		public string NewFileName
+		{
+			get { return newFileName; }
+		}
+	}
+
+	/// <summary>
+	/// The connection's settings were loaded from or saved to a file or stream.
+	/// </summary>
+	public class FTPLoadSaveEventArgs : FTPEventArgs
+	{
+	}
+
 	public delegate void FTPConnectionEventHandler(object sender, FTPConnectionEventArgs e);
 
 	public delegate void FTPFileTransferEventHandler(object sender, FTPFileTransferEventArgs e);
@@ -237,6 +283,10 @@ namespace EnterpriseDT.Net.Ftp
 	public delegate void FTPErrorEventHandler(object sender, FTPErrorEventArgs e);
 
 	public delegate void BytesTransferredHandler(object sender, BytesTransferredEventArgs e);
+
+	public delegate void FTPFileRenameEventHandler(object sender, FTPFileRenameEventArgs e);
+
+	public delegate void FTPLoadSaveEventHandler(object sender, FTPLoadSaveEventArgs e);
 
 	public delegate void FTPMessageHandler(object sender, FTPMessageEventArgs e);
 

@@ -73,6 +73,15 @@ namespace EnterpriseDT.Net.Ftp
 			set { lastModified = value; }
 		}
 
+		/// <summary>
+		/// Sets the time from one of the server's clock, moved back by how far that clock is
+		/// ahead of this machine's.
+		/// </summary>
+		public void AdjustDateTime(DateTime serverTime, TimeSpan timeDifference)
+		{
+			lastModified = serverTime - timeDifference;
+		}
+
 		public override string ToString()
 		{
 			return raw ?? name;

@@ -258,8 +258,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
                 string localDirectory = localWorkingDirectory;
                 localWorkingDirectory = value;
                 OnLocalDirectoryChanged(this,
-                    new FTPDirectoryEventArgs(localDirectory, localWorkingDirectory,
-                        DateTime.MinValue, null));
+                    new FTPDirectoryEventArgs(false, localDirectory, localWorkingDirectory,
+                        null));
             }
         }
         
