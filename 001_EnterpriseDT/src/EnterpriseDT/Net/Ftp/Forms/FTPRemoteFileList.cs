@@ -33,6 +33,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			};
 			dirPanel.Controls.Add(directoryTextBox);
 			dirPanel.Controls.Add(directoryLabel);
+			fileListView.DragEnter += OnDragEnter;
+			fileListView.DragDrop += OnDragDrop;
 		}
 
 		[Category("Components")]
@@ -168,6 +170,42 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				ChangeDirectory(file.Name);
 			else if (AllowDownload && Connection.LocalDirectory != null)
 				Connection.BeginDownloadFile(Path.Combine(Connection.LocalDirectory, file.Name), file.Name, null, null);
+		}
+
+		/// <summary>
+		/// The selected entries for a drop on the local file list: "F name" for a file and
+		/// "D name" for a folder, separated by ';'.
+		/// </summary>
+		protected override IDataObject GetDragData(FTPFileListItem[] items)
+		{
+			if (!AllowDownload)
+				return null;
+			string[] entries = new string[items.Length];
+			for (int i = 0; i < items.Length; i++)
+				entries[i] = (items[i].FileInfo.Dir ? "D " : "F ") + items[i].FileInfo.Name;
+			return new DataObject(DataFormats.Text, string.Join(";", entries));
+		}
+
+		private void OnDragEnter(object sender, DragEventArgs e)
+		{
+			e.Effect = AllowUpload && !readOnly && e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+		}
+
+		/// <summary>
+		/// Uploads the files and folders dropped from the local file list into the directory shown.
+		/// </summary>
+		private void OnDragDrop(object sender, DragEventArgs e)
+		{
+			if (Connection == null || !AllowUpload || readOnly)
+				return;
+			foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop))
+			{
+				if (Directory.Exists(path))
+					Connection.BeginUploadMultiple(path, Path.GetFileName(path), "*", true, null, null);
+				else
+					Connection.BeginUploadFile(path, Path.GetFileName(path), null, null);
+			}
+			RefreshFileList();
 		}
 
 		protected override bool OnNameChange(FTPFileListItem selectedItem, string newName)

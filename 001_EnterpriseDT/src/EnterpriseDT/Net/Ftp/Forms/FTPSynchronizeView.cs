@@ -57,6 +57,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		public FTPSynchronizeView()
 		{
 			InitializeComponent();
+			// The direction button's two images are missing: blank placeholders in their place.
+			this.buttonImages.Images.AddStrip(new Bitmap(24, 12));
 
 			// OnColumnClick casts the sorter to SyncItemComparer, so this sorter type must stay
 			// installed.
