@@ -104,6 +104,27 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void SynchronizeViewDeletesTheTargetWhoseSourceIsAbsentOnlyWhenAsked()
+		{
+			File.WriteAllText(Remote("old.txt"), "gone locally");
+			using (FTPSynchronizeView view = new FTPSynchronizeView())
+			{
+				ManualResetEvent synchronized = new ManualResetEvent(false);
+				view.Synchronized += delegate { synchronized.Set(); };
+				view.Connection = connection;
+				connection.LocalDirectory = local;
+				connection.Connect();
+				connection.GetFileInfos();
+				Assert.Equal(FTPSyncAction.None, view.Items.Cast<FTPSynchronizeViewItem>().Single().Action);
+				view.DeleteIfSourceAbsent = true;
+				Assert.Equal(FTPSyncAction.Delete, view.Items.Cast<FTPSynchronizeViewItem>().Single().Action);
+				view.Synchronize();
+				Wait(synchronized);
+				Assert.False(File.Exists(Remote("old.txt")));
+			}
+		}
+
+		[Fact]
 		public void LocalFileListUploadsTheSelectedFile()
 		{
 			File.WriteAllText(Path.Combine(local, "a.txt"), "from the list");
@@ -144,6 +165,23 @@ namespace Manager.Tests
 				port = editor.Properties.GetPropertyDescriptors()["ServerPort"];
 				Assert.Equal(2299, port.GetValue(loaded));
 				Assert.Equal("127.0.0.1", editor.Properties.GetPropertyDescriptors()["ServerAddress"].GetValue(loaded));
+			}
+		}
+
+		[Fact]
+		public void ConnectionEditorShowsOnlyThePropertiesItsSettingsName()
+		{
+			using (FTPConnectionEditor editor = new FTPConnectionEditor())
+			{
+				editor.Connection = connection;
+				FTPConnectionProperties properties = new FTPConnectionProperties(false);
+				properties.AddCategory("Connection", "Server", true);
+				properties.AddProperty("Connection", "ServerAddress", "Host", "Address of the server", true, 1);
+				editor.Properties = properties;
+				PropertyDescriptor host = Assert.Single(properties.GetPropertyDescriptors().Cast<PropertyDescriptor>());
+				Assert.Equal("Host", host.DisplayName);
+				Assert.Equal("Server", host.Category);
+				Assert.Equal("127.0.0.1", host.GetValue(connection));
 			}
 		}
 

@@ -827,9 +827,11 @@ namespace EnterpriseDT.Net.Ftp
 		{
 			if (ftpType == FileTransferProtocol.HTTP)
 				return;
+			string old = serverDirectory;
 			if (!string.IsNullOrEmpty(serverDirectory))
 				activeClient.ChDir(serverDirectory);
 			serverDirectory = activeClient.Pwd();
+			RaiseEvent(ServerDirectoryChanged, new FTPDirectoryEventArgs(false, old, serverDirectory, null), false);
 			if (compressionPreferred_ && ftpType == FileTransferProtocol.FTP)
 			{
 				try
