@@ -70,19 +70,29 @@ namespace Manager.Tests
 			}
 		}
 
+		/// <summary>
+		/// A synchronize view on the connected connection, filled by a listing; the event is set
+		/// when it has synchronised.
+		/// </summary>
+		private FTPSynchronizeView ConnectedView(ManualResetEvent synchronized)
+		{
+			FTPSynchronizeView view = new FTPSynchronizeView();
+			view.Synchronized += delegate { synchronized.Set(); };
+			view.Connection = connection;
+			connection.LocalDirectory = local;
+			connection.Connect();
+			connection.GetFileInfos();
+			return view;
+		}
+
 		[Fact]
 		public void SynchronizeViewComparesTheFoldersAndSynchronisesEachWay()
 		{
 			File.WriteAllText(Path.Combine(local, "up.txt"), "local only");
 			File.WriteAllText(Remote("down.txt"), "remote only");
-			using (FTPSynchronizeView view = new FTPSynchronizeView())
+			ManualResetEvent synchronized = new ManualResetEvent(false);
+			using (FTPSynchronizeView view = ConnectedView(synchronized))
 			{
-				ManualResetEvent synchronized = new ManualResetEvent(false);
-				view.Synchronized += delegate { synchronized.Set(); };
-				view.Connection = connection;
-				connection.LocalDirectory = local;
-				connection.Connect();
-				connection.GetFileInfos();
 				FTPSynchronizeViewItem[] items = view.Items.Cast<FTPSynchronizeViewItem>().OrderBy(i => i.SyncPair.Name).ToArray();
 				Assert.Equal(new[] { "down.txt", "up.txt" }, items.Select(i => i.SyncPair.Name).ToArray());
 				Assert.Equal(new[] { FTPSyncAction.None, FTPSyncAction.Upload }, items.Select(i => i.Action).ToArray());
@@ -107,14 +117,9 @@ namespace Manager.Tests
 		public void SynchronizeViewDeletesTheTargetWhoseSourceIsAbsentOnlyWhenAsked()
 		{
 			File.WriteAllText(Remote("old.txt"), "gone locally");
-			using (FTPSynchronizeView view = new FTPSynchronizeView())
+			ManualResetEvent synchronized = new ManualResetEvent(false);
+			using (FTPSynchronizeView view = ConnectedView(synchronized))
 			{
-				ManualResetEvent synchronized = new ManualResetEvent(false);
-				view.Synchronized += delegate { synchronized.Set(); };
-				view.Connection = connection;
-				connection.LocalDirectory = local;
-				connection.Connect();
-				connection.GetFileInfos();
 				Assert.Equal(FTPSyncAction.None, view.Items.Cast<FTPSynchronizeViewItem>().Single().Action);
 				view.DeleteIfSourceAbsent = true;
 				Assert.Equal(FTPSyncAction.Delete, view.Items.Cast<FTPSynchronizeViewItem>().Single().Action);
