@@ -22,8 +22,17 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			FTPConnectionEditor editor = context == null ? null : context.Instance as FTPConnectionEditor;
 			if (editor == null || editor.Connection == null)
 				return value;
-			FTPConnectionProperties properties = value != null
-				? new FTPConnectionProperties((FTPConnectionProperties)value) : new FTPConnectionProperties();
+			// A copy holding every property of the connection: those the current settings don't
+			// name are shown only when there are no settings yet.
+			FTPConnectionProperties properties = new FTPConnectionProperties(value == null);
+			if (value != null)
+				foreach (PropertyCategory category in ((FTPConnectionProperties)value).GetSortedCategories())
+				{
+					properties.AddCategory(category.Name, category.GetDisplayName(), category.Visible);
+					foreach (PropertyItem property in category.Properties)
+						properties.AddProperty(category.Name, property.Name, property.GetDisplayName(), property.Description,
+							property.Visible, property.Order);
+				}
 			properties.PopulateFromObject(editor.Connection, true);
 			TreeView tree = new TreeView();
 			tree.CheckBoxes = true;
