@@ -1,10 +1,24 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
 namespace FtpClientExample
 {
-	static class Program
+	internal static class Program
 	{
-		static int Main(string[] args)
+		/// <summary>
+		/// FtpClientExample SCRIPTFILE: runs the script file with the script engine.
+		/// FtpClientExample [PORT [USER PASSWORD]]: the library's controls on one form, bound to
+		/// one connection to the server on 127.0.0.1 (the stand-in's admin area).
+		/// </summary>
+		[STAThread]
+		private static int Main(string[] args)
 		{
-			return ScriptRunner.Run(args);
+			if (args.Length == 1 && File.Exists(args[0]))
+				return ScriptRunner.Run(args);
+			Application.EnableVisualStyles();
+			Application.Run(new ControlsForm(args));
+			return 0;
 		}
 	}
 }
