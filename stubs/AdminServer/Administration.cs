@@ -1,6 +1,7 @@
 // Stand-in for the administered file-transfer server: its configuration (ConfigDataSet XML in
 // the data folder, seeded on first start), its site listeners, sessions and failed-login bans,
-// and the admin verbs the Manager sends as SITE commands.
+// the authenticators and folder adapters it runs, and the admin verbs the Manager sends as SITE
+// commands.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,16 +12,27 @@ using System.Xml.Serialization;
 using EnterpriseDT.Net.FtpServer.Admin;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Core;
+using EnterpriseDT.Net.FtpServer.FileSystem;
+using EnterpriseDT.Net.FtpServer.FileSystem.Windows;
 using EnterpriseDT.Net.FtpServer.Utility;
+using FileSystemHost;
 
 namespace AdminServer
 {
 	public class Administration
 	{
+		/// <summary>
+		/// The built-in plug-ins that have no system ID: the gateway authenticator and the
+		/// special-folder adapter.
+		/// </summary>
+		public static readonly Guid GatewayAuthPlugIn = new Guid("5b1e0f5e-3c57-4d0b-9a43-6f7c2d1e8a90");
+		public static readonly Guid SpecialFolderPlugIn = new Guid("9d4c7a2b-81e6-4f3a-b5d0-2e6a9c3f1b47");
+
 		private readonly object stateLock = new object();
 		private readonly string root;
 		private readonly FtpServer adminServer;
 		private readonly Dictionary<int, FtpSession> sessions = new Dictionary<int, FtpSession>();
+		private readonly Dictionary<int, Authenticator> sessionAuthenticators = new Dictionary<int, Authenticator>();
 		private readonly Dictionary<FtpServer, Guid> siteOfServer = new Dictionary<FtpServer, Guid>();
 		private readonly Dictionary<Guid, FtpServer> listeners = new Dictionary<Guid, FtpServer>();
 		private readonly Dictionary<Guid, string> listenerErrors = new Dictionary<Guid, string>();
@@ -224,6 +236,23 @@ namespace AdminServer
 			folderType.CreatedTime = folderType.ModifiedTime = now;
 			config.NodeType.AddNodeTypeRow(folderType);
 
+			config.PlugInType.Rows.Add(0, "File system");
+			config.PlugInType.Rows.Add(3, "Authentication");
+			AddPlugIn(SystemGuids.DBAuthPlugIn, "Database Authenticator", 3,
+				"EnterpriseDT.Net.FtpServer.Extensions.DBAuth.DatabaseAuthenticator",
+				"EnterpriseDT.Net.FtpServer.Manager.View.Extension.DBAuth.DBAuthEditor", now);
+			AddPlugIn(GatewayAuthPlugIn, "Gateway Authenticator", 3,
+				"EnterpriseDT.Net.FtpServer.Extensions.Gateway.GatewayAuthenticator", null, now);
+			ConfigDataSet.NodeTypeRow specialType = config.NodeType.NewNodeTypeRow();
+			specialType.NodeTypeID = SystemGuids.WindowsSpecialFolderType;
+			specialType.Name = "Windows special folder";
+			specialType.Visible = true;
+			specialType.System = true;
+			specialType.PlugInRow = AddPlugIn(SpecialFolderPlugIn, "Windows special folder", 0,
+				"EnterpriseDT.Net.FtpServer.FileSystem.Windows.SpecialFolderAdapter", null, now);
+			specialType.CreatedTime = specialType.ModifiedTime = now;
+			config.NodeType.AddNodeTypeRow(specialType);
+
 			ConfigDataSet.GroupRow users = config.Group.NewGroupRow();
 			users.GroupID = SystemGuids.UsersGroup;
 			users.Name = "users";
@@ -268,6 +297,32 @@ namespace AdminServer
 			version.Middle = assembly.Minor;
 			version.Minor = assembly.Build;
 			config.Version.AddVersionRow(version);
+		}
+
+		private ConfigDataSet.PlugInRow AddPlugIn(Guid id, string name, int type, string className, string editorClassName, DateTime now)
+		{
+			ConfigDataSet.PlugInRow plugIn = config.PlugIn.NewPlugInRow();
+			plugIn.PlugInID = id;
+			plugIn.Name = name;
+			plugIn.System = true;
+			plugIn.PlugInTypeID = type;
+			plugIn.ClassName = className;
+			if (editorClassName != null)
+				plugIn.EditorClassName = editorClassName;
+			plugIn.CreatedTime = plugIn.ModifiedTime = now;
+			config.PlugIn.AddPlugInRow(plugIn);
+			return plugIn;
+		}
+
+		/// <summary>
+		/// A new instance of the plug-in's class, from its assembly (the Manager's own for the
+		/// built-in ones).
+		/// </summary>
+		private static object CreatePlugIn(ConfigDataSet.PlugInRow plugIn)
+		{
+			System.Reflection.Assembly assembly = plugIn.IsAssemblyPathNull()
+				? typeof(Authenticator).Assembly : System.Reflection.Assembly.LoadFrom(plugIn.AssemblyPath);
+			return Activator.CreateInstance(assembly.GetType(plugIn.ClassName, true));
 		}
 
 		private void AddSite(Guid id, string name, bool system, int port, ConfigDataSet.NodeRow home, ConfigDataSet.ServerRow server, DateTime now)
@@ -345,7 +400,7 @@ namespace AdminServer
 		private void Attach(FtpServer server, Guid siteID)
 		{
 			siteOfServer[server] = siteID;
-			server.LoginCheck = delegate(string user, string password, string address) { return CheckLogin(siteID, user, password, address); };
+			server.LoginCheck = delegate(FtpSession session, string user, string password) { return CheckLogin(siteID, session, user, password); };
 			server.Admits = delegate(string address)
 			{
 				lock (stateLock)
@@ -378,14 +433,28 @@ namespace AdminServer
 			};
 			server.SessionEnded += delegate(FtpSession session)
 			{
+				Authenticator authenticator;
 				lock (stateLock)
+				{
 					sessions.Remove(session.Id);
+					if (sessionAuthenticators.TryGetValue(session.Id, out authenticator))
+						sessionAuthenticators.Remove(session.Id);
+				}
+				if (authenticator != null)
+					authenticator.Dispose();
 				Log("INFO", "Session", "Session " + session.Id + " closed", session.RemoteEndPoint.Address.ToString(), session.User);
 			};
 		}
 
-		private bool CheckLogin(Guid siteID, string userName, string password, string address)
+		/// <summary>
+		/// A login is checked against the configuration's users, then through the site's enabled
+		/// authenticators, until one knows the user. A Windows user is admitted only for the
+		/// account this stand-in runs as, whose profile is the one loaded here.
+		/// </summary>
+		private bool CheckLogin(Guid siteID, FtpSession session, string userName, string password)
 		{
+			string address = session.RemoteEndPoint.Address.ToString();
+			List<ConfigDataSet.AuthenticatorRow> authenticators = new List<ConfigDataSet.AuthenticatorRow>();
 			lock (stateLock)
 			{
 				foreach (ConfigDataSet.UserRow user in config.User)
@@ -393,16 +462,55 @@ namespace AdminServer
 					if (!string.Equals(user.UserName, userName, StringComparison.OrdinalIgnoreCase) || !user.Enabled
 						|| user.IsPasswordNull() || user.Password != password)
 						continue;
+					bool windowsUser = !user.IsNull(config.User.AuthenticationTypeIDColumn) && user.IsWindowsUser;
+					if (windowsUser && !string.Equals(userName, Environment.UserName, StringComparison.OrdinalIgnoreCase))
+						continue;
 					bool member = siteID == SystemGuids.AdminSite
 						? user.UserID == SystemGuids.AdminUser
 						: config.SiteUser.Rows.Find(new object[] { siteID, user.UserID }) != null;
 					if (member)
 					{
+						session.IsWindowsUser = windowsUser;
 						Log("INFO", "Login", "User " + userName + " logged in", address, userName);
 						Count(siteID, MonitorCounter.Logins, 1);
 						return true;
 					}
 				}
+				foreach (ConfigDataSet.AuthenticatorRow row in config.Authenticator)
+					if (row.SiteID == siteID && row.Enabled)
+						authenticators.Add(row);
+			}
+			foreach (ConfigDataSet.AuthenticatorRow row in authenticators)
+			{
+				LoginInfo info = new LoginInfo(session, userName, password);
+				Authenticator authenticator = null;
+				try
+				{
+					authenticator = (Authenticator)CreatePlugIn(row.PlugInRow);
+					authenticator.Initialize(new AuthInitInfo(row.IsConfigurationNull() ? null : row.Configuration));
+					authenticator.CheckUserName(info);
+					if (info.IsValidUserName)
+						authenticator.Authenticate(info);
+				}
+				catch (Exception ex)
+				{
+					Log("ERROR", "Login", row.PlugInRow.Name + " failed: " + ex.Message, address, userName);
+				}
+				if (info.IsCorrectPassword)
+				{
+					lock (stateLock)
+						sessionAuthenticators[session.Id] = authenticator;
+					Log("INFO", "Login", "User " + userName + " logged in through " + row.PlugInRow.Name, address, userName);
+					Count(siteID, MonitorCounter.Logins, 1);
+					return true;
+				}
+				if (authenticator != null)
+					authenticator.Dispose();
+				if (info.IsValidUserName)
+					break;
+			}
+			lock (stateLock)
+			{
 				Log("WARN", "Login", "Login refused for user " + userName, address, userName);
 				Count(siteID, MonitorCounter.FailedLogins, 1);
 				CountFailure(siteID, address);
@@ -467,10 +575,22 @@ namespace AdminServer
 					ConfigDataSet.ServerSiteRow serverSite = config.ServerSite.FindByServerIDSiteID(config.MachineServerRow.ServerID, site.SiteID);
 					if (!site.Enabled || !site.FTPEnabled || serverSite == null || !serverSite.Enabled)
 						continue;
-					string home = site.DefaultHomeDirRow != null && !site.DefaultHomeDirRow.IsConfigurationNull()
+					WindowsArchiveAdapter adapter = FolderAdapter(site.DefaultHomeDirRow);
+					string home = adapter == null && site.DefaultHomeDirRow != null && !site.DefaultHomeDirRow.IsConfigurationNull()
 						? site.DefaultHomeDirRow.Configuration : Path.Combine(root, "Sites", site.Name);
 					Directory.CreateDirectory(home);
 					FtpServer listener = new FtpServer(home, null, null);
+					if (adapter != null)
+					{
+						Guid homeID = site.DefaultHomeDirID;
+						listener.RootOf = delegate(FtpSession session)
+						{
+							IFileSystemNode node;
+							lock (stateLock)
+								node = new FolderTree(config).GetNode(session, homeID);
+							return adapter.GetDirectory(session, node, "").FullName;
+						};
+					}
 					Attach(listener, site.SiteID);
 					try
 					{
@@ -484,6 +604,17 @@ namespace AdminServer
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// The adapter of a folder whose type has one (a special folder); null for a plain
+		/// Windows folder.
+		/// </summary>
+		private static WindowsArchiveAdapter FolderAdapter(ConfigDataSet.NodeRow folder)
+		{
+			if (folder == null || folder.NodeTypeRow == null || folder.NodeTypeRow.PlugInRow == null)
+				return null;
+			return CreatePlugIn(folder.NodeTypeRow.PlugInRow) as WindowsArchiveAdapter;
 		}
 
 		private void StopSites()

@@ -26,9 +26,14 @@ namespace AdminServer
 		public delegate string SiteCommand(string arguments);
 
 		/// <summary>
-		/// Checks a login (user, password, client address); by default against the admin user.
+		/// Checks a login (session, user, password); by default against the admin user.
 		/// </summary>
-		internal Func<string, string, string, bool> LoginCheck;
+		internal Func<FtpSession, string, string, bool> LoginCheck;
+
+		/// <summary>
+		/// The folder a session's paths start from; by default the served data folder.
+		/// </summary>
+		internal Func<FtpSession, string> RootOf;
 
 		/// <summary>
 		/// Whether a client address may connect; a refused client is told so and dropped.
@@ -76,11 +81,16 @@ namespace AdminServer
 			get { return siteCommands; }
 		}
 
-		internal bool CheckLogin(string user, string password, string address)
+		internal bool CheckLogin(FtpSession session, string user, string password)
 		{
 			if (LoginCheck != null)
-				return LoginCheck(user, password, address);
+				return LoginCheck(session, user, password);
 			return user == adminUser && password == adminPassword;
+		}
+
+		internal string RootFor(FtpSession session)
+		{
+			return RootOf != null ? RootOf(session) : root;
 		}
 
 		internal void Started(FtpSession session)

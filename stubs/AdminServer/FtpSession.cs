@@ -9,10 +9,11 @@ using System.Net.Security;
 using System.Security.Authentication;
 using System.Net.Sockets;
 using System.Text;
+using EnterpriseDT.Net.FtpServer.Core;
 
 namespace AdminServer
 {
-	internal class FtpSession
+	internal class FtpSession : ISession
 	{
 		private readonly FtpServer server;
 		private readonly TcpClient client;
@@ -47,6 +48,20 @@ namespace AdminServer
 		public DateTime ConnectTime { get; private set; }
 		public DateTime LoginTime { get; private set; }
 		public string User { get { return loggedIn ? user : null; } }
+
+		/// <summary>
+		/// Set at login for a Windows user of the configuration.
+		/// </summary>
+		public bool IsWindowsUser { get; internal set; }
+
+		/// <summary>
+		/// Nothing to load: the only Windows user this stand-in admits is the account it runs as.
+		/// </summary>
+		public void LoadWindowsUserProfile()
+		{
+		}
+
+		public object SessionToken { get; set; }
 
 		/// <summary>
 		/// Ends the session by closing its connection.
@@ -128,7 +143,7 @@ namespace AdminServer
 						Reply(331, "Password required for " + argument);
 						return true;
 					case "PASS":
-						if (user != null && server.CheckLogin(user, argument, RemoteEndPoint.Address.ToString()))
+						if (user != null && server.CheckLogin(this, user, argument))
 						{
 							loggedIn = true;
 							LoginTime = DateTime.Now;
@@ -334,7 +349,7 @@ namespace AdminServer
 
 		private string ToLocal(string path, bool mustBeFile)
 		{
-			string local = Path.Combine(server.Root, Resolve(path).TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
+			string local = Path.Combine(server.RootFor(this), Resolve(path).TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
 			if (mustBeFile && !File.Exists(local))
 				throw new FileNotFoundException(path);
 			return local;

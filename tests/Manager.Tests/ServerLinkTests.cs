@@ -43,7 +43,7 @@ namespace Manager.Tests
 			}
 		}
 
-		private SecureFTPConnection NewConnection(int port, string user, string password)
+		internal static SecureFTPConnection NewConnection(int port, string user, string password)
 		{
 			SecureFTPConnection connection = new SecureFTPConnection();
 			connection.Protocol = FileTransferProtocol.FTP;
@@ -64,7 +64,7 @@ namespace Manager.Tests
 			return link;
 		}
 
-		private static ConfigDataSet.UserRow AddUser(ConfigDataSet config, string name)
+		internal static ConfigDataSet.UserRow AddUser(ConfigDataSet config, string name)
 		{
 			ConfigDataSet.UserRow user = config.User.NewUserRow();
 			user.UserID = Guid.NewGuid();

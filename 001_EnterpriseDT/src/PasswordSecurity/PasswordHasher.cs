@@ -2,7 +2,6 @@ using System;
 using System.Web.Security;
 using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.FtpServer.Utility;
-using Id1I12XPPY37MUKoCnf;
 
 namespace PasswordSecurity
 {

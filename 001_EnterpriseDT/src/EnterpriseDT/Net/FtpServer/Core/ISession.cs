@@ -15,5 +15,11 @@ namespace EnterpriseDT.Net.FtpServer.Core
 		/// Loads the Windows user's profile, so that its special folders can be resolved.
 		/// </summary>
 		void LoadWindowsUserProfile();
+
+		/// <summary>
+		/// What an authenticator keeps with the session it logged in (a gateway's back-end
+		/// connection, for instance).
+		/// </summary>
+		object SessionToken { get; set; }
 	}
 }

@@ -665,5 +665,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		public void LoadWindowsUserProfile()
 		{
 		}
+
+		public object SessionToken { get; set; }
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using EnterpriseDT.Net.FtpServer.Core;
+using PathResolution;
 
 namespace EnterpriseDT.Net.FtpServer.FileSystem.Windows
 {
@@ -22,7 +23,7 @@ namespace EnterpriseDT.Net.FtpServer.FileSystem.Windows
     throw new VirtualFilePermissionException(
      "Only Windows users can access special folders");
    }
-   virtualPath = virtualPath.Replace(PathText.wDV5ZQA6I6(),
+   virtualPath = virtualPath.Replace(PathText.Separator,
     System.IO.Path.DirectorySeparatorChar);
    // A rooted path would make Path.Combine discard folderPath and point outside the user's folder.
    if ((virtualPath.Length > 0) && Path.IsPathRooted(virtualPath))
