@@ -128,6 +128,15 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void StoredPasswordHashesAreVerifiedAsPbkdf2OrLegacyDigests()
+		{
+			// PBKDF2-HMAC-SHA256 of "pass" with the salt "salt", 1000 rounds, 16 bytes; and MD5 of "pass".
+			Assert.True(PasswordSecurity.PasswordHasher.VerifyPassword("ce7834ce3ad3ce55207a94de959d37af", "salt", "pass"));
+			Assert.True(PasswordSecurity.PasswordHasher.VerifyPassword("1A1DC91C907325C69271DDF0C944BC72", "salt", "pass"));
+			Assert.False(PasswordSecurity.PasswordHasher.VerifyPassword("ce7834ce3ad3ce55207a94de959d37af", "other", "pass"));
+		}
+
+		[Fact]
 		public void GatewayAuthenticatorLogsInToTheBackEndServer()
 		{
 			using (ServerLinkSession backend = Start(2422, "backpass"))

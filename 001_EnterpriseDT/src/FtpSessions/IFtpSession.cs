@@ -15,20 +15,20 @@ namespace FtpSessions
 	{
 		int GetConnectionCount();
 
-		Js63JArhcvefhYDcfHO.TO86E3rsfTYx0DqCoLf GetFileSystemView();
+		FileSystemHost.FolderTree GetFileSystemView();
 
 		object GetSessionData();
 
         System.Net.IPEndPoint LocalEndPoint { get; }
 
-        Rr2QPZreMHnGMEnuWcJ.WwXRLpr4jowXJnR40lG HomeDirectory { get; }
+        FileSystemHost.FolderNode HomeDirectory { get; }
 
         string GetUserName();
 
         /// <summary>
         /// Returns a directory of the same type as HomeDirectory.
         /// </summary>
-        Rr2QPZreMHnGMEnuWcJ.WwXRLpr4jowXJnR40lG ChangeDirectory(string p0, bool p1);
+        FileSystemHost.FolderNode ChangeDirectory(string p0, bool p1);
 
         /// <summary>
         /// Failure hooks receive the path, a byte count and the exception that stopped the

@@ -1,4 +1,4 @@
-using EnterpriseDT.Util;
+using System.Numerics;
 namespace BigIntegerSinks;
 
 /// <summary>

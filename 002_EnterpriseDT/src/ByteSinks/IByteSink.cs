@@ -1,4 +1,4 @@
-using VMdib2pLO74NwJXaKg;
+using HandlerContracts;
 namespace ByteSinks;
 
 /// <summary>

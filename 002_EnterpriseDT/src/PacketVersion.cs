@@ -1,0 +1,7 @@
+/// <summary>
+/// What an SftpRawPacket carries; a packet read from the server is a message.
+/// </summary>
+internal enum PacketVersion
+{
+    Message
+}
