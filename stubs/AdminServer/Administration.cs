@@ -498,8 +498,14 @@ namespace AdminServer
 				}
 				if (info.IsCorrectPassword)
 				{
+					Authenticator previous;
 					lock (stateLock)
+					{
+						sessionAuthenticators.TryGetValue(session.Id, out previous);
 						sessionAuthenticators[session.Id] = authenticator;
+					}
+					if (previous != null)
+						previous.Dispose();
 					Log("INFO", "Login", "User " + userName + " logged in through " + row.PlugInRow.Name, address, userName);
 					Count(siteID, MonitorCounter.Logins, 1);
 					return true;
@@ -608,13 +614,21 @@ namespace AdminServer
 
 		/// <summary>
 		/// The adapter of a folder whose type has one (a special folder); null for a plain
-		/// Windows folder.
+		/// Windows folder, or a type whose plug-in this stand-in cannot run (a script extension).
 		/// </summary>
-		private static WindowsArchiveAdapter FolderAdapter(ConfigDataSet.NodeRow folder)
+		private WindowsArchiveAdapter FolderAdapter(ConfigDataSet.NodeRow folder)
 		{
 			if (folder == null || folder.NodeTypeRow == null || folder.NodeTypeRow.PlugInRow == null)
 				return null;
-			return CreatePlugIn(folder.NodeTypeRow.PlugInRow) as WindowsArchiveAdapter;
+			try
+			{
+				return CreatePlugIn(folder.NodeTypeRow.PlugInRow) as WindowsArchiveAdapter;
+			}
+			catch (Exception ex)
+			{
+				Log("ERROR", "Site", "Folder type " + folder.NodeTypeRow.Name + ": " + ex.Message, null, null);
+				return null;
+			}
 		}
 
 		private void StopSites()
