@@ -40,6 +40,7 @@ namespace AdminServer
 		private readonly Dictionary<Guid, Dictionary<string, List<DateTime>>> failures = new Dictionary<Guid, Dictionary<string, List<DateTime>>>();
 		private readonly List<LogMessage> logMessages = new List<LogMessage>();
 		private readonly Dictionary<string, SortedDictionary<DateTime, int>> counts = new Dictionary<string, SortedDictionary<DateTime, int>>();
+		private readonly Dictionary<Guid, PlugInLoadInfo> loadedPlugIns = new Dictionary<Guid, PlugInLoadInfo>();
 		private ConfigDataSet config = new ConfigDataSet();
 		private long revision;
 		private bool sitesRunning = true;
@@ -53,6 +54,7 @@ namespace AdminServer
 			this.adminServer = adminServer;
 			root = adminServer.Root;
 			Directory.CreateDirectory(Path.Combine(root, "Admin", "config"));
+			Directory.CreateDirectory(Path.Combine(root, "Admin", "log"));
 			if (File.Exists(ConfigPath))
 			{
 				config.ReadXml(ConfigPath);
@@ -145,7 +147,13 @@ namespace AdminServer
 						classes.Add(type.FullName);
 				return ToXml(classes.ToArray());
 			};
-			verbs["PLUGININFO"] = delegate { return ""; };
+			verbs["PLUGININFO"] = delegate(string args)
+			{
+				PlugInLoadInfo info;
+				lock (stateLock)
+					loadedPlugIns.TryGetValue(new Guid(args), out info);
+				return info == null ? "" : ToXml(info);
+			};
 			verbs["READFILE"] = delegate(string args) { return Encode(File.ReadAllText(Decode(args))); };
 			verbs["WRITEFILE"] = delegate(string args)
 			{
@@ -162,6 +170,7 @@ namespace AdminServer
 					return ToXml(logMessages.FindAll(m => m.Timestamp.Ticks > since).ToArray());
 			};
 			Log("INFO", "Server", "Administered server stand-in started", null, null);
+			LoadPlugIns();
 			StartSites(false);
 		}
 
@@ -188,6 +197,10 @@ namespace AdminServer
 				logMessages.Add(new LogMessage(now, level, category, "AdminServer", message) { IPAddress = address, UserName = user });
 				if (logMessages.Count > 1000)
 					logMessages.RemoveAt(0);
+				// The log file the Manager's diagnostics view lists: time, level, then the text.
+				File.AppendAllText(Path.Combine(root, "Admin", "log", "Diagnostics.log"),
+					now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " " + level.PadRight(5) + " [" + category + "] " + message
+					+ (address != null ? " (" + address + (user != null ? ":" + user : "") + ")" : "") + Environment.NewLine);
 			}
 			Console.WriteLine(level + " [" + category + "] " + message);
 		}
@@ -236,8 +249,10 @@ namespace AdminServer
 			folderType.CreatedTime = folderType.ModifiedTime = now;
 			config.NodeType.AddNodeTypeRow(folderType);
 
-			config.PlugInType.Rows.Add(0, "File system");
-			config.PlugInType.Rows.Add(3, "Authentication");
+			string[] typeNames = { "File-system", "SITE command", "Event", "Authentication", "Web application", null, null, "IP filter" };
+			for (int type = 0; type < typeNames.Length; type++)
+				if (typeNames[type] != null)
+					config.PlugInType.Rows.Add(type, typeNames[type]);
 			AddPlugIn(SystemGuids.DBAuthPlugIn, "Database Authenticator", 3,
 				"EnterpriseDT.Net.FtpServer.Extensions.DBAuth.DatabaseAuthenticator",
 				"EnterpriseDT.Net.FtpServer.Manager.View.Extension.DBAuth.DBAuthEditor", now);
@@ -285,6 +300,17 @@ namespace AdminServer
 			AddSite(SystemGuids.AdminSite, "Admin", true, 0, null, server, now);
 			AddSite(SystemGuids.DefaultSite, "Default Site", false, publicPort, homeNode, server, now);
 
+			// The built-in extensions: the event plug-ins (e-mail, process, audit) and the web
+			// file manager.
+			AddPlugIn(SystemGuids.EmailPlugIn, "E-mail notification", 2, null, null, now);
+			AddPlugIn(SystemGuids.ProcessPlugIn, "Process trigger", 2, null, null, now);
+			AddPlugIn(SystemGuids.AuditPlugIn, "Auditing", 2, null, null, now);
+			AddPlugIn(new Guid("0f4c3b8e-6a8d-5d0e-9c1f-7e2b4a6d8c01"), "File Manager", 4, null, null, now);
+			// The folder type's extension; its editor lets the Manager choose a folder's path.
+			folderType.PlugInRow = AddPlugIn(new Guid("5b0e8f2a-3c71-4d9e-a6b4-1f2e3d4c5b6a"), "Windows folder", 0, null, null, now);
+			folderType.PlugInRow.ClassName = typeof(WindowsArchiveAdapter).FullName;
+			folderType.PlugInRow.EditorClassName = "EnterpriseDT.Net.FtpServer.FileSystem.Windows.WindowsFileSystemAdapterEditor";
+
 			ConfigDataSet.GlobalRow global = config.Global.NewGlobalRow();
 			global.AllowChangePassword = true;
 			global.StorePasswords = true;
@@ -297,6 +323,42 @@ namespace AdminServer
 			version.Middle = assembly.Minor;
 			version.Minor = assembly.Build;
 			config.Version.AddVersionRow(version);
+		}
+
+		/// <summary>
+		/// Loads the configuration's extensions as the server does when it takes a configuration:
+		/// a .NET extension's class from its assembly, a script's source from the configuration
+		/// or its file (scripts are not run); what failed is kept as the extension's error.
+		/// </summary>
+		private void LoadPlugIns()
+		{
+			loadedPlugIns.Clear();
+			foreach (ConfigDataSet.PlugInRow plugIn in config.PlugIn)
+			{
+				if (plugIn.System)
+					continue;
+				PlugInLoadInfo info = new PlugInLoadInfo { LoadTime = DateTime.Now };
+				try
+				{
+					if (!plugIn.IsAssemblyPathNull())
+					{
+						info.AssemblyPath = plugIn.AssemblyPath;
+						Type type = System.Reflection.Assembly.LoadFrom(plugIn.AssemblyPath).GetType(plugIn.IsClassNameNull() ? "" : plugIn.ClassName, true);
+						if (type.GetInterface(typeof(IPlugIn).FullName) == null)
+							throw new TypeLoadException(type.FullName + " is not an extension: it does not implement " + typeof(IPlugIn).FullName);
+					}
+					else if (!plugIn.IsConfigurationPathNull())
+						File.ReadAllText(plugIn.ConfigurationPath);
+					else if (plugIn.IsConfigurationNull() || plugIn.Configuration.Trim().Length == 0)
+						throw new InvalidDataException("The extension has no script");
+				}
+				catch (Exception e)
+				{
+					info.ErrorMessage = e.Message;
+				}
+				loadedPlugIns[plugIn.PlugInID] = info;
+				Log(info.ErrorMessage == null ? "INFO" : "ERROR", "Extension", "Extension " + plugIn.Name + (info.ErrorMessage == null ? " loaded" : " failed to load: " + info.ErrorMessage), null, null);
+			}
 		}
 
 		private ConfigDataSet.PlugInRow AddPlugIn(Guid id, string name, int type, string className, string editorClassName, DateTime now)
@@ -340,6 +402,14 @@ namespace AdminServer
 			site.AutoBanDuration = 600000;
 			if (home != null)
 				site.DefaultHomeDirID = home.NodeID;
+			// Each site gets its own IP filter (no rules: everything allowed), which the Manager's
+			// site settings edit.
+			ConfigDataSet.IPFilterRow filter = config.IPFilter.NewIPFilterRow();
+			filter.IPFilterID = Guid.NewGuid();
+			filter.Name = name;
+			filter.CreatedTime = filter.ModifiedTime = now;
+			config.IPFilter.AddIPFilterRow(filter);
+			site.IPFilterID = filter.IPFilterID;
 			site.CreatedTime = site.ModifiedTime = now;
 			config.Site.AddSiteRow(site);
 			ConfigDataSet.ServerSiteRow serverSite = config.ServerSite.NewServerSiteRow();
@@ -363,6 +433,8 @@ namespace AdminServer
 		private void Store()
 		{
 			config.WriteXml(ConfigPath);
+			// The configuration database the Manager's diagnostics archive takes.
+			File.Copy(ConfigPath, Path.Combine(root, "Admin", "config", "config.sdf"), true);
 			File.WriteAllText(RevisionPath, revision.ToString(CultureInfo.InvariantCulture));
 		}
 
@@ -383,6 +455,7 @@ namespace AdminServer
 				config = uploaded;
 				revision++;
 				Store();
+				LoadPlugIns();
 				Log("INFO", "Config", "Configuration revision " + revision + " applied", null, null);
 			}
 			if (sitesRunning)
@@ -460,14 +533,16 @@ namespace AdminServer
 				foreach (ConfigDataSet.UserRow user in config.User)
 				{
 					if (!string.Equals(user.UserName, userName, StringComparison.OrdinalIgnoreCase) || !user.Enabled
-						|| user.IsPasswordNull() || user.Password != password)
+						|| user.IsPasswordNull() || user.Password != password
+						|| (!user.IsExpiryDateNull() && user.ExpiryDate < DateTime.UtcNow))
 						continue;
 					bool windowsUser = !user.IsNull(config.User.AuthenticationTypeIDColumn) && user.IsWindowsUser;
 					if (windowsUser && !string.Equals(userName, Environment.UserName, StringComparison.OrdinalIgnoreCase))
 						continue;
+					ConfigDataSet.SiteUserRow siteUser = (ConfigDataSet.SiteUserRow)config.SiteUser.Rows.Find(new object[] { siteID, user.UserID });
 					bool member = siteID == SystemGuids.AdminSite
 						? user.UserID == SystemGuids.AdminUser
-						: config.SiteUser.Rows.Find(new object[] { siteID, user.UserID }) != null;
+						: siteUser != null && siteUser.Enabled;
 					if (member)
 					{
 						session.IsWindowsUser = windowsUser;

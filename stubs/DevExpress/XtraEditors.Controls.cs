@@ -241,12 +241,22 @@ namespace DevExpress.XtraEditors.Controls
 			CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked;
 		}
 
+		public CheckedListBoxItem(object value, string description, CheckState checkState, bool enabled)
+		{
+			Value = value;
+			Description = description;
+			CheckState = checkState;
+			Enabled = enabled;
+		}
+
 		public object Value { get; set; }
+		public string Description { get; set; }
 		public CheckState CheckState { get; set; }
+		public bool Enabled { get; set; } = true;
 
 		public override string ToString()
 		{
-			return Value == null ? "" : Value.ToString();
+			return Description != null ? Description : Value == null ? "" : Value.ToString();
 		}
 	}
 
@@ -256,6 +266,17 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			Add(new CheckedListBoxItem(value, isChecked));
 			return Count - 1;
+		}
+
+		public int Add(object value, string description, CheckState checkState, bool enabled)
+		{
+			Add(new CheckedListBoxItem(value, description, checkState, enabled));
+			return Count - 1;
+		}
+
+		public int Add(object value, string description)
+		{
+			return Add(value, description, CheckState.Unchecked, true);
 		}
 	}
 

@@ -94,6 +94,14 @@ namespace DevExpress.XtraEditors.Repository
 			return RaiseCustomDisplayText(this, value, FormatValue(value));
 		}
 
+		/// <summary>
+		/// The text an editor shows for the value: the editor is the sender of CustomDisplayText.
+		/// </summary>
+		internal string GetDisplayText(object editor, object value)
+		{
+			return RaiseCustomDisplayText(editor, value, FormatValue(value));
+		}
+
 		protected virtual string FormatValue(object value)
 		{
 			return DisplayFormat.Format(value);

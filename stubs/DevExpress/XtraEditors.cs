@@ -94,7 +94,7 @@ namespace DevExpress.XtraEditors
 		/// </summary>
 		protected string GetDisplayText(object value)
 		{
-			string text = properties.GetDisplayText(value);
+			string text = properties.GetDisplayText(this, value);
 			if (CustomDisplayText != null)
 			{
 				CustomDisplayTextEventArgs e = new CustomDisplayTextEventArgs(value, text);

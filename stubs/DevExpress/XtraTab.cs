@@ -239,7 +239,8 @@ namespace DevExpress.XtraTab
 		{
 			page.TabControl = this;
 			page.Dock = DockStyle.Fill;
-			page.Visible = false;
+			// A page chosen before the pages were added (as designers do) stays shown.
+			page.Visible = page == selected;
 			client.Controls.Add(page);
 			if (selected == null)
 				Select(page);

@@ -706,6 +706,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
 		public string Name { get; set; }
 		public VGridOptionsRow OptionsRow { get; } = new VGridOptionsRow();
 		public VGridRows ChildRows { get; private set; }
+		public BaseRow ParentRow { get; internal set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public int Height { get; set; }
 		internal int Level { get; set; }
@@ -800,6 +801,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
 		public void Add(BaseRow row)
 		{
 			rows.Add(row);
+			row.ParentRow = Owner;
 			Attach(row, Grid);
 			if (Grid != null)
 				Grid.RowsChanged();
@@ -809,7 +811,10 @@ namespace DevExpress.XtraVerticalGrid.Rows
 		{
 			rows.AddRange(items);
 			foreach (BaseRow row in items)
+			{
+				row.ParentRow = Owner;
 				Attach(row, Grid);
+			}
 			if (Grid != null)
 				Grid.RowsChanged();
 		}

@@ -559,6 +559,8 @@ namespace AdminConnection
             }
 
             this.DialogResult = DialogResult.OK;
+            // Mono ignores Close on a disabled form, and ShowLicenseWarning leaves it disabled.
+            Enabled = true;
             Close();
         }
 

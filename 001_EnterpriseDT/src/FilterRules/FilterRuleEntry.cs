@@ -1,4 +1,4 @@
-using AccessRules;
+using EnterpriseDT.Net.FtpServer.Core;
 
 namespace FilterRules
 {
@@ -9,7 +9,7 @@ namespace FilterRules
 	internal struct FilterRuleEntry
 	{
 		public bool Enabled;
-		public RuleAction Action;
+		public IPFilterAction Action;
 		public int Priority;
 		public string Mask;
 	}

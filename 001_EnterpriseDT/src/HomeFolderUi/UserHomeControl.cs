@@ -61,6 +61,12 @@ namespace HomeFolderUi
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool UseDefaultHomeFolder { get { return defaultHomeDir.Checked; } }
 
+		/// <summary>
+		/// Whether a home folder is chosen: the default one, or a folder of the tree.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool IsNodeValid { get { return UseDefaultHomeFolder || SelectedFolder != null; } }
+
 		private bool HomeFolderExists()
 		{
 			// Single quotes are doubled so a user name containing an apostrophe stays inside the

@@ -71,6 +71,7 @@ namespace ServerSetup
 		public static ConfigDataSet.SiteRow AddSiteForServer(Guid serverID, IWin32Window window, Runner callback)
 		{
 			ConfigDataSet.SiteRow siteRow = SessionState.AppState.ServerLink.GetConfig().Site.NewSiteRow();
+			siteRow.SiteID = Guid.NewGuid();
 
 			Sequence s = new Sequence();
 			// The progress dialog is modal, so the callback runs on the GUI thread only after the
@@ -279,7 +280,7 @@ namespace ServerSetup
 		/// </summary>
 		public static ConfigDataSet.UserRow [] SelectWindowsUsers(IWin32Window window)
 		{
-			UserDialogs.WindowsUserForm multiUserForm = new UserDialogs.WindowsUserForm(MainForm.Instance.GetServerInfo(), GetHomeRoot());
+			UserDialogs.WindowsUserForm multiUserForm = new UserDialogs.WindowsUserForm(SessionState.AppState.ServerLink.GetServerInfo(), GetHomeRoot());
 			if (multiUserForm.ShowDialog(window) == DialogResult.OK)
 			{
 				return multiUserForm.GetAddedUsers();
@@ -297,7 +298,7 @@ namespace ServerSetup
 			UserWizard.AddUserForm newUserForm = new UserWizard.AddUserForm(GetHomeRoot());
 			if (newUserForm.ShowDialog(window) == DialogResult.OK)
 			{
-				return newUserForm.GetAddedUser();
+				return newUserForm.User;
 			}
 
 			return null;
@@ -334,8 +335,9 @@ namespace ServerSetup
 		public static ConfigDataSet.UserRow CreateNewUser()
 		{
 			ConfigDataSet.UserRow newUserRow = SessionState.AppState.ServerLink.GetConfig().User.NewUserRow();
-			newUserRow.AuthenticationTypeID = Platform.ServerPlatform.SERVER.ID;
-			newUserRow.AuthorizationTypeID = AuthorizationTypes.AuthorizationTypes.SERVER.ID;
+			newUserRow.UserID = Guid.NewGuid();
+			newUserRow.AuthenticationTypeID = AuthorizationTypes.AuthorizationType.SERVER.ID;
+			newUserRow.AuthorizationTypeID = AuthorizationTypes.AuthorizationType.SERVER.ID;
 			SessionState.AppState.ServerLink.GetConfig().User.AddUserRow(newUserRow);
 
 			foreach (ConfigDataSet.SiteRow siteRow in SessionState.AppState.ServerLink.GetConfig().Site)
@@ -365,11 +367,12 @@ namespace ServerSetup
 			ConfigDataSet.UserRow adminUserRow = configDataSet.User.FindByUserID(SystemGuids.AdminUser);
 
 			ConfigDataSet.UserRow newUserRow = configDataSet.User.NewUserRow();
+			newUserRow.UserID = Guid.NewGuid();
 			// GetNewName produces a name starting with "admin" that is not already used in the
 			// UserName column.
 			newUserRow.UserName = ConfigDataSet.GetNewName(configDataSet.User, "UserName", "admin");
-			newUserRow.AuthenticationTypeID = Platform.ServerPlatform.SERVER.ID;
-			newUserRow.AuthorizationTypeID = AuthorizationTypes.AuthorizationTypes.SERVER.ID;			
+			newUserRow.AuthenticationTypeID = AuthorizationTypes.AuthorizationType.SERVER.ID;
+			newUserRow.AuthorizationTypeID = AuthorizationTypes.AuthorizationType.SERVER.ID;			
 			if (!adminUserRow.IsFullNameNull())
 				newUserRow.FullName = adminUserRow.FullName;
 			if (!adminUserRow.IsEmailNull())
@@ -601,7 +604,7 @@ namespace ServerSetup
 					}
 					catch (Exception ex)
 					{
-						MsgBox.ShowAndLog(window, "Could not save settings", ex);
+						MsgBox.ShowAndLog(window, "Could not save settings", ex, log);
 						return false;
 					}
 				}
@@ -634,7 +637,7 @@ namespace ServerSetup
 			// script drives it.
 			yield return RunInfo.UpdateGUI();
 
-			yield return RunInfo.Run(f.BuildAddUserScript(userName, password));
+			yield return RunInfo.Run(f.AutoFillUser(userName, password));
 		}
 
 		/// <summary>
@@ -643,7 +646,7 @@ namespace ServerSetup
 		public static IEnumerable<RunInfo> BuildAddWindowsUserSteps(IWin32Window window, string userName)
 		{
 			yield return RunInfo.Trace("Creating WindowsUserForm");
-			UserDialogs.WindowsUserForm f = new UserDialogs.WindowsUserForm(MainForm.Instance.GetServerInfo(), GetHomeRoot());
+			UserDialogs.WindowsUserForm f = new UserDialogs.WindowsUserForm(SessionState.AppState.ServerLink.GetServerInfo(), GetHomeRoot());
 
 			yield return RunInfo.Trace("Saving config");
 			// we need the configuration to be saved so the home directory

@@ -13,6 +13,7 @@ using System.Drawing;
 using System.Reflection;
 using EnterpriseDT.Util;
 using EnterpriseDT.Net.Ssh;
+using EnterpriseDT.Net.Ftp.Ssh;
 using EnterpriseDT.Net.Ssh.Tallelio.PKI;
 using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Net.FtpServer.Manager.View.Site.HttpHeader;
@@ -31,9 +32,6 @@ using System.Diagnostics;
 using ServerCertificateDialogs;
 using Prompts;
 using SessionState;
-using umrTNtvapoa4sjw30q;
-using b3yMD6LiCpQx5vrISvA;
-using GQseUqLnTCXoZaheoA7;
 
 #endregion
 
@@ -69,7 +67,7 @@ namespace SiteConfigPanels {
                     e.Value = "None";
                 else
                     e.Value = c + " field" + (c == 1 ? "" : "s");
-            } else if (e.Row == Djabr0qlBee) {
+            } else if (e.Row == rowCustomMimeTypes) {
                 // The same summary is built for MIME type rows, for example "2 types".
                 int c = SelectedRow.GetMimeTypeRows().Length;
                 if(c == 0)
@@ -404,7 +402,7 @@ namespace SiteConfigPanels {
                     sb.Append(keyPair.PublicKey.Algorithm + " key");
                     if (keyPair.PublicKey is RsaPublicKey)
                         sb.Append(": " +
-                            ((RsaPublicKey) keyPair.PublicKey).Ee9u1n1Jj45().getBytes().Length*8 + " bits");
+                            ((RsaPublicKey) keyPair.PublicKey).GetModulus().Length*8 + " bits");
                     else if (keyPair.PublicKey is DsaPublicKey)
                         sb.Append(": " + 1024 + " bits");
                     return sb.ToString();
@@ -439,7 +437,7 @@ namespace SiteConfigPanels {
                 this.gridContextMenu.Show(System.Windows.Forms.Cursor.Position);
             }
             catch(Exception e) {
-                MsgBox.ShowAndLog(this, e, levbBixcV5C);
+                MsgBox.ShowAndLog(this, e, logger);
             }
         }
 
@@ -475,13 +473,13 @@ namespace SiteConfigPanels {
         {
             // Note: KeyPair may be null if a KeyPairGenerator was not found
             KeyPair keyPair = null;
-            // The runner yields once before any work, so the progress window is running before the
-            // slow generation starts on the next step. The step's value is passed to RunInfo
-            // unchanged.
-            yield return new RunInfo(-2);
+            // The slow generation runs on a worker while the progress window shows; the row and
+            // the messages are handled back on the GUI thread.
+            yield return RunInfo.OnWorker();
             // Null means no generator could produce a key. In that case the site row is left
             // untouched.
             keyPair = KeyCertUtilities.CreateNextHostKeyPair(keyType, canceller);
+            yield return RunInfo.OnGui();
             if(keyPair != null) {
                 // Copy it back to the server
                 KeyCertUtilities.SetHostKeyPair(SelectedRow, keyType, keyPair);
@@ -545,7 +543,7 @@ namespace SiteConfigPanels {
                         // Any failure, including a wrong password or an unreadable format, is
                         // logged and reported. The site row is changed only if ImportKeyPair
                         // returns normally.
-                        levbBixcV5C.Error(ex);
+                        logger.Error(ex);
                         MsgBox.Show(this, "Could not import key.\n" + ex.Message, "Importing server private key",
                             MessageBoxIcon.Error);
                     }
@@ -556,12 +554,12 @@ namespace SiteConfigPanels {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveOpenSshKey(object sender, System.EventArgs e) {
-            rj3bjgef3Ol("OpenSSH");
+            ExportPublicKey("OpenSSH");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveSecshKey(object sender, System.EventArgs e) {
-            rj3bjgef3Ol("SECSH");
+            ExportPublicKey("SECSH");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -582,7 +580,7 @@ namespace SiteConfigPanels {
             // The fingerprint is for the key type chosen when the context menu was opened.
             KeyPair keyPair = KeyCertUtilities.GetServerKeyPair(SelectedRow, keyType);
             return
-                keyPair.PublicKey.GetDisplayFingerprint();
+                keyPair.PublicKey.GetFingerprint();
         }
     }
 }

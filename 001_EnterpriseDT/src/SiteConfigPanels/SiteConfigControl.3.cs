@@ -116,25 +116,25 @@ namespace SiteConfigPanels {
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnFtpInterfacesDropDown( object sender, System.ComponentModel.CancelEventArgs e ){
-            SftpInterfacesRepositoryButton.PopupControl = null;
-            FtpInterfacesRepositoryButton.PopupControl = InterfacesPopupContainerControl;
-            HttpInterfacesRepositoryButton.PopupControl = null;
+            sftpInterfaceEdit.PopupControl = null;
+            ftpInterfaceEdit.PopupControl = interfacePopup;
+            httpInterfaceEdit.PopupControl = null;
             LoadInterfaces( InterfaceControl.InterfaceType.FTPInterfaces );
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining ) ]
         private void OnSftpInterfacesDropDown( object sender, System.ComponentModel.CancelEventArgs e ) {
-            SftpInterfacesRepositoryButton.PopupControl = InterfacesPopupContainerControl;
-            FtpInterfacesRepositoryButton.PopupControl = null;
-            HttpInterfacesRepositoryButton.PopupControl = null;
+            sftpInterfaceEdit.PopupControl = interfacePopup;
+            ftpInterfaceEdit.PopupControl = null;
+            httpInterfaceEdit.PopupControl = null;
             LoadInterfaces( InterfaceControl.InterfaceType.SFTPInterfaces );
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining ) ]
         private void OnHttpInterfacesDropDown( object sender, System.ComponentModel.CancelEventArgs e ) {
-            SftpInterfacesRepositoryButton.PopupControl = null;
-            FtpInterfacesRepositoryButton.PopupControl = null;
-            HttpInterfacesRepositoryButton.PopupControl = InterfacesPopupContainerControl;
+            sftpInterfaceEdit.PopupControl = null;
+            ftpInterfaceEdit.PopupControl = null;
+            httpInterfaceEdit.PopupControl = interfacePopup;
             LoadInterfaces( InterfaceControl.InterfaceType.HTTPInterfaces );
         }
 
@@ -196,7 +196,7 @@ namespace SiteConfigPanels {
             foreach( ConfigDataSet.ServerRow row in rows ) {
                 ConfigDataSet.ServerSiteRow serverSiteRow = SelectedRow[row.ServerID];
                 if( serverSiteRow == null ) {
-                    log.Warn("No ServerSite row found pair server={0} and site={1} (may be because we're partway through merge", row.Name, SelectedRow.Name);
+                    logger.Warn("No ServerSite row found pair server={0} and site={1} (may be because we're partway through merge", row.Name, SelectedRow.Name);
                     continue;
                 }
                 if( !serverSiteRow.Enabled ) continue;
@@ -243,7 +243,7 @@ namespace SiteConfigPanels {
         private void OnFilenameFilterButtonPressed( object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e ) {
             if( e.Button.Kind == ButtonPredefines.Ellipsis ) {
                 FilenameFilterForm filenameFilterForm = new FilenameFilterForm();
-                filenameFilterForm.PopulateWhenEmpty(SelectedRow);
+                filenameFilterForm.Site = SelectedRow;
                 if( filenameFilterForm.ShowDialog( this ) == DialogResult.OK ) {
                     FileFilterData filter = filenameFilterForm.FilenameFilterData;
                     SelectedRow.FilenameFilter = filter.ToXml();
@@ -378,10 +378,6 @@ namespace SiteConfigPanels {
         /// Show the rows that depend on several sites or servers being configured.
         /// </summary>
         private void UpdateSiteRowsVisibility( Edition edition ) {
-            filterActiveDirectoryRow.Visible =
-                filterIPFilterRow.Visible = (int)edition >= (int)Edition.Enterprise &&
-                                            AppState.ServerLink.GetConfig().Site.Count > 1 &&
-                                            ( SelectedRow == null || SelectedRow.SiteID != SystemGuids.AdminSite );
             enabledServersRow.Visible = (int)edition >= (int)Edition.Enterprise &&
                                             AppState.ServerLink.GetConfig().Server.Count > 1 &&
                                             ( SelectedRow == null || SelectedRow.SiteID != SystemGuids.AdminSite );
@@ -391,7 +387,7 @@ namespace SiteConfigPanels {
         /// Show the advanced SFTP settings.
         /// </summary>
         private void UpdateAdvancedSftpVisibility( Edition edition ) {
-            advancedSftpRow.Visible = (int)edition >= (int)Edition.Professional && 
+            catAdvancedSFTP.Visible = (int)edition >= (int)Edition.Professional && 
                                        (SelectedRow == null || SelectedRow.SiteID != SystemGuids.AdminSite );
         }
 
@@ -410,41 +406,41 @@ namespace SiteConfigPanels {
 
             this.anonymousUserEditor.DataSource = webAppBindingSource;
 
-            defaultEncodingEditor.NullText = "Default - " + Constants.DefaultEncoding.EncodingName;
+            encodingLookUp.NullText = "Default - " + Constants.DefaultEncoding.EncodingName;
 
-            encodingListEditor.DataSource = GetEncodingChoices();
+            encodingLookUp.DataSource = GetEncodingChoices();
 
             // Hide the rows that are not in the list
             if( showDetails ) {
                 List<BaseRow> rows = new List<BaseRow>();
                 rows.AddRange(new BaseRow[]{
-                    settingRow01,
-                    sftpInterfacesRow,
-                    settingRow03,
-                    settingRow04,
-                    settingRow05,
-                    settingRow06,
-                    settingRow07,
-                    settingRow08,
-                    settingRow09,
+                    catFTP,
+                    rowSFTPInterfaces,
+                    rowFTPEnabled,
+                    rowFTPSEnabled,
+                    rowFTPSImplicitEnabled,
+                    catFTPAdvanced,
+                    rowPortFTP,
+                    rowPortFTPSImplicit,
+                    rowFTPInterfaces,
                     sslCertificateRow,
-                    sftpPortRow,
-                    settingRow12,
-                    settingRow13,
-                    settingRow14,
-                    settingRow15,
-                    settingRow16,
-                    settingRow17,
-                    settingRow18,
-                    settingRow19,
-                    settingRow20,
-                    settingRow21,
-                    settingRow22,
-                    settingRow23,
-                    settingRow24,
-                    settingRow25,
-                    settingRow26,
-                    settingRow27
+                    rowPortSFTP,
+                    catSFTP,
+                    rowSFTPEnabled,
+                    catAdvancedSFTP,
+                    rowSFTPKeyPairRSA,
+                    rowSFTPKeyPairDSA,
+                    catFTPSSLSettings,
+                    catIPFiltering,
+                    rowIPFilter,
+                    catAutoBanning,
+                    catLimits,
+                    rowTimeoutLogin,
+                    rowTimeoutIdle,
+                    rowMaxLoginAttempts,
+                    catText,
+                    rowWelcomeMessage,
+                    rowHideProductVersion
                 });
                 foreach( BaseRow row in settingsGrid.Rows ) {
                     row.Visible = rows.Contains(row) && row.Visible;
@@ -455,14 +451,14 @@ namespace SiteConfigPanels {
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining ) ]
         private void OnInterfaceSwitched(object sender, InterfaceSwitchedEventArgs e) {
             bool showSFTPSCPRows = (int)e.Edition >= (int)Edition.Standard;
-            sftpInterfacesRow.Visible = sftpRow.Visible = showSFTPSCPRows;
+            rowSFTPInterfaces.Visible = catSFTP.Visible = showSFTPSCPRows;
 
             bool atLeastPro = (int)e.Edition >= (int)Edition.Professional;
-            professionalRow1.Visible = professionalRow2.Visible = professionalRow3.Visible = settingRow12.Visible = settingRow19.Visible = professionalRow4.Visible = settingRow09.Visible = protocolsRow.Visible = settingRow07.Visible = professionalRow5.Visible = professionalRow6.Visible = professionalRow7.Visible = atLeastPro;
+            catHTTP.Visible = rowSCPEnabled.Visible = rowSSHTerminalEnabled.Visible = rowSSHForwardingEnabled.Visible = catArchiveNavigation.Visible = rowFTPSVerifyClient.Visible = protocolsRow.Visible = catFileSharing.Visible = atLeastPro;
 
-            sftpInterfacesRow.Properties.Caption = atLeastPro ? "SFTP / SCP" : "SFTP";
-            advancedSftpCategoryRow.Properties.Caption = atLeastPro ? "Advanced SFTP/SCP Settings" : "Advanced SFTP Settings";
-            sftpPortRow.Properties.Caption = atLeastPro ? "Port for SFTP/SCP/SSH" : "Port for SFTP";
+            rowSFTPInterfaces.Properties.Caption = atLeastPro ? "SFTP / SCP" : "SFTP";
+            catAdvancedSFTP.Properties.Caption = atLeastPro ? "Advanced SFTP/SCP Settings" : "Advanced SFTP Settings";
+            rowPortSFTP.Properties.Caption = atLeastPro ? "Port for SFTP/SCP/SSH" : "Port for SFTP";
             UpdateSiteRowsVisibility(e.Edition);
             UpdateAdvancedSftpVisibility(e.Edition);
             boolChoiceComboBox.Buttons[1].Visible = AppState.ServerLink.IsInterfaceServersForThisSiteAsStringEnabled();
@@ -478,9 +474,9 @@ namespace SiteConfigPanels {
             System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
         ]
         private void OnServerSitesDropDown(object sender, System.ComponentModel.CancelEventArgs e) {
-            serverSitesChecklistBox.Items.Clear();
+            serversListBox.Items.Clear();
             foreach( ConfigDataSet.ServerSiteRow serverSiteRow in this.SelectedRow.GetServerSiteRows() ) {
-                serverSitesChecklistBox.Items.Add( serverSiteRow, serverSiteRow.ServerRow.Name, serverSiteRow.Enabled ? CheckState.Checked : CheckState.Unchecked, true);
+                serversListBox.Items.Add( serverSiteRow, serverSiteRow.ServerRow.Name, serverSiteRow.Enabled ? CheckState.Checked : CheckState.Unchecked, true);
             }
         }
 
@@ -489,7 +485,7 @@ namespace SiteConfigPanels {
             System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
         ]
         private void OnServerSiteItemChecked(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e) {
-            DevExpress.XtraEditors.Controls.CheckedListBoxItem checkedItem = serverSitesChecklistBox.Items[e.Index];
+            DevExpress.XtraEditors.Controls.CheckedListBoxItem checkedItem = serversListBox.Items[e.Index];
             ((ConfigDataSet.ServerSiteRow)checkedItem.Value).Enabled = checkedItem.CheckState == CheckState.Checked;
             settingsGrid.PostEditor();
         }

@@ -25,13 +25,8 @@ namespace SiteConfigPanels {
     partial class SiteConfigControl : SiteConfigControlBase, ICompactible { 
 
 public virtual IEnumerable<RunInfo> EnumerateRunInfo(string serverName, bool enable) {
-    // The enumerator carries the arguments and the owner and does its work only when it is
-    // enumerated. The value -2 is passed to its constructor as given.
-    RunInfoEnumerator enumerator = new RunInfoEnumerator(-2);
-    enumerator.Owner = this;
-    enumerator.sourceServerName = serverName;
-    enumerator.sourceEnable = enable;
-    return enumerator;
+    // Deferred: nothing runs until the caller enumerates the steps.
+    return enumSetServerEnabled(serverName, enable);
 }
 
 public virtual IEnumerable<RunInfo> ListRunInfo(IPFilterAction action) {
@@ -40,14 +35,8 @@ public virtual IEnumerable<RunInfo> ListRunInfo(IPFilterAction action) {
 }
 
 public virtual IEnumerable<RunInfo> ListRunInfo(IPFilterAction action, string mask, bool addDenyAllFallback) {
-    // Like EnumerateRunInfo, this returns a deferred enumerator; nothing runs until the caller
-    // enumerates it.
-    IPFilterApplyEnumerator enumerator = new IPFilterApplyEnumerator(-2);
-    enumerator.Owner = this;
-    enumerator.sourceAction = action;
-    enumerator.sourceMask = mask;
-    enumerator.sourceAddDenyAllFallback = addDenyAllFallback;
-    return enumerator;
+    // Like EnumerateRunInfo, nothing runs until the caller enumerates the steps.
+    return filterAction(action, mask, addDenyAllFallback);
 }
 
 #region macros for templates
@@ -164,7 +153,7 @@ void ValidateEditorValue(object s, BaseContainerValidateEditorEventArgs a) {
             }
         }
     }
-    else if (settingsGrid.FocusedRow == GcibrG8xgEx) {
+    else if (settingsGrid.FocusedRow == rowArchiveNavSuffix) {
         // A suffix that is empty or only whitespace is rejected. ToString() assumes the editor
         // never passes a null value.
         if (a.Value.ToString().Trim() == "") {

@@ -22,6 +22,138 @@ namespace SiteConfigPanels
 	/// </summary>
 	internal partial class SiteConfigControl : SiteConfigControlBase, ICompactible
 	{
+		#region Designer fields
+		private RepositoryItemSpinEdit portEditor;
+		private RepositoryItemTextEdit timeoutEditor;
+		private RepositoryItemLookUpEdit encodingLookUp;
+		private BindingSource encodingBindingSource;
+		private RepositoryItemPopupContainerEdit sshKexPopupEdit;
+		private RepositoryItemPopupContainerEdit sshCipherPopupEdit;
+		private RepositoryItemPopupContainerEdit sshCompressionPopupEdit;
+		private RepositoryItemPopupContainerEdit sshMacPopupEdit;
+		private RepositoryItemPopupContainerEdit sshKeyPopupEdit;
+		private Panel defaultPanel;
+		private LinkLabel selectDefaultsLink;
+		private RepositoryItemButtonEdit rsaKeyEdit;
+		private RepositoryItemButtonEdit dsaKeyEdit;
+		private RepositoryItemPopupContainerEdit sshAuthMethodPopupEdit;
+		private RepositoryItemPopupContainerEdit ftpInterfaceEdit;
+		private PopupContainerControl interfacePopup;
+		private RepositoryItemPopupContainerEdit sftpInterfaceEdit;
+		private RepositoryItemButtonEdit filenameFiltersEdit;
+		private RepositoryItemButtonEdit ipFilterEdit;
+		private RepositoryItemPopupContainerEdit httpInterfaceEdit;
+		private RepositoryItemButtonEdit customMimeTypeEdit;
+		private RepositoryItemPopupContainerEdit serversEdit;
+		private PopupContainerControl serversPopup;
+		private CheckedListBoxControl serversListBox;
+		private RepositoryItemButtonEdit htmlTemplateEdit;
+		private RepositoryItemButtonEdit webAppEdit;
+		private RepositoryItemRadioGroup pasvRedirectSecureEdit;
+		private RepositoryItemPopupContainerEdit ftpsCipherPopupEdit;
+		private RepositoryItemButtonEdit httpHeaderEdit;
+		private EditorRow rowName;
+		private EditorRow rowEnabled;
+		private CategoryRow catFTP;
+		private EditorRow rowFTPEnabled;
+		private EditorRow rowFTPSEnabled;
+		private EditorRow rowFTPSImplicitEnabled;
+		private CategoryRow catAnonymous;
+		private EditorRow rowAnonymousEnabled;
+		private EditorRow rowAnonymousAccount;
+		private EditorRow rowAnonymousMaxConnections;
+		private CategoryRow catFTPAdvanced;
+		private EditorRow rowPortFTP;
+		private EditorRow rowPortFTPSImplicit;
+		private EditorRow rowFTPInterfaces;
+		private EditorRow rowFTPListingFormat;
+		private EditorRow rowEncoding;
+		private CategoryRow catPassive;
+		private EditorRow rowFTPPASVIP;
+		private EditorRow rowPASVRedirectSecure;
+		private CategoryRow catPASVPortRange;
+		private EditorRow rowPASVPortMin;
+		private EditorRow rowPASVPortMax;
+		private CategoryRow catFTPSSLSettings;
+		private EditorRow rowFTPSVerifyClient;
+		private EditorRow rowFTPSCipherSuites;
+		private EditorRow rowFTPSMinimumSSLVersion;
+		private CategoryRow catSFTP;
+		private EditorRow rowSFTPEnabled;
+		private EditorRow rowSCPEnabled;
+		private EditorRow rowSSHTerminalEnabled;
+		private EditorRow rowSSHForwardingEnabled;
+		private CategoryRow catAdvancedSFTP;
+		private EditorRow rowPortSFTP;
+		private EditorRow rowSFTPInterfaces;
+		private EditorRow rowFTPSAuthMethods;
+		private EditorRow rowSFTPKeyPairRSA;
+		private EditorRow rowSFTPKeyPairDSA;
+		private CategoryRow catSSHAlgorithms;
+		private EditorRow rowSFTPKeyExchange;
+		private EditorRow rowSFTPCipher;
+		private EditorRow rowSFTPCompression;
+		private EditorRow rowSFTPMAC;
+		private EditorRow rowSFTPKeyAlgorithms;
+		private CategoryRow catHTTP;
+		private EditorRow rowHTTPEnabled;
+		private EditorRow rowHTTPSEnabled;
+		private CategoryRow catAnonymousHTTP;
+		private EditorRow rowAnonymousHTTPEnabled;
+		private CategoryRow catJSS;
+		private EditorRow rowJSSEnabled;
+		private CategoryRow catHTTPAdvanced;
+		private EditorRow rowPortHTTP;
+		private EditorRow rowPortHTTPS;
+		private EditorRow rowHTTPInterfaces;
+		private EditorRow rowBasicAuthentication;
+		private EditorRow rowErrorTemplate;
+		private EditorRow rowCustomMimeTypes;
+		private CategoryRow catHTTPSSLSettings;
+		private EditorRow rowHTTPSCert;
+		private EditorRow rowHTTPSCipherSuites;
+		private EditorRow rowHTTPMinimumSSLVersion;
+		private CategoryRow catFileSharing;
+		private CategoryRow catFileSystem;
+		private EditorRow rowShowHiddenFiles;
+		private EditorRow rowBackslashPathSep;
+		private EditorRow rowFilenameFilters;
+		private CategoryRow catArchiveNavigation;
+		private EditorRow rowArchiveNavEnabled;
+		private EditorRow rowArchiveNavSuffix;
+		private CategoryRow catIPFiltering;
+		private EditorRow rowIPFilter;
+		private CategoryRow catAutoBanning;
+		private EditorRow rowAutoBanTriggerCount;
+		private EditorRow rowAutoBanTriggerPeriod;
+		private EditorRow rowAutoBanDuration;
+		private CategoryRow catLimits;
+		private EditorRow rowTimeoutHTTP;
+		private EditorRow rowTimeoutLogin;
+		private EditorRow rowTimeoutStalled;
+		private EditorRow rowTimeoutIdle;
+		private EditorRow rowTimeoutPassiveWait;
+		private EditorRow rowMaxLoginAttempts;
+		private EditorRow rowMaxConnections;
+		private EditorRow rowMaxConnectionsHTTP;
+		private EditorRow rowMaxConnectionsPerUser;
+		private CategoryRow catText;
+		private EditorRow rowWelcomeMessage;
+		private EditorRow rowHideProductVersion;
+		private EditorRow rowDefaultCulture;
+		private CategoryRow catTimestamp;
+		private EditorRow rowCreatedTime;
+		private EditorRow rowModifiedTime;
+		private ToolStripMenuItem genKeyMenuItem;
+		private ToolStripMenuItem importKeyMenuItem;
+		private ToolStripSeparator toolStripSeparator1;
+		private ToolStripMenuItem exportKeyOpenSSHMenuItem;
+		private ToolStripMenuItem exportKeySECSHMenuItem;
+		private ToolStripMenuItem showKeyFingerprintMenuItem;
+		private ToolStripMenuItem exportPrivateKeySECSHMenuItem;
+		private EditorRow rowSFTPAuthTypes;
+		#endregion
+
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
@@ -273,7 +405,7 @@ namespace SiteConfigPanels
 			// siteBindingSource
 			// 
 			siteBindingSource.DataMember = "Site";
-			siteBindingSource.DataSource = typeof(ConfigDataSet);
+			siteBindingSource.DataSource = new ConfigDataSet();
 			// 
 			// anonymousUserEditor
 			// 
@@ -296,7 +428,7 @@ namespace SiteConfigPanels
 			// webAppBindingSource
 			// 
 			webAppBindingSource.DataMember = "User";
-			webAppBindingSource.DataSource = typeof(ConfigDataSet);
+			webAppBindingSource.DataSource = new ConfigDataSet();
 			// 
 			// enabledCheck
 			// 
@@ -635,7 +767,7 @@ namespace SiteConfigPanels
 				new EditorButton(ButtonPredefines.Combo)});
 			serversEdit.Name = "serversEdit";
 			serversEdit.PopupControl = serversPopup;
-			serversEdit.QueryPopUp += new CancelEventHandler(OnServersPopup);
+			serversEdit.QueryPopUp += new CancelEventHandler(OnServerSitesDropDown);
 			// 
 			// serversPopup
 			// 
@@ -662,7 +794,7 @@ namespace SiteConfigPanels
 				new EditorButton()});
 			htmlTemplateEdit.Name = "htmlTemplateEdit";
 			htmlTemplateEdit.TextEditStyle = TextEditStyles.HideTextEditor;
-			htmlTemplateEdit.ButtonClick += new ButtonPressedEventHandler(EditHtmlTemplate);
+			htmlTemplateEdit.ButtonClick += new ButtonPressedEventHandler(EditTemplate);
 			htmlTemplateEdit.CustomDisplayText += new CustomDisplayTextEventHandler(OnCustomDisplayText);
 			// 
 			// webAppEdit

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Windows.Forms;
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Utility.CommandHandlers;
 using EnterpriseDT.Net.FtpServer.Manager.Debug;
 using EnterpriseDT.Net.FtpServer.Manager.View;
 using EnterpriseDT.Net.FtpServer.Manager.View.Site;
@@ -56,8 +55,8 @@ namespace SiteConfigPanels
 			((DevExpress.XtraEditors.PopupContainerEdit)settingsGrid.ActiveEditor).ShowPopup();
 			yield return RunInfo.UpdateGUI();
 
-			int itemIndex				= serverCheckList.FindString(serverName);
-			serverCheckList.SetItemChecked(itemIndex, enable);
+			int itemIndex				= serversListBox.FindString(serverName);
+			serversListBox.SetItemChecked(itemIndex, enable);
 			yield return RunInfo.UpdateGUI();
 
 			settingsGrid.CloseEditor();
@@ -72,9 +71,9 @@ namespace SiteConfigPanels
 		private IEnumerable<RunInfo> filterAction(IPFilterAction action, string mask, bool addDenyAllFallback)
 		{
 			yield return RunInfo.Trace("Setting IP filter to {0}", action);
-			PropertyViewBase<ConfigDataSet.SiteRow>.ExpandParent(rowSelectedRow);
+			PropertyViewBase<ConfigDataSet.SiteRow>.ExpandParent(rowIPFilter);
 			GridControl.RefreshDataSource();
-			GridControl.FocusedRow		= rowSelectedRow;
+			GridControl.FocusedRow		= rowIPFilter;
 
 			GridControl.ShowEditor();
 
@@ -88,19 +87,19 @@ namespace SiteConfigPanels
 
 			yield return RunInfo.Trace("Deleting all filter rules");
 			yield return RunInfo.UpdateGUI();
-			yield return RunInfo.Run( form.EnumDeleteAll() );
+			yield return RunInfo.Run( form.GetRunInfos() );
 
 			yield return RunInfo.UpdateGUI();
 			yield return RunInfo.Trace("Adding IP filter rule {0} {1}", action, mask != null ? mask : "all");
-			yield return form.EnumAddRule(action, mask);
+			yield return form.CreateRunInfo(action, mask);
 
 			yield return RunInfo.Trace("Setting allow-before-deny");
-			yield return form.EnumSetAllowDeny();
+			yield return form.GetSelectedRunInfo();
 
 			if (addDenyAllFallback)
 			{
 				yield return RunInfo.Trace("Adding fallback IP filter rule deny all");
-				yield return form.EnumAddRule(IPFilterAction.Deny, null);
+				yield return form.CreateRunInfo(IPFilterAction.Deny, null);
 			}
 
 			form.Close();
@@ -145,7 +144,7 @@ namespace SiteConfigPanels
 				// keys unchanged.
 				if ((e is System.Threading.ThreadInterruptedException) == false)
 				{
-					MsgBox.ShowAndLog(this, "Error while generating key", "Error", e, mLogger);
+					MsgBox.ShowAndLog(this, "Error while generating key", "Error", e, logger);
 				}
 			} 
 			else 

@@ -256,7 +256,7 @@ namespace SiteConfigPanels
 		{
 			List<Encoding> encodings = new List<Encoding>();
 			// add default encoding
-			encodings.Add(Constants.DefaultTextEncoding);
+			encodings.Add(Constants.DefaultEncoding);
 			// add ASCII
 			encodings.Add(System.Text.Encoding.ASCII);
 			// UI works only on Windows machine or mono/.NET 2.0 with Windows codepages installed
@@ -304,7 +304,7 @@ namespace SiteConfigPanels
 		{
 			// prepare lists
 			this.optionCheckedList.ItemCheck += new DevExpress.XtraEditors.Controls.ItemCheckEventHandler(HandleItemCheck);
-			siteLink.Click += new EventHandler(HandleSiteButtonClick);
+			selectDefaultsLink.Click += new EventHandler(HandleSiteButtonClick);
 
 			// All seven binders share the one optionPopup and optionCheckedList. Each has its own
 			// popup edit and bound property name, so only one popup list is in use at a time. The
@@ -314,7 +314,7 @@ namespace SiteConfigPanels
 				"SSLCipherSuites",
 				this.optionPopup, 
 				this.optionCheckedList, 
-				this.cipherSuitesPopupEdit, 
+				this.ftpsCipherPopupEdit, 
 				this.settingsGrid, 
 				typeof(EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite),
 				EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.SECURE_CIPHERS,
@@ -327,7 +327,7 @@ namespace SiteConfigPanels
 				"SSHAuthTypes",
 				this.optionPopup, 
 				this.optionCheckedList, 
-				this.authTypesPopupEdit, 
+				this.sshAuthMethodPopupEdit, 
 				this.settingsGrid, 
 				typeof(EnterpriseDT.Net.Ssh.SSHAuthenticationType),
 				EnterpriseDT.Net.Ssh.SSHAuthenticationType.All,
@@ -340,7 +340,7 @@ namespace SiteConfigPanels
 				"SSHKeyExchange",
 				this.optionPopup, 
 				this.optionCheckedList, 
-				this.keyExchangePopupEdit, 
+				this.sshKexPopupEdit, 
 				this.settingsGrid, 
 				typeof(EnterpriseDT.Net.Ssh.SSHKeyExchangeMethod),
 				EnterpriseDT.Net.Ssh.SSHKeyExchangeMethod.All,
@@ -353,7 +353,7 @@ namespace SiteConfigPanels
 				"SSHCipher",
 				this.optionPopup, 
 				this.optionCheckedList, 
-				this.cipherPopupEdit, 
+				this.sshCipherPopupEdit, 
 				this.settingsGrid, 
 				typeof(EnterpriseDT.Net.Ssh.SSHCipherAlgorithm),
 				EnterpriseDT.Net.Ssh.SSHCipherAlgorithm.All,
@@ -366,7 +366,7 @@ namespace SiteConfigPanels
 				"SSHMAC",
 				this.optionPopup, 
 				this.optionCheckedList, 
-				this.macPopupEdit, 
+				this.sshMacPopupEdit, 
 				this.settingsGrid, 
 				typeof(EnterpriseDT.Net.Ssh.SSHMACAlgorithm),
 				EnterpriseDT.Net.Ssh.SSHMACAlgorithm.All,
@@ -379,7 +379,7 @@ namespace SiteConfigPanels
 				"SSHKeyAlgorithm",
 				this.optionPopup, 
 				this.optionCheckedList, 
-				this.keyAlgorithmPopupEdit, 
+				this.sshKeyPopupEdit, 
 				this.settingsGrid, 
 				typeof(EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm),
 				EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.ALL,
@@ -392,7 +392,7 @@ namespace SiteConfigPanels
 				"SSHCompression",
 				this.optionPopup, 
 				this.optionCheckedList, 
-				this.compressionPopupEdit, 
+				this.sshCompressionPopupEdit, 
 				this.settingsGrid, 
 				typeof(EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm),
 				EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm.All,
@@ -432,11 +432,11 @@ namespace SiteConfigPanels
 			originalLabelText = compactLabel.Text;
 
 			// prepare labels of the port rows
-			this.portRowLabels[this.ftpPortRow] = "FTP and FTPS (explicit/standard)";
-			this.portRowLabels[this.implicitFtpsPortRow] = "FTPS (implicit/legacy)";
-			this.portRowLabels[this.httpPortRow] = "HTTP";
-			this.portRowLabels[this.httpsPortRow] = "HTTPS";
-			this.portRowLabels[this.sshPortRow] = "SFTP, SCP and SSH";
+			this.portRowLabels[this.rowPortFTP] = "FTP and FTPS (explicit/standard)";
+			this.portRowLabels[this.rowPortFTPSImplicit] = "FTPS (implicit/legacy)";
+			this.portRowLabels[this.rowPortHTTP] = "HTTP";
+			this.portRowLabels[this.rowPortHTTPS] = "HTTPS";
+			this.portRowLabels[this.rowPortSFTP] = "SFTP, SCP and SSH";
 
 			// prepare fake details
 			if (AppState.ServerLink != null && AppState.ServerLink.GetManager() != null)

@@ -11,19 +11,13 @@ using DevExpress.XtraEditors.Controls;
 using EnterpriseDT.Util;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Manager.Debug;
-using EnterpriseDT.Net.FtpServer.Manager.Wizard.CreateFhs;
 using EnterpriseDT.Net.FtpServer.Core;
-using EnterpriseDT.Net.FtpServer.Server;
 using EnterpriseDT.Net.FtpServer.Utility;
-using EnterpriseDT.Net.FtpServer.Manager.Util;
 using EnterpriseDT.Net.FtpServer.Manager.View;
 using EnterpriseDT.Net.FtpServer.Manager.View.Site;
 using EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter;
-using EnterpriseDT.Net.FtpServer.Diff;
 using EnterpriseDT.Net.Ssh;
-using EnterpriseDT.Net.Ssh.Tallelio.SSH;
 using EnterpriseDT.Net.Ssh.Tallelio.PKI;
-using EnterpriseDT.Net.Ssh.Tallelio.SSHV2;
 using VirtualHostEditing;
 
 namespace SiteConfigPanels
@@ -35,7 +29,7 @@ namespace SiteConfigPanels
 	{
 		static SiteOptionsControl()
 		{
-			syTy6MQEoD7 = "No timeout";
+			NoTimeoutLabel = "No timeout";
 		}
 
 		/// <summary>
@@ -46,7 +40,7 @@ namespace SiteConfigPanels
 		private void ServerVirtualHost_ItemCheck(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e)
 		{
 			SiteVirtualHostsCollection hosts =
-				(SiteVirtualHostsCollection)WRny4m5ou0r.Tag;
+				(SiteVirtualHostsCollection)virtualHostPopup.Tag;
 			// The collection's state is updated from the event index, so list order must match the
 			// collection order.
 			hosts.SetState( e.Index, e.State );
@@ -62,7 +56,7 @@ namespace SiteConfigPanels
 		private void ServerVirtualesHost_Leave(object sender, EventArgs e)
 		{
 			SiteVirtualHostsCollection hosts =
-				(SiteVirtualHostsCollection)WRny4m5ou0r.Tag;
+				(SiteVirtualHostsCollection)virtualHostPopup.Tag;
 			// Marked dirty on hide too, so edits made in the popup are saved even if no check
 			// event came last.
 			hosts.OnHide();
@@ -185,22 +179,22 @@ namespace SiteConfigPanels
 			// clear filter
 			yield return RunInfo.Trace("Deleting all filter rules");
 			yield return RunInfo.UpdateGUI();
-			yield return RunInfo.Run( form.Clear() );
+			yield return RunInfo.Run( form.GetRunInfos() );
 
 			// add IP
 			yield return RunInfo.UpdateGUI();
 			yield return RunInfo.Trace("Adding IP filter rule {0} {1}", action, (mask != null) ? mask : "all" );
-			yield return form.AddEntry( action, mask);
+			yield return form.CreateRunInfo( action, mask);
 
 			// default IP filter action
 			yield return RunInfo.Trace("Setting allow-before-deny");
-			yield return form.SetDefaultDeny();
+			yield return form.GetSelectedRunInfo();
 
 			// always add a fallback rule to deny everything
 			if (addDenyAllFallback)
 			{
 				yield return RunInfo.Trace("Adding fallback IP filter rule deny all");
-				yield return form.AddEntry( IPFilterAction.Deny, null );
+				yield return form.CreateRunInfo( IPFilterAction.Deny, null );
 			}
 
 			form.Close();

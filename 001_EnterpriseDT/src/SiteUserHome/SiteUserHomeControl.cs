@@ -13,7 +13,7 @@ using SiteNodeAccess;
 using HomeFolderSelection;
 using FileSystemHost;
 using HomeFolderUi;
-using AppContext;
+using SessionState;
 namespace SiteUserHome
 {
 	/// <summary>
@@ -61,7 +61,7 @@ namespace SiteUserHome
 				// when the license tier is below 3. Only the first case force-enables a site in
 				// ApplyToUsers.
 				return AppState.ServerLink.GetConfig().NonSystemSites.Length == 1 ||
-					((int)MainForm.Instance.GetLicenseTier() < 3);
+					((int)MainForm.Instance.GetEdition() < 3);
 			}
 		}
 
@@ -83,6 +83,16 @@ namespace SiteUserHome
 		public bool IsHomeSelectionValid
 		{
 			get { return SameHomeFolder && userHomeControl.IsNodeValid; }
+		}
+
+		/// <summary>
+		/// Whether the default home folder is chosen for the users rather than a folder of the
+		/// tree.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool UseDefaultHomeFolder
+		{
+			get { return userHomeControl.UseDefaultHomeFolder; }
 		}
 
 		/// <summary>
@@ -907,8 +917,7 @@ namespace SiteUserHome
 			// sitesBindingSource
 			// 
 			this.sitesBindingSource.DataMember = "Site";
-			this.sitesBindingSource.DataSource = typeof(ConfigDataSet);
-			this.sitesBindingSource.Sort = "Name";
+			this.sitesBindingSource.DataSource = new ConfigDataSet();
 			// 
 			// userHomeControl
 			// 
@@ -963,6 +972,7 @@ namespace SiteUserHome
 			((System.ComponentModel.ISupportInitialize)(this.siteEnabledEdit)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.siteNameLookup)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.sitesBindingSource)).EndInit();
+			this.sitesBindingSource.Sort = "Name";
 			((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
 			this.panelControl1.ResumeLayout(false);
 			this.panel2.ResumeLayout(false);

@@ -200,7 +200,7 @@ namespace UserWizard {
         ConfigDataSet.SiteUserRow sur = this.user.GetSiteUserRows()[0];
         string path;
 
-        if (this.userHome.iRNbctconcI) {
+        if (this.userHome.UseDefaultHomeFolder) {
           // In single-site mode the default site is used, so its default home folder applies.
           AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, DefaultHomeDirNode.Identifier);
           path = HomeFolderUi.UserHomeControl.GetHomeFolderPath(sur.SiteRow.DefaultHomeDirRow, user.UserName);
@@ -219,7 +219,7 @@ namespace UserWizard {
             summary.Append("  ").Append(sur.SiteRow.Name).Append(" - ");
             // Sites fall back to their default home path either when one shared default is chosen
             // or, in per-site mode, when no folder node was picked for that site.
-            if (this.userHome.SameHomeFolder && this.userHome.iRNbctconcI
+            if (this.userHome.SameHomeFolder && this.userHome.UseDefaultHomeFolder
               || (!this.userHome.SameHomeFolder && sur.IsNodeIDNull())) {
               summary.Append(HomeFolderUi.UserHomeControl.GetHomeFolderPath(sur.SiteRow.DefaultHomeDirRow, user.UserName));
             } else if (!this.userHome.SameHomeFolder && !sur.IsNodeIDNull()) {
@@ -310,7 +310,7 @@ namespace UserWizard {
         }
         
         // Perform account creation
-        ConfigDataSet.NodeRow homeNode = this.userHome.SameHomeFolder && !this.userHome.iRNbctconcI
+        ConfigDataSet.NodeRow homeNode = this.userHome.SameHomeFolder && !this.userHome.UseDefaultHomeFolder
           ? this.userHome.SelectedHomeFolder.GetNodeRow() : null;
         return ServerSetup.ConfigBuilder.ApplyHomeDirToSiteUsers(this.user, this.userHome.SameHomeFolder, homeNode, this);
       } catch (ConfigException e) {

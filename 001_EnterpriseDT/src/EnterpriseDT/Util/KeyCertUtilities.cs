@@ -157,7 +157,7 @@ namespace EnterpriseDT.Util
 		/// <summary>
 		/// The distinguished name of the certificate's fields that are given.
 		/// </summary>
-		private static byte[] Name(CertificateInfo info)
+		internal static byte[] Name(CertificateInfo info)
 		{
 			List<byte[]> parts = new List<byte[]>();
 			string[][] fields = {
@@ -177,7 +177,7 @@ namespace EnterpriseDT.Util
 				: Der(0x18, Encoding.ASCII.GetBytes(utc.ToString("yyyyMMddHHmmss") + "Z"));
 		}
 
-		private static byte[] Integer(byte[] value)
+		internal static byte[] Integer(byte[] value)
 		{
 			int start = 0;
 			while (start < value.Length - 1 && value[start] == 0)
@@ -188,7 +188,7 @@ namespace EnterpriseDT.Util
 			return Der(0x02, body);
 		}
 
-		private static byte[] Oid(string oid)
+		internal static byte[] Oid(string oid)
 		{
 			return Der(0x06, CryptoConfig.EncodeOID(oid), 2);
 		}
@@ -203,7 +203,7 @@ namespace EnterpriseDT.Util
 			return Der(tag, trimmed);
 		}
 
-		private static byte[] Der(byte tag, params byte[][] parts)
+		internal static byte[] Der(byte tag, params byte[][] parts)
 		{
 			using (MemoryStream body = new MemoryStream())
 			{

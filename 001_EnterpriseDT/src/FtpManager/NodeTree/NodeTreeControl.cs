@@ -15,6 +15,8 @@ using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
+using FileSystemHost;
+using PluginConfig;
 using SessionState;
 
 namespace FtpManager.NodeTree
@@ -63,7 +65,7 @@ namespace FtpManager.NodeTree
             if (AppState.ServerLink == null || !AppState.ServerLink.IsConfigInitialized())
                 return;
 
-            nodeBindingSource.Filter = EnterpriseDT.Net.FtpServer.Manager.View.FileSystem.NodeTreeView.WgMbdMpfI4c(MainForm.Instance.QNuJOciN3O(), false);
+            nodeBindingSource.Filter = EnterpriseDT.Net.FtpServer.Manager.View.FileSystem.NodeTreeView.BuildNodeFilter(MainForm.Instance.GetEdition(), false);
             nodeBindingSource.DataSource = AppState.ServerLink.GetConfig();
             nodeTypeBindingSource.DataSource = AppState.ServerLink.GetConfig();
 
@@ -77,7 +79,7 @@ namespace FtpManager.NodeTree
                 ConfigDataSet.NodeTypeRow typeX = (ConfigDataSet.NodeTypeRow)rowView.Row;
                 // Folder types whose plug-in needs a higher edition than the current one are left
                 // out. A null minimum edition means the type is offered in every edition.
-                if (!typeX.PlugInRow.IsMinimumEditionNull() && (int)MainForm.Instance.QNuJOciN3O() < typeX.PlugInRow.MinimumEdition)
+                if (!typeX.PlugInRow.IsMinimumEditionNull() && (int)MainForm.Instance.GetEdition() < typeX.PlugInRow.MinimumEdition)
                     continue;
                 if (!typeX.Visible)
                     continue;
@@ -94,6 +96,13 @@ namespace FtpManager.NodeTree
             }
 
         }
+
+        /// <summary>
+        /// Whether the folders show check boxes. The tree has no check-box mode, so the only
+        /// setting used, false, is what it shows.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool ShowCheckBox { get; set; }
 
         /// <summary>
         /// Gets/sets the currently selected node.
@@ -298,7 +307,7 @@ namespace FtpManager.NodeTree
             {
                 // If the plug-in editor cannot be loaded, the message is logged and the generic
                 // file-system adapter editor is used instead, so adding still proceeds.
-                return (PlugInEditor)plugInLoader.B84AIKmNPA(AppState.ServerLink.Session, ntX.NodeType.PlugInName, true);
+                return (PlugInEditor)plugInLoader.LoadPlugIn(AppState.ServerLink.Session, ntX.NodeType.PlugInName, true);
             }
             catch (Exception ex)
             {
@@ -371,7 +380,7 @@ namespace FtpManager.NodeTree
                         FolderNode ntHomeFolderX = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, siteUserX.NodeID);
                         sb.Append(ntHomeFolderX.GetPath(AppState.ServerLink.Session)).Append(" is the home folder for the user, ").Append(siteUserX.UserRow.UserName);
                         // The site name is appended only when the edition value is 3 or higher.
-                        if ((int)MainForm.Instance.QNuJOciN3O() >= 3)
+                        if ((int)MainForm.Instance.GetEdition() >= 3)
                         {
                             sb.Append(",  on the site, ").Append(siteUserX.SiteRow.Name);
                         }
@@ -493,8 +502,7 @@ namespace FtpManager.NodeTree
             // userBindingSource
             // 
             this.userBindingSource.DataMember = "User";
-            this.userBindingSource.DataSource = typeof(ConfigDataSet);
-            this.userBindingSource.Sort = "UserName";
+            this.userBindingSource.DataSource = new ConfigDataSet();
             // 
             // nodeBindingSource
             // 
@@ -617,9 +625,8 @@ namespace FtpManager.NodeTree
             // nodeTypeBindingSource
             // 
             this.nodeTypeBindingSource.DataMember = "NodeType";
-            this.nodeTypeBindingSource.DataSource = typeof(ConfigDataSet);
+            this.nodeTypeBindingSource.DataSource = new ConfigDataSet();
             this.nodeTypeBindingSource.Filter = "Visible";
-            this.nodeTypeBindingSource.Sort = "Name";
             // 
             // panelControl1
             // 
@@ -700,11 +707,13 @@ namespace FtpManager.NodeTree
             this.Load += new System.EventHandler(this.NodeTree_Load);
             ((ISupportInitialize)(this.ownerLookup)).EndInit();
             ((ISupportInitialize)(this.userBindingSource)).EndInit();
+            this.userBindingSource.Sort = "UserName";
             ((ISupportInitialize)(this.nodeBindingSource)).EndInit();
             ((ISupportInitialize)(this.fileTree)).EndInit();
             ((ISupportInitialize)(this.ownerEdit)).EndInit();
             this.contextMenu.ResumeLayout(false);
             ((ISupportInitialize)(this.nodeTypeBindingSource)).EndInit();
+            this.nodeTypeBindingSource.Sort = "Name";
             ((ISupportInitialize)(this.panelControl1)).EndInit();
             this.panelControl1.ResumeLayout(false);
             this.panelControl1.PerformLayout();

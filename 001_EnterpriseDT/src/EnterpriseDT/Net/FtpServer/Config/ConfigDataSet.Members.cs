@@ -452,11 +452,12 @@ namespace EnterpriseDT.Net.FtpServer.Config
 		public partial class PlugInRow
 		{
 			/// <summary>
-			/// Whether the plug-in is a JavaScript (JSS) extension.
+			/// Whether the plug-in is a JavaScript (JSS) extension: one of the script types, with no
+			/// assembly (a .NET extension of the same type names its assembly).
 			/// </summary>
 			public bool IsJss
 			{
-				get { return PlugInTypeID == 0 || PlugInTypeID == 1 || PlugInTypeID == 3 || PlugInTypeID == 7; }
+				get { return (PlugInTypeID == 0 || PlugInTypeID == 1 || PlugInTypeID == 3 || PlugInTypeID == 7) && IsAssemblyPathNull(); }
 			}
 		}
 

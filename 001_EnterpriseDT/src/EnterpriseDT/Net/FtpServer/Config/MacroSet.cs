@@ -17,6 +17,16 @@ namespace EnterpriseDT.Net.FtpServer.Config
 		}
 
 		/// <summary>
+		/// The text with each macro of the set replaced by its sample value.
+		/// </summary>
+		public string Expand(string text)
+		{
+			foreach (KeyValuePair<string, object> item in extraItems)
+				text = text.Replace(item.Key, System.Convert.ToString(item.Value));
+			return text;
+		}
+
+		/// <summary>
 		/// Whether the template editor offers the macros to insert.
 		/// </summary>
 		public void SetWizardMode(bool wizardMode)

@@ -30,6 +30,7 @@ namespace EnterpriseDT.Net.FtpServer.Core
 		public static readonly Guid NetworkMacroFolder = new Guid("61474749-bb07-5d63-9233-a97ebd460e98");
 		public static readonly Guid AuditPlugIn = new Guid("883fb706-c0b5-578e-a20a-85b215a97e73");
 		public static readonly Guid EmailPlugIn = new Guid("f76625ca-0505-51e6-89ce-914078d56a03");
+		public static readonly Guid ProcessPlugIn = new Guid("49e6c791-9d7c-5f29-88e8-ddcfe26b6443");
 		public static readonly Guid AWUAuthPlugIn = new Guid("2ed75962-4176-5757-aefd-3ad97f074e53");
 		public static readonly Guid DBAuthPlugIn = new Guid("3bd42648-7608-54e1-b9cd-712788091ef7");
 	}

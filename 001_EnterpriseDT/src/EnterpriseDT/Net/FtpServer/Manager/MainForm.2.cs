@@ -98,7 +98,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				AppState.ServerLink.GetConfig().VersionMiddle,
 				AppState.ServerLink.GetConfig().VersionMinor);
 			
-			this.xy0Jeeg5K7();
+			this.CheckDebugLevel();
 			AppState.ServerLink.GetConfig().LogLevelChanged += new System.EventHandler(this.HandleReloadClick);
 			
 			#region Check for updates
@@ -245,7 +245,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						if (changedFiles.Length > 0)
 						{
 							dlg.Detail += "Source files:\n- " +
-								CommaSeparatedList.ToString<ItemWithPath>(changedFiles, "\n- ", this.GetItemPath);
+								CommaSeparatedList.ToString<ItemWithPath>(changedFiles, "\n- ", GetItemPath);
 						}
 						
 						dlg.Buttons = MessageBoxButtons.YesNoCancel;
@@ -305,7 +305,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				if (this.helpData.HasChanges())
 				{
 					// The help data is written only when it has changes.
-					this.helpData.WriteXml(this.NVVVAsea2r);
+					this.helpData.WriteXml(this.helpFilePath);
 				}
 			}
 			catch(Exception ex)
@@ -757,7 +757,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				case ServerHealth.Online:
 					this.logoLink.Caption = "Server online";
 					this.logoLink.Font = new System.Drawing.Font(this.logoLink.Font, FontStyle.Regular);
-					this.logoLink.ForeColor = this.DTOVS30hrR;
+					this.logoLink.ForeColor = this.origLinkForeColor;
 					this.logoLink.ImageIndex = 16;
 					break;
 				case ServerHealth.Problems:

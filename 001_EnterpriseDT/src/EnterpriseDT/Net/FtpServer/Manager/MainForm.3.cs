@@ -367,7 +367,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		#region HandleReloadClick method
 		private void HandleReloadClick(object sender, System.EventArgs e)
 		{
-			this.ReloadConfiguration();
+			this.CheckDebugLevel();
 		}
 		#endregion
 
@@ -385,7 +385,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			open.Filter = "XML Files (.xml)|*.xml|All Files (*.*)|*.*";
 			open.FilterIndex = 1;
 
-			string foldername = DirectoryTools.GetProgramFilesPath() + @"\FileZilla Server";
+			string foldername = DirectoryUtilities.DirectoryTools.GetProgramFilesPath() + @"\FileZilla Server";
 
 			if (System.IO.Directory.Exists(foldername))
 			{
@@ -547,12 +547,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				}
 
 			}
-		}
-
-		private static string EscapeFilterValue(string value)
-		{
-			// One quote becomes two, e.g. O'Neil → O''Neil; null passes through unchanged.
-			return value == null ? null : value.Replace("'", "''");
 		}
 		#endregion
 

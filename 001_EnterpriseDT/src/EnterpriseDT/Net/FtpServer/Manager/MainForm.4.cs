@@ -11,6 +11,7 @@ using System.Windows.Forms;
 
 using DevExpress.XtraTab;
 
+using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.FtpServer.Admin;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Manager.Debug;
@@ -18,9 +19,9 @@ using EnterpriseDT.Net.FtpServer.Manager.View;
 using EnterpriseDT.Net.FtpServer.Manager.View.FileSystem;
 using EnterpriseDT.Net.FtpServer.Manager.View.Overview;
 using EnterpriseDT.Net.FtpServer.Manager.View.User;
-using EnterpriseDT.Net.FtpServer.Manager.View.Widgets;
 using EnterpriseDT.Net.FtpServer.Utility;
 using EnterpriseDT.Util;
+using EnterpriseDT.Util.License;
 
 using ServerSetup;
 using SessionState;
@@ -149,7 +150,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
             // Title-bar parts use 75% of the body colour. Example: White (255, 255, 255) gives
             // 19125 / 100 = 191 per channel.
-            windowTitleLabel.BackColor = closeButton.BackColor = titleBarPanel.BackColor = titleBarSpacer.BackColor
+            windowTitleLabel.BackColor = closeButton.BackColor = minimizeButton.BackColor = maximizeButton.BackColor
                 = ScaleColor(bodyColor, 75);
 
             // Dark bodies get white text. Example: the Black skin body (96, 96, 97) averages
@@ -362,12 +363,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                        {
                            new FileFormDialog()
                            {
-                               Config = Config,
+                               Config = AppState.ServerLink.GetConfig(),
                                Width = 500,
                                Height = height,
                                Text = Text,
                                Title = "Next Steps",
-                               Icon = WindowsMedia2Icon,
+                               Icon = this.Icon,
                                Caption = "Server",
                                Html = html,
                            }.ShowDialog(this);
@@ -448,7 +449,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 Type newTabFolder = null;
                 // Only one view is built per idle event so the interface stays responsive; the key
                 // order of tabOrder decides the build order.
-                foreach (Type type in tabOrder.Keys)
+                foreach (Type type in type2PageMap.Keys)
                 {
                     if (!viewCache.ContainsKey(type))
                     {
@@ -653,9 +654,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
             SecureFTPConnection cxn = AppState.ServerLink.Connection;
 
-            AsyncRunner.RunGUI(delegate
-                       {
-                       });
+            ConnectionInfoMessage info = new ConnectionInfoMessage();
+            info.format = statusFormat;
+            info.connection = cxn;
+            info.owner = this;
+            AsyncRunner.RunGUI(new Runner(info.ShowConnectionInfo));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -663,8 +666,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             AsyncRunner.RunGUI(delegate
                        {
-                           toolbarStatus.Manager.ClosePopup();
-
                            // The usage-restriction texts are used only when the caller gave no
                            // message; when the message is still null afterwards, nothing is shown.
                            if (errorMessage == null && ex is UsageRestrictionException &&
@@ -682,10 +683,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
                            if (errorMessage != null)
                            {
-                               string iconPath = Path.Combine(ApplicationDirectory, "bmp64/Warning64.png");
+                               string iconPath = Path.Combine(Application.StartupPath, "bmp64/Warning64.png");
                                // ExtractAssociatedIcon throws FileNotFoundException if the image
                                // is missing from the application directory.
-                               Icon icon = Icon.ExtractAssociatedIcon(iconPath);
+                               Icon icon = File.Exists(iconPath) ? Icon.ExtractAssociatedIcon(iconPath) : null;
                                MsgBox box = new MsgBox
                                    {
                                        Title = "Server Error",
@@ -694,8 +695,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                        Icon = MessageBoxIcon.Error,
                                        Exception = ex
                                    };
-                               errorButton.ToolTip = errorMessage;
-                               errorButton.BackgroundImage = icon.ToBitmap();
+                               toolTip.SetToolTip(errorButton, errorMessage);
+                               errorButton.BackgroundImage = icon != null ? icon.ToBitmap() : null;
                                errorButton.Tag = box;
 
                                try
@@ -716,7 +717,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void QueueGuiRefresh()
         {
-            AsyncRunner.RunGUI(new Runner(UpdateGui));
+            AsyncRunner.RunGUI(new Runner(CheckDebugLevel));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -755,32 +756,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             // progress.
             DisplaySaveProgress();
 
-            AsyncRunner.RunBackground(delegate
-                              {
-                                  try
-                                  {
-                                      // Runs on a background thread. A callback is invoked on that
-                                      // same thread, both on success and on ConfigSaveException,
-                                      // so callers must marshal any UI work themselves.
-                                      Config.SaveChanges(false);
-
-                                      // Runs only after SaveChanges returns without throwing.
-                                      MarkCustomized();
-
-                                      // Report success
-                                      if (callback != null)
-                                          callback(this, new ConfigSaveEventArgs());
-                                  }
-                                  catch (ConfigSaveException ex)
-                                  {
-                                      // With no callback, the error goes to the GUI thread via
-                                      // BeginInvoke; with a callback, the callback alone is told.
-                                      if (callback != null)
-                                          callback(this, new ConfigSaveEventArgs(ex));
-                                      else
-                                          BeginInvoke((MainForm.ErrorHandler)HandleConfigSaveError, ex);
-                                  }
-                              });
+            // Saves configuration and source code on a worker thread; the callback, if any, is
+            // told there too.
+            ConfigSaveOperation operation = new ConfigSaveOperation();
+            operation.owner = this;
+            operation.callback = callback;
+            AsyncRunner.RunBackground(new Runner(operation.SaveConfiguration));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -837,14 +818,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                    if (DialogResult.OK == box.ShowDialog(this))
                                        BeginSaveConfig();
                                    else
-                                       Rollback();
+                                       RunPollingAction(true, true);
                                }
                                else if (ex is MergeConflictException || ex is EmailChangeDeniedException ||
                                         ex is DispatcherException)
                                {
                                    // These three exception types roll back without any message box
                                    // here.
-                                   Rollback(true);
+                                   RunPollingAction(true, true);
                                }
                                else if (ex is FileSystemValidationException)
                                {
@@ -856,7 +837,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                }
                                else
                                {
-                                   Rollback();
+                                   RunPollingAction(true, true);
                                }
                            }
                            else if (ex is DeadlockException)
@@ -875,11 +856,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                        Exception = ex,
                                        Icon = MessageBoxIcon.Warning
                                    }.ShowDialog(this);
-                               Rollback();
+                               RunPollingAction(true, true);
                            }
                            else
                            {
-                               Rollback(false);
+                               RunPollingAction(true, false);
                            }
                        });
         }
@@ -999,7 +980,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
                                     // Marshalled because the worker may be running on a background
                                     // thread.
-                                    AsyncRunner.RunGUI(delegate { SetHasChanges(false); });
+                                    AsyncRunner.RunGUI(delegate { new ApplyButtonUpdater { owner = this, hasChanges = false }.UpdateButtons(); });
 
                                     if (restartPollingWhenComplete)
                                         AppState.ServerLink.RequestPoll(
@@ -1043,7 +1024,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             }
 
             // Pending-change state is cleared in both cases.
-            AsyncRunner.RunGUI(delegate { SetHasChanges(false); });
+            AsyncRunner.RunGUI(delegate { new ApplyButtonUpdater { owner = this, hasChanges = false }.UpdateButtons(); });
         }
     }
 }

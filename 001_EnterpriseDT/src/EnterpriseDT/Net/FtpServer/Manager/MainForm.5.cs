@@ -11,15 +11,12 @@ using DevExpress.XtraEditors.Repository;
 using EnterpriseDT.Util.Debug;
 using EnterpriseDT.Util;
 using EnterpriseDT.Net.FtpServer;
-using EnterpriseDT.Net.FtpServer.AccountService;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Manager;
-using EnterpriseDT.Net.FtpServer.Manager.EditTool;
 using EnterpriseDT.Net.FtpServer.Manager.Utility;
 using EnterpriseDT.Net.FtpServer.Manager.View;
 using EnterpriseDT.Net.FtpServer.Manager.View.Overview;
-using EnterpriseDT.Net.FtpServer.Partner;
 using EnterpriseDT.Net.FtpServer.Utility;
 using EnterpriseDT.Util.License;
 
@@ -343,7 +340,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			dialog.Filter = "XML Files (.xml)|*.xml|All Files (*.*)|*.*";
 			dialog.FilterIndex = 1;
                 
-			string filePath = DirectoryTools.GetProgramFilesPath() + @"\FileZilla Server";
+			string filePath = DirectoryUtilities.DirectoryTools.GetProgramFilesPath() + @"\FileZilla Server";
 			// The default install folder and file are preselected only when that folder exists.
 			if (Directory.Exists(filePath))
 			{

@@ -94,8 +94,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
         private void ClearErrorLink()
         {
-            FVoni9mR5T.Visible = false;
-            FVoni9mR5T.Tag = null;
+            errorButton.Visible = false;
+            errorButton.Tag = null;
         }
 
         private void BeginPromoteToPrimary(Sequence seq)
@@ -119,6 +119,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             ShowFlashMessage("Server selected as primary", true, 3000);
             RefreshGuiState();
+        }
+
+        private void OnPollTimerTick(object sender, EventArgs e)
+        {
+            // Polling stops while a poll runs; the poll starts it again when it completes.
+            StopPolling();
+            PollingOperation poll = new PollingOperation();
+            poll.owner = this;
+            poll.restartPollingWhenComplete = true;
+            EnterpriseDT.Net.FtpServer.Utility.AsyncRunner.RunBackground(new Runner(poll.Poll));
         }
 
         private void StartPolling()
@@ -255,7 +265,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 // The error is not shown here. The link is made visible and the prepared box is
                 // stored in its Tag for later display. ClearErrorLink hides the link and drops the
                 // box.
-                owner.FVoni9mR5T.Visible = true;
+                owner.errorButton.Visible = true;
 
                 MsgBox msgBox = new MsgBox();
                 msgBox.Icon = MessageBoxIcon.Error;
@@ -263,7 +273,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 msgBox.Text = errorMessage;
                 msgBox.Buttons = MessageBoxButtons.OK;
 
-                owner.FVoni9mR5T.Tag = msgBox;
+                owner.errorButton.Tag = msgBox;
             }
         }
 

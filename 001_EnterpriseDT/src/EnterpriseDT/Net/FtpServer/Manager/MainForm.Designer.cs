@@ -13,39 +13,39 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			System.Windows.Forms.LinkLabel expiredLink;
 			System.Windows.Forms.Label expiredWarning;
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-			this.titlePanel = new DevExpress.XtraEditors.PanelControl();
-			this.applyPanel = new System.Windows.Forms.Panel();
+			this.headerPanel = new DevExpress.XtraEditors.PanelControl();
+			this.bottomPanel = new System.Windows.Forms.Panel();
 			this.applyPanelRight = new System.Windows.Forms.FlowLayoutPanel();
-			this.applyButtonOutline = new System.Windows.Forms.Panel();
-			this.discardChanges = new DevExpress.XtraEditors.SimpleButton();
-			this.applyChanges = new DevExpress.XtraEditors.SimpleButton();
-			this.activate = new System.Windows.Forms.LinkLabel();
-			this.overviewReset = new System.Windows.Forms.LinkLabel();
-			this.debugLogLevelWarning = new System.Windows.Forms.LinkLabel();
+			this.separatorPanel = new System.Windows.Forms.Panel();
+			this.purchaseButton = new DevExpress.XtraEditors.SimpleButton();
+			this.applyButton2 = new DevExpress.XtraEditors.SimpleButton();
+			this.freeEditionLink = new System.Windows.Forms.LinkLabel();
+			this.activateLink = new System.Windows.Forms.LinkLabel();
+			this.debugLogLink = new System.Windows.Forms.LinkLabel();
 			this.applyPanelLeft = new System.Windows.Forms.Panel();
-			this.guideButton = new DevExpress.XtraEditors.SimpleButton();
-			this.viewTitle = new System.Windows.Forms.Label();
-			this.menuButtonPanel = new System.Windows.Forms.Panel();
-			this.menuButton = new EnterpriseDT.Net.FtpServer.Manager.Utility.SideMenuIcon();
+			this.applyButton = new DevExpress.XtraEditors.SimpleButton();
+			this.viewTitleLabel = new System.Windows.Forms.Label();
+			this.sidebarPanel = new System.Windows.Forms.Panel();
+			this.menuIcon = new EnterpriseDT.Net.FtpServer.Manager.Utility.SideMenuIcon();
 			this.buttonImages = new System.Windows.Forms.ImageList(this.components);
 			this.linkImages = new System.Windows.Forms.ImageList(this.components);
 			this.categoryImages = new System.Windows.Forms.ImageList(this.components);
-			this.defaultLookAndFeel1 = new DevExpress.LookAndFeel.DefaultLookAndFeel(this.components);
-			this.loggingRefreshTimer = new System.Windows.Forms.Timer(this.components);
-			this.helpDataSet = new EnterpriseDT.Net.FtpServer.Manager.View.Help.HelpDataSet();
-			this.wait = new DevExpress.XtraEditors.PanelControl();
-			this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
-			this.progressBar1 = new System.Windows.Forms.ProgressBar();
-			this.activityRefreshTimer = new System.Windows.Forms.Timer(this.components);
-			this.licenseWarning = new System.Windows.Forms.Label();
+			this.lookAndFeel = new DevExpress.LookAndFeel.DefaultLookAndFeel(this.components);
+			this.pollTimer = new System.Windows.Forms.Timer(this.components);
+			this.helpData = new EnterpriseDT.Net.FtpServer.Manager.View.Help.HelpDataSet();
+			this.overlayPanel = new DevExpress.XtraEditors.PanelControl();
+			this.statusLabel = new DevExpress.XtraEditors.LabelControl();
+			this.progressBar = new System.Windows.Forms.ProgressBar();
+			this.busyTimer = new System.Windows.Forms.Timer(this.components);
+			this.licenseNotice = new System.Windows.Forms.Label();
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.overview = new TabSideMenuItem();
 			this.overviewTab = new DevExpress.XtraTab.XtraTabPage();
-			this.designTip = new System.Windows.Forms.ToolTip(this.components);
-			this.bkgWorker = new System.ComponentModel.BackgroundWorker();
-			this.viewTabControl = new DevExpress.XtraTab.XtraTabControl();
+			this.activationToolTip = new System.Windows.Forms.ToolTip(this.components);
+			this.loadWorker = new System.ComponentModel.BackgroundWorker();
+			this.mainTabControl = new DevExpress.XtraTab.XtraTabControl();
 			this.serverTab = new DevExpress.XtraTab.XtraTabPage();
-			this.siteTab = new DevExpress.XtraTab.XtraTabPage();
+			this.licensePage = new DevExpress.XtraTab.XtraTabPage();
 			this.userTab = new DevExpress.XtraTab.XtraTabPage();
 			this.folderTab = new DevExpress.XtraTab.XtraTabPage();
 			this.groupTab = new DevExpress.XtraTab.XtraTabPage();
@@ -53,56 +53,56 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.extensionTab = new DevExpress.XtraTab.XtraTabPage();
 			this.monitoringTab = new DevExpress.XtraTab.XtraTabPage();
 			this.adminTab = new DevExpress.XtraTab.XtraTabPage();
-			this.licenseTab = new DevExpress.XtraTab.XtraTabPage();
+			this.aboutPage = new DevExpress.XtraTab.XtraTabPage();
 			this.helpTab = new DevExpress.XtraTab.XtraTabPage();
-			this.indicatorTransitionTimer = new System.Windows.Forms.Timer(this.components);
-			this.sideMenu = new System.Windows.Forms.Panel();
-			this.sideMenuTopPanel = new System.Windows.Forms.FlowLayoutPanel();
-			this.sites = new TabSideMenuItem();
-			this.servers = new TabSideMenuItem();
-			this.users = new TabSideMenuItem();
+			this.animationTimer = new System.Windows.Forms.Timer(this.components);
+			this.contentPanel = new System.Windows.Forms.Panel();
+			this.primaryMenuPanel = new System.Windows.Forms.FlowLayoutPanel();
+			this.settingsMenuItem = new TabSideMenuItem();
+			this.managementMenuItem = new TabSideMenuItem();
+			this.usersMenuItem = new TabSideMenuItem();
 			this.folders = new TabSideMenuItem();
 			this.events = new TabSideMenuItem();
-			this.extensions = new TabSideMenuItem();
-			this.monitoring = new TabSideMenuItem();
-			this.admin = new TabSideMenuItem();
-			this.licensing = new TabSideMenuItem();
-			this.sideMenuBottomPanel = new System.Windows.Forms.FlowLayoutPanel();
-			this.view = new TabSideMenuItem();
-			this.help = new TabSideMenuItem();
-			this.debug = new TabSideMenuItem();
-			this.resizeTimer = new System.Windows.Forms.Timer(this.components);
+			this.groupsMenuItem2 = new TabSideMenuItem();
+			this.loggingMenuItem = new TabSideMenuItem();
+			this.legacySettingsMenuItem = new TabSideMenuItem();
+			this.activationMenuItem = new TabSideMenuItem();
+			this.secondaryMenuPanel = new System.Windows.Forms.FlowLayoutPanel();
+			this.overviewMenuItem = new TabSideMenuItem();
+			this.groupsMenuItem = new TabSideMenuItem();
+			this.licensingMenuItem = new TabSideMenuItem();
+			this.highlightTimer = new System.Windows.Forms.Timer(this.components);
 			this.sideMenuSpacer = new System.Windows.Forms.Panel();
 			this.centrePanel = new System.Windows.Forms.Panel();
 			this.viewPanel = new System.Windows.Forms.Panel();
-			this.statusPanel = new System.Windows.Forms.Panel();
+			this.contentPanel2 = new System.Windows.Forms.Panel();
 			this.leftStatusPanel = new System.Windows.Forms.FlowLayoutPanel();
-			this.connectionLabel = new System.Windows.Forms.Label();
-			this.errorStatus = new EnterpriseDT.Net.FtpServer.Manager.Utility.ImageLink();
+			this.productLabel = new System.Windows.Forms.Label();
+			this.errorButton = new EnterpriseDT.Net.FtpServer.Manager.Utility.ImageLink();
 			this.rightStatusPanel = new System.Windows.Forms.FlowLayoutPanel();
-			this.updateCheckLink = new System.Windows.Forms.LinkLabel();
-			this.version = new System.Windows.Forms.Label();
-			this.serverStatusLink = new EnterpriseDT.Net.FtpServer.Manager.Utility.ImageLink();
-			this.licenseInfoLink = new System.Windows.Forms.LinkLabel();
-			this.licenseInfoLabel = new System.Windows.Forms.Label();
+			this.licenseLink = new System.Windows.Forms.LinkLabel();
+			this.versionLabel = new System.Windows.Forms.Label();
+			this.logoLink = new EnterpriseDT.Net.FtpServer.Manager.Utility.ImageLink();
+			this.purchaseLink = new System.Windows.Forms.LinkLabel();
+			this.trialLabel = new System.Windows.Forms.Label();
 			this.statusPanelSpacer = new System.Windows.Forms.Panel();
-			this.debugMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.editionDropDown = new System.Windows.Forms.ToolStripMenuItem();
+			this.trayMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+			this.editionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.freeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.standardToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.professionalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.enterpriseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.testMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.screenshotsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.helpMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+			this.groupsContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.usersGuide = new System.Windows.Forms.ToolStripMenuItem();
 			this.searchUsersGuide = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
 			this.contactSupportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.suggestFeatureToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.aboutCompleteFTPMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.viewMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.changeSkinMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.serverContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+			this.showMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.defaultToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.skinOriginal = new System.Windows.Forms.ToolStripMenuItem();
 			this.skinGray = new System.Windows.Forms.ToolStripMenuItem();
@@ -111,54 +111,54 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinImaginary = new System.Windows.Forms.ToolStripMenuItem();
 			this.skinLilian = new System.Windows.Forms.ToolStripMenuItem();
 			this.skinBlue = new System.Windows.Forms.ToolStripMenuItem();
-			this.showLoggingWindowItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.contextHelp = new System.Windows.Forms.ToolStripMenuItem();
-			this.showGuideWindowItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.messageWindowMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpBrowserMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.guideMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.importFilezillaConfigurationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.captionPanel = new System.Windows.Forms.Panel();
-			this.caption = new System.Windows.Forms.Label();
-			this.minimize = new EnterpriseDT.Net.FtpServer.Manager.Utility.ControlButton();
-			this.maximize = new EnterpriseDT.Net.FtpServer.Manager.Utility.ControlButton();
-			this.close = new EnterpriseDT.Net.FtpServer.Manager.Utility.ControlButton();
-			this.warningTabControl = new DevExpress.XtraTab.XtraTabControl();
-			this.developerModeTab = new DevExpress.XtraTab.XtraTabPage();
-			this.restrictedModeTab = new DevExpress.XtraTab.XtraTabPage();
-			this.deactivatedModeTab = new DevExpress.XtraTab.XtraTabPage();
-			this.indicatorRefreshTimer = new System.Windows.Forms.Timer(this.components);
+			this.windowTitleLabel = new System.Windows.Forms.Label();
+			this.minimizeButton = new EnterpriseDT.Net.FtpServer.Manager.Utility.ControlButton();
+			this.maximizeButton = new EnterpriseDT.Net.FtpServer.Manager.Utility.ControlButton();
+			this.closeButton = new EnterpriseDT.Net.FtpServer.Manager.Utility.ControlButton();
+			this.contentTabs = new DevExpress.XtraTab.XtraTabControl();
+			this.contentPage = new DevExpress.XtraTab.XtraTabPage();
+			this.emptyPage = new DevExpress.XtraTab.XtraTabPage();
+			this.deactivatedPage = new DevExpress.XtraTab.XtraTabPage();
+			this.statusTimer = new System.Windows.Forms.Timer(this.components);
 			support = new System.Windows.Forms.LinkLabel();
 			purchase = new System.Windows.Forms.LinkLabel();
 			trialLicenseWarning = new System.Windows.Forms.Label();
 			expiredLink = new System.Windows.Forms.LinkLabel();
 			expiredWarning = new System.Windows.Forms.Label();
-			((System.ComponentModel.ISupportInitialize)(this.titlePanel)).BeginInit();
-			this.titlePanel.SuspendLayout();
-			this.applyPanel.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.headerPanel)).BeginInit();
+			this.headerPanel.SuspendLayout();
+			this.bottomPanel.SuspendLayout();
 			this.applyPanelRight.SuspendLayout();
-			this.applyButtonOutline.SuspendLayout();
+			this.separatorPanel.SuspendLayout();
 			this.applyPanelLeft.SuspendLayout();
-			this.menuButtonPanel.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.helpDataSet)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.wait)).BeginInit();
-			this.wait.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.viewTabControl)).BeginInit();
-			this.viewTabControl.SuspendLayout();
-			this.sideMenu.SuspendLayout();
-			this.sideMenuTopPanel.SuspendLayout();
-			this.sideMenuBottomPanel.SuspendLayout();
+			this.sidebarPanel.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.helpData)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.overlayPanel)).BeginInit();
+			this.overlayPanel.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.mainTabControl)).BeginInit();
+			this.mainTabControl.SuspendLayout();
+			this.contentPanel.SuspendLayout();
+			this.primaryMenuPanel.SuspendLayout();
+			this.secondaryMenuPanel.SuspendLayout();
 			this.centrePanel.SuspendLayout();
 			this.viewPanel.SuspendLayout();
-			this.statusPanel.SuspendLayout();
+			this.contentPanel2.SuspendLayout();
 			this.leftStatusPanel.SuspendLayout();
 			this.rightStatusPanel.SuspendLayout();
-			this.debugMenu.SuspendLayout();
-			this.helpMenu.SuspendLayout();
-			this.viewMenu.SuspendLayout();
+			this.trayMenu.SuspendLayout();
+			this.groupsContextMenu.SuspendLayout();
+			this.serverContextMenu.SuspendLayout();
 			this.captionPanel.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.warningTabControl)).BeginInit();
-			this.warningTabControl.SuspendLayout();
-			this.developerModeTab.SuspendLayout();
-			this.restrictedModeTab.SuspendLayout();
-			this.deactivatedModeTab.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.contentTabs)).BeginInit();
+			this.contentTabs.SuspendLayout();
+			this.contentPage.SuspendLayout();
+			this.emptyPage.SuspendLayout();
+			this.deactivatedPage.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// support
@@ -172,9 +172,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			support.TabIndex = 2;
 			support.TabStop = true;
 			support.Text = "CompleteFTP is running in Restricted Mode.  Only connections from the local machine are accepted.\r\nClick here to access support information.";
-			this.designTip.SetToolTip(support, "Click for more information.");
+			this.activationToolTip.SetToolTip(support, "Click for more information.");
 			support.UseCompatibleTextRendering = true;
-			support.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.support_LinkClicked);
+			support.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.HandleRestrictedModeLinkClick);
 			//
 			// purchase
 			//
@@ -187,7 +187,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			purchase.TabIndex = 2;
 			purchase.Text = "CompleteFTP is running in Developer Mode.  Only connections from the local machine are accepted.\r\nPlease go to the Licensing panel for information on activating CompleteFTP permanently.";
 			this.toolTip.SetToolTip(purchase, "Click to visit the EnterpriseDT online store.");
-			purchase.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.purchase_LinkClicked);
+			purchase.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.HandlePricingLinkClick);
 			//
 			// trialLicenseWarning
 			//
@@ -213,7 +213,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			expiredLink.Text = "CompleteFTP is running in Deactivated Mode.  Only connections from the local machine are accepted.\r\nThis server can only be reactivated with help from EnterpriseDT Support.";
 			this.toolTip.SetToolTip(expiredLink, "Click to visit the EnterpriseDT online store.");
 			expiredLink.UseCompatibleTextRendering = true;
-			expiredLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.support_LinkClicked);
+			expiredLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.HandleRestrictedModeLinkClick);
 			//
 			// expiredWarning
 			//
@@ -228,37 +228,37 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// titlePanel
 			//
-			this.titlePanel.Appearance.Options.UseTextOptions = true;
-			this.titlePanel.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
-			this.titlePanel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this.titlePanel.Controls.Add(this.applyPanel);
-			this.titlePanel.Controls.Add(this.viewTitle);
-			this.titlePanel.Controls.Add(this.menuButtonPanel);
-			this.titlePanel.Dock = System.Windows.Forms.DockStyle.Top;
-			this.titlePanel.Location = new System.Drawing.Point(0, 103);
-			this.titlePanel.Name = "titlePanel";
-			this.titlePanel.Size = new System.Drawing.Size(859, 36);
-			this.titlePanel.TabIndex = 0;
+			this.headerPanel.Appearance.Options.UseTextOptions = true;
+			this.headerPanel.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
+			this.headerPanel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+			this.headerPanel.Controls.Add(this.bottomPanel);
+			this.headerPanel.Controls.Add(this.viewTitleLabel);
+			this.headerPanel.Controls.Add(this.sidebarPanel);
+			this.headerPanel.Dock = System.Windows.Forms.DockStyle.Top;
+			this.headerPanel.Location = new System.Drawing.Point(0, 103);
+			this.headerPanel.Name = "titlePanel";
+			this.headerPanel.Size = new System.Drawing.Size(859, 36);
+			this.headerPanel.TabIndex = 0;
 			//
 			// applyPanel
 			//
-			this.applyPanel.Controls.Add(this.applyPanelRight);
-			this.applyPanel.Controls.Add(this.applyPanelLeft);
-			this.applyPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.applyPanel.Location = new System.Drawing.Point(134, 0);
-			this.applyPanel.Name = "applyPanel";
-			this.applyPanel.Padding = new System.Windows.Forms.Padding(40, 0, 0, 1);
-			this.applyPanel.Size = new System.Drawing.Size(725, 36);
-			this.applyPanel.TabIndex = 6;
-			this.applyPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.applyPanel_Paint);
-			this.applyPanel.Resize += new System.EventHandler(this.applyPanel_Resize);
+			this.bottomPanel.Controls.Add(this.applyPanelRight);
+			this.bottomPanel.Controls.Add(this.applyPanelLeft);
+			this.bottomPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.bottomPanel.Location = new System.Drawing.Point(134, 0);
+			this.bottomPanel.Name = "applyPanel";
+			this.bottomPanel.Padding = new System.Windows.Forms.Padding(40, 0, 0, 1);
+			this.bottomPanel.Size = new System.Drawing.Size(725, 36);
+			this.bottomPanel.TabIndex = 6;
+			this.bottomPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintCorner);
+			this.bottomPanel.Resize += new System.EventHandler(this.bottomPanel_Resize);
 			//
 			// applyPanelRight
 			//
-			this.applyPanelRight.Controls.Add(this.applyButtonOutline);
-			this.applyPanelRight.Controls.Add(this.activate);
-			this.applyPanelRight.Controls.Add(this.overviewReset);
-			this.applyPanelRight.Controls.Add(this.debugLogLevelWarning);
+			this.applyPanelRight.Controls.Add(this.separatorPanel);
+			this.applyPanelRight.Controls.Add(this.freeEditionLink);
+			this.applyPanelRight.Controls.Add(this.activateLink);
+			this.applyPanelRight.Controls.Add(this.debugLogLink);
 			this.applyPanelRight.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.applyPanelRight.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
 			this.applyPanelRight.Location = new System.Drawing.Point(212, 0);
@@ -268,97 +268,97 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// applyButtonOutline
 			//
-			this.applyButtonOutline.Controls.Add(this.discardChanges);
-			this.applyButtonOutline.Controls.Add(this.applyChanges);
-			this.applyButtonOutline.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.applyButtonOutline.Location = new System.Drawing.Point(331, 0);
-			this.applyButtonOutline.Margin = new System.Windows.Forms.Padding(3, 0, 0, 0);
-			this.applyButtonOutline.Name = "applyButtonOutline";
-			this.applyButtonOutline.Size = new System.Drawing.Size(182, 35);
-			this.applyButtonOutline.TabIndex = 0;
+			this.separatorPanel.Controls.Add(this.purchaseButton);
+			this.separatorPanel.Controls.Add(this.applyButton2);
+			this.separatorPanel.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.separatorPanel.Location = new System.Drawing.Point(331, 0);
+			this.separatorPanel.Margin = new System.Windows.Forms.Padding(3, 0, 0, 0);
+			this.separatorPanel.Name = "applyButtonOutline";
+			this.separatorPanel.Size = new System.Drawing.Size(182, 35);
+			this.separatorPanel.TabIndex = 0;
 			//
 			// discardChanges
 			//
-			this.discardChanges.AccessibleName = "Undo button";
-			this.discardChanges.Image = ((System.Drawing.Image)(resources.GetObject("discardChanges.Image")));
-			this.discardChanges.Location = new System.Drawing.Point(150, 3);
-			this.discardChanges.Name = "discardChanges";
-			this.discardChanges.Size = new System.Drawing.Size(29, 29);
-			this.discardChanges.TabIndex = 1;
-			this.discardChanges.ToolTip = "Undo changes";
-			this.discardChanges.Click += new System.EventHandler(this.discardChanges_Click);
+			this.purchaseButton.AccessibleName = "Undo button";
+			this.purchaseButton.Image = ((System.Drawing.Image)(resources.GetObject("discardChanges.Image")));
+			this.purchaseButton.Location = new System.Drawing.Point(150, 3);
+			this.purchaseButton.Name = "discardChanges";
+			this.purchaseButton.Size = new System.Drawing.Size(29, 29);
+			this.purchaseButton.TabIndex = 1;
+			this.purchaseButton.ToolTip = "Undo changes";
+			this.purchaseButton.Click += new System.EventHandler(this.HandleUndoClick);
 			//
 			// applyChanges
 			//
-			this.applyChanges.AccessibleName = "Apply button";
-			this.applyChanges.Appearance.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Bold);
-			this.applyChanges.Appearance.Options.UseFont = true;
-			this.applyChanges.Image = ((System.Drawing.Image)(resources.GetObject("applyChanges.Image")));
-			this.applyChanges.Location = new System.Drawing.Point(3, 3);
-			this.applyChanges.Name = "applyChanges";
-			this.applyChanges.Size = new System.Drawing.Size(144, 29);
-			this.applyChanges.TabIndex = 0;
-			this.applyChanges.Text = "APPLY CHANGES";
-			this.applyChanges.ToolTip = "Apply changes to server";
-			this.applyChanges.EnabledChanged += new System.EventHandler(this.applyChanges_EnabledChanged);
-			this.applyChanges.Click += new System.EventHandler(this.applyChanges_Click);
+			this.applyButton2.AccessibleName = "Apply button";
+			this.applyButton2.Appearance.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Bold);
+			this.applyButton2.Appearance.Options.UseFont = true;
+			this.applyButton2.Image = ((System.Drawing.Image)(resources.GetObject("applyChanges.Image")));
+			this.applyButton2.Location = new System.Drawing.Point(3, 3);
+			this.applyButton2.Name = "applyChanges";
+			this.applyButton2.Size = new System.Drawing.Size(144, 29);
+			this.applyButton2.TabIndex = 0;
+			this.applyButton2.Text = "APPLY CHANGES";
+			this.applyButton2.ToolTip = "Apply changes to server";
+			this.applyButton2.EnabledChanged += new System.EventHandler(this.BlinkTimerTick);
+			this.applyButton2.Click += new System.EventHandler(this.SaveChanges_Click);
 			//
 			// activate
 			//
-			this.activate.AccessibleName = "Activate server";
-			this.activate.ActiveLinkColor = System.Drawing.Color.Blue;
-			this.activate.AutoSize = true;
-			this.activate.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
-			this.activate.LinkColor = System.Drawing.Color.Blue;
-			this.activate.Location = new System.Drawing.Point(227, 0);
-			this.activate.Margin = new System.Windows.Forms.Padding(0);
-			this.activate.Name = "activate";
-			this.activate.Padding = new System.Windows.Forms.Padding(0, 10, 0, 0);
-			this.activate.Size = new System.Drawing.Size(101, 25);
-			this.activate.TabIndex = 0;
-			this.activate.TabStop = true;
-			this.activate.Text = "Activate for free";
-			this.activate.Visible = false;
-			this.activate.Click += new System.EventHandler(this.activate_Click);
+			this.freeEditionLink.AccessibleName = "Activate server";
+			this.freeEditionLink.ActiveLinkColor = System.Drawing.Color.Blue;
+			this.freeEditionLink.AutoSize = true;
+			this.freeEditionLink.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
+			this.freeEditionLink.LinkColor = System.Drawing.Color.Blue;
+			this.freeEditionLink.Location = new System.Drawing.Point(227, 0);
+			this.freeEditionLink.Margin = new System.Windows.Forms.Padding(0);
+			this.freeEditionLink.Name = "activate";
+			this.freeEditionLink.Padding = new System.Windows.Forms.Padding(0, 10, 0, 0);
+			this.freeEditionLink.Size = new System.Drawing.Size(101, 25);
+			this.freeEditionLink.TabIndex = 0;
+			this.freeEditionLink.TabStop = true;
+			this.freeEditionLink.Text = "Activate for free";
+			this.freeEditionLink.Visible = false;
+			this.freeEditionLink.Click += new System.EventHandler(this.ActivateLicenseView);
 			//
 			// overviewReset
 			//
-			this.overviewReset.AccessibleName = "Reset overview";
-			this.overviewReset.ActiveLinkColor = System.Drawing.Color.Blue;
-			this.overviewReset.AutoSize = true;
-			this.overviewReset.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
-			this.overviewReset.LinkColor = System.Drawing.Color.Blue;
-			this.overviewReset.Location = new System.Drawing.Point(132, 0);
-			this.overviewReset.Margin = new System.Windows.Forms.Padding(0);
-			this.overviewReset.Name = "overviewReset";
-			this.overviewReset.Padding = new System.Windows.Forms.Padding(0, 10, 0, 0);
-			this.overviewReset.Size = new System.Drawing.Size(95, 25);
-			this.overviewReset.TabIndex = 0;
-			this.overviewReset.TabStop = true;
-			this.overviewReset.Text = "Reset overview";
-			this.overviewReset.Visible = false;
-			this.overviewReset.Click += new System.EventHandler(this.overviewReset_Click);
+			this.activateLink.AccessibleName = "Reset overview";
+			this.activateLink.ActiveLinkColor = System.Drawing.Color.Blue;
+			this.activateLink.AutoSize = true;
+			this.activateLink.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
+			this.activateLink.LinkColor = System.Drawing.Color.Blue;
+			this.activateLink.Location = new System.Drawing.Point(132, 0);
+			this.activateLink.Margin = new System.Windows.Forms.Padding(0);
+			this.activateLink.Name = "overviewReset";
+			this.activateLink.Padding = new System.Windows.Forms.Padding(0, 10, 0, 0);
+			this.activateLink.Size = new System.Drawing.Size(95, 25);
+			this.activateLink.TabIndex = 0;
+			this.activateLink.TabStop = true;
+			this.activateLink.Text = "Reset overview";
+			this.activateLink.Visible = false;
+			this.activateLink.Click += new System.EventHandler(this.OnResetLayoutClicked);
 			//
 			// debugLogLevelWarning
 			//
-			this.debugLogLevelWarning.AccessibleName = "Performance warning";
-			this.debugLogLevelWarning.AutoSize = true;
-			this.debugLogLevelWarning.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
-			this.debugLogLevelWarning.LinkColor = System.Drawing.Color.Red;
-			this.debugLogLevelWarning.Location = new System.Drawing.Point(4, 0);
-			this.debugLogLevelWarning.Margin = new System.Windows.Forms.Padding(0);
-			this.debugLogLevelWarning.Name = "debugLogLevelWarning";
-			this.debugLogLevelWarning.Padding = new System.Windows.Forms.Padding(0, 10, 0, 0);
-			this.debugLogLevelWarning.Size = new System.Drawing.Size(128, 25);
-			this.debugLogLevelWarning.TabIndex = 6;
-			this.debugLogLevelWarning.TabStop = true;
-			this.debugLogLevelWarning.Text = "Performance warning";
-			this.debugLogLevelWarning.Visible = false;
-			this.debugLogLevelWarning.Click += new System.EventHandler(this.debugLogLevelWarning_Click);
+			this.debugLogLink.AccessibleName = "Performance warning";
+			this.debugLogLink.AutoSize = true;
+			this.debugLogLink.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
+			this.debugLogLink.LinkColor = System.Drawing.Color.Red;
+			this.debugLogLink.Location = new System.Drawing.Point(4, 0);
+			this.debugLogLink.Margin = new System.Windows.Forms.Padding(0);
+			this.debugLogLink.Name = "debugLogLevelWarning";
+			this.debugLogLink.Padding = new System.Windows.Forms.Padding(0, 10, 0, 0);
+			this.debugLogLink.Size = new System.Drawing.Size(128, 25);
+			this.debugLogLink.TabIndex = 6;
+			this.debugLogLink.TabStop = true;
+			this.debugLogLink.Text = "Performance warning";
+			this.debugLogLink.Visible = false;
+			this.debugLogLink.Click += new System.EventHandler(this.WarnAboutDebugLogging);
 			//
 			// applyPanelLeft
 			//
-			this.applyPanelLeft.Controls.Add(this.guideButton);
+			this.applyPanelLeft.Controls.Add(this.applyButton);
 			this.applyPanelLeft.Dock = System.Windows.Forms.DockStyle.Left;
 			this.applyPanelLeft.Location = new System.Drawing.Point(40, 0);
 			this.applyPanelLeft.Name = "applyPanelLeft";
@@ -367,147 +367,120 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// guideButton
 			//
-			this.guideButton.AccessibleName = "Apply button";
-			this.guideButton.Appearance.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.guideButton.Appearance.Options.UseFont = true;
-			this.guideButton.Image = ((System.Drawing.Image)(resources.GetObject("guideButton.Image")));
-			this.guideButton.Location = new System.Drawing.Point(14, 4);
-			this.guideButton.Name = "guideButton";
-			this.guideButton.Size = new System.Drawing.Size(144, 29);
-			this.guideButton.TabIndex = 1;
-			this.guideButton.Text = "Step-by-step guides";
-			this.guideButton.Visible = false;
-			this.guideButton.Click += new System.EventHandler(this.guideButton_Click);
+			this.applyButton.AccessibleName = "Apply button";
+			this.applyButton.Appearance.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.applyButton.Appearance.Options.UseFont = true;
+			this.applyButton.Image = ((System.Drawing.Image)(resources.GetObject("guideButton.Image")));
+			this.applyButton.Location = new System.Drawing.Point(14, 4);
+			this.applyButton.Name = "guideButton";
+			this.applyButton.Size = new System.Drawing.Size(144, 29);
+			this.applyButton.TabIndex = 1;
+			this.applyButton.Text = "Step-by-step guides";
+			this.applyButton.Visible = false;
+			this.applyButton.Click += new System.EventHandler(this.HandleGuideWindowToggle);
 			//
 			// viewTitle
 			//
-			this.viewTitle.AutoSize = true;
-			this.viewTitle.Dock = System.Windows.Forms.DockStyle.Left;
-			this.viewTitle.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic | System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.viewTitle.Location = new System.Drawing.Point(49, 0);
-			this.viewTitle.Name = "viewTitle";
-			this.viewTitle.Padding = new System.Windows.Forms.Padding(1, 12, 5, 0);
-			this.viewTitle.Size = new System.Drawing.Size(85, 31);
-			this.viewTitle.TabIndex = 4;
-			this.viewTitle.Text = "OVERVIEW";
-			this.viewTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.viewTitle.Paint += new System.Windows.Forms.PaintEventHandler(this.mainPanel_Paint);
+			this.viewTitleLabel.AutoSize = true;
+			this.viewTitleLabel.Dock = System.Windows.Forms.DockStyle.Left;
+			this.viewTitleLabel.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic | System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.viewTitleLabel.Location = new System.Drawing.Point(49, 0);
+			this.viewTitleLabel.Name = "viewTitle";
+			this.viewTitleLabel.Padding = new System.Windows.Forms.Padding(1, 12, 5, 0);
+			this.viewTitleLabel.Size = new System.Drawing.Size(85, 31);
+			this.viewTitleLabel.TabIndex = 4;
+			this.viewTitleLabel.Text = "OVERVIEW";
+			this.viewTitleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.viewTitleLabel.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintTopBorder);
 			//
 			// menuButtonPanel
 			//
-			this.menuButtonPanel.BackColor = System.Drawing.Color.White;
-			this.menuButtonPanel.Controls.Add(this.menuButton);
-			this.menuButtonPanel.Dock = System.Windows.Forms.DockStyle.Left;
-			this.menuButtonPanel.Location = new System.Drawing.Point(0, 0);
-			this.menuButtonPanel.Name = "menuButtonPanel";
-			this.menuButtonPanel.Size = new System.Drawing.Size(49, 36);
-			this.menuButtonPanel.TabIndex = 5;
-			this.menuButtonPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.sideMenu_Paint);
+			this.sidebarPanel.BackColor = System.Drawing.Color.White;
+			this.sidebarPanel.Controls.Add(this.menuIcon);
+			this.sidebarPanel.Dock = System.Windows.Forms.DockStyle.Left;
+			this.sidebarPanel.Location = new System.Drawing.Point(0, 0);
+			this.sidebarPanel.Name = "menuButtonPanel";
+			this.sidebarPanel.Size = new System.Drawing.Size(49, 36);
+			this.sidebarPanel.TabIndex = 5;
+			this.sidebarPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.OnPanelPaint);
 			//
 			// menuButton
 			//
-			this.menuButton.HighlightedColor = System.Drawing.Color.Blue;
-			this.menuButton.Image = ((System.Drawing.Image)(resources.GetObject("menuButton.Image")));
-			this.menuButton.Location = new System.Drawing.Point(10, 3);
-			this.menuButton.Name = "menuButton";
-			this.menuButton.Size = new System.Drawing.Size(29, 29);
-			this.menuButton.TabIndex = 0;
-			this.menuButton.UnhighlightedColor = System.Drawing.SystemColors.ControlText;
-			this.menuButton.MouseEnter += new System.EventHandler(this.menuButton_MouseEnter);
+			this.menuIcon.HighlightedColor = System.Drawing.Color.Blue;
+			this.menuIcon.Image = ((System.Drawing.Image)(resources.GetObject("menuButton.Image")));
+			this.menuIcon.Location = new System.Drawing.Point(10, 3);
+			this.menuIcon.Name = "menuButton";
+			this.menuIcon.Size = new System.Drawing.Size(29, 29);
+			this.menuIcon.TabIndex = 0;
+			this.menuIcon.UnhighlightedColor = System.Drawing.SystemColors.ControlText;
+			this.menuIcon.MouseEnter += new System.EventHandler(this.OnRevealMenu);
 			//
 			// buttonImages
 			//
 			this.buttonImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("buttonImages.ImageStream")));
 			this.buttonImages.TransparentColor = System.Drawing.Color.Transparent;
-			this.buttonImages.Images.SetKeyName(0, "server_lightning.png");
-			this.buttonImages.Images.SetKeyName(1, "server_delete.png");
-			this.buttonImages.Images.SetKeyName(2, "disk.png");
-			this.buttonImages.Images.SetKeyName(3, "arrow_refresh.png");
 			//
 			// linkImages
 			//
 			this.linkImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("linkImages.ImageStream")));
 			this.linkImages.TransparentColor = System.Drawing.Color.White;
-			this.linkImages.Images.SetKeyName(0, "bullet_wrench.png");
-			this.linkImages.Images.SetKeyName(1, "user.png");
-			this.linkImages.Images.SetKeyName(2, "folder.gif");
-			this.linkImages.Images.SetKeyName(3, "log.gif");
-			this.linkImages.Images.SetKeyName(4, "bullet_key.png");
-			this.linkImages.Images.SetKeyName(5, "chart_curve.png");
-			this.linkImages.Images.SetKeyName(6, "shield.gif");
-			this.linkImages.Images.SetKeyName(7, "license.gif");
-			this.linkImages.Images.SetKeyName(8, "group.png");
-			this.linkImages.Images.SetKeyName(9, "lightning.png");
-			this.linkImages.Images.SetKeyName(10, "house.png");
-			this.linkImages.Images.SetKeyName(11, "site.png");
-			this.linkImages.Images.SetKeyName(12, "sites.png");
-			this.linkImages.Images.SetKeyName(13, "plugin.png");
-			this.linkImages.Images.SetKeyName(14, "application_view_tile.png");
-			this.linkImages.Images.SetKeyName(15, "information.png");
-			this.linkImages.Images.SetKeyName(16, "accept.png");
-			this.linkImages.Images.SetKeyName(17, "cancel.png");
-			this.linkImages.Images.SetKeyName(18, "disk.png");
-			this.linkImages.Images.SetKeyName(19, "arrow_undo.png");
-			this.linkImages.Images.SetKeyName(20, "exclamation.png");
 			//
 			// categoryImages
 			//
 			this.categoryImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("categoryImages.ImageStream")));
 			this.categoryImages.TransparentColor = System.Drawing.Color.Transparent;
-			this.categoryImages.Images.SetKeyName(0, "network-server.png");
-			this.categoryImages.Images.SetKeyName(1, "server32x32.png");
 			//
 			// loggingRefreshTimer
 			//
-			this.loggingRefreshTimer.Interval = 5000;
-			this.loggingRefreshTimer.Tick += new System.EventHandler(this.loggingOutputRefreshTimer_Tick);
+			this.pollTimer.Interval = 5000;
+			this.pollTimer.Tick += new System.EventHandler(this.OnPollTimerTick);
 			//
 			// helpDataSet
 			//
-			this.helpDataSet.DataSetName = "HelpDataSet";
-			this.helpDataSet.SchemaSerializationMode = System.Data.SchemaSerializationMode.IncludeSchema;
+			this.helpData.DataSetName = "HelpDataSet";
+			this.helpData.SchemaSerializationMode = System.Data.SchemaSerializationMode.IncludeSchema;
 			//
 			// wait
 			//
-			this.wait.Anchor = System.Windows.Forms.AnchorStyles.None;
-			this.wait.Controls.Add(this.labelControl2);
-			this.wait.Controls.Add(this.progressBar1);
-			this.wait.Location = new System.Drawing.Point(187, 233);
-			this.wait.Name = "wait";
-			this.wait.Size = new System.Drawing.Size(480, 93);
-			this.wait.TabIndex = 8;
+			this.overlayPanel.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this.overlayPanel.Controls.Add(this.statusLabel);
+			this.overlayPanel.Controls.Add(this.progressBar);
+			this.overlayPanel.Location = new System.Drawing.Point(187, 233);
+			this.overlayPanel.Name = "wait";
+			this.overlayPanel.Size = new System.Drawing.Size(480, 93);
+			this.overlayPanel.TabIndex = 8;
 			//
 			// labelControl2
 			//
-			this.labelControl2.Location = new System.Drawing.Point(34, 25);
-			this.labelControl2.Name = "labelControl2";
-			this.labelControl2.Size = new System.Drawing.Size(145, 13);
-			this.labelControl2.TabIndex = 0;
-			this.labelControl2.Text = "Accessing server - please wait";
+			this.statusLabel.Location = new System.Drawing.Point(34, 25);
+			this.statusLabel.Name = "labelControl2";
+			this.statusLabel.Size = new System.Drawing.Size(145, 13);
+			this.statusLabel.TabIndex = 0;
+			this.statusLabel.Text = "Accessing server - please wait";
 			//
 			// progressBar1
 			//
-			this.progressBar1.Location = new System.Drawing.Point(34, 42);
-			this.progressBar1.Name = "progressBar1";
-			this.progressBar1.Size = new System.Drawing.Size(412, 23);
-			this.progressBar1.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
-			this.progressBar1.TabIndex = 4;
+			this.progressBar.Location = new System.Drawing.Point(34, 42);
+			this.progressBar.Name = "progressBar1";
+			this.progressBar.Size = new System.Drawing.Size(412, 23);
+			this.progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+			this.progressBar.TabIndex = 4;
 			//
 			// activityRefreshTimer
 			//
-			this.activityRefreshTimer.Interval = 1000;
-			this.activityRefreshTimer.Tick += new System.EventHandler(this.activityRefreshTimer_Tick);
+			this.busyTimer.Interval = 1000;
+			this.busyTimer.Tick += new System.EventHandler(this.HandleDelayElapsed);
 			//
 			// licenseWarning
 			//
-			this.licenseWarning.AutoSize = true;
-			this.licenseWarning.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
-			this.licenseWarning.ForeColor = System.Drawing.Color.Red;
-			this.licenseWarning.Location = new System.Drawing.Point(0, 0);
-			this.licenseWarning.Name = "licenseWarning";
-			this.licenseWarning.Size = new System.Drawing.Size(186, 17);
-			this.licenseWarning.TabIndex = 0;
-			this.licenseWarning.Text = "WARNING: Invalid license";
+			this.licenseNotice.AutoSize = true;
+			this.licenseNotice.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
+			this.licenseNotice.ForeColor = System.Drawing.Color.Red;
+			this.licenseNotice.Location = new System.Drawing.Point(0, 0);
+			this.licenseNotice.Name = "licenseWarning";
+			this.licenseNotice.Size = new System.Drawing.Size(186, 17);
+			this.licenseNotice.TabIndex = 0;
+			this.licenseNotice.Text = "WARNING: Invalid license";
 			//
 			// overview
 			//
@@ -515,18 +488,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.overview.Image = ((System.Drawing.Image)(resources.GetObject("overview.Image")));
 			this.overview.Location = new System.Drawing.Point(0, 0);
 			this.overview.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.overview, true);
+			this.primaryMenuPanel.SetFlowBreak(this.overview, true);
 			this.overview.Name = "overview";
 			this.overview.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
 			this.overview.Size = new System.Drawing.Size(105, 30);
 			this.overview.Spacing = 2;
 			this.overview.TabIndex = 0;
 			this.overview.Text = "Overview";
-			this.designTip.SetToolTip(this.overview, "Select overview panel");
+			this.activationToolTip.SetToolTip(this.overview, "Select overview panel");
 			this.overview.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
 			this.overview.View = this.overviewTab;
-			this.overview.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.overview.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.overview.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.overview.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// overviewTab
 			//
@@ -539,26 +512,26 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// bkgWorker
 			//
-			this.bkgWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bkgWorker_DoWork);
-			this.bkgWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bkgWorker_RunWorkerCompleted);
+			this.loadWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.DownloadVersionInfo);
+			this.loadWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.HandleVersionCheckCompleted);
 			//
 			// viewTabControl
 			//
-			this.viewTabControl.AccessibleName = "Main tabs";
-			this.viewTabControl.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this.viewTabControl.BorderStylePage = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this.viewTabControl.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.viewTabControl.Location = new System.Drawing.Point(0, 0);
-			this.viewTabControl.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.Flat;
-			this.viewTabControl.LookAndFeel.UseDefaultLookAndFeel = false;
-			this.viewTabControl.Name = "viewTabControl";
-			this.viewTabControl.SelectedTabPage = this.overviewTab;
-			this.viewTabControl.Size = new System.Drawing.Size(805, 390);
-			this.viewTabControl.TabIndex = 0;
-			this.viewTabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+			this.mainTabControl.AccessibleName = "Main tabs";
+			this.mainTabControl.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+			this.mainTabControl.BorderStylePage = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+			this.mainTabControl.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mainTabControl.Location = new System.Drawing.Point(0, 0);
+			this.mainTabControl.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.Flat;
+			this.mainTabControl.LookAndFeel.UseDefaultLookAndFeel = false;
+			this.mainTabControl.Name = "viewTabControl";
+			this.mainTabControl.SelectedTabPage = this.overviewTab;
+			this.mainTabControl.Size = new System.Drawing.Size(805, 390);
+			this.mainTabControl.TabIndex = 0;
+			this.mainTabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
             this.overviewTab,
             this.serverTab,
-            this.siteTab,
+            this.licensePage,
             this.userTab,
             this.folderTab,
             this.groupTab,
@@ -566,9 +539,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             this.extensionTab,
             this.monitoringTab,
             this.adminTab,
-            this.licenseTab,
+            this.aboutPage,
             this.helpTab});
-			this.viewTabControl.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this.viewTabControl_SelectedPageChanged);
+			this.mainTabControl.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this.OnTabPageChanged);
 			//
 			// serverTab
 			//
@@ -581,12 +554,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// siteTab
 			//
-			this.siteTab.AccessibleName = "Site tab";
-			this.siteTab.ImageIndex = 11;
-			this.siteTab.Name = "siteTab";
-			this.siteTab.Size = new System.Drawing.Size(805, 365);
-			this.siteTab.Tag = "Site.SiteManView";
-			this.siteTab.Text = "Sites";
+			this.licensePage.AccessibleName = "Site tab";
+			this.licensePage.ImageIndex = 11;
+			this.licensePage.Name = "siteTab";
+			this.licensePage.Size = new System.Drawing.Size(805, 365);
+			this.licensePage.Tag = "Site.SiteManView";
+			this.licensePage.Text = "Sites";
 			//
 			// userTab
 			//
@@ -653,12 +626,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// licenseTab
 			//
-			this.licenseTab.AccessibleName = "Licensing tab";
-			this.licenseTab.ImageIndex = 7;
-			this.licenseTab.Name = "licenseTab";
-			this.licenseTab.Size = new System.Drawing.Size(805, 365);
-			this.licenseTab.Tag = "Licensing.LicenseView";
-			this.licenseTab.Text = "Licensing";
+			this.aboutPage.AccessibleName = "Licensing tab";
+			this.aboutPage.ImageIndex = 7;
+			this.aboutPage.Name = "licenseTab";
+			this.aboutPage.Size = new System.Drawing.Size(805, 365);
+			this.aboutPage.Tag = "Licensing.LicenseView";
+			this.aboutPage.Text = "Licensing";
 			//
 			// helpTab
 			//
@@ -671,97 +644,97 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// indicatorTransitionTimer
 			//
-			this.indicatorTransitionTimer.Interval = 250;
-			this.indicatorTransitionTimer.Tick += new System.EventHandler(this.indicatorTransitionTimer_Tick);
+			this.animationTimer.Interval = 250;
+			this.animationTimer.Tick += new System.EventHandler(this.ToggleLinkVisibility);
 			//
 			// sideMenu
 			//
-			this.sideMenu.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.contentPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left)));
-			this.sideMenu.BackColor = System.Drawing.Color.White;
-			this.sideMenu.Controls.Add(this.sideMenuTopPanel);
-			this.sideMenu.Controls.Add(this.sideMenuBottomPanel);
-			this.sideMenu.Location = new System.Drawing.Point(0, 0);
-			this.sideMenu.Name = "sideMenu";
-			this.sideMenu.Padding = new System.Windows.Forms.Padding(0, 1, 1, 5);
-			this.sideMenu.Size = new System.Drawing.Size(105, 420);
-			this.sideMenu.TabIndex = 3;
-			this.sideMenu.Paint += new System.Windows.Forms.PaintEventHandler(this.sideMenu_Paint);
+			this.contentPanel.BackColor = System.Drawing.Color.White;
+			this.contentPanel.Controls.Add(this.primaryMenuPanel);
+			this.contentPanel.Controls.Add(this.secondaryMenuPanel);
+			this.contentPanel.Location = new System.Drawing.Point(0, 0);
+			this.contentPanel.Name = "sideMenu";
+			this.contentPanel.Padding = new System.Windows.Forms.Padding(0, 1, 1, 5);
+			this.contentPanel.Size = new System.Drawing.Size(105, 420);
+			this.contentPanel.TabIndex = 3;
+			this.contentPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.OnPanelPaint);
 			//
 			// sideMenuTopPanel
 			//
-			this.sideMenuTopPanel.AutoSize = true;
-			this.sideMenuTopPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.sideMenuTopPanel.Controls.Add(this.overview);
-			this.sideMenuTopPanel.Controls.Add(this.sites);
-			this.sideMenuTopPanel.Controls.Add(this.servers);
-			this.sideMenuTopPanel.Controls.Add(this.users);
-			this.sideMenuTopPanel.Controls.Add(this.folders);
-			this.sideMenuTopPanel.Controls.Add(this.events);
-			this.sideMenuTopPanel.Controls.Add(this.extensions);
-			this.sideMenuTopPanel.Controls.Add(this.monitoring);
-			this.sideMenuTopPanel.Controls.Add(this.admin);
-			this.sideMenuTopPanel.Controls.Add(this.licensing);
-			this.sideMenuTopPanel.Dock = System.Windows.Forms.DockStyle.Top;
-			this.sideMenuTopPanel.Location = new System.Drawing.Point(0, 1);
-			this.sideMenuTopPanel.Name = "sideMenuTopPanel";
-			this.sideMenuTopPanel.Padding = new System.Windows.Forms.Padding(0, 0, 2, 0);
-			this.sideMenuTopPanel.Size = new System.Drawing.Size(104, 300);
-			this.sideMenuTopPanel.TabIndex = 0;
+			this.primaryMenuPanel.AutoSize = true;
+			this.primaryMenuPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.primaryMenuPanel.Controls.Add(this.overview);
+			this.primaryMenuPanel.Controls.Add(this.settingsMenuItem);
+			this.primaryMenuPanel.Controls.Add(this.managementMenuItem);
+			this.primaryMenuPanel.Controls.Add(this.usersMenuItem);
+			this.primaryMenuPanel.Controls.Add(this.folders);
+			this.primaryMenuPanel.Controls.Add(this.events);
+			this.primaryMenuPanel.Controls.Add(this.groupsMenuItem2);
+			this.primaryMenuPanel.Controls.Add(this.loggingMenuItem);
+			this.primaryMenuPanel.Controls.Add(this.legacySettingsMenuItem);
+			this.primaryMenuPanel.Controls.Add(this.activationMenuItem);
+			this.primaryMenuPanel.Dock = System.Windows.Forms.DockStyle.Top;
+			this.primaryMenuPanel.Location = new System.Drawing.Point(0, 1);
+			this.primaryMenuPanel.Name = "sideMenuTopPanel";
+			this.primaryMenuPanel.Padding = new System.Windows.Forms.Padding(0, 0, 2, 0);
+			this.primaryMenuPanel.Size = new System.Drawing.Size(104, 300);
+			this.primaryMenuPanel.TabIndex = 0;
 			//
 			// sites
 			//
-			this.sites.HighlightedColor = System.Drawing.Color.Blue;
-			this.sites.Image = ((System.Drawing.Image)(resources.GetObject("sites.Image")));
-			this.sites.Location = new System.Drawing.Point(0, 30);
-			this.sites.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.sites, true);
-			this.sites.Name = "sites";
-			this.sites.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.sites.Size = new System.Drawing.Size(105, 30);
-			this.sites.Spacing = 2;
-			this.sites.TabIndex = 2;
-			this.sites.Text = "Sites";
-			this.sites.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.sites.View = this.siteTab;
-			this.sites.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.sites.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.settingsMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.settingsMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("sites.Image")));
+			this.settingsMenuItem.Location = new System.Drawing.Point(0, 30);
+			this.settingsMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.primaryMenuPanel.SetFlowBreak(this.settingsMenuItem, true);
+			this.settingsMenuItem.Name = "sites";
+			this.settingsMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.settingsMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.settingsMenuItem.Spacing = 2;
+			this.settingsMenuItem.TabIndex = 2;
+			this.settingsMenuItem.Text = "Sites";
+			this.settingsMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.settingsMenuItem.View = this.licensePage;
+			this.settingsMenuItem.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.settingsMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// servers
 			//
-			this.servers.HighlightedColor = System.Drawing.Color.Blue;
-			this.servers.Image = ((System.Drawing.Image)(resources.GetObject("servers.Image")));
-			this.servers.Location = new System.Drawing.Point(0, 60);
-			this.servers.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.servers, true);
-			this.servers.Name = "servers";
-			this.servers.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.servers.Size = new System.Drawing.Size(105, 30);
-			this.servers.Spacing = 2;
-			this.servers.TabIndex = 1;
-			this.servers.Text = "Servers";
-			this.servers.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.servers.View = this.serverTab;
-			this.servers.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.servers.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.managementMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.managementMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("servers.Image")));
+			this.managementMenuItem.Location = new System.Drawing.Point(0, 60);
+			this.managementMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.primaryMenuPanel.SetFlowBreak(this.managementMenuItem, true);
+			this.managementMenuItem.Name = "servers";
+			this.managementMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.managementMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.managementMenuItem.Spacing = 2;
+			this.managementMenuItem.TabIndex = 1;
+			this.managementMenuItem.Text = "Servers";
+			this.managementMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.managementMenuItem.View = this.serverTab;
+			this.managementMenuItem.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.managementMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// users
 			//
-			this.users.HighlightedColor = System.Drawing.Color.Blue;
-			this.users.Image = ((System.Drawing.Image)(resources.GetObject("users.Image")));
-			this.users.Location = new System.Drawing.Point(0, 90);
-			this.users.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.users, true);
-			this.users.Name = "users";
-			this.users.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.users.Size = new System.Drawing.Size(105, 30);
-			this.users.Spacing = 2;
-			this.users.TabIndex = 3;
-			this.users.Text = "Users";
-			this.users.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.users.View = this.userTab;
-			this.users.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.users.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.usersMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.usersMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("users.Image")));
+			this.usersMenuItem.Location = new System.Drawing.Point(0, 90);
+			this.usersMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.primaryMenuPanel.SetFlowBreak(this.usersMenuItem, true);
+			this.usersMenuItem.Name = "users";
+			this.usersMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.usersMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.usersMenuItem.Spacing = 2;
+			this.usersMenuItem.TabIndex = 3;
+			this.usersMenuItem.Text = "Users";
+			this.usersMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.usersMenuItem.View = this.userTab;
+			this.usersMenuItem.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.usersMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// folders
 			//
@@ -769,7 +742,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.folders.Image = ((System.Drawing.Image)(resources.GetObject("folders.Image")));
 			this.folders.Location = new System.Drawing.Point(0, 120);
 			this.folders.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.folders, true);
+			this.primaryMenuPanel.SetFlowBreak(this.folders, true);
 			this.folders.Name = "folders";
 			this.folders.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
 			this.folders.Size = new System.Drawing.Size(105, 30);
@@ -778,8 +751,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.folders.Text = "Folders";
 			this.folders.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
 			this.folders.View = this.folderTab;
-			this.folders.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.folders.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.folders.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.folders.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// events
 			//
@@ -787,7 +760,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.events.Image = ((System.Drawing.Image)(resources.GetObject("events.Image")));
 			this.events.Location = new System.Drawing.Point(0, 150);
 			this.events.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.events, true);
+			this.primaryMenuPanel.SetFlowBreak(this.events, true);
 			this.events.Name = "events";
 			this.events.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
 			this.events.Size = new System.Drawing.Size(105, 30);
@@ -796,154 +769,154 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.events.Text = "Events";
 			this.events.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
 			this.events.View = this.eventTab;
-			this.events.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.events.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.events.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.events.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// extensions
 			//
-			this.extensions.HighlightedColor = System.Drawing.Color.Blue;
-			this.extensions.Image = ((System.Drawing.Image)(resources.GetObject("extensions.Image")));
-			this.extensions.Location = new System.Drawing.Point(0, 180);
-			this.extensions.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.extensions, true);
-			this.extensions.Name = "extensions";
-			this.extensions.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.extensions.Size = new System.Drawing.Size(105, 30);
-			this.extensions.Spacing = 2;
-			this.extensions.TabIndex = 7;
-			this.extensions.Text = "Extensions";
-			this.extensions.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.extensions.View = this.extensionTab;
-			this.extensions.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.extensions.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.groupsMenuItem2.HighlightedColor = System.Drawing.Color.Blue;
+			this.groupsMenuItem2.Image = ((System.Drawing.Image)(resources.GetObject("extensions.Image")));
+			this.groupsMenuItem2.Location = new System.Drawing.Point(0, 180);
+			this.groupsMenuItem2.Margin = new System.Windows.Forms.Padding(0);
+			this.primaryMenuPanel.SetFlowBreak(this.groupsMenuItem2, true);
+			this.groupsMenuItem2.Name = "extensions";
+			this.groupsMenuItem2.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.groupsMenuItem2.Size = new System.Drawing.Size(105, 30);
+			this.groupsMenuItem2.Spacing = 2;
+			this.groupsMenuItem2.TabIndex = 7;
+			this.groupsMenuItem2.Text = "Extensions";
+			this.groupsMenuItem2.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.groupsMenuItem2.View = this.extensionTab;
+			this.groupsMenuItem2.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.groupsMenuItem2.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// monitoring
 			//
-			this.monitoring.HighlightedColor = System.Drawing.Color.Blue;
-			this.monitoring.Image = ((System.Drawing.Image)(resources.GetObject("monitoring.Image")));
-			this.monitoring.Location = new System.Drawing.Point(0, 210);
-			this.monitoring.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.monitoring, true);
-			this.monitoring.Name = "monitoring";
-			this.monitoring.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.monitoring.Size = new System.Drawing.Size(105, 30);
-			this.monitoring.Spacing = 2;
-			this.monitoring.TabIndex = 8;
-			this.monitoring.Text = "Monitoring";
-			this.monitoring.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.monitoring.View = this.monitoringTab;
-			this.monitoring.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.monitoring.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.loggingMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.loggingMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("monitoring.Image")));
+			this.loggingMenuItem.Location = new System.Drawing.Point(0, 210);
+			this.loggingMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.primaryMenuPanel.SetFlowBreak(this.loggingMenuItem, true);
+			this.loggingMenuItem.Name = "monitoring";
+			this.loggingMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.loggingMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.loggingMenuItem.Spacing = 2;
+			this.loggingMenuItem.TabIndex = 8;
+			this.loggingMenuItem.Text = "Monitoring";
+			this.loggingMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.loggingMenuItem.View = this.monitoringTab;
+			this.loggingMenuItem.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.loggingMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// admin
 			//
-			this.admin.HighlightedColor = System.Drawing.Color.Blue;
-			this.admin.Image = ((System.Drawing.Image)(resources.GetObject("admin.Image")));
-			this.admin.Location = new System.Drawing.Point(0, 240);
-			this.admin.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.admin, true);
-			this.admin.Name = "admin";
-			this.admin.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.admin.Size = new System.Drawing.Size(105, 30);
-			this.admin.Spacing = 2;
-			this.admin.TabIndex = 10;
-			this.admin.Text = "Admin";
-			this.admin.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.admin.View = this.adminTab;
-			this.admin.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.admin.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.legacySettingsMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.legacySettingsMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("admin.Image")));
+			this.legacySettingsMenuItem.Location = new System.Drawing.Point(0, 240);
+			this.legacySettingsMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.primaryMenuPanel.SetFlowBreak(this.legacySettingsMenuItem, true);
+			this.legacySettingsMenuItem.Name = "admin";
+			this.legacySettingsMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.legacySettingsMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.legacySettingsMenuItem.Spacing = 2;
+			this.legacySettingsMenuItem.TabIndex = 10;
+			this.legacySettingsMenuItem.Text = "Admin";
+			this.legacySettingsMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.legacySettingsMenuItem.View = this.adminTab;
+			this.legacySettingsMenuItem.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.legacySettingsMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// licensing
 			//
-			this.licensing.HighlightedColor = System.Drawing.Color.Blue;
-			this.licensing.Image = ((System.Drawing.Image)(resources.GetObject("licensing.Image")));
-			this.licensing.Location = new System.Drawing.Point(0, 270);
-			this.licensing.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuTopPanel.SetFlowBreak(this.licensing, true);
-			this.licensing.Name = "licensing";
-			this.licensing.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.licensing.Size = new System.Drawing.Size(105, 30);
-			this.licensing.Spacing = 2;
-			this.licensing.TabIndex = 9;
-			this.licensing.Text = "Licensing";
-			this.licensing.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.licensing.View = this.licenseTab;
-			this.licensing.Click += new System.EventHandler(this.sideMenuItem_Click);
-			this.licensing.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.activationMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.activationMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("licensing.Image")));
+			this.activationMenuItem.Location = new System.Drawing.Point(0, 270);
+			this.activationMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.primaryMenuPanel.SetFlowBreak(this.activationMenuItem, true);
+			this.activationMenuItem.Name = "licensing";
+			this.activationMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.activationMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.activationMenuItem.Spacing = 2;
+			this.activationMenuItem.TabIndex = 9;
+			this.activationMenuItem.Text = "Licensing";
+			this.activationMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.activationMenuItem.View = this.aboutPage;
+			this.activationMenuItem.Click += new System.EventHandler(this.OnMenuItemClick);
+			this.activationMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// sideMenuBottomPanel
 			//
-			this.sideMenuBottomPanel.AutoSize = true;
-			this.sideMenuBottomPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.sideMenuBottomPanel.Controls.Add(this.view);
-			this.sideMenuBottomPanel.Controls.Add(this.help);
-			this.sideMenuBottomPanel.Controls.Add(this.debug);
-			this.sideMenuBottomPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.sideMenuBottomPanel.Location = new System.Drawing.Point(0, 325);
-			this.sideMenuBottomPanel.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuBottomPanel.Name = "sideMenuBottomPanel";
-			this.sideMenuBottomPanel.Padding = new System.Windows.Forms.Padding(0, 0, 2, 0);
-			this.sideMenuBottomPanel.Size = new System.Drawing.Size(104, 90);
-			this.sideMenuBottomPanel.TabIndex = 1;
+			this.secondaryMenuPanel.AutoSize = true;
+			this.secondaryMenuPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.secondaryMenuPanel.Controls.Add(this.overviewMenuItem);
+			this.secondaryMenuPanel.Controls.Add(this.groupsMenuItem);
+			this.secondaryMenuPanel.Controls.Add(this.licensingMenuItem);
+			this.secondaryMenuPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.secondaryMenuPanel.Location = new System.Drawing.Point(0, 325);
+			this.secondaryMenuPanel.Margin = new System.Windows.Forms.Padding(0);
+			this.secondaryMenuPanel.Name = "sideMenuBottomPanel";
+			this.secondaryMenuPanel.Padding = new System.Windows.Forms.Padding(0, 0, 2, 0);
+			this.secondaryMenuPanel.Size = new System.Drawing.Size(104, 90);
+			this.secondaryMenuPanel.TabIndex = 1;
 			//
 			// view
 			//
-			this.view.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.view.HighlightedColor = System.Drawing.Color.Blue;
-			this.view.Image = ((System.Drawing.Image)(resources.GetObject("view.Image")));
-			this.view.Location = new System.Drawing.Point(0, 0);
-			this.view.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuBottomPanel.SetFlowBreak(this.view, true);
-			this.view.Name = "view";
-			this.view.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.view.Size = new System.Drawing.Size(105, 30);
-			this.view.Spacing = 2;
-			this.view.TabIndex = 12;
-			this.view.Text = "Options";
-			this.view.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.view.Click += new System.EventHandler(this.view_Click);
-			this.view.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.overviewMenuItem.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.overviewMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.overviewMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("view.Image")));
+			this.overviewMenuItem.Location = new System.Drawing.Point(0, 0);
+			this.overviewMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.secondaryMenuPanel.SetFlowBreak(this.overviewMenuItem, true);
+			this.overviewMenuItem.Name = "view";
+			this.overviewMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.overviewMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.overviewMenuItem.Spacing = 2;
+			this.overviewMenuItem.TabIndex = 12;
+			this.overviewMenuItem.Text = "Options";
+			this.overviewMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.overviewMenuItem.Click += new System.EventHandler(this.OnServerMenuClick);
+			this.overviewMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// help
 			//
-			this.help.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.help.HighlightedColor = System.Drawing.Color.Blue;
-			this.help.Image = ((System.Drawing.Image)(resources.GetObject("help.Image")));
-			this.help.Location = new System.Drawing.Point(0, 30);
-			this.help.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuBottomPanel.SetFlowBreak(this.help, true);
-			this.help.Name = "help";
-			this.help.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.help.Size = new System.Drawing.Size(105, 30);
-			this.help.Spacing = 2;
-			this.help.TabIndex = 11;
-			this.help.Text = "Help";
-			this.help.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.help.Click += new System.EventHandler(this.help_Click);
-			this.help.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.groupsMenuItem.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.groupsMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.groupsMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("help.Image")));
+			this.groupsMenuItem.Location = new System.Drawing.Point(0, 30);
+			this.groupsMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.secondaryMenuPanel.SetFlowBreak(this.groupsMenuItem, true);
+			this.groupsMenuItem.Name = "help";
+			this.groupsMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.groupsMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.groupsMenuItem.Spacing = 2;
+			this.groupsMenuItem.TabIndex = 11;
+			this.groupsMenuItem.Text = "Help";
+			this.groupsMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.groupsMenuItem.Click += new System.EventHandler(this.OnGroupsMenuClick);
+			this.groupsMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// debug
 			//
-			this.debug.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.debug.HighlightedColor = System.Drawing.Color.Blue;
-			this.debug.Image = ((System.Drawing.Image)(resources.GetObject("debug.Image")));
-			this.debug.Location = new System.Drawing.Point(0, 60);
-			this.debug.Margin = new System.Windows.Forms.Padding(0);
-			this.sideMenuBottomPanel.SetFlowBreak(this.debug, true);
-			this.debug.Name = "debug";
-			this.debug.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
-			this.debug.Size = new System.Drawing.Size(105, 30);
-			this.debug.Spacing = 2;
-			this.debug.TabIndex = 10;
-			this.debug.Text = "Debug";
-			this.debug.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.debug.Click += new System.EventHandler(this.debug_Click);
-			this.debug.MouseEnter += new System.EventHandler(this.sideMenuItem_MouseEnter);
+			this.licensingMenuItem.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.licensingMenuItem.HighlightedColor = System.Drawing.Color.Blue;
+			this.licensingMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("debug.Image")));
+			this.licensingMenuItem.Location = new System.Drawing.Point(0, 60);
+			this.licensingMenuItem.Margin = new System.Windows.Forms.Padding(0);
+			this.secondaryMenuPanel.SetFlowBreak(this.licensingMenuItem, true);
+			this.licensingMenuItem.Name = "debug";
+			this.licensingMenuItem.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+			this.licensingMenuItem.Size = new System.Drawing.Size(105, 30);
+			this.licensingMenuItem.Spacing = 2;
+			this.licensingMenuItem.TabIndex = 10;
+			this.licensingMenuItem.Text = "Debug";
+			this.licensingMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
+			this.licensingMenuItem.Click += new System.EventHandler(this.OnUsersMenuClick);
+			this.licensingMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// resizeTimer
 			//
-			this.resizeTimer.Interval = 200;
-			this.resizeTimer.Tick += new System.EventHandler(this.resizeTimer_Tick);
+			this.highlightTimer.Interval = 200;
+			this.highlightTimer.Tick += new System.EventHandler(this.OnHideMenusTick);
 			//
 			// sideMenuSpacer
 			//
@@ -955,10 +928,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// centrePanel
 			//
-			this.centrePanel.Controls.Add(this.sideMenu);
+			this.centrePanel.Controls.Add(this.contentPanel);
 			this.centrePanel.Controls.Add(this.viewPanel);
 			this.centrePanel.Controls.Add(this.sideMenuSpacer);
-			this.centrePanel.Controls.Add(this.statusPanel);
+			this.centrePanel.Controls.Add(this.contentPanel2);
 			this.centrePanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.centrePanel.Location = new System.Drawing.Point(0, 139);
 			this.centrePanel.Name = "centrePanel";
@@ -967,7 +940,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// viewPanel
 			//
-			this.viewPanel.Controls.Add(this.viewTabControl);
+			this.viewPanel.Controls.Add(this.mainTabControl);
 			this.viewPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.viewPanel.Location = new System.Drawing.Point(54, 0);
 			this.viewPanel.Name = "viewPanel";
@@ -977,22 +950,22 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// statusPanel
 			//
-			this.statusPanel.Controls.Add(this.leftStatusPanel);
-			this.statusPanel.Controls.Add(this.rightStatusPanel);
-			this.statusPanel.Controls.Add(this.statusPanelSpacer);
-			this.statusPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.statusPanel.Location = new System.Drawing.Point(0, 395);
-			this.statusPanel.Margin = new System.Windows.Forms.Padding(3, 30, 3, 3);
-			this.statusPanel.Name = "statusPanel";
-			this.statusPanel.Padding = new System.Windows.Forms.Padding(0, 1, 0, 0);
-			this.statusPanel.Size = new System.Drawing.Size(859, 25);
-			this.statusPanel.TabIndex = 0;
-			this.statusPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.mainPanel_Paint);
+			this.contentPanel2.Controls.Add(this.leftStatusPanel);
+			this.contentPanel2.Controls.Add(this.rightStatusPanel);
+			this.contentPanel2.Controls.Add(this.statusPanelSpacer);
+			this.contentPanel2.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.contentPanel2.Location = new System.Drawing.Point(0, 395);
+			this.contentPanel2.Margin = new System.Windows.Forms.Padding(3, 30, 3, 3);
+			this.contentPanel2.Name = "statusPanel";
+			this.contentPanel2.Padding = new System.Windows.Forms.Padding(0, 1, 0, 0);
+			this.contentPanel2.Size = new System.Drawing.Size(859, 25);
+			this.contentPanel2.TabIndex = 0;
+			this.contentPanel2.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintTopBorder);
 			//
 			// leftStatusPanel
 			//
-			this.leftStatusPanel.Controls.Add(this.connectionLabel);
-			this.leftStatusPanel.Controls.Add(this.errorStatus);
+			this.leftStatusPanel.Controls.Add(this.productLabel);
+			this.leftStatusPanel.Controls.Add(this.errorButton);
 			this.leftStatusPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.leftStatusPanel.Location = new System.Drawing.Point(49, 1);
 			this.leftStatusPanel.Name = "leftStatusPanel";
@@ -1001,37 +974,37 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// connectionLabel
 			//
-			this.connectionLabel.AccessibleName = "Current status";
-			this.connectionLabel.AutoSize = true;
-			this.connectionLabel.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.connectionLabel.Location = new System.Drawing.Point(3, 0);
-			this.connectionLabel.Name = "connectionLabel";
-			this.connectionLabel.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
-			this.connectionLabel.Size = new System.Drawing.Size(46, 18);
-			this.connectionLabel.TabIndex = 0;
-			this.connectionLabel.Text = "{1}@{0}";
+			this.productLabel.AccessibleName = "Current status";
+			this.productLabel.AutoSize = true;
+			this.productLabel.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.productLabel.Location = new System.Drawing.Point(3, 0);
+			this.productLabel.Name = "connectionLabel";
+			this.productLabel.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
+			this.productLabel.Size = new System.Drawing.Size(46, 18);
+			this.productLabel.TabIndex = 0;
+			this.productLabel.Text = "{1}@{0}";
 			//
 			// errorStatus
 			//
-			this.errorStatus.AccessibleName = "Error";
-			this.errorStatus.Caption = "Error!";
-			this.errorStatus.ForeColor = System.Drawing.Color.Blue;
-			this.errorStatus.Image = ((System.Drawing.Image)(resources.GetObject("errorStatus.Image")));
-			this.errorStatus.ImageIndex = 17;
-			this.errorStatus.Location = new System.Drawing.Point(55, 3);
-			this.errorStatus.Name = "errorStatus";
-			this.errorStatus.Size = new System.Drawing.Size(48, 16);
-			this.errorStatus.TabIndex = 1;
-			this.errorStatus.Visible = false;
-			this.errorStatus.Click += new System.EventHandler(this.errorStatus_Click);
+			this.errorButton.AccessibleName = "Error";
+			this.errorButton.Caption = "Error!";
+			this.errorButton.ForeColor = System.Drawing.Color.Blue;
+			this.errorButton.Image = ((System.Drawing.Image)(resources.GetObject("errorStatus.Image")));
+			this.errorButton.ImageIndex = 17;
+			this.errorButton.Location = new System.Drawing.Point(55, 3);
+			this.errorButton.Name = "errorStatus";
+			this.errorButton.Size = new System.Drawing.Size(48, 16);
+			this.errorButton.TabIndex = 1;
+			this.errorButton.Visible = false;
+			this.errorButton.Click += new System.EventHandler(this.ShowPendingMessageBox);
 			//
 			// rightStatusPanel
 			//
-			this.rightStatusPanel.Controls.Add(this.updateCheckLink);
-			this.rightStatusPanel.Controls.Add(this.version);
-			this.rightStatusPanel.Controls.Add(this.serverStatusLink);
-			this.rightStatusPanel.Controls.Add(this.licenseInfoLink);
-			this.rightStatusPanel.Controls.Add(this.licenseInfoLabel);
+			this.rightStatusPanel.Controls.Add(this.licenseLink);
+			this.rightStatusPanel.Controls.Add(this.versionLabel);
+			this.rightStatusPanel.Controls.Add(this.logoLink);
+			this.rightStatusPanel.Controls.Add(this.purchaseLink);
+			this.rightStatusPanel.Controls.Add(this.trialLabel);
 			this.rightStatusPanel.Dock = System.Windows.Forms.DockStyle.Right;
 			this.rightStatusPanel.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
 			this.rightStatusPanel.Location = new System.Drawing.Point(349, 1);
@@ -1041,65 +1014,65 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// updateCheckLink
 			//
-			this.updateCheckLink.AccessibleName = "Check for updates";
-			this.updateCheckLink.AutoSize = true;
-			this.updateCheckLink.Location = new System.Drawing.Point(413, 0);
-			this.updateCheckLink.Name = "updateCheckLink";
-			this.updateCheckLink.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
-			this.updateCheckLink.Size = new System.Drawing.Size(94, 18);
-			this.updateCheckLink.TabIndex = 0;
-			this.updateCheckLink.TabStop = true;
-			this.updateCheckLink.Text = "Check for updates";
-			this.updateCheckLink.Click += new System.EventHandler(this.updateCheckLink_Click);
+			this.licenseLink.AccessibleName = "Check for updates";
+			this.licenseLink.AutoSize = true;
+			this.licenseLink.Location = new System.Drawing.Point(413, 0);
+			this.licenseLink.Name = "updateCheckLink";
+			this.licenseLink.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
+			this.licenseLink.Size = new System.Drawing.Size(94, 18);
+			this.licenseLink.TabIndex = 0;
+			this.licenseLink.TabStop = true;
+			this.licenseLink.Text = "Check for updates";
+			this.licenseLink.Click += new System.EventHandler(this.HandleCheckUpdatesClick);
 			//
 			// version
 			//
-			this.version.AutoSize = true;
-			this.version.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.version.Location = new System.Drawing.Point(338, 0);
-			this.version.Name = "version";
-			this.version.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
-			this.version.Size = new System.Drawing.Size(69, 18);
-			this.version.TabIndex = 1;
-			this.version.Text = "Version 0.0.0";
+			this.versionLabel.AutoSize = true;
+			this.versionLabel.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.versionLabel.Location = new System.Drawing.Point(338, 0);
+			this.versionLabel.Name = "version";
+			this.versionLabel.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
+			this.versionLabel.Size = new System.Drawing.Size(69, 18);
+			this.versionLabel.TabIndex = 1;
+			this.versionLabel.Text = "Version 0.0.0";
 			//
 			// serverStatusLink
 			//
-			this.serverStatusLink.AccessibleName = "Server status";
-			this.serverStatusLink.Caption = "Server online";
-			this.serverStatusLink.ForeColor = System.Drawing.Color.Blue;
-			this.serverStatusLink.Image = ((System.Drawing.Image)(resources.GetObject("serverStatusLink.Image")));
-			this.serverStatusLink.ImageIndex = 16;
-			this.serverStatusLink.ImageList = this.linkImages;
-			this.serverStatusLink.Location = new System.Drawing.Point(247, 3);
-			this.serverStatusLink.Name = "serverStatusLink";
-			this.serverStatusLink.Size = new System.Drawing.Size(85, 16);
-			this.serverStatusLink.TabIndex = 2;
-			this.serverStatusLink.Visible = false;
-			this.serverStatusLink.Click += new System.EventHandler(this.serverStatusLink_Click);
+			this.logoLink.AccessibleName = "Server status";
+			this.logoLink.Caption = "Server online";
+			this.logoLink.ForeColor = System.Drawing.Color.Blue;
+			this.logoLink.Image = ((System.Drawing.Image)(resources.GetObject("serverStatusLink.Image")));
+			this.logoLink.ImageIndex = 16;
+			this.logoLink.ImageList = this.linkImages;
+			this.logoLink.Location = new System.Drawing.Point(247, 3);
+			this.logoLink.Name = "serverStatusLink";
+			this.logoLink.Size = new System.Drawing.Size(85, 16);
+			this.logoLink.TabIndex = 2;
+			this.logoLink.Visible = false;
+			this.logoLink.Click += new System.EventHandler(this.OnServerStatusClick);
 			//
 			// licenseInfoLink
 			//
-			this.licenseInfoLink.AutoSize = true;
-			this.licenseInfoLink.Location = new System.Drawing.Point(127, 0);
-			this.licenseInfoLink.Name = "licenseInfoLink";
-			this.licenseInfoLink.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
-			this.licenseInfoLink.Size = new System.Drawing.Size(114, 18);
-			this.licenseInfoLink.TabIndex = 3;
-			this.licenseInfoLink.TabStop = true;
-			this.licenseInfoLink.Text = "Purchasing information";
-			this.licenseInfoLink.Click += new System.EventHandler(this.licenseInfoLink_Click);
+			this.purchaseLink.AutoSize = true;
+			this.purchaseLink.Location = new System.Drawing.Point(127, 0);
+			this.purchaseLink.Name = "licenseInfoLink";
+			this.purchaseLink.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
+			this.purchaseLink.Size = new System.Drawing.Size(114, 18);
+			this.purchaseLink.TabIndex = 3;
+			this.purchaseLink.TabStop = true;
+			this.purchaseLink.Text = "Purchasing information";
+			this.purchaseLink.Click += new System.EventHandler(this.OnBuyLicenseClicked);
 			//
 			// licenseInfoLabel
 			//
-			this.licenseInfoLabel.AutoSize = true;
-			this.licenseInfoLabel.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.licenseInfoLabel.Location = new System.Drawing.Point(30, 0);
-			this.licenseInfoLabel.Name = "licenseInfoLabel";
-			this.licenseInfoLabel.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
-			this.licenseInfoLabel.Size = new System.Drawing.Size(91, 18);
-			this.licenseInfoLabel.TabIndex = 4;
-			this.licenseInfoLabel.Text = "30 days left in trial";
+			this.trialLabel.AutoSize = true;
+			this.trialLabel.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.trialLabel.Location = new System.Drawing.Point(30, 0);
+			this.trialLabel.Name = "licenseInfoLabel";
+			this.trialLabel.Padding = new System.Windows.Forms.Padding(0, 5, 0, 0);
+			this.trialLabel.Size = new System.Drawing.Size(91, 18);
+			this.trialLabel.TabIndex = 4;
+			this.trialLabel.Text = "30 days left in trial";
 			//
 			// statusPanelSpacer
 			//
@@ -1111,30 +1084,30 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// debugMenu
 			//
-			this.debugMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.editionDropDown,
+			this.trayMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.editionMenuItem,
             this.testMenuItem,
             this.screenshotsToolStripMenuItem});
-			this.debugMenu.Name = "debugMenu";
-			this.debugMenu.ShowImageMargin = false;
-			this.debugMenu.Size = new System.Drawing.Size(113, 70);
+			this.trayMenu.Name = "debugMenu";
+			this.trayMenu.ShowImageMargin = false;
+			this.trayMenu.Size = new System.Drawing.Size(113, 70);
 			//
 			// editionDropDown
 			//
-			this.editionDropDown.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-			this.editionDropDown.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-			this.editionDropDown.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.editionMenuItem.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+			this.editionMenuItem.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+			this.editionMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.freeToolStripMenuItem,
             this.standardToolStripMenuItem,
             this.professionalToolStripMenuItem,
             this.enterpriseToolStripMenuItem});
-			this.editionDropDown.Image = ((System.Drawing.Image)(resources.GetObject("editionDropDown.Image")));
-			this.editionDropDown.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.editionDropDown.MergeIndex = 3;
-			this.editionDropDown.Name = "editionDropDown";
-			this.editionDropDown.Size = new System.Drawing.Size(112, 22);
-			this.editionDropDown.Text = "Edition";
-			this.editionDropDown.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.setEditionMenuItem_DropDownItemClicked);
+			this.editionMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("editionDropDown.Image")));
+			this.editionMenuItem.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.editionMenuItem.MergeIndex = 3;
+			this.editionMenuItem.Name = "editionDropDown";
+			this.editionMenuItem.Size = new System.Drawing.Size(112, 22);
+			this.editionMenuItem.Text = "Edition";
+			this.editionMenuItem.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.HandleEditionSelected);
 			//
 			// freeToolStripMenuItem
 			//
@@ -1165,41 +1138,41 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.testMenuItem.Name = "testMenuItem";
 			this.testMenuItem.Size = new System.Drawing.Size(112, 22);
 			this.testMenuItem.Text = "Test";
-			this.testMenuItem.Click += new System.EventHandler(this.testMenuItem_Click);
+			this.testMenuItem.Click += new System.EventHandler(this.ShowTesterForm);
 			//
 			// screenshotsToolStripMenuItem
 			//
 			this.screenshotsToolStripMenuItem.Name = "screenshotsToolStripMenuItem";
 			this.screenshotsToolStripMenuItem.Size = new System.Drawing.Size(112, 22);
 			this.screenshotsToolStripMenuItem.Text = "Screenshots";
-			this.screenshotsToolStripMenuItem.Click += new System.EventHandler(this.screenshotsToolStripMenuItem_Click);
+			this.screenshotsToolStripMenuItem.Click += new System.EventHandler(this.RunScreenshotTests);
 			//
 			// helpMenu
 			//
-			this.helpMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.groupsContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.usersGuide,
             this.searchUsersGuide,
             this.toolStripMenuItem1,
             this.contactSupportToolStripMenuItem,
             this.suggestFeatureToolStripMenuItem,
             this.aboutCompleteFTPMenuItem});
-			this.helpMenu.Name = "helpMenu";
-			this.helpMenu.ShowImageMargin = false;
-			this.helpMenu.Size = new System.Drawing.Size(230, 120);
+			this.groupsContextMenu.Name = "helpMenu";
+			this.groupsContextMenu.ShowImageMargin = false;
+			this.groupsContextMenu.Size = new System.Drawing.Size(230, 120);
 			//
 			// usersGuide
 			//
 			this.usersGuide.Name = "usersGuide";
 			this.usersGuide.Size = new System.Drawing.Size(229, 22);
 			this.usersGuide.Text = "Open User\'s Guide";
-			this.usersGuide.Click += new System.EventHandler(this.Help_Click);
+			this.usersGuide.Click += new System.EventHandler(this.HandleOpenUserGuide);
 			//
 			// searchUsersGuide
 			//
 			this.searchUsersGuide.Name = "searchUsersGuide";
 			this.searchUsersGuide.Size = new System.Drawing.Size(229, 22);
 			this.searchUsersGuide.Text = "Search User\'s Guide";
-			this.searchUsersGuide.Click += new System.EventHandler(this.SearchUserguide_Click);
+			this.searchUsersGuide.Click += new System.EventHandler(this.HandleSearchGuide);
 			//
 			// toolStripMenuItem1
 			//
@@ -1211,14 +1184,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.contactSupportToolStripMenuItem.Name = "contactSupportToolStripMenuItem";
 			this.contactSupportToolStripMenuItem.Size = new System.Drawing.Size(229, 22);
 			this.contactSupportToolStripMenuItem.Text = "Contact support";
-			this.contactSupportToolStripMenuItem.Click += new System.EventHandler(this.helpviewSupportDivider_Click);
+			this.contactSupportToolStripMenuItem.Click += new System.EventHandler(this.HandleSupportClick);
 			//
 			// suggestFeatureToolStripMenuItem
 			//
 			this.suggestFeatureToolStripMenuItem.Name = "suggestFeatureToolStripMenuItem";
 			this.suggestFeatureToolStripMenuItem.Size = new System.Drawing.Size(229, 22);
 			this.suggestFeatureToolStripMenuItem.Text = "Suggest a feature or improvement";
-			this.suggestFeatureToolStripMenuItem.Click += new System.EventHandler(this.suggestFeatureToolStripMenuItem_Click);
+			this.suggestFeatureToolStripMenuItem.Click += new System.EventHandler(this.HandleFeedbackClick);
 			//
 			// aboutCompleteFTPMenuItem
 			//
@@ -1226,24 +1199,24 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.aboutCompleteFTPMenuItem.Size = new System.Drawing.Size(229, 22);
 			this.aboutCompleteFTPMenuItem.Text = "About CompleteFTP";
 			this.aboutCompleteFTPMenuItem.Visible = false;
-			this.aboutCompleteFTPMenuItem.Click += new System.EventHandler(this.aboutCompleteFTPMenuItem_Click);
+			this.aboutCompleteFTPMenuItem.Click += new System.EventHandler(this.HandleInfoClick);
 			//
 			// viewMenu
 			//
-			this.viewMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.changeSkinMenuItem,
-            this.showLoggingWindowItem,
-            this.contextHelp,
-            this.showGuideWindowItem,
+			this.serverContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.showMenuItem,
+            this.messageWindowMenuItem,
+            this.helpBrowserMenuItem,
+            this.guideMenuItem,
             this.importFilezillaConfigurationToolStripMenuItem});
-			this.viewMenu.Name = "contextMenuStrip1";
-			this.viewMenu.ShowCheckMargin = true;
-			this.viewMenu.ShowImageMargin = false;
-			this.viewMenu.Size = new System.Drawing.Size(229, 114);
+			this.serverContextMenu.Name = "contextMenuStrip1";
+			this.serverContextMenu.ShowCheckMargin = true;
+			this.serverContextMenu.ShowImageMargin = false;
+			this.serverContextMenu.Size = new System.Drawing.Size(229, 114);
 			//
 			// changeSkinMenuItem
 			//
-			this.changeSkinMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.showMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.defaultToolStripMenuItem,
             this.skinOriginal,
             this.skinGray,
@@ -1252,10 +1225,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             this.skinImaginary,
             this.skinLilian,
             this.skinBlue});
-			this.changeSkinMenuItem.Name = "changeSkinMenuItem";
-			this.changeSkinMenuItem.Size = new System.Drawing.Size(228, 22);
-			this.changeSkinMenuItem.Text = "Change skin";
-			this.changeSkinMenuItem.DropDownOpening += new System.EventHandler(this.changeSkinMenuItem_DropDownOpening);
+			this.showMenuItem.Name = "changeSkinMenuItem";
+			this.showMenuItem.Size = new System.Drawing.Size(228, 22);
+			this.showMenuItem.Text = "Change skin";
+			this.showMenuItem.DropDownOpening += new System.EventHandler(this.mainMenu_Opened);
 			//
 			// defaultToolStripMenuItem
 			//
@@ -1263,7 +1236,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.defaultToolStripMenuItem.Size = new System.Drawing.Size(133, 22);
 			this.defaultToolStripMenuItem.Tag = "CFTPSkin";
 			this.defaultToolStripMenuItem.Text = "Default";
-			this.defaultToolStripMenuItem.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.defaultToolStripMenuItem.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// skinOriginal
 			//
@@ -1271,7 +1244,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinOriginal.Size = new System.Drawing.Size(133, 22);
 			this.skinOriginal.Tag = "Money Twins";
 			this.skinOriginal.Text = "Old default";
-			this.skinOriginal.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.skinOriginal.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// skinGray
 			//
@@ -1279,7 +1252,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinGray.Size = new System.Drawing.Size(133, 22);
 			this.skinGray.Tag = "DevExpress Style";
 			this.skinGray.Text = "Gray";
-			this.skinGray.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.skinGray.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// skinBlack
 			//
@@ -1287,7 +1260,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinBlack.Size = new System.Drawing.Size(133, 22);
 			this.skinBlack.Tag = "Black";
 			this.skinBlack.Text = "Black";
-			this.skinBlack.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.skinBlack.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// skinCaramel
 			//
@@ -1295,7 +1268,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinCaramel.Size = new System.Drawing.Size(133, 22);
 			this.skinCaramel.Tag = "Caramel";
 			this.skinCaramel.Text = "Caramel";
-			this.skinCaramel.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.skinCaramel.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// skinImaginary
 			//
@@ -1303,7 +1276,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinImaginary.Size = new System.Drawing.Size(133, 22);
 			this.skinImaginary.Tag = "iMaginary";
 			this.skinImaginary.Text = "Green";
-			this.skinImaginary.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.skinImaginary.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// skinLilian
 			//
@@ -1311,7 +1284,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinLilian.Size = new System.Drawing.Size(133, 22);
 			this.skinLilian.Tag = "Lilian";
 			this.skinLilian.Text = "Lilian";
-			this.skinLilian.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.skinLilian.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// skinBlue
 			//
@@ -1319,44 +1292,44 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.skinBlue.Size = new System.Drawing.Size(133, 22);
 			this.skinBlue.Tag = "Blue";
 			this.skinBlue.Text = "Blue";
-			this.skinBlue.Click += new System.EventHandler(this.changeSkinMenuItem_Click);
+			this.skinBlue.Click += new System.EventHandler(this.OnSkinMenuItemClick);
 			//
 			// showLoggingWindowItem
 			//
-			this.showLoggingWindowItem.Name = "showLoggingWindowItem";
-			this.showLoggingWindowItem.Size = new System.Drawing.Size(228, 22);
-			this.showLoggingWindowItem.Text = "Show logging window";
-			this.showLoggingWindowItem.Click += new System.EventHandler(this.showEventsWindowItem_Click);
+			this.messageWindowMenuItem.Name = "showLoggingWindowItem";
+			this.messageWindowMenuItem.Size = new System.Drawing.Size(228, 22);
+			this.messageWindowMenuItem.Text = "Show logging window";
+			this.messageWindowMenuItem.Click += new System.EventHandler(this.HandleMessageWindowToggle);
 			//
 			// contextHelp
 			//
-			this.contextHelp.Checked = true;
-			this.contextHelp.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.contextHelp.Name = "contextHelp";
-			this.contextHelp.Size = new System.Drawing.Size(228, 22);
-			this.contextHelp.Text = "Show context help";
-			this.contextHelp.Click += new System.EventHandler(this.contextHelp_Click);
+			this.helpBrowserMenuItem.Checked = true;
+			this.helpBrowserMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.helpBrowserMenuItem.Name = "contextHelp";
+			this.helpBrowserMenuItem.Size = new System.Drawing.Size(228, 22);
+			this.helpBrowserMenuItem.Text = "Show context help";
+			this.helpBrowserMenuItem.Click += new System.EventHandler(this.HandleToggleHelpBrowser);
 			//
 			// showGuideWindowItem
 			//
-			this.showGuideWindowItem.Name = "showGuideWindowItem";
-			this.showGuideWindowItem.Size = new System.Drawing.Size(228, 22);
-			this.showGuideWindowItem.Text = "Show guide window";
-			this.showGuideWindowItem.Click += new System.EventHandler(this.guideButton_Click);
+			this.guideMenuItem.Name = "showGuideWindowItem";
+			this.guideMenuItem.Size = new System.Drawing.Size(228, 22);
+			this.guideMenuItem.Text = "Show guide window";
+			this.guideMenuItem.Click += new System.EventHandler(this.HandleGuideWindowToggle);
 			//
 			// importFilezillaConfigurationToolStripMenuItem
 			//
 			this.importFilezillaConfigurationToolStripMenuItem.Name = "importFilezillaConfigurationToolStripMenuItem";
 			this.importFilezillaConfigurationToolStripMenuItem.Size = new System.Drawing.Size(228, 22);
 			this.importFilezillaConfigurationToolStripMenuItem.Text = "Import Filezilla Configuration";
-			this.importFilezillaConfigurationToolStripMenuItem.Click += new System.EventHandler(this.WizardFilezilla_Click);
+			this.importFilezillaConfigurationToolStripMenuItem.Click += new System.EventHandler(this.OnImportFileZillaClick);
 			//
 			// captionPanel
 			//
-			this.captionPanel.Controls.Add(this.caption);
-			this.captionPanel.Controls.Add(this.minimize);
-			this.captionPanel.Controls.Add(this.maximize);
-			this.captionPanel.Controls.Add(this.close);
+			this.captionPanel.Controls.Add(this.windowTitleLabel);
+			this.captionPanel.Controls.Add(this.minimizeButton);
+			this.captionPanel.Controls.Add(this.maximizeButton);
+			this.captionPanel.Controls.Add(this.closeButton);
 			this.captionPanel.Dock = System.Windows.Forms.DockStyle.Top;
 			this.captionPanel.Location = new System.Drawing.Point(0, 0);
 			this.captionPanel.Name = "captionPanel";
@@ -1365,116 +1338,116 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			//
 			// caption
 			//
-			this.caption.BackColor = System.Drawing.Color.Silver;
-			this.caption.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.caption.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Italic | System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.caption.Location = new System.Drawing.Point(0, 0);
-			this.caption.Name = "caption";
-			this.caption.Padding = new System.Windows.Forms.Padding(4, 5, 0, 0);
-			this.caption.Size = new System.Drawing.Size(724, 26);
-			this.caption.TabIndex = 1;
-			this.caption.Text = "CompleteFTP Manager";
-			this.caption.MouseDown += new System.Windows.Forms.MouseEventHandler(this.caption_MouseDown);
+			this.windowTitleLabel.BackColor = System.Drawing.Color.Silver;
+			this.windowTitleLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.windowTitleLabel.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Italic | System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.windowTitleLabel.Location = new System.Drawing.Point(0, 0);
+			this.windowTitleLabel.Name = "caption";
+			this.windowTitleLabel.Padding = new System.Windows.Forms.Padding(4, 5, 0, 0);
+			this.windowTitleLabel.Size = new System.Drawing.Size(724, 26);
+			this.windowTitleLabel.TabIndex = 1;
+			this.windowTitleLabel.Text = "CompleteFTP Manager";
+			this.windowTitleLabel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnTitleBarMouseDown);
 			//
 			// minimize
 			//
-			this.minimize.BackColor = System.Drawing.Color.Silver;
-			this.minimize.BackColorSelected = System.Drawing.Color.White;
-			this.minimize.BackColorUnselected = System.Drawing.Color.Transparent;
-			this.minimize.Dock = System.Windows.Forms.DockStyle.Right;
-			this.minimize.ForeColorSelected = System.Drawing.Color.Black;
-			this.minimize.ForeColorUnselected = System.Drawing.Color.Black;
-			this.minimize.Image = ((System.Drawing.Image)(resources.GetObject("minimize.Image")));
-			this.minimize.Location = new System.Drawing.Point(724, 0);
-			this.minimize.Name = "minimize";
-			this.minimize.Size = new System.Drawing.Size(45, 26);
-			this.minimize.TabIndex = 4;
-			this.minimize.Click += new System.EventHandler(this.minimize_Click);
-			this.minimize.MouseEnter += new System.EventHandler(this.control_MouseEnter);
+			this.minimizeButton.BackColor = System.Drawing.Color.Silver;
+			this.minimizeButton.BackColorSelected = System.Drawing.Color.White;
+			this.minimizeButton.BackColorUnselected = System.Drawing.Color.Transparent;
+			this.minimizeButton.Dock = System.Windows.Forms.DockStyle.Right;
+			this.minimizeButton.ForeColorSelected = System.Drawing.Color.Black;
+			this.minimizeButton.ForeColorUnselected = System.Drawing.Color.Black;
+			this.minimizeButton.Image = ((System.Drawing.Image)(resources.GetObject("minimize.Image")));
+			this.minimizeButton.Location = new System.Drawing.Point(724, 0);
+			this.minimizeButton.Name = "minimize";
+			this.minimizeButton.Size = new System.Drawing.Size(45, 26);
+			this.minimizeButton.TabIndex = 4;
+			this.minimizeButton.Click += new System.EventHandler(this.OnMinimizeRestoreClick);
+			this.minimizeButton.MouseEnter += new System.EventHandler(this.OnControlButtonClick);
 			//
 			// maximize
 			//
-			this.maximize.BackColor = System.Drawing.Color.Silver;
-			this.maximize.BackColorSelected = System.Drawing.Color.White;
-			this.maximize.BackColorUnselected = System.Drawing.Color.Transparent;
-			this.maximize.Dock = System.Windows.Forms.DockStyle.Right;
-			this.maximize.ForeColorSelected = System.Drawing.Color.Black;
-			this.maximize.ForeColorUnselected = System.Drawing.Color.Black;
-			this.maximize.Image = ((System.Drawing.Image)(resources.GetObject("maximize.Image")));
-			this.maximize.Location = new System.Drawing.Point(769, 0);
-			this.maximize.Name = "maximize";
-			this.maximize.Size = new System.Drawing.Size(45, 26);
-			this.maximize.TabIndex = 3;
-			this.maximize.Click += new System.EventHandler(this.maximize_Click);
-			this.maximize.MouseEnter += new System.EventHandler(this.control_MouseEnter);
+			this.maximizeButton.BackColor = System.Drawing.Color.Silver;
+			this.maximizeButton.BackColorSelected = System.Drawing.Color.White;
+			this.maximizeButton.BackColorUnselected = System.Drawing.Color.Transparent;
+			this.maximizeButton.Dock = System.Windows.Forms.DockStyle.Right;
+			this.maximizeButton.ForeColorSelected = System.Drawing.Color.Black;
+			this.maximizeButton.ForeColorUnselected = System.Drawing.Color.Black;
+			this.maximizeButton.Image = ((System.Drawing.Image)(resources.GetObject("maximize.Image")));
+			this.maximizeButton.Location = new System.Drawing.Point(769, 0);
+			this.maximizeButton.Name = "maximize";
+			this.maximizeButton.Size = new System.Drawing.Size(45, 26);
+			this.maximizeButton.TabIndex = 3;
+			this.maximizeButton.Click += new System.EventHandler(this.OnToggleMaximizeClick);
+			this.maximizeButton.MouseEnter += new System.EventHandler(this.OnControlButtonClick);
 			//
 			// close
 			//
-			this.close.BackColor = System.Drawing.Color.Silver;
-			this.close.BackColorSelected = System.Drawing.Color.Red;
-			this.close.BackColorUnselected = System.Drawing.Color.Transparent;
-			this.close.Dock = System.Windows.Forms.DockStyle.Right;
-			this.close.ForeColorSelected = System.Drawing.Color.White;
-			this.close.ForeColorUnselected = System.Drawing.Color.Black;
-			this.close.Image = ((System.Drawing.Image)(resources.GetObject("close.Image")));
-			this.close.Location = new System.Drawing.Point(814, 0);
-			this.close.Name = "close";
-			this.close.Size = new System.Drawing.Size(45, 26);
-			this.close.TabIndex = 2;
-			this.close.Click += new System.EventHandler(this.close_Click);
-			this.close.MouseEnter += new System.EventHandler(this.control_MouseEnter);
+			this.closeButton.BackColor = System.Drawing.Color.Silver;
+			this.closeButton.BackColorSelected = System.Drawing.Color.Red;
+			this.closeButton.BackColorUnselected = System.Drawing.Color.Transparent;
+			this.closeButton.Dock = System.Windows.Forms.DockStyle.Right;
+			this.closeButton.ForeColorSelected = System.Drawing.Color.White;
+			this.closeButton.ForeColorUnselected = System.Drawing.Color.Black;
+			this.closeButton.Image = ((System.Drawing.Image)(resources.GetObject("close.Image")));
+			this.closeButton.Location = new System.Drawing.Point(814, 0);
+			this.closeButton.Name = "close";
+			this.closeButton.Size = new System.Drawing.Size(45, 26);
+			this.closeButton.TabIndex = 2;
+			this.closeButton.Click += new System.EventHandler(this.OnExitClick);
+			this.closeButton.MouseEnter += new System.EventHandler(this.OnControlButtonClick);
 			//
 			// warningTabControl
 			//
-			this.warningTabControl.Appearance.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
-			this.warningTabControl.Appearance.Options.UseBackColor = true;
-			this.warningTabControl.Dock = System.Windows.Forms.DockStyle.Top;
-			this.warningTabControl.Location = new System.Drawing.Point(0, 26);
-			this.warningTabControl.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.Flat;
-			this.warningTabControl.LookAndFeel.UseDefaultLookAndFeel = false;
-			this.warningTabControl.Name = "warningTabControl";
-			this.warningTabControl.SelectedTabPage = this.developerModeTab;
-			this.warningTabControl.Size = new System.Drawing.Size(859, 77);
-			this.warningTabControl.TabIndex = 0;
-			this.warningTabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
-            this.developerModeTab,
-            this.restrictedModeTab,
-            this.deactivatedModeTab});
+			this.contentTabs.Appearance.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
+			this.contentTabs.Appearance.Options.UseBackColor = true;
+			this.contentTabs.Dock = System.Windows.Forms.DockStyle.Top;
+			this.contentTabs.Location = new System.Drawing.Point(0, 26);
+			this.contentTabs.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.Flat;
+			this.contentTabs.LookAndFeel.UseDefaultLookAndFeel = false;
+			this.contentTabs.Name = "warningTabControl";
+			this.contentTabs.SelectedTabPage = this.contentPage;
+			this.contentTabs.Size = new System.Drawing.Size(859, 77);
+			this.contentTabs.TabIndex = 0;
+			this.contentTabs.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.contentPage,
+            this.emptyPage,
+            this.deactivatedPage});
 			//
 			// developerModeTab
 			//
-			this.developerModeTab.Appearance.PageClient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
-			this.developerModeTab.Appearance.PageClient.Options.UseBackColor = true;
-			this.developerModeTab.Controls.Add(purchase);
-			this.developerModeTab.Controls.Add(trialLicenseWarning);
-			this.developerModeTab.Name = "developerModeTab";
-			this.developerModeTab.Size = new System.Drawing.Size(855, 51);
-			this.developerModeTab.Text = "Developer";
+			this.contentPage.Appearance.PageClient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
+			this.contentPage.Appearance.PageClient.Options.UseBackColor = true;
+			this.contentPage.Controls.Add(purchase);
+			this.contentPage.Controls.Add(trialLicenseWarning);
+			this.contentPage.Name = "developerModeTab";
+			this.contentPage.Size = new System.Drawing.Size(855, 51);
+			this.contentPage.Text = "Developer";
 			//
 			// restrictedModeTab
 			//
-			this.restrictedModeTab.Appearance.PageClient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
-			this.restrictedModeTab.Appearance.PageClient.Options.UseBackColor = true;
-			this.restrictedModeTab.Controls.Add(support);
-			this.restrictedModeTab.Controls.Add(this.licenseWarning);
-			this.restrictedModeTab.Name = "restrictedModeTab";
-			this.restrictedModeTab.Size = new System.Drawing.Size(855, 51);
-			this.restrictedModeTab.Text = "Restricted";
+			this.emptyPage.Appearance.PageClient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
+			this.emptyPage.Appearance.PageClient.Options.UseBackColor = true;
+			this.emptyPage.Controls.Add(support);
+			this.emptyPage.Controls.Add(this.licenseNotice);
+			this.emptyPage.Name = "restrictedModeTab";
+			this.emptyPage.Size = new System.Drawing.Size(855, 51);
+			this.emptyPage.Text = "Restricted";
 			//
 			// deactivatedModeTab
 			//
-			this.deactivatedModeTab.Appearance.PageClient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
-			this.deactivatedModeTab.Appearance.PageClient.Options.UseBackColor = true;
-			this.deactivatedModeTab.Controls.Add(expiredLink);
-			this.deactivatedModeTab.Controls.Add(expiredWarning);
-			this.deactivatedModeTab.Name = "deactivatedModeTab";
-			this.deactivatedModeTab.Size = new System.Drawing.Size(855, 51);
-			this.deactivatedModeTab.Text = "Deactivated";
+			this.deactivatedPage.Appearance.PageClient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
+			this.deactivatedPage.Appearance.PageClient.Options.UseBackColor = true;
+			this.deactivatedPage.Controls.Add(expiredLink);
+			this.deactivatedPage.Controls.Add(expiredWarning);
+			this.deactivatedPage.Name = "deactivatedModeTab";
+			this.deactivatedPage.Size = new System.Drawing.Size(855, 51);
+			this.deactivatedPage.Text = "Deactivated";
 			//
 			// indicatorRefreshTimer
 			//
-			this.indicatorRefreshTimer.Interval = 1000;
-			this.indicatorRefreshTimer.Tick += new System.EventHandler(this.indicatorRefreshTimer_Tick);
+			this.statusTimer.Interval = 1000;
+			this.statusTimer.Tick += new System.EventHandler(this.ResetIndicatorColor);
 			//
 			// MainForm
 			//
@@ -1483,60 +1456,108 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(859, 559);
 			this.Controls.Add(this.centrePanel);
-			this.Controls.Add(this.titlePanel);
-			this.Controls.Add(this.warningTabControl);
+			this.Controls.Add(this.headerPanel);
+			this.Controls.Add(this.contentTabs);
 			this.Controls.Add(this.captionPanel);
-			this.Controls.Add(this.wait);
+			this.Controls.Add(this.overlayPanel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MinimumSize = new System.Drawing.Size(875, 575);
 			this.Name = "MainForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "CompleteFTP Manager";
-			this.Activated += new System.EventHandler(this.MainForm_Activated);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_Closing);
-			this.Load += new System.EventHandler(this.MainForm_Load);
-			this.Move += new System.EventHandler(this.MainForm_Move);
-			this.Resize += new System.EventHandler(this.MainForm_Resize);
-			((System.ComponentModel.ISupportInitialize)(this.titlePanel)).EndInit();
-			this.titlePanel.ResumeLayout(false);
-			this.titlePanel.PerformLayout();
-			this.applyPanel.ResumeLayout(false);
+			this.Activated += new System.EventHandler(this.HandleActivated);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnMainFormClosing);
+			this.Load += new System.EventHandler(this.OnFormLoad);
+			this.Move += new System.EventHandler(this.SaveWindowLocation);
+			this.Resize += new System.EventHandler(this.SaveWindowSize);
+			((System.ComponentModel.ISupportInitialize)(this.headerPanel)).EndInit();
+			this.headerPanel.ResumeLayout(false);
+			this.headerPanel.PerformLayout();
+			this.bottomPanel.ResumeLayout(false);
 			this.applyPanelRight.ResumeLayout(false);
 			this.applyPanelRight.PerformLayout();
-			this.applyButtonOutline.ResumeLayout(false);
+			this.separatorPanel.ResumeLayout(false);
 			this.applyPanelLeft.ResumeLayout(false);
-			this.menuButtonPanel.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.helpDataSet)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.wait)).EndInit();
-			this.wait.ResumeLayout(false);
-			this.wait.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)(this.viewTabControl)).EndInit();
-			this.viewTabControl.ResumeLayout(false);
-			this.sideMenu.ResumeLayout(false);
-			this.sideMenu.PerformLayout();
-			this.sideMenuTopPanel.ResumeLayout(false);
-			this.sideMenuBottomPanel.ResumeLayout(false);
+			this.sidebarPanel.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.helpData)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.overlayPanel)).EndInit();
+			this.overlayPanel.ResumeLayout(false);
+			this.overlayPanel.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.mainTabControl)).EndInit();
+			this.mainTabControl.ResumeLayout(false);
+			this.contentPanel.ResumeLayout(false);
+			this.contentPanel.PerformLayout();
+			this.primaryMenuPanel.ResumeLayout(false);
+			this.secondaryMenuPanel.ResumeLayout(false);
 			this.centrePanel.ResumeLayout(false);
 			this.viewPanel.ResumeLayout(false);
-			this.statusPanel.ResumeLayout(false);
+			this.contentPanel2.ResumeLayout(false);
 			this.leftStatusPanel.ResumeLayout(false);
 			this.leftStatusPanel.PerformLayout();
 			this.rightStatusPanel.ResumeLayout(false);
 			this.rightStatusPanel.PerformLayout();
-			this.debugMenu.ResumeLayout(false);
-			this.helpMenu.ResumeLayout(false);
-			this.viewMenu.ResumeLayout(false);
+			this.trayMenu.ResumeLayout(false);
+			this.groupsContextMenu.ResumeLayout(false);
+			this.serverContextMenu.ResumeLayout(false);
 			this.captionPanel.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.warningTabControl)).EndInit();
-			this.warningTabControl.ResumeLayout(false);
-			this.developerModeTab.ResumeLayout(false);
-			this.developerModeTab.PerformLayout();
-			this.restrictedModeTab.ResumeLayout(false);
-			this.restrictedModeTab.PerformLayout();
-			this.deactivatedModeTab.ResumeLayout(false);
-			this.deactivatedModeTab.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.contentTabs)).EndInit();
+			this.contentTabs.ResumeLayout(false);
+			this.contentPage.ResumeLayout(false);
+			this.contentPage.PerformLayout();
+			this.emptyPage.ResumeLayout(false);
+			this.emptyPage.PerformLayout();
+			this.deactivatedPage.ResumeLayout(false);
+			this.deactivatedPage.PerformLayout();
 			this.ResumeLayout(false);
 		}
+
+		private System.Windows.Forms.FlowLayoutPanel applyPanelRight;
+		private System.Windows.Forms.Panel applyPanelLeft;
+		private System.Windows.Forms.ImageList buttonImages;
+		private System.Windows.Forms.ImageList linkImages;
+		private System.Windows.Forms.ImageList categoryImages;
+		private TabSideMenuItem overview;
+		private TabSideMenuItem folders;
+		private TabSideMenuItem events;
+		private DevExpress.XtraTab.XtraTabPage overviewTab;
+		private DevExpress.XtraTab.XtraTabPage serverTab;
+		private DevExpress.XtraTab.XtraTabPage userTab;
+		private DevExpress.XtraTab.XtraTabPage folderTab;
+		private DevExpress.XtraTab.XtraTabPage groupTab;
+		private DevExpress.XtraTab.XtraTabPage eventTab;
+		private DevExpress.XtraTab.XtraTabPage extensionTab;
+		private DevExpress.XtraTab.XtraTabPage monitoringTab;
+		private DevExpress.XtraTab.XtraTabPage adminTab;
+		private DevExpress.XtraTab.XtraTabPage helpTab;
+		private System.Windows.Forms.Panel sideMenuSpacer;
+		private System.Windows.Forms.Panel centrePanel;
+		private System.Windows.Forms.Panel viewPanel;
+		private System.Windows.Forms.FlowLayoutPanel leftStatusPanel;
+		private System.Windows.Forms.FlowLayoutPanel rightStatusPanel;
+		private System.Windows.Forms.Panel statusPanelSpacer;
+		private EnterpriseDT.Net.FtpServer.Manager.Utility.ImageLink errorButton;
+		private System.Windows.Forms.ToolStripMenuItem freeToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem standardToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem professionalToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem enterpriseToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem testMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem screenshotsToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem usersGuide;
+		private System.Windows.Forms.ToolStripMenuItem searchUsersGuide;
+		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem contactSupportToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem suggestFeatureToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem aboutCompleteFTPMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem defaultToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem skinOriginal;
+		private System.Windows.Forms.ToolStripMenuItem skinGray;
+		private System.Windows.Forms.ToolStripMenuItem skinBlack;
+		private System.Windows.Forms.ToolStripMenuItem skinCaramel;
+		private System.Windows.Forms.ToolStripMenuItem skinImaginary;
+		private System.Windows.Forms.ToolStripMenuItem skinLilian;
+		private System.Windows.Forms.ToolStripMenuItem skinBlue;
+		private System.Windows.Forms.ToolStripMenuItem importFilezillaConfigurationToolStripMenuItem;
+		private System.Windows.Forms.Panel captionPanel;
 	}
 }

@@ -343,6 +343,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             overlayPanel.Visible = false;
             overlayPanel.SendToBack();
 
+            Application.Idle += new EventHandler( OnApplicationIdle );
             Application.Idle += new EventHandler( OnApplicationIdle2 );
 
             origLinkForeColor = logoLink.ForeColor;
@@ -472,6 +473,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         internal Edition GetEdition()
         {
             return edition;
+        }
+
+        /// <summary>
+        /// Server-wide (system) events are offered from the Enterprise edition on.
+        /// </summary>
+        internal EnterpriseDT.Net.FtpServer.Trigger.ServerAccess ServerAccess
+        {
+            get { return edition >= Edition.Enterprise ? EnterpriseDT.Net.FtpServer.Trigger.ServerAccess.SystemEvents : EnterpriseDT.Net.FtpServer.Trigger.ServerAccess.None; }
         }
 
         /// <summary>

@@ -14,7 +14,11 @@ namespace EnterpriseDT.Net.FtpServer.Properties
 			get { return defaultInstance; }
 		}
 
+		/// <summary>
+		/// Host of the licence service; this machine, where no licence service answers.
+		/// </summary>
 		[UserScopedSetting]
+		[DefaultSettingValue("127.0.0.1")]
 		public string ActivationHost
 		{
 			get { return (string)this["ActivationHost"]; }
@@ -65,6 +69,7 @@ namespace EnterpriseDT.Net.FtpServer.Properties
 		}
 
 		[UserScopedSetting]
+		[DefaultSettingValue("EnterpriseDT.Net.FtpServer.Manager.View.Overview.OverviewView")]
 		public string CurrentView
 		{
 			get { return (string)this["CurrentView"]; }

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace EnterpriseDT.Net.FtpServer.Trigger
 {
 	/// <summary>
-	/// The schedule of a timed event, stored as "cron: second minute hour day month weekday".
+	/// The schedule of a timed event, stored as "cron: second minute hour day month weekday" or
+	/// as "timestamps: " and a comma-separated list of times.
 	/// </summary>
 	public static class EventSchedule
 	{
@@ -12,11 +13,17 @@ namespace EnterpriseDT.Net.FtpServer.Trigger
 
 		/// <summary>
 		/// The schedule in words, as "every 1 hour, at minute 0, at second 0"; FormatException if
-		/// it is not a cron schedule.
+		/// it is neither a cron schedule nor a list of times.
 		/// </summary>
 		public static string GetDescription(string schedule)
 		{
 			const string prefix = "cron:";
+			const string timestamps = "timestamps:";
+			if (schedule != null && schedule.StartsWith(timestamps, StringComparison.OrdinalIgnoreCase))
+			{
+				string times = schedule.Substring(timestamps.Length).Trim();
+				return times.Length == 0 ? "at no time" : "at " + times;
+			}
 			if (schedule == null || !schedule.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
 				throw new FormatException("Not a cron schedule: " + schedule);
 			string[] fields = schedule.Substring(prefix.Length).Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);

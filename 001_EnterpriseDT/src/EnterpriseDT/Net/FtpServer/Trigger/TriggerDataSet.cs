@@ -62,18 +62,18 @@ namespace EnterpriseDT.Net.FtpServer.Trigger
 				: base("EmailConfig")
 			{
 				AddColumn("EmailConfigID", typeof(int), (object)0);
-				AddColumn("SmtpServer", typeof(string), null);
+				AddColumn("SmtpAddress", typeof(string), null);
 				AddColumn("SmtpPort", typeof(int), (object)0);
-				AddColumn("SmtpUser", typeof(string), null);
+				AddColumn("SmtpUserName", typeof(string), null);
 				AddColumn("SmtpPassword", typeof(string), null);
 				AddColumn("SmtpEnableSSL", typeof(bool), (object)false);
 				Constraints.Add(new UniqueConstraint("PK_EmailConfig", new DataColumn[] { EmailConfigIDColumn }, true));
 			}
 
 			public DataColumn EmailConfigIDColumn { get { return Columns["EmailConfigID"]; } }
-			public DataColumn SmtpServerColumn { get { return Columns["SmtpServer"]; } }
+			public DataColumn SmtpAddressColumn { get { return Columns["SmtpAddress"]; } }
 			public DataColumn SmtpPortColumn { get { return Columns["SmtpPort"]; } }
-			public DataColumn SmtpUserColumn { get { return Columns["SmtpUser"]; } }
+			public DataColumn SmtpUserNameColumn { get { return Columns["SmtpUserName"]; } }
 			public DataColumn SmtpPasswordColumn { get { return Columns["SmtpPassword"]; } }
 			public DataColumn SmtpEnableSSLColumn { get { return Columns["SmtpEnableSSL"]; } }
 
@@ -92,13 +92,13 @@ namespace EnterpriseDT.Net.FtpServer.Trigger
 				Rows.Add(row);
 			}
 
-			public EmailConfigRow AddEmailConfigRow(int EmailConfigID, string SmtpServer, int SmtpPort, string SmtpUser, string SmtpPassword, bool SmtpEnableSSL)
+			public EmailConfigRow AddEmailConfigRow(int EmailConfigID, string SmtpAddress, int SmtpPort, string SmtpUserName, string SmtpPassword, bool SmtpEnableSSL)
 			{
 				EmailConfigRow row = NewEmailConfigRow();
 				row[EmailConfigIDColumn] = EmailConfigID;
-				row[SmtpServerColumn] = (object)SmtpServer ?? DBNull.Value;
+				row[SmtpAddressColumn] = (object)SmtpAddress ?? DBNull.Value;
 				row[SmtpPortColumn] = SmtpPort;
-				row[SmtpUserColumn] = (object)SmtpUser ?? DBNull.Value;
+				row[SmtpUserNameColumn] = (object)SmtpUserName ?? DBNull.Value;
 				row[SmtpPasswordColumn] = (object)SmtpPassword ?? DBNull.Value;
 				row[SmtpEnableSSLColumn] = SmtpEnableSSL;
 				Rows.Add(row);
@@ -117,13 +117,13 @@ namespace EnterpriseDT.Net.FtpServer.Trigger
 			}
 
 			public int EmailConfigID { get { return (int)this[table.EmailConfigIDColumn]; } set { this[table.EmailConfigIDColumn] = value; } }
-			public string SmtpServer { get { return (string)this[table.SmtpServerColumn]; } set { this[table.SmtpServerColumn] = value; } }
-			public bool IsSmtpServerNull() { return IsNull(table.SmtpServerColumn); }
-			public void SetSmtpServerNull() { this[table.SmtpServerColumn] = DBNull.Value; }
+			public string SmtpAddress { get { return (string)this[table.SmtpAddressColumn]; } set { this[table.SmtpAddressColumn] = value; } }
+			public bool IsSmtpAddressNull() { return IsNull(table.SmtpAddressColumn); }
+			public void SetSmtpAddressNull() { this[table.SmtpAddressColumn] = DBNull.Value; }
 			public int SmtpPort { get { return (int)this[table.SmtpPortColumn]; } set { this[table.SmtpPortColumn] = value; } }
-			public string SmtpUser { get { return (string)this[table.SmtpUserColumn]; } set { this[table.SmtpUserColumn] = value; } }
-			public bool IsSmtpUserNull() { return IsNull(table.SmtpUserColumn); }
-			public void SetSmtpUserNull() { this[table.SmtpUserColumn] = DBNull.Value; }
+			public string SmtpUserName { get { return (string)this[table.SmtpUserNameColumn]; } set { this[table.SmtpUserNameColumn] = value; } }
+			public bool IsSmtpUserNameNull() { return IsNull(table.SmtpUserNameColumn); }
+			public void SetSmtpUserNameNull() { this[table.SmtpUserNameColumn] = DBNull.Value; }
 			public string SmtpPassword { get { return (string)this[table.SmtpPasswordColumn]; } set { this[table.SmtpPasswordColumn] = value; } }
 			public bool IsSmtpPasswordNull() { return IsNull(table.SmtpPasswordColumn); }
 			public void SetSmtpPasswordNull() { this[table.SmtpPasswordColumn] = DBNull.Value; }

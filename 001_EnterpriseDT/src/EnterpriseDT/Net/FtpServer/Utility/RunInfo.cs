@@ -7,7 +7,7 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 	/// <summary>
 	/// One instruction yielded by a step of a Sequence: where the code after the yield runs (GUI
 	/// thread or worker), a nested list of steps to run first, a trace line, a pause, a wait for
-	/// an event or the end of the sequence.
+	/// an event or the end of the steps that yield it.
 	/// </summary>
 	public class RunInfo
 	{
@@ -93,7 +93,7 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 		}
 
 		/// <summary>
-		/// Ends the whole sequence.
+		/// Ends the steps that yield it; the steps that ran them go on.
 		/// </summary>
 		public static RunInfo Finish()
 		{

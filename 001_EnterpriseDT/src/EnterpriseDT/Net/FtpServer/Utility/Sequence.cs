@@ -27,6 +27,12 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 		public event AsyncActionTraceHandler Trace;
 
 		/// <summary>
+		/// Raised with the exception of a step that throws; the sequence then ends without
+		/// Finished.
+		/// </summary>
+		public event AsyncRunnerErrorHandler Error;
+
+		/// <summary>
 		/// How long RunInfo.UpdateGUI lets the GUI process its messages.
 		/// </summary>
 		public int UpdateGUIDelayMillis
@@ -146,8 +152,7 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 								});
 								return;
 							case RunInfo.Kind.Finish:
-								running.Clear();
-								next = steps.Count;
+								running.Pop();
 								break;
 						}
 						continue;
@@ -183,6 +188,9 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 				running.Clear();
 				next = steps.Count;
 				AsyncRunner.ReportError(ex);
+				AsyncRunnerErrorHandler error = Error;
+				if (error != null)
+					error(ex);
 			}
 		}
 

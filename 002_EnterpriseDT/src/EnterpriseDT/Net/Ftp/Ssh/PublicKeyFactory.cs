@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using EnterpriseDT.Net.Ssh.Tallelio.PKI;
 
@@ -45,6 +47,34 @@ namespace EnterpriseDT.Net.Ftp.Ssh
 			if (name == "ssh-dss")
 				return new DsaPublicKey(blob);
 			throw new FormatException("Unsupported key type " + name);
+		}
+
+		/// <summary>
+		/// The keys of a user's key column: OpenSSH lines, one key a line.
+		/// </summary>
+		public PublicKey[] LoadPublicKeys(byte[] data)
+		{
+			List<PublicKey> keys = new List<PublicKey>();
+			foreach (string line in Encoding.ASCII.GetString(data).Split('\n'))
+				if (line.Trim().Length > 0)
+					keys.Add(GeneratePublicKey(Encoding.ASCII.GetBytes(line)));
+			return keys.ToArray();
+		}
+
+		/// <summary>
+		/// The keys as a user's key column holds them (see LoadPublicKeys); null for no keys.
+		/// </summary>
+		public byte[] GetKeysAsBytes(PublicKey[] keys)
+		{
+			if (keys.Length == 0)
+				return null;
+			MemoryStream data = new MemoryStream();
+			foreach (PublicKey key in keys)
+			{
+				byte[] line = key.ToByteArrayOpenSSH("");
+				data.Write(line, 0, line.Length);
+			}
+			return data.ToArray();
 		}
 	}
 }

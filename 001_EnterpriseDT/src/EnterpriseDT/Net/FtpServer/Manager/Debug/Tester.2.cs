@@ -18,7 +18,6 @@ using System.Net;
 using System.Net.Sockets;
 using EnterpriseDT.Net.FtpServer.Config;
 using System.Threading;
-using EnterpriseDT.Net.FtpServer.Manager.View.Report;
 using System.IO;
 using EnterpriseDT.Net.FtpServer.Manager.View.Overview;
 using EnterpriseDT.Net.FtpServer.Manager.View.User;
@@ -32,129 +31,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 	{
 		#region TESTS
 
-		private IEnumerable<RunInfo> TestConnection(FileTransferProtocol protocol, string hostName,
-			int port, string userName, string password, string dir, bool shouldConnect)
-		{
-			yield return Run(SelectFolder(dir));
 
-			string command = "dir";
-			// FTP lists the folder, while other protocols change into it, with the path
-			// URL-encoded.
-			if (protocol != FTP)
-			{
-				command = "cd " + System.Web.HttpUtility.UrlEncode(dir);
-			}
-			var args = string.Format("protocol={0};hostName={1};port={2};userName={3}; password={4}; shouldConnect={5};command={6}",
-				protocol, hostName, port, userName, password, shouldConnect, command);
 
-			yield return Run(WebForm.DeleteAndOpen(SiteType.ClassicFTP, args));
-		}
-
-		private IEnumerable<RunInfo> TestConnections(FileTransferProtocol protocol, string hostName,
-			string siteName, string portField, string userName, string password,
-			int connectionAttempts, int expectedSuccesses)
-		{
-			return TestConnections(protocol, hostName, siteName, portField, new string[] { userName }, password, connectionAttempts, expectedSuccesses);
-		}
-
-		private IEnumerable<RunInfo> TestConnections(FileTransferProtocol protocol, string hostName, string siteName, string portField, string[] userNames, string password, int connectionAttemptsPerUser, int expectedSuccessesTotal)
-		{
-			if (hostName == null)
-			{
-				var svr = SelectSection<SiteView>();
-				var siteRow = svr.FindSiteRow(siteName);
-				hostName = siteRow.IPAddresses;
-			}
-
-			if (portField == null)
-			{
-				portField = "PortFTP";
-			}
-
-			foreach (var testUserName in userNames)
-			{
-				yield return Run(PrepareTestUser(testUserName, password));
-			}
-
-			yield return Run(SelectSection<ConfigView>());
-
-			yield return Run(settingTree.SelectedSiteRow(siteName));
-
-			int port = Convert.ToInt32(siteConfig.GetField(portField, "0"));
-
-			// End HTTP/S sessions be simply closing the browser
-			int connections = protocol == FTP ? 0 : 1;
-
-			// Users are taken in turn, so 2 users with 3 attempts each make 6 connections in the
-			// order A, B, A, B, A, B.
-			for (int i = 0; i < connectionAttemptsPerUser * userNames.Length; i++)
-			{
-				string userName = userNames[i % userNames.Length];
-
-				yield return Trace(userName);
-
-				yield return Run(TestConnection(protocol, hostName, port, userName, password, "dir", true));
-				connections++;
-
-				// We can only check once the session is finished
-				// for FTP. For a stateless HTTP/S session we can't
-				// be sure when it finishes, if ever.
-				if (protocol == FTP)
-				{
-					// The 3-second wait lets each FTP session end and the activity view refresh
-					// before the count is compared.
-					yield return Run(Sleep("", 3));
-					// LoggedOn must equal the running count of connections made, which starts at 0
-					// for FTP.
-					if (activityView.LoggedOn != connections)
-					{
-						throw new Exception("Logged On wrong number--expected/actual=" + connections + "/" + activityView.LoggedOn);
-					}
-				}
-			}
-
-			yield return Run(SelectSection<ConfigView>());
-
-			yield return Run(settingTree.SelectedSiteRow(siteName));
-
-			yield return Run(siteConfig.NavigateTab(SiteConfigView.MAX_ADMIN_TAB));
-
-			// This value is read before the limit is lowered and is written back to MaxConnections
-			// once the check passes.
-			int NewConnectionsTotal = (int)Convert.ToInt32(serverConfig.GetField("MaxClientConnections"));
-			// With the limit at 1, each extra attempt below runs against sessions that are still
-			// open.
-			yield return Run(siteConfig.SetField("MaxConnections", "1"));
-
-			for (int i = 0; i < connections; i++)
-			{
-				yield return Run(TestConnection(protocol, hostName, port, userNames[0], password, "/", true));
-			}
-
-			// Number of successful connections should be same as sessions we now have
-			int SuccessesTotal = protocol == FTP ? connections : connections + 1;
-			// If this throws, MaxConnections stays at 1 and the sessions are not closed.
-			if (Convert.ToInt32(SuccessesTotal) < Convert.ToInt32(expectedSuccessesTotal))
-			{
-				var sServers = SelectSection<ConfigView>();
-				var sSites = sServers.SelectServerSelector("Sites") as SiteView;
-				var site = sSites.FindSiteRow(siteName);
-				Debugger.Break();
-				throw new FtpException(protocol + " Successful connections: expected/actual=" + expectedSuccessesTotal + "/" + SuccessesTotal);
-			}
-
-			yield return Run(SelectSection<ConfigView>());
-
-			yield return Run(settingTree.SelectedSiteRow(siteName));
-
-			yield return Run(siteConfig.NavigateTab(SiteConfigView.MAX_ADMIN_TAB));
-
-			yield return Run(siteConfig.SetField("MaxConnections", NewConnectionsTotal));
-
-			yield return Run(SelectSection<ActivityView>());
-			// All sessions are closed so that later tests start from zero logged-on users.
-			yield return Run(activityView.CloseAll());
-		}
 		/// <summary>
 		/// Adds the specified user if missing, otherwise ensures it is enabled, ready for test.
 		/// </summary>
@@ -206,9 +84,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
 			// Basic auth and the allow-all rule are set before every test, so each test starts
 			// from the same access settings.
-			yield return Run(SetHttpBasicAuth());
+			yield return Run(EnableHTTPBasicAuth());
 
-			yield return Run(SetAllowAll());
+			yield return Run(AllowAllIPs());
 
 			// The test method must return IEnumerable<RunInfo>, or the cast throws.
 			yield return Run((IEnumerable<RunInfo>)method.Invoke(this, arguments));
@@ -216,38 +94,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			yield return Trace("PASS\n");
 		}
 
-		private IEnumerable<RunInfo> TestProtocols(IPropertyView propView, string siteName, bool enabled)
-		{
-			Property prop;
-			bool success;
-			// To enable a protocol the site's row must be inactive, and to disable it the row must
-			// be active. The caption is the site name and the state joined by a tab.
-			if (enabled)
-			{
-				// We have to enable a protocol for it to be tested
-				prop = propView.FindProperty(siteName + "\t(inactive)");
-				success = propView.AssertProperty(siteName + "\t(inactive)");
-			}
-			else
-			{
-				prop = propView.FindProperty(siteName + "\t(active)");
-				success = propView.AssertProperty(siteName + "\t(active)");
-			}
-			
-			yield return AssertTrue("Preconditions", success, "Expected to find "+prop.rowCaption+" in list");
-
-			yield return Run(prop.UpdateRowValue("Active", enabled));
-		}
 
 		private static bool HasChanges()
 		{
 			return AppState.ServerLink.GetConfig().HasChanges();
 		}
 
-		public static IEnumerable<RunInfo> ApplyChanges(string reasonForSave)
-		{
-			yield return Run(MainForm.SaveChanges());
-		}
 
 		private ConfigDataSet.NodeRow GetHomeNodeRow(string userName, string siteName)
 		{
@@ -288,31 +140,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
 			var session = AppState.ServerLink.Session;
 			var node = AppState.ServerLink.GetFileSystem().GetNode(session, nodeRow.NodeID);
-			return node.GetPath(session).ToWindowsPath();
+			return node.GetVirtualPath(session);
 
 		}
 
-		private IEnumerable<RunInfo> SelectFolder(string virtualPath)
-		{
-			var session = AppState.ServerLink.Session;
 
-			var nodeRow = SelectExistingNode(session, virtualPath);
-
-			yield return Run(SelectFolder(nodeRow));
-		}
-
-		private IEnumerable<RunInfo> SelectFolder(ConfigDataSet.NodeRow nodeRow)
-		{
-			yield return Run(SelectSection<BrowserView>());
-
-			var browser = SelectView<BrowserView>();
-
-			yield return Trace("Select " + nodeRow.Caption());
-
-			yield return Run(browser.Selector.SelectNodes(GetNodesInPath(nodeRow).ToArray()));
-
-			yield return Run(SelectActiveWindow("Browser"));
-		}
 
 		private IEnumerable<RunInfo> Sleep(string message, int seconds)
 		{
@@ -321,65 +153,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			Thread.Sleep(seconds * 1000);
 		}
 
-		private IEnumerable<RunInfo> SetHttpBasicAuth()
-		{
-			var sSites = FindSitesView();
-			var siteRow = sSites.FindSiteRow(testSite);
-			// Takes the first virtual site whose protocol is not FTP.
-			var httpVir = siteRow.VirtualSitesRows.FirstOrDefault(vir => vir.Protocol != "FTP");
 
-			yield return Run(SelectView<BrowserView>());
-
-			yield return Run(settingTree.SelectedSiteRow(siteRow));
-
-			yield return Run(siteConfig.NavigateTab(SiteConfigView.AUTHENTICATION_TAB));
-
-			// Digest is turned off before Basic is turned on, so at the end of this step Basic is
-			// the one enabled at site level.
-			yield return Run(authenticationTab.EnableField("DigestAuthentication", enable: false));
-			yield return Run(authenticationTab.EnableField("BasicAuthentication", enable: true));
-
-			yield return Run(settingTree.SelectedVirtualSiteRow(siteRow, httpVir));
-
-			yield return Run(virtualSiteTab.NavigateTab(VirtualSiteTab.AUTHENTICATION_TAB));
-
-			// The virtual site takes the site default, so it follows the Basic setting made above.
-			yield return Run(virtualSiteTab.SetAuthentication(SITE_DEFAULT_OPTION));
-		}
-
-		private IEnumerable<RunInfo> SetAllowAll()
-		{
-			yield return Run(SelectView<BrowserView>());
-
-			var sAccessRules = SelectView<ConfigView>().SelectServerSelector("Access Rules") as ConfigSelector;
-
-			// Rule "1" is looked up. An Allow All rule is added at index 1 only if that rule has
-			// another caption, so repeated runs add no duplicates.
-			var sRule = sAccessRules.FindConfigRow("" + 1) as Selector.Row;
-			if (sRule.Caption != "Allow All")
-			{
-				yield return Run(sAccessRules.SelectHeader());
-
-				yield return Run(sAccessRules.SelectAddConfigToolItem());
-
-				var svrRule = SelectView<RuleView>();
-
-				var param = new
-				{
-					Enable = true,
-					Caption = "Allow All",
-					Index = 1,
-					Action = (RuleView.ActionItem?)RuleView.ActionItem.Allow,
-					Server = 0,
-					Site = 0,
-					User = 0,
-					SourceAddressLow = "0.0.0.0",
-					SourceAddressHigh = "255.255.255.255",
-				};
-
-				yield return Run(svrRule.SetProperties(MostOf(param)));
-			}
-		}
 		#endregion
 
 		#region OtherMethods
@@ -430,49 +204,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
 		#region Utility
 		#region Screenshots
-		[Test("Screenshots: Take screenshots", false)]
-		private IEnumerable<RunInfo> TestTakeScreenshots(string screenshotFolder, int windowWidth,
-			int windowHeight, int imageWidth, int imageHeight)
-		{
-			yield return Run(SelectFolder(testUserDir));
-
-			yield return Run(SelectSection<BrowserView>());
-
-			if (screenshotFolder == null)
-			{
-				// The folder must end with a backslash, because file names are appended straight
-				// to it.
-				screenshotFolder = @"C:\Temp\Screenshots\";
-			}
-
-			// The window is resized before each capture so all images share the same layout size.
-			yield return Run(SetActiveWindow(noteEditorType.FullName, new[] { new Point(0, 0), new Point(windowWidth, windowHeight) }));
-
-			yield return Run(TakeScreenshot(MainForm.ActiveForm, screenshotFolder + @"BrowserView.jpg", imageWidth, imageHeight));
-
-			yield return Run(SetActiveWindow(noteEditorType.FullName, new[] { new Point(0, 0), new Point(mainForm.Bounds.Width - 15, mainForm.Bounds.Height) }));
-
-			yield return Run(SelectFile(testUserDir + @"\unwanted.txt"));
-
-			yield return Run(TakeScreenshot(MainForm.ActiveForm, screenshotFolder + @"BrowserViewFileSelected.jpg", imageWidth, imageHeight));
-
-			yield return Run(SelectSection<ReportView>());
-			yield return Run(SetActiveWindow(chartTypeType.FullName, new[] { new Point(0, 0), new Point(windowWidth, windowHeight) }));
-
-			yield return Run(TakeScreenshot(MainForm.ActiveForm, screenshotFolder + @"ReportView.jpg", imageWidth, imageHeight));
-
-			yield return Run(SelectSection<UserListView>());
-
-			yield return Run(SetActiveWindow(createFolderType.FullName, new[] { new Point(0, 0), new Point(windowWidth, windowHeight) }));
-
-			yield return Run(TakeScreenshot(MainForm.ActiveForm, screenshotFolder + @"UserView.jpg", imageWidth, imageHeight));
-
-			yield return Run(SelectSection<ConfigView>());
-
-			yield return Run(SetActiveWindow(addAccountType.FullName, new[] { new Point(0, 0), new Point(windowWidth, windowHeight) }));
-
-			yield return Run(TakeScreenshot(MainForm.ActiveForm, screenshotFolder + @"ConfigView.jpg", imageWidth, imageHeight));
-		}
 
 		public static void TakeScreenshot(Form window, string path, Size imageSize)
 		{
@@ -542,6 +273,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			s.UpdateGUIDelayMillis = updateGuiDelay;
 		}
 
+		[Test("User: Add a non-Windows user")]
 		IEnumerable<RunInfo> TestAddNonWindowsUser(string userName, string password)
 		{
 			yield return Trace("Adding non-Windows user {0}", userName);
@@ -550,7 +282,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			// being added.
 			if (UserExists(userName))
 			{
-				yield return Run(TestRemoveUser(userName, password));
+				yield return Run(TestCreateAndRemoveNonWindowsUser(userName, password));
 			}
 			else
 			{

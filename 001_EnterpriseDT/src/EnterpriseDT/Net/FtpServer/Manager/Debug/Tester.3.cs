@@ -6,25 +6,9 @@ using DevExpress.XtraBars;
 using EnterpriseDT.Net.Ftp;
 
 using EnterpriseDT.Net.FtpServer.Manager;
-using EnterpriseDT.Net.FtpServer.Manager.Controller.Log;
-using EnterpriseDT.Net.FtpServer.Manager.View.Log;
 using EnterpriseDT.Net.FtpServer.Manager.View.User;
-using EnterpriseDT.Net.FtpServer.Manager.View.Role;
-using EnterpriseDT.Net.FtpServer.Manager.View.Security;
 using EnterpriseDT.Net.FtpServer.Manager.View.Site;
-using EnterpriseDT.Net.FtpServer.Manager.View.Global;
-using EnterpriseDT.Net.FtpServer.Manager.ServerInstance;
-using EnterpriseDT.Net.FtpServer.Manager.Runner;
-using EnterpriseDT.Net.FtpServer.Manager.Controller;
-using EnterpriseDT.Net.FtpServer.Manager.Admin;
-using EnterpriseDT.Net.FtpServer.Manager.Validator;
-using EnterpriseDT.Net.FtpServer.Manager.State;
-using EnterpriseDT.Net.FtpServer.Policy.Adaptor;
 
-using EnterpriseDT.Net.FtpServer.Engine;
-using EnterpriseDT.Net.FtpServer.Policy;
-using EnterpriseDT.Net.FtpServer.Security;
-using EnterpriseDT.Net.FtpServer.Logging;
 using EnterpriseDT.Net.FtpServer.Utility;
 
 using EnterpriseDT.Util;
@@ -38,6 +22,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         /// Yields a step sequence that the runner executes in order; each RunInfo.Run nests another
         /// step sequence, so the steps within one method never overlap.
         /// </summary>
+        [Test("User: Add a Windows user")]
         public IEnumerable<RunInfo> TestCreateAndRemoveWindowsUser(string userName, string password)
         {
             yield return RunInfo.Trace("Adding Windows user {0}", userName);
@@ -45,7 +30,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             // otherwise the FTP login is expected to fail, which shows the account is not yet
             // known to the server.
             if (UserExists(userName))
-                yield return RunInfo.Run(TestRemoveUser(userName, password));
+                yield return RunInfo.Run(TestCreateAndRemoveNonWindowsUser(userName, password));
             else
                 yield return RunInfo.Run(this.TestConnection(FileTransferProtocol.FTP, ServerAddress, this.testSite, "PortFTP", userName, password, false));
             // test adding user
@@ -65,6 +50,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         /// stands in for that check, so the removal below always starts from a user who can sign
         /// in.
         /// </summary>
+        [Test("User: Remove a user")]
         public IEnumerable<RunInfo> TestCreateAndRemoveNonWindowsUser(string userName, string password)
         {
             if (!UserExists(userName))
@@ -88,6 +74,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         /// level, anonymous HTTP off), so a failed login after disabling the user can only come
         /// from the user's Enabled flag.
         /// </summary>
+        [Test("User: Enable/disable user")]
         public IEnumerable<RunInfo> TestEnableDisableUser()
         {
 
@@ -139,6 +126,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         /// FTPS and implicit FTPS are also enabled at site level here, so TestProtocols can switch
         /// each protocol at user level without the site setting getting in the way.
         /// </summary>
+        [Test("User: Enable/disable protocols")]
         public IEnumerable<RunInfo> TestEnableDisableProtocols()
         {
 
@@ -159,8 +147,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
             // The pass with false runs before the pass with true, so the user ends with its
             // protocols enabled.
-            yield return RunInfo.Run(this.TestProtocols(userView, testSite, false));
-            yield return RunInfo.Run(this.TestProtocols(userView, testSite, true));
+            yield return RunInfo.Run(this.TestHTTPProtocols(userView, testSite, false));
+            yield return RunInfo.Run(this.TestHTTPProtocols(userView, testSite, true));
         }
 
 

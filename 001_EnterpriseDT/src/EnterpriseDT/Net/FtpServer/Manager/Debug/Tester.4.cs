@@ -22,27 +22,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 {
 	internal partial class Tester
 	{
-		#region Nested type: EnableUserProtocols
-
-		private sealed partial class EnableUserProtocols : 
-			IEnumerable<RunInfo>, 
-			IEnumerable, 
-			IEnumerator<RunInfo>, 
-			IDisposable, 
-			IEnumerator
-		{
-			[DebuggerHidden]
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public EnableUserProtocols(int initialState)
-			{
-				// The starting state decides whether this object can be handed out directly: -2
-				// means it has not been enumerated yet, while 0 means it starts at the first step.
-				this.state = initialState;
-			}
-		}
-
-		#endregion
-
 		#region Nested type: FullProtocolTest
 
 		private sealed class FullProtocolTest : 
@@ -146,12 +125,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					// The same check runs twice, with the flag false and then true. This covers
 					// the disabled case before the enabled one, so each run leaves the site in a
 					// known state for the next.
-					this.currentResult = RunInfo.Run(this.owner.TestProtocols(this.serverPropView, this.owner.testSite, false));
+					this.currentResult = RunInfo.Run(this.owner.TestHTTPProtocols(this.serverPropView, this.owner.testSite, false));
 					this.state = 8;
 					return true;
 				case 8:
 					this.state = -1;
-					this.currentResult = RunInfo.Run(this.owner.TestProtocols(this.serverPropView, this.owner.testSite, true));
+					this.currentResult = RunInfo.Run(this.owner.TestHTTPProtocols(this.serverPropView, this.owner.testSite, true));
 					this.state = 9;
 					return true;
 				// This is the final state. Every further MoveNext returns false.
@@ -263,12 +242,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					// Anonymous FTP is checked with the switch false and then true, using the
 					// "anonymous" login on the site's FTP port. No path is needed for FTP, so that
 					// argument is null.
-					this.currentResult = RunInfo.Run(this.owner.TestSiteProtocol(this.owner.testSite, FileTransferProtocol.FTP, "AnonymousEnabled", "PortFTP", "anonymous", "test", null, false));
+					this.currentResult = RunInfo.Run(this.owner.EnableFieldsTest(this.owner.testSite, FileTransferProtocol.FTP, "AnonymousEnabled", "PortFTP", "anonymous", "test", null, false));
 					this.state = 2;
 					return true;
 				case 2:
 					this.state = -1;
-					this.currentResult = RunInfo.Run(this.owner.TestSiteProtocol(this.owner.testSite, FileTransferProtocol.FTP, "AnonymousEnabled", "PortFTP", "anonymous", "test", null, true));
+					this.currentResult = RunInfo.Run(this.owner.EnableFieldsTest(this.owner.testSite, FileTransferProtocol.FTP, "AnonymousEnabled", "PortFTP", "anonymous", "test", null, true));
 					this.state = 3;
 					return true;
 				case 3:
@@ -371,12 +350,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					this.state = -1;
 					// Anonymous HTTP sends no user name or password and requests the root path
 					// "/". It is checked with the switch false and then true.
-					this.currentResult = RunInfo.Run(this.owner.TestSiteProtocol(this.owner.testSite, FileTransferProtocol.HTTP, "AnonymousHTTPEnabled", "PortHTTP", null, null, "/", false));
+					this.currentResult = RunInfo.Run(this.owner.EnableFieldsTest(this.owner.testSite, FileTransferProtocol.HTTP, "AnonymousHTTPEnabled", "PortHTTP", null, null, "/", false));
 					this.state = 2;
 					return true;
 				case 2:
 					this.state = -1;
-					this.currentResult = RunInfo.Run(this.owner.TestSiteProtocol(this.owner.testSite, FileTransferProtocol.HTTP, "AnonymousHTTPEnabled", "PortHTTP", null, null, "/", true));
+					this.currentResult = RunInfo.Run(this.owner.EnableFieldsTest(this.owner.testSite, FileTransferProtocol.HTTP, "AnonymousHTTPEnabled", "PortHTTP", null, null, "/", true));
 					this.state = 3;
 					return true;
 				case 3:
@@ -493,7 +472,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					this.state = -1;
 					// With the limit set to 3, four connection attempts are made and exactly three
 					// are expected to succeed.
-					this.currentResult = RunInfo.Run(this.owner.TestConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", this.owner.testUserName, this.owner.testPassword, 4, 3));
+					this.currentResult = RunInfo.Run(this.owner.TestConcurrentConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", new string[] { this.owner.testUserName }, this.owner.testPassword, 4, 3));
 					this.state = 4;
 					return true;
 				case 4:
@@ -512,7 +491,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					this.state = -1;
 					// With the limit at 10, four attempts are made and all four are expected to
 					// succeed.
-					this.currentResult = RunInfo.Run(this.owner.TestConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", this.owner.testUserName, this.owner.testPassword, 4, 4));
+					this.currentResult = RunInfo.Run(this.owner.TestConcurrentConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", new string[] { this.owner.testUserName }, this.owner.testPassword, 4, 4));
 					this.state = 7;
 					return true;
 				case 7:
@@ -645,7 +624,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					this.state = -1;
 					// One user makes four attempts against a per-user limit of 3, so three are
 					// expected to work.
-					this.currentResult = RunInfo.Run(this.owner.TestConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", new string[]
+					this.currentResult = RunInfo.Run(this.owner.TestConcurrentConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", new string[]
 					{
 						this.owner.testUserName
 					}, this.owner.testPassword, 4, 3));
@@ -661,7 +640,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					// Four attempts are made for each of the two users, eight in all. With a limit
 					// of 3 per user, 3 × 2 = 6 are expected to work. This shows the limit is
 					// counted per user, not across the whole site.
-					this.currentResult = RunInfo.Run(this.owner.TestConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", new string[]
+					this.currentResult = RunInfo.Run(this.owner.TestConcurrentConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", new string[]
 					{
 						this.owner.testUserName,
 						this.secondUserName
@@ -683,7 +662,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					this.state = -1;
 					// One user makes four attempts against a limit of 10, so all four are expected
 					// to work.
-					this.currentResult = RunInfo.Run(this.owner.TestConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", this.owner.testUserName, this.owner.testPassword, 4, 4));
+					this.currentResult = RunInfo.Run(this.owner.TestConcurrentConnections(FileTransferProtocol.FTP, this.owner.ServerAddress, this.owner.testSite, "PortFTP", new string[] { this.owner.testUserName }, this.owner.testPassword, 4, 4));
 					this.state = 11;
 					return true;
 				case 11:
@@ -735,53 +714,5 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
 		#endregion
 
-		#region Nested type: IpFilterTestSteps
-
-		private sealed partial class IpFilterTestSteps : 
-			IEnumerable<RunInfo>, 
-			IEnumerable, 
-			IEnumerator<RunInfo>, 
-			IDisposable, 
-			IEnumerator
-		{
-			/// <summary>
-			/// The fields below carry values between steps. They persist from one MoveNext call to
-			/// the next.
-			/// </summary>
-			private RunInfo currentResult;
-			private int state;
-			public Tester owner;
-			public string serverHostName;
-			public string serverAddress;
-			public string homeFolderPath;
-			public SiteConfigControl ipFilterView;
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			[DebuggerHidden]
-			IEnumerator<RunInfo> IEnumerable<RunInfo>.GetEnumerator()
-			{
-				Tester.IpFilterTestSteps enumerator;
-				if (Interlocked.CompareExchange(ref this.state, 0, -2) == -2)
-				{
-					enumerator = this;
-				}
-				else
-				{
-					enumerator = new Tester.IpFilterTestSteps(0);
-					enumerator.owner = this.owner;
-				}
-				enumerator.serverHostName = this.serverAddress;
-				return enumerator;
-			}
-
-			[DebuggerHidden]
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			IEnumerator IEnumerable.GetEnumerator()
-			{
-				return ((IEnumerable<RunInfo>)this).GetEnumerator();
-			}
-		}
-
-		#endregion
 	}
 }

@@ -12,6 +12,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 {
    internal partial class Tester
     {
+            [Test("Site: IP filters")]
             internal IEnumerable<RunInfo> IPFilteringTest(string serverHostName)
       {
           string homeFolderPath = GetHomeFolderPath(testUserName, testSite);
@@ -90,6 +91,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			yield return RunInfo.Run(TestConnection(protocol, ServerAddress, siteName, portField, userName, password, dir, enable));
 		}
 
+		[Test("Site: Add a site")]
 		internal IEnumerable<RunInfo> AddRemoveSiteTest(string siteName)
 		{
 			SiteListView siteListView;
@@ -98,7 +100,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			// state.
 			if (SiteExists(siteName))
 			{
-				yield return RunInfo.Run(TestRemoveSite(siteName));
+				yield return RunInfo.Run(RemoveSiteTest(siteName));
 			}
 
 			yield return RunInfo.Trace("Adding site {0}", siteName);
@@ -110,6 +112,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			yield return RunInfo.Run(TestConnection(FileTransferProtocol.FTP, ServerAddress, siteName, "PortFTP", testUserName, testPassword, true));
 		}
 
+		[Test("Site: Remove a site")]
 		internal IEnumerable<RunInfo> RemoveSiteTest(string siteName)
 		{
 			int port;
@@ -117,7 +120,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			// The site is created if it is missing, so the removal always has something to remove.
 			if (!SiteExists(siteName))
 			{
-				yield return RunInfo.Run(TestAddSite(siteName));
+				yield return RunInfo.Run(AddRemoveSiteTest(siteName));
 			}
 
 			yield return RunInfo.Trace("Removing site {0}", siteName);
@@ -128,16 +131,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			yield return RunInfo.Run(TestConnection(FileTransferProtocol.FTP, ServerAddress, port, testUserName, testPassword, false));
 		}
 
+        [Test("Server: Add a server")]
         internal IEnumerable<RunInfo> AddSecondaryServer(string[] hostNames, string adminUserName, string adminPassword)
         {
             // A count above one means secondary servers are already linked, and they are removed
             // before new ones are added.
             if (AppState.ServerLink.GetConfig().Server.Count > 1)
             {
-                yield return RunInfo.Run(TestRemoveSecondaryServers(hostNames, adminUserName, adminPassword));
+                yield return RunInfo.Run(TestRemoveSecondaryServer(hostNames, adminUserName, adminPassword));
             }
 
-            yield return RunInfo.Run(AddServer(hostNames, adminUserName, adminPassword));
+            yield return RunInfo.Run(TestAddSecondaryServer(hostNames, adminUserName, adminPassword));
         }
 	}
 }

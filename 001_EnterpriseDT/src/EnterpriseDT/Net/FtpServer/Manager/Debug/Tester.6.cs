@@ -19,12 +19,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             yield return RunInfo.Run(SelectView<ServerListView>().TestAddServer(hostNames, adminUserName, adminPassword));
             // Logins are checked with the test user disabled first, then enabled, so both the
             // rejected and the accepted outcome are confirmed on the newly added hosts.
-            yield return RunInfo.Run(SetUserEnabled(testUserName, false));
+            yield return RunInfo.Run(TestToggleUserEnabled(testUserName, false));
             yield return RunInfo.Run(TestConnections(FileTransferProtocol.FTP, hostNames, testSite, "PortFTP", testUserName, testPassword, false));
-            yield return RunInfo.Run(SetUserEnabled(testUserName, true));
+            yield return RunInfo.Run(TestToggleUserEnabled(testUserName, true));
             yield return RunInfo.Run(TestConnections(FileTransferProtocol.FTP, hostNames, testSite, "PortFTP", testUserName, testPassword, true));
         }
 
+        [Test("Server: Remove secondary servers")]
         public IEnumerable<RunInfo> TestRemoveSecondaryServer(string[] hostNames, string adminUserName, string adminPassword)
         {
             yield return RunInfo.Trace("Removing secondary servers", new object[0]);
@@ -33,19 +34,20 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             // the removal step something to remove.
             if (AppState.ServerLink.GetConfig().Server.Count == 1)
             {
-                yield return RunInfo.Run(AddServer(hostNames, adminUserName, adminPassword));
+                yield return RunInfo.Run(TestAddSecondaryServer(hostNames, adminUserName, adminPassword));
             }
 
-            yield return RunInfo.Run(SetUserEnabled(testUserName, true));
+            yield return RunInfo.Run(TestToggleUserEnabled(testUserName, true));
             yield return RunInfo.Run(TestConnections(FileTransferProtocol.FTP, hostNames, testSite, "PortFTP", testUserName, testPassword, true));
 
             yield return RunInfo.Run(SelectView<ServerListView>().TestRemoveSecondaryServers());
-            yield return RunInfo.Run(SetUserEnabled(testUserName, false));
+            yield return RunInfo.Run(TestToggleUserEnabled(testUserName, false));
             // This expects logins to still succeed after the user is disabled, unlike the disabled
             // check in TestAddSecondaryServer.
             yield return RunInfo.Run(TestConnections(FileTransferProtocol.FTP, hostNames, testSite, "PortFTP", testUserName, testPassword, true));
         }
 
+        [Test("Cluster: Stress test")]
         public IEnumerable<RunInfo> TestConsistency(
             string[] hostNames, 
             string adminUserName, 
@@ -62,19 +64,20 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             for (int i = 0; i < iterations; i++)
             {
                 yield return RunInfo.Trace("{0}: TestAddUserToCluster", i);
-                yield return RunInfo.Run(TestAddUserToCluster(hostNames, adminUserName, adminPassword, userName, password));
+                yield return RunInfo.Run(TestAddNonWindowsUser(hostNames, adminUserName, adminPassword, userName, password));
 
                 yield return RunInfo.Trace("{0}: TestRemoveUserFromCluster", i);
-                yield return RunInfo.Run(TestRemoveUserFromCluster(hostNames, adminUserName, adminPassword, userName, password));
+                yield return RunInfo.Run(TestUserConsistency(hostNames, adminUserName, adminPassword, userName, password));
                 
                 yield return RunInfo.Trace("{0}: TestAddSiteToCluster", i);
-                yield return RunInfo.Run(TestAddSiteToCluster(hostNames, adminUserName, adminPassword, siteName));
+                yield return RunInfo.Run(TestSiteConsistency(hostNames, adminUserName, adminPassword, siteName));
 
                 yield return RunInfo.Trace("{0}: TestDisableSiteOnSecondary", i);
-                yield return RunInfo.Run(TestDisableSiteOnSecondary(hostNames, adminUserName, adminPassword, siteName));
+                yield return RunInfo.Run(TestSiteCreation(hostNames, adminUserName, adminPassword, siteName));
             }
         }
 
+        [Test("Cluster: Add a user to a cluster")]
         public IEnumerable<RunInfo> TestAddNonWindowsUser(string[] hostNames, string adminUserName, string adminPassword, string userName, string password)
         {
             // Only hosts not already in the cluster are added, so the method can be rerun against
@@ -83,7 +86,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             {
                 if (!ServerExists(hostName))
                 {
-                    yield return RunInfo.Run(AddServer(hostName, adminUserName, adminPassword));
+                    yield return RunInfo.Run(TestAddSecondaryServer(new string[] { hostName }, adminUserName, adminPassword));
                 }
             }
 
@@ -93,26 +96,28 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             yield return RunInfo.Run(TestConnections(FileTransferProtocol.FTP, hostNames, testSite, "PortFTP", testUserName, testPassword, true));
         }
 
+        [Test("Cluster: Remove a user from a cluster")]
         public IEnumerable<RunInfo> TestUserConsistency(string[] hostNames, string adminUserName, string adminPassword, string userName, string password)
         {
             // The user is created first if absent so that removal always has a target.
             if (!UserExists(userName))
             {
-                yield return RunInfo.Run(TestAddUserToCluster(hostNames, adminUserName, adminPassword, userName, password));
+                yield return RunInfo.Run(TestAddNonWindowsUser(hostNames, adminUserName, adminPassword, userName, password));
             }
 
-            yield return RunInfo.Run(TestRemoveUser(userName, password));
+            yield return RunInfo.Run(TestCreateAndRemoveNonWindowsUser(userName, password));
             // Logins with the removed user's credentials are expected to fail on every host.
             yield return RunInfo.Run(TestConnections(FileTransferProtocol.FTP, hostNames, testSite, "PortFTP", userName, password, false));
         }
 
+        [Test("Cluster: Add a site to a cluster")]
         public IEnumerable<RunInfo> TestSiteConsistency(string[] hostNames, string adminUserName, string adminPassword, string siteName)
         {
             foreach (var hostName in hostNames)
             {
                 if (!ServerExists(hostName))
                 {
-                    yield return RunInfo.Run(AddServer(hostName, adminUserName, adminPassword));
+                    yield return RunInfo.Run(TestAddSecondaryServer(new string[] { hostName }, adminUserName, adminPassword));
                 }
             }
 
@@ -120,7 +125,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             // to.
             if (!SiteExists(siteName))
             {
-                yield return RunInfo.Run(TestAddSite(siteName));
+                yield return RunInfo.Run(AddRemoveSiteTest(siteName));
             }
 
             yield return RunInfo.Run(TestConnections(FileTransferProtocol.FTP, hostNames, siteName, "PortFTP", testUserName, testPassword, true));

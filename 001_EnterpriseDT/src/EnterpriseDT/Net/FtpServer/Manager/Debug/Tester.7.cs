@@ -20,6 +20,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 		/// Adds any missing servers and the site, then disables every server and expects FTP logins
 		/// to fail, then re-enables them and expects logins to succeed.
 		/// </summary>
+		[Test("Cluster: Disable a site on a secondary")]
 		private IEnumerable<RunInfo> TestSiteCreation(string[] hostNames, string adminUserName, 
 			string adminPassword, string siteName)
 		{
@@ -28,13 +29,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 				if (ServerExists(currentHostName))
 					continue;
 
-				yield return RunInfo.Run(AddServer(currentHostName, 
+				yield return RunInfo.Run(TestAddSecondaryServer(new string[] { currentHostName }, 
 					adminUserName, adminPassword));
 			}
 
 			if (! SiteExists(siteName))
 			{
-				yield return RunInfo.Run(TestAddSite(siteName));
+				yield return RunInfo.Run(AddRemoveSiteTest(siteName));
 			}
 
 			yield return RunInfo.Trace("Selecting site " + siteName);
@@ -283,9 +284,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
 			// Too many successes fail the test just as too few do.
 			if (successCount != expectedSuccessesTotal)
-				throw new TestException(lastError,
+				throw new TestException(lastError, string.Format(
 					"Not the expected number of successful connections - {0} out of {1}", 
-					successCount, expectedSuccessesTotal);
+					successCount, expectedSuccessesTotal));
 
 			yield return RunInfo.Trace("{0} out of {1} connections succeeded, expected {2} - OK", 
 				successCount, connectionAttemptsPerUser * userNames.Length, expectedSuccessesTotal);

@@ -50,14 +50,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 			ConfigDataSet.NodeRow nodeRow = this.GetNodeRow(virtualPath);
 			// The actual selection is delegated to SelectFolder for the row found from the virtual
 			// path.
-			yield return RunInfo.Run(this.SelectFolder(nodeRow));
+			yield return RunInfo.Run(this.TestNavigateVirtualFolders(nodeRow));
 		}
 
 		/// <summary>
 		/// Applies the changes.
 		/// </summary>
 		/// <returns></returns>
-		static IEnumerable<RunInfo> ApplyChanges(string reasonForSave)
+		public static IEnumerable<RunInfo> ApplyChanges(string reasonForSave)
 		{
 			yield return RunInfo.Trace("Applying changes: {0}", reasonForSave);
 			// The save completes asynchronously; the callback sets this event and the step

@@ -70,6 +70,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
     /// Screenshots are written under screenshotFolder. Each one is resized to imageWidth by
     /// imageHeight, while the window is set to windowWidth by windowHeight.
     /// </summary>
+    [Test("Screenshots: Take screenshots", false)]
     public IEnumerable<RunInfo> TakeScreenshots(string screenshotFolder, int windowWidth, int windowHeight, int imageWidth, int imageHeight)
     {
       RunInfo ri = RunInfo.Trace("Preparing interface for screenshots");
@@ -84,7 +85,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
       mainForm.Size = new Size(windowWidth, windowHeight);
       // The window gets a fixed position, so the test form can be placed beside it below.
       mainForm.Location = new Point(200, 150);
-      mainForm.EnableAutoFocus(false);
       // The maximized state is read after the resize but before restoring to Normal. The restore
       // step uses this flag to maximize again.
       bool maximized = (mainForm.WindowState == FormWindowState.Maximized);
@@ -104,7 +104,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
       // and shows the property panel, so every image starts from the same layout.
       ri = RunInfo.Trace("Shooting Free Edition overview");
       yield return ri;
-      mainForm.RefreshStatusEdition(License.Edition.Free);
+      mainForm.ApplyEdition(EnterpriseDT.Util.License.Edition.Free);
       overviewView.ResetLayout();
       overviewView.ShowPropertyPanel(true);
       // Lets the GUI repaint before the capture, so the screenshot shows the new state.
@@ -114,7 +114,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
       ri = RunInfo.Trace("Shooting Standard Edition overview");
       yield return ri;
-      mainForm.RefreshStatusEdition(License.Edition.Standard);
+      mainForm.ApplyEdition(EnterpriseDT.Util.License.Edition.Standard);
       overviewView.ResetLayout();
       overviewView.ShowPropertyPanel(true);
       ri = RunInfo.UpdateGUI();
@@ -123,7 +123,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
       ri = RunInfo.Trace("Shooting Professional Edition overview");
       yield return ri;
-      mainForm.RefreshStatusEdition(License.Edition.Professional);
+      mainForm.ApplyEdition(EnterpriseDT.Util.License.Edition.Professional);
       overviewView.ResetLayout();
       overviewView.ShowPropertyPanel(true);
       ri = RunInfo.UpdateGUI();
@@ -132,7 +132,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 
       ri = RunInfo.Trace("Shooting Enterprise Edition overview");
       yield return ri;
-      mainForm.RefreshStatusEdition(License.Edition.Enterprise);
+      mainForm.ApplyEdition(EnterpriseDT.Util.License.Edition.Enterprise);
       overviewView.ResetLayout();
       overviewView.ShowPropertyPanel(true);
       ri = RunInfo.UpdateGUI();
@@ -163,7 +163,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
       // edition stays in effect for all the later shots.
       ri = RunInfo.Trace("Shooting Sites (Pro) panel");
       yield return ri;
-      mainForm.RefreshStatusEdition(License.Edition.Professional);      
+      mainForm.ApplyEdition(EnterpriseDT.Util.License.Edition.Professional);      
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-settings"), imageSize);
@@ -196,21 +196,21 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
       ri = RunInfo.Trace("Shooting Process Triggers tab");
       yield return ri;
       triggerView = SelectView<TriggerView>();
-      triggerView.SelectTab<ProcessTriggerView>();
+      triggerView.GetView<ProcessTriggerView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-proctrig"), imageSize);
 
       ri = RunInfo.Trace("Shooting Email Notification tab");
       yield return ri;
-      triggerView.SelectTab<EmailTriggerView>();
+      triggerView.GetView<EmailTriggerView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-emailnotif"), imageSize);
 
       ri = RunInfo.Trace("Shooting Audit tab");
       yield return ri;
-      triggerView.SelectTab<AuditTriggerView>();
+      triggerView.GetView<AuditTriggerView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-audit"), imageSize);
@@ -220,21 +220,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
       ri = RunInfo.Trace("Shooting Extensions tab");
       yield return ri;
       extensionView = SelectView<ExtensionView>();
-      extensionView.SelectTab<PlugInView>();
+      extensionView.GetView<PlugInView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-extension"), imageSize);
 
-      ri = RunInfo.Trace("Shooting Folder Types tab");
-      yield return ri;
-      extensionView.SelectTab<NodeTypeView>();
-      ri = RunInfo.UpdateGUI();
-      yield return ri;
-      TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-foldertype"), imageSize);
-
       ri = RunInfo.Trace("Shooting Site-Command Permissions tab");
       yield return ri;
-      extensionView.SelectTab<SiteCmdPermView>();
+      extensionView.GetView<SiteCmdPermView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-sitecmdperm"), imageSize);
@@ -244,40 +237,39 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
       ri = RunInfo.Trace("Shooting Performance tab");
       yield return ri;
       activityView = SelectView<ActivityView>();
-      activityView.SelectTab<PerformanceView>();
+      activityView.GetView<PerformanceView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-performance"), imageSize);
 
       ri = RunInfo.Trace("Shooting Connections tab");
       yield return ri;
-      activityView.SelectTab<ConnectionView>();
+      activityView.GetView<ConnectionView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-connections"), imageSize);
 
       ri = RunInfo.Trace("Shooting AutoBan tab");
       yield return ri;
-      activityView.SelectTab<AutoBanView>();
+      activityView.GetView<AutoBanView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-autoban"), imageSize);
 
       ri = RunInfo.Trace("Shooting Diagnostics tab");
       yield return ri;
-      activityView.SelectTab<DiagnosticView>();
+      activityView.GetView<DiagnosticView>();
       ri = RunInfo.UpdateGUI();
       yield return ri;
       TakeScreenshot(mainForm, Path.Combine(screenshotFolder, "cftp-ss-diagnostic"), imageSize);
 
 
       // This restore runs only if the caller enumerates to this step. It puts back the size,
-      // location and auto-focus, and then the maximized state, in that order.
+      // location, and then the maximized state, in that order.
       ri = RunInfo.Trace("Restoring interface to previous configuration");
       yield return ri;
       mainForm.Size = stashedSize;
       mainForm.Location = stashedLoc;
-      mainForm.EnableAutoFocus(true);
       if(maximized)
         mainForm.WindowState = FormWindowState.Maximized;
       // A null step marks the end of the script for the caller.

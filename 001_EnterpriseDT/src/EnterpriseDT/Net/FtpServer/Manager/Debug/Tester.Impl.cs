@@ -23,6 +23,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
         /// server's own address must connect. It ends by allowing all addresses so later tests can
         /// connect.
         /// </summary>
+        [Test("User: IP filters")]
         private IEnumerable<RunInfo> TestAllowedIPs(){
 			UserPropView userPropView;
 			SiteConfigControl siteConfigControl;
@@ -53,6 +54,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
             yield break;
         }
 
+        [Test("Monitoring: Auditing")]
         private IEnumerable<RunInfo> TestAuditToggle()
         {
             yield return RunInfo.Trace("Test auditing enabled");
@@ -143,6 +145,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
             yield break;
         }
 
+        [Test("Folders: Add a Windows folder")]
         private IEnumerable<RunInfo> TestAddWindowsFolder(string windowsPath){
 			
 			string folderName = Path.GetFileName(windowsPath);
@@ -163,14 +166,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
             yield return RunInfo.Run(this.TestConnection(FileTransferProtocol.FTP, this.ServerAddress, testSite, "PortFTP", this.testUserName, this.testPassword, folderName, false));
 
 			// add windows folder
-            yield return RunInfo.Run(this.SelectFolder(homePath));
+            yield return RunInfo.Run(this.SelectVirtualFolder(homePath));
             yield return RunInfo.Trace("Adding folder {0}", targetPath);
             yield return RunInfo.Run(this.SelectView<NodeTreeView>().TestAddWindowsFolder(folderName, windowsPath, updateGuiDelay));
-            yield return RunInfo.Run(this.ApplyChanges("Added folder " + folderName));
+            yield return RunInfo.Run(ApplyChanges("Added folder " + folderName));
             yield return RunInfo.Run(this.TestConnection(FileTransferProtocol.FTP, this.ServerAddress, testSite, "PortFTP", this.testUserName, this.testPassword, folderName, true));
             yield break;
         }
 
+        [Test("Folders: Remove a folder")]
         private IEnumerable<RunInfo> TestRemoveFolder(string windowsPath){
 
 			string folderName = Path.GetFileName(windowsPath);
@@ -188,10 +192,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
             yield return RunInfo.Run(this.TestConnection(FileTransferProtocol.FTP, this.ServerAddress, testSite, "PortFTP", this.testUserName, this.testPassword, folderName, true));
 
             // remove windows folder under home
-            yield return RunInfo.Run(this.SelectFolder(targetPath));
+            yield return RunInfo.Run(this.SelectVirtualFolder(targetPath));
             yield return RunInfo.Trace("Removing folder {0}", targetPath);
             yield return RunInfo.Run(this.SelectView<NodeTreeView>().TestRemoveSelectedFolder());
-            yield return RunInfo.Run(this.ApplyChanges("Removed folder " + targetPath));
+            yield return RunInfo.Run(ApplyChanges("Removed folder " + targetPath));
             yield return RunInfo.Run(this.TestConnection(FileTransferProtocol.FTP, this.ServerAddress, testSite, "PortFTP", this.testUserName, this.testPassword, folderName, false));
             yield break;
         }

@@ -312,7 +312,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
       // userBindingSource
       //
       this.userBindingSource.DataMember = "User";
-      this.userBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+      this.userBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
       //
       // adminFullName
       //

@@ -18,7 +18,6 @@ using EnterpriseDT.Util.Debug;
 using EnterpriseDT.Net.FtpServer.Manager.View.Help;
 
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Config.Properties;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View {
 	/// <summary>
@@ -543,7 +542,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 					}
 				}
 			}
-			return false;
+			return true;
 		}
 
 		/// <summary>

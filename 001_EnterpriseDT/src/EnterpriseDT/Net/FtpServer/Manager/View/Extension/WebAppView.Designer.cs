@@ -195,7 +195,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
             // 
             // nodeTree
             // 
-            this.nodeTree.FoldersOnly = true;
             this.nodeTree.Dock = System.Windows.Forms.DockStyle.Fill;
             this.nodeTree.Location = new System.Drawing.Point(0, 0);
             this.nodeTree.Name = "nodeTree";

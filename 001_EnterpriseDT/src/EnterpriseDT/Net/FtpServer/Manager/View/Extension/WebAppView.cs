@@ -116,7 +116,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
         }
 
         private void webAppGrid_MouseMove(object sender, MouseEventArgs e) {
-            DevExpress.XtraGrid.Views.Grid.GridHitInfo info = webAppGridView.CalcHitInfo(e.Location);
+            DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo info = webAppGridView.CalcHitInfo(e.Location);
             SetHelpTopic(info.Column);
         }
 

@@ -11,6 +11,7 @@ using EnterpriseDT.Net.FtpServer.FileSystem.Windows;
 using EnterpriseDT.Net.FtpServer.Manager.Utility;
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
+using EnterpriseDT.Util.License;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
@@ -286,7 +287,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
                     rowConfiguration.Enabled = (fse != null && fse.IsUserConfigurable);
 
                     // Toggle visibility of unix/win
-                    ShowWindowsSettings(AppState.MainForm.GetRegisteredEdition() >= Edition.Professional
+                    ShowWindowsSettings(AppState.MainForm.GetEdition() >= Edition.Professional
                         && fse.GetType().Namespace == "EnterpriseDT.Net.FtpServer.FileSystem.Windows");
                 }
             } catch (Exception ex) {
@@ -930,28 +931,24 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
             // nodeBindingSource
             // 
             this.nodeBindingSource.DataMember = "Node";
-            this.nodeBindingSource.DataSource = typeof(ConfigDataSet);
-            this.nodeBindingSource.Sort = "Name";
+            this.nodeBindingSource.DataSource = new ConfigDataSet();
             this.nodeBindingSource.CurrentChanged += new EventHandler(this.nodeBindingSource_CurrentChanged);
             // 
             // nodeTypeBindingSource
             // 
             this.nodeTypeBindingSource.DataMember = "NodeType";
-            this.nodeTypeBindingSource.DataSource = typeof(ConfigDataSet);
+            this.nodeTypeBindingSource.DataSource = new ConfigDataSet();
             this.nodeTypeBindingSource.Filter = "Visible";
-            this.nodeTypeBindingSource.Sort = "Name";
             // 
             // userBindingSource
             // 
             this.userBindingSource.DataMember = "User";
-            this.userBindingSource.DataSource = typeof(ConfigDataSet);
-            this.userBindingSource.Sort = "UserName";
+            this.userBindingSource.DataSource = new ConfigDataSet();
             // 
             // groupBindingSource
             // 
             this.groupBindingSource.DataMember = "Group";
-            this.groupBindingSource.DataSource = typeof(ConfigDataSet);
-            this.groupBindingSource.Sort = "Name";
+            this.groupBindingSource.DataSource = new ConfigDataSet();
             // 
             // panelControl1
             // 
@@ -1437,9 +1434,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
             this.ViewInitializing += new EventHandler(this.NodePropView_ViewInitializing);
             this.InterfaceSwitched += new InterfaceSwitchedEventHandler(this.NodePropView_InterfaceSwitched);
             ((ISupportInitialize)(this.nodeBindingSource)).EndInit();
+            this.nodeBindingSource.Sort = "Name";
             ((ISupportInitialize)(this.nodeTypeBindingSource)).EndInit();
+            this.nodeTypeBindingSource.Sort = "Name";
             ((ISupportInitialize)(this.userBindingSource)).EndInit();
+            this.userBindingSource.Sort = "UserName";
             ((ISupportInitialize)(this.groupBindingSource)).EndInit();
+            this.groupBindingSource.Sort = "Name";
             ((ISupportInitialize)(this.panelControl1)).EndInit();
             this.panelControl1.ResumeLayout(false);
             this.panel1.ResumeLayout(false);

@@ -312,7 +312,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Help {
             // 
             this.helpBindingSource.DataMember = "Help";
             this.helpBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Manager.View.Help.HelpDataSet);
-            this.helpBindingSource.Sort = "Key";
             // 
             // HelpBrowser
             // 
@@ -362,6 +361,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Help {
             if (MainForm.Instance != null) {
                 helpData = MainForm.Instance.HelpData;
                 helpBindingSource.DataSource = helpData;
+                // Sorted once bound to the data: Mono refuses a sort on the designer's type-only
+                // source.
+                helpBindingSource.Sort = "Key";
             }
         }
         

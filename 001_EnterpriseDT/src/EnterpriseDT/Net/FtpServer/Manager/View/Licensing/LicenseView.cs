@@ -12,7 +12,7 @@ using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
 using EnterpriseDT.Util.License;
 using EnterpriseDT.Net.FtpServer.Utility;
-using Platform;
+using AuthorizationTypes;
 using SessionState;
 using ViewGroups;
 
@@ -418,7 +418,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
             {
                 // System users and the default Windows user are not counted and are never deleted
                 // or converted below.
-                if (userRow.AuthenticationTypeID == ServerPlatform.WINDOWS.ID
+                if (userRow.AuthenticationTypeID == AuthorizationType.WINDOWS.ID
                     && !userRow.System
                     && userRow.UserID != SystemGuids.DefaultWindowsUser)
                 {
@@ -486,7 +486,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                     // Rows marked deleted in the expiry step are skipped, since reading columns of
                     // a deleted DataRow throws.
                     if (userRow.RowState != System.Data.DataRowState.Deleted
-                        && userRow.AuthenticationTypeID == ServerPlatform.WINDOWS.ID
+                        && userRow.AuthenticationTypeID == AuthorizationType.WINDOWS.ID
                         && !userRow.System
                         && userRow.UserID != SystemGuids.DefaultWindowsUser
                     )
@@ -499,7 +499,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
                         {
                             // Converted users have no usable password until one is set, hence the
                             // notice below.
-                            userRow.AuthenticationTypeID = ServerPlatform.SERVER.ID;
+                            userRow.AuthenticationTypeID = AuthorizationType.SERVER.ID;
                         }
                     }
                 }

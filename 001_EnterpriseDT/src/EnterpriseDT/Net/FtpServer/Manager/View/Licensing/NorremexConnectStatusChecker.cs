@@ -56,7 +56,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Licensing
             // The flag is set before aborting, so the failure the abort causes is not reported as
             // ConnectFailed.
             _stopped = true;
-            _as.Abort();
+            _as.CancelAll();
         }
 
         private void _worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -8,6 +8,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 	using DevExpress.XtraBars;
 	using DevExpress.XtraTab;
 	using EnterpriseDT.Util.Debug;
+	using EnterpriseDT.Util.License;
 	using EnterpriseDT.Net.FtpServer.Manager.View.Trigger;
 
 	/// <summary>

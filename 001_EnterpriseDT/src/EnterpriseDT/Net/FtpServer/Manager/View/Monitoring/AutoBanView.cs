@@ -6,10 +6,10 @@ using EnterpriseDT.Net.FtpServer.Core;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Manager.Interface;
 using System.Diagnostics.CodeAnalysis;
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
+using EnterpriseDT.Util.License;
 using DevExpress.XtraEditors.Controls;
 using SessionState;
 
@@ -184,10 +184,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		{
 			// One checker is built per site before the loop, so every selected row on a site is
 			// tested against the same checker.
-			Dictionary<Guid, IPFilterChecker> ipFilter = new Dictionary<Guid, IPFilterChecker>();
+			Dictionary<Guid, IpFilters.IpFilterEvaluator> ipFilter = new Dictionary<Guid, IpFilters.IpFilterEvaluator>();
 			foreach( ConfigDataSet.SiteRow siteRow in AppState.ServerLink.GetConfig( ).Site )
 			{
-				ipFilter[siteRow.SiteID] = new IPFilterChecker( AppState.ServerLink.GetConfig( ), siteRow, AppState.ServerLink.IPFilterNameResolver );
+				ipFilter[siteRow.SiteID] = new IpFilters.IpFilterEvaluator( AppState.ServerLink.GetConfig( ), siteRow.IPFilterRow, AppState.ServerLink.IPFilterNameResolver );
 			}
 
 			MsgBox yesNoAll = new MsgBox();
@@ -218,9 +218,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 				}
 
 				// Reason is read straight after this call, for use in the prompt.
-				if ( ipFilter[row.SiteID].GetFilterAction( IPFilter.ParseIPAddress(row.IPAddress), null ) == IPFilterAction.Deny )
+				if ( ipFilter[row.SiteID].GetAction( System.Net.IPAddress.Parse(row.IPAddress), null ) == IPFilterAction.Deny )
 				{
-					yesNoAll.SetText( "The IP address, {0}, is already banned by the filter rule, {1}.\nDo you want add an rule for this specific IP address?", row.IPAddress, ipFilter[row.SiteID].Reason );
+					yesNoAll.SetText( "The IP address, {0}, is already banned by the filter rule, {1}.\nDo you want add an rule for this specific IP address?", row.IPAddress, ipFilter[row.SiteID].GetLastMessage() );
 					yesNoAll.Buttons = MessageBoxButtons.YesNo;
 					if ( yesNoAll.ShowDialog( this ) == DialogResult.No )
 						continue;

@@ -7,11 +7,11 @@ using System.Windows.Forms;
 using System.IO;
 using D = EnterpriseDT.Util.Debug;
 using EnterpriseDT.Util;
+using EnterpriseDT.Util.License;
 using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.Ftp.Forms;
 using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Utility;
-using EnterpriseDT.Net.FtpServer.Manager.Properties;
 using DevExpress.XtraEditors;
 using SessionState;
 
@@ -192,7 +192,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		    if (!path.StartsWith("/"))
             {
                 // append currDir
-                path = PathResolution.PathText.CombineUnix(AppState.ServerLink.Connection.ServerDirectory, e.NewDirectory);
+                path = PathUtil.Combine(AppState.ServerLink.Connection.ServerDirectory, e.NewDirectory);
             }
         }
 

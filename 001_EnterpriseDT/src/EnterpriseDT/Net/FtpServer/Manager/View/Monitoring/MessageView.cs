@@ -454,7 +454,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 
         private void showLogWindow_Click(object sender, EventArgs e)
         {
-            AppState.MainForm.OpenLogWindow();
+            AppState.MainForm.ShowMessageWindow();
         }
 
 		/// <summary>

@@ -8,11 +8,11 @@ using DevExpress.XtraCharts;
 
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
+using EnterpriseDT.Util.License;
 using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Properties;
-using EnterpriseDT.Net.FtpServer.Manager.Controls;
 using DevExpress.XtraEditors.Controls;
 using SessionState;
 

@@ -7,6 +7,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
 using System.ComponentModel;
 using EnterpriseDT.Net.FtpServer.Admin;
+using SessionState;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 {

@@ -162,7 +162,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // empty.
             if (serverRow != null && !serverRow.IsConnectionInfoNull() && serverRow.ConnectionInfo.Trim() != "")
             {
-                string xml = PasswordCipher.PasswordCipher.Decompress(serverRow.ConnectionInfo);
+                string xml = PasswordCipher.PasswordCipher.Decrypt(serverRow.ConnectionInfo);
                 mTransferSchedulesEditor.Connection.ReadXml(xml);
             }
             OnPrimaryChanged(AppState.ServerLink.GetConfig().ConfigEdition);
@@ -173,7 +173,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             ConfigDataSet.ServerRow serverRow = GetCurrentRow<ConfigDataSet.ServerRow>(serversBindingSource);
             // Every editor property change rewrites the whole compressed XML. This assumes a
             // current row exists.
-            serverRow.ConnectionInfo = PasswordCipher.PasswordCipher.Compress(mTransferSchedulesEditor.Connection.GetXml());
+            serverRow.ConnectionInfo = PasswordCipher.PasswordCipher.Encrypt(mTransferSchedulesEditor.Connection.GetXml());
         }
 
         private void serverPropertyGrid_CustomUnboundData(object sender, CustomDataEventArgs e)
@@ -876,7 +876,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // serversBindingSource
             // 
             this.serversBindingSource.DataMember = "Server";
-            this.serversBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+            this.serversBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             this.serversBindingSource.CurrentChanged += new System.EventHandler(this.serversBindingSource_CurrentChanged);
             // 
             // editConnection

@@ -827,8 +827,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // serverBindingSource
             // 
             this.serverBindingSource.DataMember = "Server";
-            this.serverBindingSource.DataSource = typeof(ConfigDataSet);
-            this.serverBindingSource.Sort = "Name";
+            this.serverBindingSource.DataSource = new ConfigDataSet();
             this.serverBindingSource.CurrentChanged += new System.EventHandler(this.serverBindingSource_CurrentChanged);
             // 
             // serverGridView
@@ -892,8 +891,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // 
             this.statusImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("statusImages.ImageStream")));
             this.statusImages.TransparentColor = System.Drawing.Color.Transparent;
-            this.statusImages.Images.SetKeyName(0, "accept-noantialias.png");
-            this.statusImages.Images.SetKeyName(1, "exclamation-noantialias.png");
+            this.statusImages.Images.Add("accept-noantialias.png", new System.Drawing.Bitmap(16, 16));
+            this.statusImages.Images.Add("exclamation-noantialias.png", new System.Drawing.Bitmap(16, 16));
             // 
             // colServerID
             // 
@@ -1042,6 +1041,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             this.InterfaceSwitched += new InterfaceSwitchedEventHandler(this.ServerListView_InterfaceSwitched);
             ((System.ComponentModel.ISupportInitialize)(this.serverGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.serverBindingSource)).EndInit();
+            this.serverBindingSource.Sort = "Name";
             ((System.ComponentModel.ISupportInitialize)(this.serverGridView)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.editStatus)).EndInit();
             this.contextMenu.ResumeLayout(false);

@@ -8,6 +8,7 @@ using EnterpriseDT.Net.FtpServer.Admin;
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
 using SessionState;
+using ConnectionSettings;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 {
@@ -231,7 +232,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // Connect in the background to keep the GUI responsive
             summary.Text = "";
             close.Enabled = next.Enabled = previous.Enabled = false;
-            AppState.MainForm.StartAsync();
+            AppState.MainForm.DisplaySaveProgress();
             List<string> hosts = GetHostNames();
             List<string> added = new List<string>();
             List<string> failed = new List<string>();
@@ -296,7 +297,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             {
                 next.Enabled = previous.Enabled = close.Enabled = true;
             }
-            // FinishAsync in this callback balances the StartAsync above, and runs whether or not
+            // RefreshGuiState in this callback balances the DisplaySaveProgress above, and runs whether or not
             // the refresh fails.
             AppState.ServerLink.RefreshCommitAsync(true, delegate(bool b, Exception e)
             {
@@ -305,7 +306,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
                     AppState.MainForm.BeginShowMessage(
                         "Error while updating after adding server(s)", e);
                 }
-                AppState.MainForm.FinishAsync();
+                AppState.MainForm.RefreshGuiState();
             });
             // Raised once the refresh has been started, not after it completes.
             if (m_Success != null)
@@ -662,7 +663,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             // m_Conn
             // 
             this.m_Conn.ClientPrivateKeyBytes = null;
-            this.m_Conn.DefaultSyncRules.FilterCallback = null;
             this.m_Conn.ParentControl = this;
             // 
             // settings

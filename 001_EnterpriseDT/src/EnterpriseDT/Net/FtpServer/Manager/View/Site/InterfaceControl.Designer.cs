@@ -211,7 +211,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
 			// serverSiteBindingSource
 			// 
 			this.serverSiteBindingSource.DataMember = "ServerSite";
-			this.serverSiteBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+			this.serverSiteBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
 			this.serverSiteBindingSource.Filter = "Enabled";
 			this.serverSiteBindingSource.CurrentChanged += new System.EventHandler(this.serverSiteBindingSource_CurrentChanged);
 			// 

@@ -389,9 +389,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
             // sites
             // 
             this.sites.DataMember = "Site";
-            this.sites.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+            this.sites.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             this.sites.Filter = "NOT System";
-            this.sites.Sort = "CreatedTime";
             // 
             // siteLabel
             // 
@@ -613,6 +612,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
             this.siteControl.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.siteSelector.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.sites)).EndInit();
+            this.sites.Sort = "CreatedTime";
             ((System.ComponentModel.ISupportInitialize)(this.ftp.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ftps.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ftpsImplicit.Properties)).EndInit();

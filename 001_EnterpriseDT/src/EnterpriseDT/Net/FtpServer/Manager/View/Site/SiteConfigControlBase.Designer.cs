@@ -2,11 +2,6 @@
 
 using DevExpress.XtraEditors;
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Manager.Model.Property;
-using EnterpriseDT.Net.FtpServer.Manager.Model.Site;
-using EnterpriseDT.Net.FtpServer.Manager.Util;
-using EnterpriseDT.Net.FtpServer.Manager.View.Util;
-using EnterpriseDT.Net.FtpServer.Session;
 using System.Drawing.Design;
 
 #endregion

@@ -521,9 +521,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
 			// siteListSource
 			// 
 			this.siteListSource.DataMember = "Site";
-			this.siteListSource.DataSource = typeof(ConfigDataSet);
+			this.siteListSource.DataSource = new ConfigDataSet();
 			this.siteListSource.Filter = "NOT System";
-			this.siteListSource.Sort = "Name";
 			this.siteListSource.CurrentChanged += new EventHandler(this.siteListSource_Change);
 			// 
 			// removeLink
@@ -659,6 +658,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
 			this.ViewOpening += new CancelEventHandler(this.onViewOpening);
 			this.InterfaceSwitched += new InterfaceSwitchedEventHandler(this.onInterfaceSwitched);
 			((ISupportInitialize)(this.siteListSource)).EndInit();
+			this.siteListSource.Sort = "Name";
 			((ISupportInitialize)(this.siteGrid)).EndInit();
 			((ISupportInitialize)(this.siteView)).EndInit();
 			this.linkPanel.ResumeLayout(false);

@@ -171,7 +171,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
             this.Name = "AuditTriggerView";
             this.Size = new System.Drawing.Size(375, 336);
             this.ViewOpening += new System.ComponentModel.CancelEventHandler(this.AuditTriggerView_ViewOpening);
-            this.InterfaceSwitched += new EnterpriseDT.Net.FtpServer.Manager.InterfaceSwitchedEventHandler(this.AuditTriggerView_InterfaceSwitched);
+            this.InterfaceSwitched += new EnterpriseDT.Net.FtpServer.Manager.View.InterfaceSwitchedEventHandler(this.AuditTriggerView_InterfaceSwitched);
             ((System.ComponentModel.ISupportInitialize)(this.m_AuditInfoBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
             this.panelControl1.ResumeLayout(false);

@@ -7,7 +7,6 @@ using System.IO;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Trigger;
-using EnterpriseDT.Net.FtpServer.Trigger.Event;
 using EnterpriseDT.Net.FtpServer.Manager.Debug;
 using EnterpriseDT.Net.FtpServer.Manager.View.Help;
 using EnterpriseDT.Net.FtpServer.Manager.View;
@@ -72,6 +71,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
             }
 
             m_AuditInfoBindingSource.DataSource = m_NewAuditInfo;
+            // The designer's member again: Mono drops it when the designer sets a type as source.
+            m_AuditInfoBindingSource.DataMember = "AuditConfig";
             // AuditConfig reads the current row, so only the first AuditConfig row is shown and
             // edited.
             m_AuditInfoBindingSource.Position = 0;

@@ -620,16 +620,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
             // EmailConfig is set before the trigger source is chained to it. The notification list
             // then follows the current config row through the EmailConfig_EmailNotification
             // relation.
+            // The designer's type is dropped as data source first: Mono clears a data member it
+            // cannot find on a type. The configuration is bound when the view opens.
+            configBindingSource.DataSource = null;
             configBindingSource.DataMember = "EmailConfig";
             smtpServer.DataBindings.Add(new Binding("Text", configBindingSource, "SmtpAddress", true));
             smtpPort.DataBindings.Add(new Binding("Value", configBindingSource, "SmtpPort", true));
             smtpEnableSSL.DataBindings.Add(new Binding("Checked", configBindingSource, "SmtpEnableSSL", true));
             smtpUserName.DataBindings.Add(new Binding("Text", configBindingSource, "SmtpUserName", true));
 
-            triggerBindingSource.DataSource = configBindingSource;
-            triggerBindingSource.DataMember = "EmailConfig_EmailNotification";
-            // New rows get the highest RowOrder, so this sort keeps them at the end of the list.
-            triggerBindingSource.Sort = "RowOrder";
+            // The notification list is chained to the config row in OnViewOpening, once that row
+            // exists (Mono resolves the relation only then).
+            triggerBindingSource.DataSource = null;
             fromAddress.DataBindings.Add(new Binding("Text", triggerBindingSource, "From", true));
             toAddress.DataBindings.Add(new Binding("Text", triggerBindingSource, "To", true));
             message.DataBindings.Add(new Binding("Text", triggerBindingSource, "Message", true));
@@ -732,6 +734,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
         /// <param name="e">Event data</param>
 		private void OnViewOpening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+            triggerBindingSource.DataMember = "EmailConfig_EmailNotification";
+            triggerBindingSource.DataSource = configBindingSource;
+            // New rows get the highest RowOrder, so this sort keeps them at the end of the list.
+            triggerBindingSource.Sort = "RowOrder";
+
             // Edits, additions and deletions in the config, notification and event tables are all
             // routed to the change handlers.
             triggerData.EmailConfig.RowChanged += new DataRowChangeEventHandler(OnConfigChanged);

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 
 using EnterpriseDT.Net.FtpServer.FileSystem;
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Util;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 	/// <summary>

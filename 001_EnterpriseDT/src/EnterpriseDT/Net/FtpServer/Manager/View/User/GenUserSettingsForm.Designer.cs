@@ -218,9 +218,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			// siteBindingSource
 			// 
 			this.siteBindingSource.DataMember = "Site";
-			this.siteBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+			this.siteBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
 			this.siteBindingSource.Filter = "NOT System";
-			this.siteBindingSource.Sort = "Name";
 			this.siteBindingSource.CurrentChanged += new System.EventHandler(this.CurrentChangedHandlerAuth);
 			// 
 			// siteLookUpLabel
@@ -347,9 +346,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			// plugInBindingSource
 			// 
 			this.plugInBindingSource.DataMember = "PlugIn";
-			this.plugInBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+			this.plugInBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
 			this.plugInBindingSource.Filter = "PlugInTypeID=3";
-			this.plugInBindingSource.Sort = "Name";
 			this.plugInBindingSource.CurrentChanged += new System.EventHandler(this.HyperlinkHandler);
 			// 
 			// authGridView
@@ -430,8 +428,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			// userBindingSource
 			// 
 			this.userBindingSource.DataMember = "User";
-			this.userBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
-			this.userBindingSource.Sort = "UserName";
+			this.userBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
 			// 
 			// colConfiguration
 			// 
@@ -505,6 +502,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			this.siteSelectionPanel.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.siteLookUp.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.siteBindingSource)).EndInit();
+			this.siteBindingSource.Sort = "Name";
 			this.anonFTPPanel.ResumeLayout(false);
 			this.anonFTPPanel.PerformLayout();
 			this.anonHTTPPanel.ResumeLayout(false);
@@ -517,10 +515,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			this.authPanel.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.authGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.plugInBindingSource)).EndInit();
+			this.plugInBindingSource.Sort = "Name";
 			((System.ComponentModel.ISupportInitialize)(this.authGridView)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.authEnabledEdit)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.userEdit)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.userBindingSource)).EndInit();
+			this.userBindingSource.Sort = "UserName";
 			((System.ComponentModel.ISupportInitialize)(this.authConfigLink)).EndInit();
 			this.passwordPolicyLabel.ResumeLayout(false);
 			this.ResumeLayout(false);

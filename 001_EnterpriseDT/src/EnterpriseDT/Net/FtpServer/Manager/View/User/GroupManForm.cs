@@ -20,7 +20,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 		/// <summary>
 		/// The sample datasource used at design time.
 		/// </summary>
-		private EnterpriseDT.Net.FtpServer.Manager.Environment.MultiUserDataSet multiUserDataSet;
+		private MultiUserDataSet multiUserDataSet;
 
 		/// <summary>
 		/// Default constructor
@@ -96,7 +96,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 		private void InitializeComponent()
 		{
 			this.groupManView1 = new EnterpriseDT.Net.FtpServer.Manager.View.User.GroupManView();
-			this.multiUserDataSet = new EnterpriseDT.Net.FtpServer.Manager.Environment.MultiUserDataSet();
+			this.multiUserDataSet = new MultiUserDataSet();
 			((System.ComponentModel.ISupportInitialize)(this.multiUserDataSet)).BeginInit();
 			this.SuspendLayout();
 			// 

@@ -1,6 +1,7 @@
 using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Util;
+using EnterpriseDT.Util.License;
 using EnterpriseDT.Net.FtpServer.Manager;
 using SessionState;
 using ViewGroups;
@@ -347,7 +348,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 				// names go into the details text, one per line.
 				if (referringNodes.Length == 1) {
 					dlg.Text += AppState.ServerLink.GetFileSystem().GetNode(
-						AppState.ServerLink.Session, referringNodes[0].NodeID).GetName();
+						AppState.ServerLink.Session, referringNodes[0].NodeID).Name;
 					dlg.Text +=
 						".  If you proceed then this folder will be set to inherit permissions from its "+
 						"parent folder.";
@@ -358,7 +359,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 					dlg.Detail = CommaSeparatedList.ToString<ConfigDataSet.NodeRow>(referringNodes, "\n",
 						delegate(ConfigDataSet.NodeRow n) {
 							return AppState.ServerLink.GetFileSystem().GetNode(
-								AppState.ServerLink.Session, n.NodeID).GetName();
+								AppState.ServerLink.Session, n.NodeID).Name;
 						});
 				}
 				dlg.Buttons = MessageBoxButtons.OKCancel;
@@ -1022,7 +1023,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			this.Name = "GroupManView";
 			this.Size = new System.Drawing.Size(787, 456);
 			this.ViewOpening += new System.ComponentModel.CancelEventHandler(this.GroupManView_ViewOpening);
-			this.InterfaceSwitched += new EnterpriseDT.Net.FtpServer.Manager.InterfaceSwitchedEventHandler(this.Access_EditionChanged);
+			this.InterfaceSwitched += new EnterpriseDT.Net.FtpServer.Manager.View.InterfaceSwitchedEventHandler(this.Access_EditionChanged);
 			((System.ComponentModel.ISupportInitialize)(this.bindingSource)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.groupGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.groupView)).EndInit();

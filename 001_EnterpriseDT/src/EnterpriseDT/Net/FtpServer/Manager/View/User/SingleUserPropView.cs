@@ -22,7 +22,7 @@ using SessionState;
 using FlagsEditor;
 using FileSystemHost;
 using HomeFolderSelection;
-using Platform;
+using AuthorizationTypes;
 using ServerSetup;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
@@ -119,8 +119,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 
             // The setter compares against these exact names, so the items must stay in step with
             // it.
-            authorizationTypeEdit.Items.Add(AuthorizationTypes.AuthorizationTypes.SERVER.Name);
-            authorizationTypeEdit.Items.Add(AuthorizationTypes.AuthorizationTypes.WINDOWS.Name);
+            authorizationTypeEdit.Items.Add(AuthorizationType.SERVER.Name);
+            authorizationTypeEdit.Items.Add(AuthorizationType.WINDOWS.Name);
 
             enumCheckedList.ItemCheck += new DevExpress.XtraEditors.Controls.ItemCheckEventHandler(enumCheckedList_ItemCheck);
             selectDefaults.Click += new System.EventHandler(selectDefaults_Click);
@@ -226,7 +226,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
         private void passwordEdit_Click(object sender, EventArgs e) {
             // Only server-authenticated users have a password. Other types are told so and the
             // dialog is not shown.
-            if (SelectedRow.AuthenticationTypeID != ServerPlatform.SERVER.ID) {
+            if (SelectedRow.AuthenticationTypeID != AuthorizationType.SERVER.ID) {
                 MessageBox.Show(this, "No password is required for the selected type of authentication", "No password required",
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -447,26 +447,26 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             if (e.IsGetData) {
                 // Only the two names added in the constructor can be chosen. Any name other than
                 // the server one is stored as Windows.
-                e.Value = AuthorizationTypes.AuthorizationTypes.GetEnum(SelectedRow.AuthorizationTypeID).Name;
+                e.Value = AuthorizationType.FromId(SelectedRow.AuthorizationTypeID).Name;
             } else if (e.IsSetData) {
-                if (e.Value.ToString() == AuthorizationTypes.AuthorizationTypes.SERVER.Name) {
-                    SelectedRow.AuthorizationTypeID = AuthorizationTypes.AuthorizationTypes.SERVER.ID;
+                if (e.Value.ToString() == AuthorizationType.SERVER.Name) {
+                    SelectedRow.AuthorizationTypeID = AuthorizationType.SERVER.ID;
                 } else {
-                    SelectedRow.AuthorizationTypeID = AuthorizationTypes.AuthorizationTypes.WINDOWS.ID;
+                    SelectedRow.AuthorizationTypeID = AuthorizationType.WINDOWS.ID;
                 }
             }
         }
 
         private void CustomUnbound_AuthenticationType(CustomDataEventArgs e) {
             if (e.IsGetData) {
-                e.Value = ServerPlatform.FromId(SelectedRow.AuthenticationTypeID).Name;
+                e.Value = AuthorizationType.FromId(SelectedRow.AuthenticationTypeID).Name;
             } else if (e.IsSetData) {
                 // This row's editor is read-only. On a set, any name other than the server one
                 // maps to Windows.
-                if (e.Value.ToString() == ServerPlatform.SERVER.Name) {
-                    SelectedRow.AuthenticationTypeID = ServerPlatform.SERVER.ID;
+                if (e.Value.ToString() == AuthorizationType.SERVER.Name) {
+                    SelectedRow.AuthenticationTypeID = AuthorizationType.SERVER.ID;
                 } else {
-                    SelectedRow.AuthenticationTypeID = ServerPlatform.WINDOWS.ID;
+                    SelectedRow.AuthenticationTypeID = AuthorizationType.WINDOWS.ID;
                 }
             }
         }
@@ -499,7 +499,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             for (int i = 0; i < maskStrings.Length; i++) {
                 mask = maskStrings[i].Trim(separatorChars);
                 // Stops at the first invalid entry, and the error text names that entry.
-                if (IPFilter.GetMaskType(mask) == IPFilterMaskType.Invalid) {
+                if (IpFilters.IpFilterEvaluator.ClassifyMask(mask) == IPFilterMaskType.Invalid) {
                     e.ErrorText = "Invalid IP address/host-name: " + mask;
                     e.Valid = false;
                     GridControl.SetRowError(GridControl.FocusedRow.Properties, e.ErrorText);
@@ -520,7 +520,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
                     addrList.Add(ruleRow.Mask);
                 }
             }
-            return addrList.Count > 0 ? EnterpriseDT.Util.CommaSeparatedList.ToString<string>(addrList, ", ") : "";
+            return addrList.Count > 0 ? EnterpriseDT.Util.CommaSeparatedList.ToString(addrList, ", ") : "";
         }
 
         internal static void SetAllowedIPs(IEnumerable<EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.UserRow> rows, string ipList) {
@@ -541,7 +541,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
                 if (mask.Length > 0 && !newIPs.Contains(mask)) {
                     newIPs.Add(mask);
                 }
-                if (IPFilter.GetMaskType(mask) == IPFilterMaskType.Invalid) {
+                if (IpFilters.IpFilterEvaluator.ClassifyMask(mask) == IPFilterMaskType.Invalid) {
                     throw new ApplicationException("Invalid IP address/host-name: " + mask);
                 }
             }
@@ -767,7 +767,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
         private void repAuthType_QueryPopUp(object sender, System.ComponentModel.CancelEventArgs e) {
             // For server-authenticated users, access control stays fixed, so the dropdown is
             // cancelled before it opens.
-            if (SelectedRow.AuthenticationTypeID == ServerPlatform.SERVER.ID) {
+            if (SelectedRow.AuthenticationTypeID == AuthorizationType.SERVER.ID) {
                 string messageText = editAuthorizationType.Properties.Caption;
                 MsgBox.Show(this, messageText + " can't be changed for non-Windows users.", System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(messageText) + " Fixed", MessageBoxButtons.OK);
                 e.Cancel = true;
@@ -882,8 +882,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             // bindingSource
             // 
             this.bindingSource.DataMember = "User";
-            this.bindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
-            this.bindingSource.Sort = "UserName";
+            this.bindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             this.bindingSource.CurrentChanged += new System.EventHandler(this.bindingSource_CurrentChanged);
             // 
             // nodeBindingSource
@@ -1451,6 +1450,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             this.InterfaceSwitched += new InterfaceSwitchedEventHandler(this.MainForm_InterfaceSwitched);
             this.Load += new System.EventHandler(this.SingleUserPropView_Load);
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource)).EndInit();
+            this.bindingSource.Sort = "UserName";
             ((System.ComponentModel.ISupportInitialize)(this.nodeBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.propertyGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.languageLookUp)).EndInit();

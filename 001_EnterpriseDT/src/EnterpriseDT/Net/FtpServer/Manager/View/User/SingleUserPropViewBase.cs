@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using EnterpriseDT.Net.FtpServer;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using EnterpriseDT.Net.FtpServer.Manager.Controller;
 using EnterpriseDT.Net.FtpServer.Manager.View;
 using EnterpriseDT.Net.FtpServer.Config;
 

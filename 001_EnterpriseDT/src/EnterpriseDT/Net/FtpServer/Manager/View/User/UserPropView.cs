@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using DevExpress.XtraTab;
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Manager.Base;
 using EnterpriseDT.Net.FtpServer.Manager.View.Help;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.User

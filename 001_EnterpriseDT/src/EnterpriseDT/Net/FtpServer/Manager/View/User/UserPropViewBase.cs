@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Manager.Base;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.User 
 {

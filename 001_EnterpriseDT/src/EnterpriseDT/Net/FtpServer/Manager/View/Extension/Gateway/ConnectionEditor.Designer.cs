@@ -514,7 +514,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension.Gateway
 			// secureFTPConnection
 			// 
 			this.secureFTPConnection.ClientPrivateKeyBytes = null;
-			this.secureFTPConnection.DefaultSyncRules.FilterCallback = null;
 			this.secureFTPConnection.ParentControl = null;
 			this.secureFTPConnection.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.secureFTPConnection_PropertyChanged);
 			// 
@@ -891,7 +890,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension.Gateway
 			this.rowActivePortRange.Name = "rowActivePortRange";
 			this.rowActivePortRange.Properties.Caption = "Active port-range";
 			this.rowActivePortRange.Properties.FieldName = "ActivePortRange";
-			this.rowActivePortRange.Properties.Value = this.secureFTPConnection.ActivePortRange;
 			// 
 			// rowAutoPassiveIPSubstitution
 			// 

@@ -231,7 +231,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension.Gateway
 			// secureFTPConnection1
 			// 
 			this.secureFTPConnection1.ClientPrivateKeyBytes = null;
-			this.secureFTPConnection1.DefaultSyncRules.FilterCallback = null;
 			this.secureFTPConnection1.ParentControl = this;
 			this.secureFTPConnection1.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler( this.connection_PropertyChanged );
 			// 

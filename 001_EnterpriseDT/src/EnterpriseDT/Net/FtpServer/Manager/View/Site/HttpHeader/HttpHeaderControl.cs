@@ -90,7 +90,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.HttpHeader {
             // httpHeaderBindingSource
             // 
             this.httpHeaderBindingSource.DataMember = "HttpHeader";
-            this.httpHeaderBindingSource.DataSource = typeof(global::EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+            this.httpHeaderBindingSource.DataSource = new global::EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             // 
             // httpHeaderGridView
             // 

@@ -134,15 +134,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
             this.ruleGrid.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.ruleView});
             // 
-            // ruleGridBindingSource
-            // 
-            this.ruleGridBindingSource.DataMember = "IPFilter_IPFilterRule";
-            this.ruleGridBindingSource.DataSource = this.filterGridBindingSource;
-            // 
             // filterGridBindingSource
             // 
             this.filterGridBindingSource.DataMember = "IPFilter";
-            this.filterGridBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+            this.filterGridBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
+            // 
+            // ruleGridBindingSource
+            // 
+            this.ruleGridBindingSource.DataSource = this.filterGridBindingSource;
+            this.ruleGridBindingSource.DataMember = "IPFilter_IPFilterRule";
             // 
             // ruleView
             // 

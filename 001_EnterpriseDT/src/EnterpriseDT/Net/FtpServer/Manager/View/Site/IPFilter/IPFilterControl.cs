@@ -225,7 +225,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
             ConfigDataSet.IPFilterRuleRow rule = (ConfigDataSet.IPFilterRuleRow) 
                 ((DataRowView) e.Row).Row;
 
-            IPFilterMaskType maskType = EnterpriseDT.Net.FtpServer.Core.IPFilter.GetMaskType(rule.Mask);
+            IPFilterMaskType maskType = IpFilters.IpFilterEvaluator.ClassifyMask(rule.Mask);
             if (maskType == IPFilterMaskType.Invalid) 
             {
                 // An invalid mask keeps the row in edit mode with this error until the entry is

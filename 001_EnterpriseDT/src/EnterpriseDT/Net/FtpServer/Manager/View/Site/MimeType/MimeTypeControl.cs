@@ -120,7 +120,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.MimeType
 			for (int i = 0; i < this.dsFTPbindingSource.Count; i++)
 			{
 				ConfigDataSet.MimeTypeRow testRow = 
-					ViewGroups.CompositeView.GetListItemData<ConfigDataSet.MimeTypeRow>(dsFTPbindingSource, i);
+					ViewGroups.CompositeView.GetRow<ConfigDataSet.MimeTypeRow>(dsFTPbindingSource, i);
 				
 				// Reference inequality skips the row itself. The match is exact and
 				// case-sensitive, so "txt" and "TXT" both pass.
@@ -143,7 +143,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.MimeType
 			for (int i = 0; i < this.dsFTPbindingSource.Count; i++)
 			{
 				ConfigDataSet.MimeTypeRow testRow = 
-					ViewGroups.CompositeView.GetListItemData<ConfigDataSet.MimeTypeRow>(dsFTPbindingSource, i);
+					ViewGroups.CompositeView.GetRow<ConfigDataSet.MimeTypeRow>(dsFTPbindingSource, i);
 
 				ValidateRow(testRow);
 			}
@@ -251,7 +251,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.MimeType
 			// dsFTPbindingSource
 			// 
 			this.dsFTPbindingSource.DataMember = "MimeType";
-			this.dsFTPbindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+			this.dsFTPbindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
 			// 
 			// mimeTypeGridView
 			// 

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using AdminConnection;
+using AdminServer;
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.FtpServer.Manager;
+using EnterpriseDT.Util;
+using SessionState;
+using Xunit;
+
+namespace Manager.Tests
+{
+	public class ConnectKnotTests : IDisposable
+	{
+		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
+		private readonly FtpServer server;
+
+		public ConnectKnotTests()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = new FtpServer(root, "admin", "secret");
+			new Administration(server, "admin", "secret", publicPort);
+			server.Start(0);
+		}
+
+		public void Dispose()
+		{
+			server.Stop();
+			try
+			{
+				Directory.Delete(root, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Shows the connect form with the given password and quick-connect on; every other window
+		/// that opens is noted (its type and texts) and closed, and after the first one the
+		/// connect form is closed too if still open.
+		/// </summary>
+		private DialogResult Connect(string password, List<string> dialogs, out bool stayedOpen)
+		{
+			SecureFTPConnection connection = new SecureFTPConnection();
+			connection.Protocol = FileTransferProtocol.FTP;
+			connection.ServerAddress = "127.0.0.1";
+			connection.ServerPort = server.Port;
+			connection.UserName = "admin";
+			connection.Password = PasswordCipher.PasswordCipher.Encrypt(password);
+			AppState.ServerLink = new ServerLinkSession(connection);
+			EnterpriseDT.Net.FtpServer.Properties.Settings.Default.AutoConnect = false;
+			DialogResult result = DialogResult.None;
+			bool open = false;
+			Thread gui = new Thread(() =>
+			{
+				ConnectForm form = new ConnectForm();
+				form.SetQuickConnect(true);
+				System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer { Interval = 100 };
+				watcher.Tick += delegate
+				{
+					foreach (Form other in new List<Form>(EnumerateForms()))
+					{
+						if (other == form || !other.Visible)
+							continue;
+						dialogs.Add(other.GetType().Name + ": " + Texts(other));
+						other.Close();
+						if (!form.IsDisposed && form.Visible && dialogs.Count == 1 && !(other.GetType().Name == "LicenseReminderForm"))
+						{
+							open = true;
+							form.BeginInvoke(new MethodInvoker(form.Close));
+						}
+					}
+				};
+				form.FormClosed += delegate { result = form.DialogResult; watcher.Stop(); };
+				watcher.Start();
+				Application.Run(form);
+			});
+			gui.SetApartmentState(ApartmentState.STA);
+			gui.Start();
+			Assert.True(gui.Join(30000));
+			stayedOpen = open;
+			return result;
+		}
+
+		private static IEnumerable<Form> EnumerateForms()
+		{
+			foreach (Form f in Application.OpenForms)
+				yield return f;
+		}
+
+		private static string Texts(Control control)
+		{
+			string text = control is MsgBox ? ((MsgBox)control).Text : control.Text;
+			foreach (Control child in control.Controls)
+				text += " " + Texts(child);
+			return text;
+		}
+
+		[Fact]
+		public void ConnectingLoadsTheConfigurationAndWarnsThatNoLicenceIsInstalled()
+		{
+			List<string> dialogs = new List<string>();
+			bool stayedOpen;
+			Assert.Equal(DialogResult.OK, Connect("secret", dialogs, out stayedOpen));
+			Assert.True(AppState.ServerLink.IsConfigInitialized());
+			Assert.NotEmpty(AppState.ServerLink.GetConfig().NonSystemSites);
+			Assert.Equal("127.0.0.1", EnterpriseDT.Net.FtpServer.Properties.Settings.Default.PastServerAddresses[0]);
+			Assert.Single(dialogs);
+			Assert.Contains("No license installed for this server", dialogs[0]);
+		}
+
+		[Fact]
+		public void AWrongPasswordKeepsTheFormOpenWithTheError()
+		{
+			List<string> dialogs = new List<string>();
+			bool stayedOpen;
+			Assert.NotEqual(DialogResult.OK, Connect("wrong", dialogs, out stayedOpen));
+			Assert.True(stayedOpen);
+			Assert.Contains("Cannot connect to server", dialogs[0]);
+		}
+	}
+}

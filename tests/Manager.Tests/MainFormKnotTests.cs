@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AdminServer;
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Manager;
+using EnterpriseDT.Net.FtpServer.Manager.View.Help;
+using EnterpriseDT.Util;
+using SessionState;
+using Xunit;
+
+namespace Manager.Tests
+{
+	public class MainFormKnotTests : IDisposable
+	{
+		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
+		private readonly FtpServer server;
+		private readonly List<string> dialogs = new List<string>();
+		private DialogResult answer = DialogResult.Cancel;
+		private MainForm form;
+		private Thread gui;
+
+		public MainFormKnotTests()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = new FtpServer(root, "admin", "secret");
+			new Administration(server, "admin", "secret", publicPort);
+			server.Start(0);
+		}
+
+		public void Dispose()
+		{
+			if (form != null && !form.IsDisposed)
+			{
+				answer = DialogResult.No;
+				form.BeginInvoke(new MethodInvoker(form.Close));
+				gui.Join(10000);
+			}
+			server.Stop();
+			try
+			{
+				Directory.Delete(root, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+
+		private ServerLinkSession Link()
+		{
+			SecureFTPConnection connection = new SecureFTPConnection();
+			connection.Protocol = FileTransferProtocol.FTP;
+			connection.ServerAddress = "127.0.0.1";
+			connection.ServerPort = server.Port;
+			connection.UserName = "admin";
+			connection.Password = "secret";
+			connection.ServerDirectory = "/Admin";
+			ServerLinkSession link = new ServerLinkSession(connection);
+			connection.Connect();
+			link.DownloadConfiguration();
+			return link;
+		}
+
+		private static void AddUser(ConfigDataSet config, string name)
+		{
+			ConfigDataSet.UserRow user = config.User.NewUserRow();
+			user.UserID = Guid.NewGuid();
+			user.UserName = name;
+			user.Password = "pw";
+			user.Enabled = true;
+			config.User.AddUserRow(user);
+		}
+
+		private static bool HasUser(ConfigDataSet config, string name)
+		{
+			return config.User.Select("UserName='" + name + "'").Length > 0;
+		}
+
+		/// <summary>
+		/// Opens the main window on its own GUI thread over a link to the stand-in, as StartupContext
+		/// does after connecting, and waits for its first poll of the server. Every dialog that
+		/// opens is noted and answered with <see cref="answer"/>.
+		/// </summary>
+		private void OpenMainForm()
+		{
+			AppState.ServerLink = Link();
+			EnterpriseDT.Net.FtpServer.Properties.Settings.Default.NotifiedServerReady = true;
+			ManualResetEvent shown = new ManualResetEvent(false);
+			Exception failure = null;
+			gui = new Thread(() =>
+			{
+				try
+				{
+					RunMainForm(shown);
+				}
+				catch (Exception ex)
+				{
+					failure = ex;
+					shown.Set();
+				}
+			});
+			gui.SetApartmentState(ApartmentState.STA);
+			gui.Start();
+			Assert.True(shown.WaitOne(30000));
+			Assert.True(failure == null, failure == null ? null : failure.ToString());
+			WaitFor(() => Field<bool>("isSelectingTab"));
+		}
+
+		private void RunMainForm(ManualResetEvent shown)
+		{
+			form = new MainForm();
+			AppState.MainForm = form;
+			System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer { Interval = 100 };
+			watcher.Tick += delegate
+			{
+				foreach (Form other in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (other == form || !other.Visible || !other.Modal)
+						continue;
+					dialogs.Add(other.GetType().Name + ": " + (other is MsgBox ? ((MsgBox)other).Text : other.Text));
+					other.DialogResult = answer;
+				}
+			};
+			form.Shown += delegate { shown.Set(); };
+			form.FormClosed += delegate { watcher.Stop(); };
+			watcher.Start();
+			Application.Run(form);
+		}
+
+		private T Field<T>(string name)
+		{
+			return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+		}
+
+		private void OnGui(Action action)
+		{
+			form.Invoke(new MethodInvoker(delegate { action(); }));
+		}
+
+		/// <summary>
+		/// Clicks the apply (applyButton2) or undo (purchaseButton) button once the main window
+		/// has enabled it for the pending change.
+		/// </summary>
+		private void Click(string button)
+		{
+			DevExpress.XtraEditors.SimpleButton control = Field<DevExpress.XtraEditors.SimpleButton>(button);
+			WaitFor(() => (bool)form.Invoke(new Func<bool>(() => control.Enabled)));
+			OnGui(control.PerformClick);
+		}
+
+		private static void WaitFor(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!condition())
+			{
+				Assert.True(DateTime.Now < end, "timed out");
+				Thread.Sleep(100);
+			}
+		}
+
+		[Fact]
+		public void ApplyChangesStoresTheChangeInTheServersConfiguration()
+		{
+			OpenMainForm();
+			ConfigDataSet config = AppState.ServerLink.GetConfig();
+			OnGui(() => AddUser(config, "fred"));
+			Click("applyButton2");
+			WaitFor(() => !config.HasChanges());
+			Assert.True(HasUser(Link().GetConfig(), "fred"));
+		}
+
+		[Fact]
+		public void ApplyingOverAnotherAdministratorsChangeRollsBackAndTakesInTheirs()
+		{
+			OpenMainForm();
+			ConfigDataSet config = AppState.ServerLink.GetConfig();
+			ServerLinkSession other = Link();
+			AddUser(other.GetConfig(), "theirs");
+			other.SaveConfig();
+			OnGui(() => AddUser(config, "mine"));
+			Click("applyButton2");
+			WaitFor(() => !HasUser(config, "mine") && HasUser(config, "theirs"));
+			ConfigDataSet stored = Link().GetConfig();
+			Assert.True(HasUser(stored, "theirs"));
+			Assert.False(HasUser(stored, "mine"));
+		}
+
+		[Fact]
+		public void UndoDiscardsTheChangeOnlyWhenConfirmed()
+		{
+			OpenMainForm();
+			ConfigDataSet config = AppState.ServerLink.GetConfig();
+			OnGui(() => AddUser(config, "fred"));
+			answer = DialogResult.No;
+			Click("purchaseButton");
+			Assert.True(HasUser(config, "fred"));
+			answer = DialogResult.Yes;
+			Click("purchaseButton");
+			Assert.False(HasUser(config, "fred"));
+			Assert.False(config.HasChanges());
+			Assert.Equal(2, dialogs.Count(d => d.Contains("undo your changes")));
+		}
+
+		[Fact]
+		public void ClosingWithUnappliedChangesAsksAndCancelKeepsTheWindowOpen()
+		{
+			OpenMainForm();
+			OnGui(() => AddUser(AppState.ServerLink.GetConfig(), "fred"));
+			answer = DialogResult.Cancel;
+			OnGui(form.Close);
+			Assert.False(form.IsDisposed);
+			Assert.Contains(dialogs, d => d.Contains("unapplied changes"));
+		}
+
+		[Fact]
+		public void ContextHelpShowsTheTopicOfTheViewFromHelpXml()
+		{
+			OpenMainForm();
+			string title = null;
+			OnGui(() =>
+			{
+				HelpBrowser browser = new HelpBrowser();
+				browser.SetTopic("UserManView");
+				title = ((Control)typeof(HelpBrowser).GetField("titleLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(browser)).Text;
+			});
+			Assert.Equal("Users", title);
+		}
+
+		[Fact]
+		public void FileZillaConfigurationGivesUsersGroupsAndSharedFolders()
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(path,
+				"<FileZillaServer><Groups><Group Name=\"staff\"><Permissions>" +
+				"<Permission Dir=\"C:\\Shared\\\"><Option Name=\"IsHome\">1</Option></Permission>" +
+				"</Permissions></Group></Groups><Users>" +
+				"<User Name=\"ann\"><Option Name=\"Pass\">abc</Option><Option Name=\"Group\">staff</Option>" +
+				"<Option Name=\"Comments\">first</Option><Permissions>" +
+				"<Permission Dir=\"C:\\Home\\ann\"><Option Name=\"IsHome\">1</Option></Permission>" +
+				"<Permission Dir=\"C:\\Shared\\\"><Option Name=\"IsHome\">0</Option></Permission>" +
+				"</Permissions></User>" +
+				"<User Name=\"bob\"><Option Name=\"Group\"></Option><Permissions /></User>" +
+				"</Users></FileZillaServer>");
+			try
+			{
+				FilezillaServerConfig fz = new FilezillaServerConfig(path);
+				fz.ParseConfigFile();
+				Assert.Equal("staff", fz.Groups.Single().Name);
+				FilezillaUser ann = fz.Users[0];
+				Assert.Equal(new[] { "ann", "abc", "staff", "first", "C:\\Home\\ann" }, new[] { ann.Name, ann.Password, ann.Group, ann.Description, ann.HomeDir });
+				Assert.Null(fz.Users[1].Group);
+				Assert.Null(fz.Users[1].HomeDir);
+				Assert.True(fz.Directories["C:\\Home\\ann"].IsOnlyHomeDir);
+				Assert.False(fz.Directories["C:\\Shared\\"].IsOnlyHomeDir);
+				Assert.Equal("Shared", fz.Directories["C:\\Shared\\"].Name);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+	}
+}
