@@ -227,10 +227,21 @@ namespace DevExpress.XtraCharts
 
 	public class LineSeriesView : SeriesViewBase
 	{
+		private AxisYBase axisY;
+
 		/// <summary>
-		/// The value axis the series is drawn against: the diagram's own AxisY when null.
+		/// The value axis the series is drawn against: the diagram's own AxisY unless another
+		/// is set.
 		/// </summary>
-		public AxisYBase AxisY { get; set; }
+		public AxisYBase AxisY
+		{
+			get
+			{
+				XYDiagram xy = Chart == null ? null : Chart.Diagram as XYDiagram;
+				return axisY ?? (xy == null ? null : xy.AxisY);
+			}
+			set { axisY = value; }
+		}
 		public MarkerOptions LineMarkerOptions { get; } = new MarkerOptions();
 	}
 
@@ -365,6 +376,8 @@ namespace DevExpress.XtraCharts
 		public void Add(Series item)
 		{
 			item.Chart = chart;
+			if (item.View != null)
+				item.View.Chart = chart;
 			series.Add(item);
 			chart.Redraw();
 		}

@@ -340,6 +340,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 					grid.InvalidateRow(handle);
 				return;
 			}
+			// A binding source given another list or member has other item properties.
+			if (e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
+				properties = ListBindingHelper.GetListItemProperties(list);
 			if (grid.InvokeRequired)
 				grid.BeginInvoke(new MethodInvoker(RefreshData));
 			else

@@ -297,14 +297,17 @@ namespace DevExpress.XtraVerticalGrid
 		}
 
 		/// <summary>
-		/// The row's value: an unbound row's from CustomUnboundData, a bound row's from the
-		/// current record, otherwise the value the row holds.
+		/// The row's value: an unbound row's from CustomUnboundData (asked only while there is a
+		/// current record), a bound row's from the current record, otherwise the value the row
+		/// holds.
 		/// </summary>
 		public object GetValue(BaseRow row)
 		{
 			RowProperties props = row.Properties;
 			if (IsUnbound(props))
 			{
+				if (CurrentRecord == null)
+					return null;
 				CustomDataEventArgs e = new CustomDataEventArgs(row, true, props.Value);
 				if (CustomUnboundData != null)
 					CustomUnboundData(this, e);

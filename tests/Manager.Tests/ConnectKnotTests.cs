@@ -44,9 +44,9 @@ namespace Manager.Tests
 		}
 
 		/// <summary>
-		/// Shows the connect form with the given password and quick-connect on; every other window
-		/// that opens is noted (its type and texts) and closed, and after the first one the
-		/// connect form is closed too if still open.
+		/// Shows the connect form with the given password and presses Connect; every other window
+		/// that opens is noted (its type and texts) and closed; if the connect form takes input
+		/// again after that, it is noted as left open and closed.
 		/// </summary>
 		private DialogResult Connect(string password, List<string> dialogs, out bool stayedOpen)
 		{
@@ -63,21 +63,32 @@ namespace Manager.Tests
 			Thread gui = new Thread(() =>
 			{
 				ConnectForm form = new ConnectForm();
-				form.SetQuickConnect(true);
+				Button connect = (Button)typeof(ConnectForm).GetField("connectButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+				bool clicked = false;
 				System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer { Interval = 100 };
 				watcher.Tick += delegate
 				{
 					foreach (Form other in new List<Form>(EnumerateForms()))
 					{
-						if (other == form || !other.Visible)
-							continue;
-						dialogs.Add(other.GetType().Name + ": " + Texts(other));
-						other.Close();
-						if (!form.IsDisposed && form.Visible && dialogs.Count == 1 && !(other.GetType().Name == "LicenseReminderForm"))
+						if (other != form && other.Visible)
 						{
-							open = true;
-							form.BeginInvoke(new MethodInvoker(form.Close));
+							dialogs.Add(other.GetType().Name + ": " + Texts(other));
+							other.DialogResult = DialogResult.Cancel;
+							return;
 						}
+					}
+					// The test host's first argument is taken for a host name, and the form stays
+					// disabled until looking it up fails; then Connect is pressed. Once a dialog
+					// has been answered and the form takes input again, it stayed open.
+					if (!clicked && form.Enabled)
+					{
+						clicked = true;
+						connect.PerformClick();
+					}
+					else if (clicked && dialogs.Count > 0 && form.Enabled && form.Visible)
+					{
+						open = true;
+						form.Close();
 					}
 				};
 				form.FormClosed += delegate { result = form.DialogResult; watcher.Stop(); };
@@ -114,7 +125,7 @@ namespace Manager.Tests
 			Assert.True(AppState.ServerLink.IsConfigInitialized());
 			Assert.NotEmpty(AppState.ServerLink.GetConfig().NonSystemSites);
 			Assert.Equal("127.0.0.1", EnterpriseDT.Net.FtpServer.Properties.Settings.Default.PastServerAddresses[0]);
-			Assert.Single(dialogs);
+			Assert.False(stayedOpen);
 			Assert.Contains("No license installed for this server", dialogs[0]);
 		}
 

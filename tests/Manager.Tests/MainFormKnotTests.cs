@@ -12,6 +12,7 @@ using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Net.FtpServer.Manager.View.Help;
+using EnterpriseDT.Net.FtpServer.Manager.View.Overview;
 using EnterpriseDT.Util;
 using SessionState;
 using Xunit;
@@ -223,6 +224,36 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void DebugLogLevelShowsThePerformanceWarningWhichSetsInformationAndApplies()
+		{
+			OpenMainForm();
+			ConfigDataSet config = AppState.ServerLink.GetConfig();
+			LinkLabel warning = Field<LinkLabel>("debugLogLink");
+			Func<bool> shown = () => (bool)form.Invoke(new Func<bool>(() => warning.Visible));
+			OnGui(() => config.MachineServerRow.LogLevel = "Debug");
+			Assert.True(shown());
+			answer = DialogResult.Yes;
+			OnGui(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(warning, new object[] { EventArgs.Empty }));
+			WaitFor(() => dialogs.Any(d => d.Contains("Logging level has been set to Information")));
+			Assert.Equal("Information", Link().GetConfig().MachineServerRow.LogLevel);
+			WaitFor(() => !shown());
+		}
+
+		[Fact]
+		public void TheLoggingWindowOpensAndClosesFromTheMenuKeepingItsCheckMark()
+		{
+			OpenMainForm();
+			ToolStripMenuItem item = Field<ToolStripMenuItem>("messageWindowMenuItem");
+			Func<bool> open = () => (bool)form.Invoke(new Func<bool>(() => Application.OpenForms.OfType<EnterpriseDT.Net.FtpServer.Manager.View.Monitoring.MessageWindow>().Any()));
+			OnGui(item.PerformClick);
+			Assert.True(open());
+			Assert.True(item.Checked);
+			OnGui(item.PerformClick);
+			Assert.False(open());
+			Assert.False(item.Checked);
+		}
+
+		[Fact]
 		public void ContextHelpShowsTheTopicOfTheViewFromHelpXml()
 		{
 			OpenMainForm();
@@ -234,6 +265,29 @@ namespace Manager.Tests
 				title = ((Control)typeof(HelpBrowser).GetField("titleLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(browser)).Text;
 			});
 			Assert.Equal("Users", title);
+		}
+
+		[Fact]
+		public void OverviewListsTheUsersAndRemovesOnlyANonSystemUserWhenConfirmed()
+		{
+			OpenMainForm();
+			ConfigDataSet config = AppState.ServerLink.GetConfig();
+			OverviewView overview = null;
+			OnGui(() => overview = form.GetView<OverviewView>());
+			TreeView tree = (TreeView)typeof(OverviewView).GetField("tree", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(overview);
+			Func<string, TreeNode> userNode = name => tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Users")
+				.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == name);
+			OnGui(() => AddUser(config, "fred"));
+			WaitFor(() => (bool)form.Invoke(new Func<bool>(() => userNode("fred") != null)));
+			Button remove = (Button)typeof(OverviewView).GetField("removeUserButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(overview);
+
+			answer = DialogResult.Yes;
+			OnGui(() => { tree.SelectedNode = userNode("admin"); remove.PerformClick(); });
+			Assert.True(HasUser(config, "admin"));
+			Assert.Contains(dialogs, d => d.Contains("System users cannot be removed"));
+
+			OnGui(() => { tree.SelectedNode = userNode("fred"); remove.PerformClick(); });
+			Assert.False(HasUser(config, "fred"));
 		}
 
 		[Fact]

@@ -85,7 +85,7 @@ namespace Manager.Tests
 		private static ConfigDataSet.UserRow AddSiteUser(ConfigDataSet config, string name)
 		{
 			ConfigDataSet.UserRow user = ServerLinkTests.AddUser(config, name);
-			config.SiteUser.Rows.Add(config.NonSystemSites[0].SiteID, user.UserID);
+			((ConfigDataSet.SiteUserRow)config.SiteUser.Rows.Add(config.NonSystemSites[0].SiteID, user.UserID)).Enabled = true;
 			return user;
 		}
 

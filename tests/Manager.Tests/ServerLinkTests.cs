@@ -248,6 +248,7 @@ namespace Manager.Tests
 				ConfigDataSet.SiteUserRow member = link.GetConfig().SiteUser.NewSiteUserRow();
 				member.SiteID = site;
 				member.UserID = user.UserID;
+				member.Enabled = true;
 				link.GetConfig().SiteUser.AddSiteUserRow(member);
 				link.SaveConfig();
 				using (SecureFTPConnection client = NewConnection(publicPort, "carol", "pw"))

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -35,6 +36,8 @@ namespace Manager.Tests
 		public readonly List<string> Dialogs = new List<string>();
 		private readonly Dictionary<Type, Action<Form>> handlers = new Dictionary<Type, Action<Form>>();
 		private readonly HashSet<Form> seen = new HashSet<Form>();
+		private System.Threading.Timer watcher;
+		private DateTime started = DateTime.Now;
 
 		public KnotSession()
 		{
@@ -78,11 +81,13 @@ namespace Manager.Tests
 
 		public void Run(Action<MainForm> body)
 		{
+
 			Exception error = null;
 			Thread gui = new Thread(() =>
 			{
 				try
 				{
+					Application.ThreadException += (s, e) => Dialogs.Add("Exception: " + e.Exception);
 					SecureFTPConnection connection = new SecureFTPConnection();
 					connection.Protocol = FileTransferProtocol.FTP;
 					connection.ServerAddress = "127.0.0.1";
@@ -95,13 +100,18 @@ namespace Manager.Tests
 					AppState.ServerLink.DownloadConfiguration();
 					MainForm form = new MainForm();
 					AppState.MainForm = form;
-					System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer { Interval = 100 };
-					watcher.Tick += Watch;
-					watcher.Start();
 					form.Show();
+					started = DateTime.Now;
+					// Polled from a pool thread and run on the GUI thread's queue, which modal
+					// dialogs keep pumping.
+					watcher = new System.Threading.Timer(delegate
+					{
+						if (form.IsHandleCreated && !form.IsDisposed)
+							form.BeginInvoke(new EventHandler(Watch), null, EventArgs.Empty);
+					}, null, 100, 100);
 					Pump(500);
 					body(form);
-					watcher.Stop();
+					watcher.Dispose();
 					form.Dispose();
 				}
 				catch (Exception e)
@@ -120,6 +130,13 @@ namespace Manager.Tests
 		{
 			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
 			{
+				// A window left open a minute ends the test's wait for it.
+				if (!(form is MainForm) && form.Visible && DateTime.Now - started > TimeSpan.FromSeconds(60))
+				{
+					Dialogs.Add("left open: " + form.GetType().Name);
+					form.Close();
+					continue;
+				}
 				if (form is MainForm || !form.Visible || seen.Contains(form))
 					continue;
 				Type type = form.GetType();
@@ -129,7 +146,16 @@ namespace Manager.Tests
 				Action<Form> handler = handlers.Where(h => h.Key.IsAssignableFrom(type)).Select(h => h.Value).FirstOrDefault();
 				if (handler != null)
 				{
-					handler(form);
+					try
+					{
+						handler(form);
+					}
+					catch (Exception ex)
+					{
+						Dialogs.Add(type.Name + " handler failed: " + ex);
+						for (Form f = form; f != null && !(f is MainForm); f = f.Owner)
+							f.Close();
+					}
 					continue;
 				}
 				Dialogs.Add(type.Name + ": " + Texts(form));
@@ -150,6 +176,7 @@ namespace Manager.Tests
 
 		public static void Pump(int millis)
 		{
+
 			DateTime end = DateTime.Now.AddMilliseconds(millis);
 			while (DateTime.Now < end)
 			{
@@ -250,19 +277,32 @@ namespace Manager.Tests
 			string result = null;
 			session.On<IPFilterForm>(form =>
 			{
-				form.CreateRunInfo(IPFilterAction.Deny, "10.1.2.3");
+System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" filterform handler\n");
+				// A rule entered in the grid's new row: deny 10.1.2.3.
+				BindingSource rules = KnotSession.Field<BindingSource>(KnotSession.Find<IPFilterControl>(form), "ruleGridBindingSource");
+				DataRowView rule = (DataRowView)rules.AddNew();
+				rule["Mask"] = "10.1.2.3";
+				rule["Action"] = (int)IPFilterAction.Deny;
+				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" before endedit\n");
+				rules.EndEdit();
+				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" after endedit\n");
+				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" before testlink\n");
 				KnotSession.Call(KnotSession.Find<IPFilterControl>(form), "testFilter_LinkClicked", null, null);
+				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" after testlink\n");
 			});
 			session.On<IPFilterTestForm>(test =>
 			{
+System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" testform handler\n");
 				KnotSession.Field<TextBox>(test, "addressText").Text = "10.1.2.3";
 				KnotSession.Click(KnotSession.Field<Button>(test, "testButton"));
 				result = KnotSession.Field<Label>(test, "resultLabel").Text;
+System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" result\n");
 				test.Owner.Close();
 			});
 			session.Run(form =>
 			{
 				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				Assert.False(site.SelectedRow.IsIPFilterIDNull(), "the site has an IP filter");
 				KnotSession.Call(site, "OnIPFilterButtonPressed", null, null);
 				Assert.StartsWith("Denied", result);
 				ConfigDataSet.IPFilterRuleRow rule = site.SelectedRow.IPFilterRow.GetIPFilterRuleRows().Single();

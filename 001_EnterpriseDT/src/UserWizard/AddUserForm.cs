@@ -196,8 +196,8 @@ namespace UserWizard {
       summary.AppendFormat("E-mail:\n  {0}\n\n", this.email.Text != "" ? this.email.Text : "(none)");
 
       if (IsSingleSiteMode) {
-        // In single-site mode the user has exactly one site row, so index 0 is that site.
-        ConfigDataSet.SiteUserRow sur = this.user.GetSiteUserRows()[0];
+        // In single-site mode the user's row for the one non-system site is the one shown.
+        ConfigDataSet.SiteUserRow sur = this.user[ServerSetup.ConfigBuilder.GetFirstNonSystemSite()];
         string path;
 
         if (this.userHome.UseDefaultHomeFolder) {
@@ -462,7 +462,7 @@ namespace UserWizard {
       // siteBindingSource1
       // 
       this.siteBindingSource1.DataMember = "User";
-      this.siteBindingSource1.DataSource = typeof(ConfigDataSet);
+      this.siteBindingSource1.DataSource = new ConfigDataSet();
       // 
       // label5
       // 
@@ -517,7 +517,7 @@ namespace UserWizard {
       // siteBindingSource
       // 
       this.siteBindingSource.DataMember = "Site";
-      this.siteBindingSource.DataSource = typeof(ConfigDataSet);
+      this.siteBindingSource.DataSource = new ConfigDataSet();
       // 
       // label4
       // 

@@ -1,16 +1,22 @@
 using System;
 using System.Drawing;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace EnterpriseDT.Util
 {
 	/// <summary>
 	/// A message box whose message is an HTML page; the owner may handle its links through
-	/// Navigating.
+	/// Navigating. Mono's WebBrowser has no engine to draw a page with, so there the page's text
+	/// is shown instead (each link followed by its address in brackets).
 	/// </summary>
 	public class HtmlMsgBox : Form
 	{
+		private static readonly bool noBrowserEngine = Type.GetType("Mono.Runtime") != null;
 		private readonly WebBrowser browser = new WebBrowser();
+		private readonly TextBox pageText = new TextBox();
+		private string html = "";
 
 		public HtmlMsgBox()
 		{
@@ -26,7 +32,13 @@ namespace EnterpriseDT.Util
 			browser.Dock = DockStyle.Fill;
 			browser.AllowWebBrowserDrop = false;
 			browser.WebBrowserShortcutsEnabled = false;
-			Controls.Add(browser);
+			pageText.Dock = DockStyle.Fill;
+			pageText.Multiline = true;
+			pageText.ReadOnly = true;
+			pageText.BorderStyle = BorderStyle.None;
+			pageText.ScrollBars = ScrollBars.Vertical;
+			pageText.TabStop = false;
+			Controls.Add(noBrowserEngine ? (Control)pageText : browser);
 			Controls.Add(buttons);
 			AcceptButton = ok;
 			CancelButton = ok;
@@ -49,8 +61,24 @@ namespace EnterpriseDT.Util
 
 		public string Html
 		{
-			get { return browser.DocumentText; }
-			set { browser.DocumentText = value; }
+			get { return html; }
+			set
+			{
+				html = value ?? "";
+				if (noBrowserEngine)
+					pageText.Text = PageText(html);
+				else
+					browser.DocumentText = html;
+			}
+		}
+
+		private static string PageText(string page)
+		{
+			string text = page.Replace("\r", "").Replace("\n", " ");
+			text = Regex.Replace(text, "<a\\s[^>]*href=['\"]([^'\"]*)['\"][^>]*>(.*?)</a>", "$2 ($1)", RegexOptions.IgnoreCase);
+			text = Regex.Replace(text, "</p>|<br\\s*/?>", "\r\n\r\n", RegexOptions.IgnoreCase);
+			text = Regex.Replace(text, "<[^>]*>", "");
+			return WebUtility.HtmlDecode(Regex.Replace(text, "\r\n +", "\r\n")).Trim();
 		}
 	}
 }

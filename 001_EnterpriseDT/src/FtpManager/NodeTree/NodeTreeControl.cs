@@ -507,7 +507,7 @@ namespace FtpManager.NodeTree
             // nodeBindingSource
             // 
             this.nodeBindingSource.DataMember = "Node";
-            this.nodeBindingSource.DataSource = typeof(ConfigDataSet);
+            this.nodeBindingSource.DataSource = new ConfigDataSet();
             // 
             // fileTree
             // 

@@ -429,7 +429,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						ConfigDataSet.NodeRow newRow = AppState.ServerLink.GetConfig().Node.NewNodeRow();
 						newRow.NodeID = Guid.NewGuid();
 						newRow.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
-						newRow.ParentNodeID = Guid.Empty;
+						newRow.SetParentNodeIDNull();
 						newRow.Name = fzd.Name;
 						newRow.Configuration = fzd.Path;
 						newRow.OwnerID = SystemGuids.AdminUser;

@@ -983,8 +983,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                     AsyncRunner.RunGUI(delegate { new ApplyButtonUpdater { owner = this, hasChanges = false }.UpdateButtons(); });
 
                                     if (restartPollingWhenComplete)
+                                    {
                                         AppState.ServerLink.RequestPoll(
                                             PollRequest.NormalPoll);
+                                        // The main window's own poll of the sites' status
+                                        // starts again too.
+                                        RefreshGuiState();
+                                    }
                                 };
 
             if (runInBackground)

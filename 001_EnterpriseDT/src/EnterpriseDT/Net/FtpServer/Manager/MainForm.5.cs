@@ -375,7 +375,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                 // Shared folders go at the root, owned by the admin user and the
                                 // Users group with 770. Home folders below are owned by the user
                                 // with 700.
-                                nr.ParentNodeID = Guid.Empty;
+                                nr.SetParentNodeIDNull();
                                 nr.Name = fd.Name;
                                 nr.Configuration = fd.Path;
                                 nr.OwnerID = SystemGuids.AdminUser;

@@ -15,6 +15,17 @@ namespace EnterpriseDT.Net.FtpServer.Properties
 		}
 
 		/// <summary>
+		/// Saves the settings. Mono writes a setting nobody has set as an empty value, which hides
+		/// its default on the next start, so each one is set to its own value first.
+		/// </summary>
+		public override void Save()
+		{
+			foreach (SettingsProperty property in Properties)
+				this[property.Name] = this[property.Name];
+			base.Save();
+		}
+
+		/// <summary>
 		/// Host of the licence service; this machine, where no licence service answers.
 		/// </summary>
 		[UserScopedSetting]

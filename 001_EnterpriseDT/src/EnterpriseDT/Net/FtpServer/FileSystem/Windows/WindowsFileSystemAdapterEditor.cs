@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using EnterpriseDT.Net.FtpServer.Core;
 using FtpFolderBrowser;
 using SessionState;
 
@@ -6,10 +7,19 @@ namespace EnterpriseDT.Net.FtpServer.FileSystem.Windows
 {
 	/// <summary>
 	/// The editor of Windows folders: the folder's configuration is the path of the folder on
-	/// the server's machine, chosen in the server folder browser.
+	/// the server's machine, chosen in the server folder browser. It is loaded as the folder
+	/// type's extension editor.
 	/// </summary>
-	public class WindowsFileSystemAdapterEditor : FileSystemAdapterEditor
+	public class WindowsFileSystemAdapterEditor : FileSystemAdapterEditor, IPlugIn
 	{
+		public void Initialize(IPlugInInfo info)
+		{
+		}
+
+		public void Dispose()
+		{
+		}
+
 		public override bool IsUserConfigurable
 		{
 			get { return true; }

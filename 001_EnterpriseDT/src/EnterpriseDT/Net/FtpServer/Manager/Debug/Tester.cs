@@ -540,6 +540,24 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 				return ctrl;
 			}
 
+			// A view shown inside one of the main form's views (the list and property views of
+			// servers, sites, users and folders): the main form's views are opened in turn until
+			// one holds it.
+			List<Type> mainViews = MainViewTypes(AppState.MainForm);
+			if (!mainViews.Contains(typeof(T))) {
+				foreach (Type mainView in mainViews) {
+					AppState.MainForm.ShowView(mainView);
+					IView shown = AppState.MainForm.SelectedView;
+					if (shown == null || shown.GetType() != mainView) {
+						continue;
+					}
+					foreach (T inner in FindViews<T>(shown.Control)) {
+						return inner;
+					}
+				}
+				throw new ApplicationException("View not found");
+			}
+
 			// Otherwise fall back to a view hosted directly by the main form.
 			ctrl = AppState.MainForm.GetView<T>();
 			if (ctrl != null) {
@@ -548,6 +566,44 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 
 			throw new ApplicationException("View not found");
 
+		}
+
+
+
+
+		/// <summary>
+		/// The views of the main form's pages (each page's Tag names its view under
+		/// Manager.View).
+		/// </summary>
+		static List<Type> MainViewTypes(Control parent) {
+			List<Type> types = new List<Type>();
+			foreach (Control control in parent.Controls) {
+				if (control is DevExpress.XtraTab.XtraTabPage && control.Tag is string) {
+					Type type = typeof(MainForm).Assembly.GetType(typeof(MainForm).Namespace + ".View." + control.Tag);
+					if (type != null && typeof(IView).IsAssignableFrom(type)) {
+						types.Add(type);
+					}
+				}
+				types.AddRange(MainViewTypes(control));
+			}
+			return types;
+		}
+
+
+
+
+		/// <summary>
+		/// The views of the given type among the control's descendants.
+		/// </summary>
+		static IEnumerable<T> FindViews<T>(Control parent) where T : IView {
+			foreach (Control control in parent.Controls) {
+				if (control is T) {
+					yield return (T)(object)control;
+				}
+				foreach (T inner in FindViews<T>(control)) {
+					yield return inner;
+				}
+			}
 		}
 
 

@@ -389,6 +389,19 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			// subscribed.
 			if (AppState.ServerLink != null)
 			{
+				// The sources get the configuration and their tables again, then filter and sort:
+				// Mono drops a member named against the designer's type and refuses a sort before
+				// the columns exist.
+				this.plugInTypeBindingSource.DataSource = null;
+				this.plugInTypeBindingSource.DataMember = "PlugInType";
+				this.plugInTypeBindingSource.DataSource = AppState.ServerLink.GetConfig();
+				this.plugInTypeBindingSource.Filter = "PlugInTypeID<>4";
+				this.plugInTypeBindingSource.Sort = "Name";
+				this.plugInBindingSource.DataSource = null;
+				this.plugInBindingSource.DataMember = "PlugIn";
+				this.plugInBindingSource.DataSource = AppState.ServerLink.GetConfig();
+				this.plugInBindingSource.Filter = "NOT System";
+				this.plugInBindingSource.Sort = "Name";
 				foreach (ConfigDataSet.PlugInTypeRow pRow in
 					AppState.ServerLink.GetConfig().PlugInType)
 				{
@@ -512,6 +525,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 					(ConfigDataSet.PlugInTypeRow) ((ToolStripItem) sender2).Tag;
 				ConfigDataSet.PlugInRow plugIn = 
 					AppState.ServerLink.GetConfig().PlugIn.NewPlugInRow();
+				plugIn.PlugInID = Guid.NewGuid();
 				plugIn.PlugInTypeID = pRow.PlugInTypeID;
 				string name = ConfigDataSet.GetNewName(
 					AppState.ServerLink.GetConfig().PlugIn, "Name", 
@@ -528,6 +542,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 						plugIn.ClassName = 
 							"EnterpriseDT.Net.FtpServer.Extensions.Javascript.FileSystemScript";
 						node = AppState.ServerLink.GetConfig().NodeType.NewNodeTypeRow();
+						node.NodeTypeID = Guid.NewGuid();
 						node.Name = name;
 						node.PlugInRow = plugIn;
 						node.CanHaveChildren = true;
@@ -613,6 +628,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 
 			ConfigDataSet.PlugInRow plugIn = 
 				AppState.ServerLink.GetConfig().PlugIn.NewPlugInRow();
+			plugIn.PlugInID = Guid.NewGuid();
 			plugIn.Name = ConfigDataSet.GetNewName(
 				AppState.ServerLink.GetConfig().PlugIn, 
 				"Name", 
@@ -628,6 +644,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			{
 				ConfigDataSet.NodeTypeRow node = null;
 				node = AppState.ServerLink.GetConfig().NodeType.NewNodeTypeRow();
+				node.NodeTypeID = Guid.NewGuid();
 				node.Name = plugIn.Name;
 				node.PlugInRow = plugIn;
 				node.CanHaveChildren = true;
@@ -2019,7 +2036,6 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			this.plugInTypeBindingSource.DataMember = "PlugInType";
 			this.plugInTypeBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
 			this.plugInTypeBindingSource.Filter = "PlugInTypeID<>4";
-			this.plugInTypeBindingSource.Sort = "Name";
 			// 
 			// configEdit
 			// 
@@ -2033,7 +2049,6 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			this.plugInBindingSource.DataMember = "PlugIn";
 			this.plugInBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
 			this.plugInBindingSource.Filter = "NOT System";
-			this.plugInBindingSource.Sort = "Name";
 			this.plugInBindingSource.CurrentChanged += new System.EventHandler(this.plugInBindingSource_CurrentChanged);
 			// 
 			// plugInGrid
@@ -2240,9 +2255,6 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			// 
 			this.loadingImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("loadingImages.ImageStream")));
 			this.loadingImages.TransparentColor = System.Drawing.Color.Transparent;
-			this.loadingImages.Images.SetKeyName(0, "information.png");
-			this.loadingImages.Images.SetKeyName(1, "accept.png");
-			this.loadingImages.Images.SetKeyName(2, "exclamation.png");
 			// 
 			// type
 			// 

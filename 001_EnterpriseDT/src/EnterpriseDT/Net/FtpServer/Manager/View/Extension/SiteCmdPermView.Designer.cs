@@ -204,7 +204,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension
             this.plugInBindingSource.DataMember = "PlugIn";
             this.plugInBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
             this.plugInBindingSource.Filter = "PlugInTypeID=1 OR PlugInTypeID=4";
-            this.plugInBindingSource.Sort = "Name";
             // 
             // colGroupID
             // 

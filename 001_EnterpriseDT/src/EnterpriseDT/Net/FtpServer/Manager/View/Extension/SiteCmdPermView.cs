@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -11,6 +12,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Manager.View.Help;
 using EnterpriseDT.Util;
+using SessionState;
 
 namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension
 {
@@ -25,6 +27,19 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension
 		public SiteCmdPermView()
 		{
 			InitializeComponent();
+			// The sources get the configuration and their tables again, then the sort: Mono drops
+			// a member named against the designer's type and refuses a sort before the columns
+			// exist.
+			foreach (KeyValuePair<BindingSource, string> source in new Dictionary<BindingSource, string> {
+				{ groupPlugInPermissionBindingSource, "GroupPlugInPermission" }, { userPlugInPermissionBindingSource, "UserPlugInPermission" },
+				{ plugInBindingSource, "PlugIn" }, { groupBindingSource, "Group" }, { userBindingSource, "User" } })
+			{
+				source.Key.DataSource = null;
+				source.Key.DataMember = source.Value;
+				source.Key.DataSource = AppState.ServerLink.GetConfig();
+			}
+			plugInBindingSource.Filter = "PlugInTypeID=1 OR PlugInTypeID=4";
+			plugInBindingSource.Sort = "Name";
 		}
 
 		void View_ViewOpening(object sender, CancelEventArgs e)

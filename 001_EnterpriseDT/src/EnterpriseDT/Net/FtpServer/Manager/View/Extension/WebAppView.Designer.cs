@@ -153,7 +153,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
             this.plugInBindingSource.DataMember = "PlugIn";
             this.plugInBindingSource.DataSource = this.configDataSet;
             this.plugInBindingSource.Filter = "PlugInTypeID=4";
-            this.plugInBindingSource.Sort = "Name";
             // 
             // colCreatedTime
             // 

@@ -18,6 +18,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
         
         public WebAppView() {
             InitializeComponent();
+            // Sorted once the source lists the table: Mono refuses a sort during initialization.
+            this.plugInBindingSource.Sort = "Name";
         }
 
 

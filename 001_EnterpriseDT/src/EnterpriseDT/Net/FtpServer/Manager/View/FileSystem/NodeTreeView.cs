@@ -397,9 +397,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 		void newRootFolder_Click(object sender, EventArgs e)
 		{
 			addRootFolder = true;
-			// The drop-down is detached here. newFolder_Click attaches it again before showing the
-			// two-level menu.
-			rootFolderToolStripMenuItem.DropDown = null;
+			// The drop-down is detached here, from its owner item's side (Mono refuses a null
+			// drop-down). newFolder_Click attaches it again before showing the two-level menu.
+			newFolderMenu.OwnerItem = null;
 			newFolderMenu.Show(Control.MousePosition);
 		}
 
@@ -415,7 +415,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 				return;
 			}
 			hitNode = fileTree.FocusedNode;
-			subfolderToolStripMenuItem.DropDown = null;
+			newFolderMenu.OwnerItem = null;
 			newFolderMenu.Show(Control.MousePosition);
 		}
 
@@ -1330,7 +1330,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 			// nodeBindingSource
 			// 
 			this.nodeBindingSource.DataMember = "Node";
-			this.nodeBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+			this.nodeBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
 			this.nodeBindingSource.PositionChanged += new System.EventHandler(this.nodeBindingSource_PositionChanged);
 			// 
 			// contextMenu
@@ -1487,7 +1487,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 			// 
 			this.nodeImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("nodeImageList.ImageStream")));
 			this.nodeImageList.TransparentColor = System.Drawing.Color.Transparent;
-			this.nodeImageList.Images.SetKeyName(0, "folder.gif");
 			// 
 			// addFolderMenu
 			// 

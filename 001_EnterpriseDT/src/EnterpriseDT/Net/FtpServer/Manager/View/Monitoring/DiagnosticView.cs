@@ -625,7 +625,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 			this.fileList.MenuItemDownload.Text = "Download";
 			this.fileList.MenuItemRename.Index = 1;
 			this.fileList.MenuItemRename.Text = "Rename";
-			this.fileList.MenuItemUpload.Index = -1;
 			this.fileList.MenuItemUpload.Text = "Upload";
 			this.fileList.Name = "ftpRemoteFileList1";
 			this.fileList.PromptOnDelete = true;

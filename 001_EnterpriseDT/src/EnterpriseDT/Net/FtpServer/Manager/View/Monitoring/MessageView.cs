@@ -60,7 +60,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
             // The grid then shows the live list instead.
             gridControl1.DataSource = messages;
 
-			imageLink1.Image = imageList1.Images[REFRESH_START_IMAGE_INDEX];
+			// The images are missing (blank) when the image list is empty.
+			imageLink1.Image = imageList1.Images.Count > REFRESH_START_IMAGE_INDEX ? imageList1.Images[REFRESH_START_IMAGE_INDEX] : null;
 
 			if(AppState.ServerLink != null)
 			{
@@ -236,9 +237,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		{
 			imageLink1.Caption = caption;
 			imageLink1.Enabled = enabled;
-			imageLink1.Image = imageList1.Images[isStart
+			int index = isStart
 				? REFRESH_START_IMAGE_INDEX
-				: REFRESH_STOP_IMAGE_INDEX];
+				: REFRESH_STOP_IMAGE_INDEX;
+			imageLink1.Image = imageList1.Images.Count > index ? imageList1.Images[index] : null;
 		}
 
 		/// <summary>
@@ -923,11 +925,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, "control_play_blue.png");
-            this.imageList1.Images.SetKeyName(1, "control_pause_blue.png");
-            this.imageList1.Images.SetKeyName(2, "control_stop_blue.png");
-            this.imageList1.Images.SetKeyName(3, "");
-            this.imageList1.Images.SetKeyName(4, "");
             // 
             // filterMenu
             // 

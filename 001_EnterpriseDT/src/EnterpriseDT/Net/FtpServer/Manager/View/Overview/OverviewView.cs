@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -40,7 +39,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Overview
 		public OverviewView()
 		{
 			InitializeComponent();
-			ViewOpening += new CancelEventHandler(OnViewOpening);
 			ViewRefreshing += new EventHandler(OnViewRefreshing);
 		}
 
@@ -53,7 +51,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Overview
 		}
 
 		/// <summary>
-		/// Fills the tree from the configuration and follows its changes from then on.
+		/// Fills the tree from the configuration and follows its changes from then on; the main
+		/// window calls it when it is first idle.
 		/// </summary>
 		public void Build()
 		{
@@ -112,12 +111,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Overview
 		/// </summary>
 		public void ActivateView(IView view)
 		{
-		}
-
-		private void OnViewOpening(object sender, CancelEventArgs e)
-		{
-			if (!isBuilt)
-				Build();
 		}
 
 		private void OnViewRefreshing(object sender, EventArgs e)

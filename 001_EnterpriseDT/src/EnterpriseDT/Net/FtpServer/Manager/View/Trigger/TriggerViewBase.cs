@@ -1853,7 +1853,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
             this.add.TabIndex = 1;
             this.add.TabStop = true;
             this.add.Text = "Add";
-            this.add.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            // The links are left-aligned: Mono draws a right-aligned link's text outside the label.
+            this.add.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.add.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.add_LinkClicked);
             this.add.MouseHover += new System.EventHandler(this.OnMouseHover);
             // 
@@ -1867,7 +1868,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
             this.remove.TabIndex = 2;
             this.remove.TabStop = true;
             this.remove.Text = "Remove";
-            this.remove.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.remove.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.remove.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.remove_LinkClicked);
             this.remove.MouseHover += new System.EventHandler(this.OnMouseHover);
             // 
@@ -1882,7 +1883,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
             this.copy.TabIndex = 3;
             this.copy.TabStop = true;
             this.copy.Text = "Copy";
-            this.copy.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.copy.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.copy.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.copy_LinkClicked);
             this.copy.MouseHover += new System.EventHandler(this.OnMouseHover);
             // 
@@ -1907,7 +1908,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
             this.moveUp.TabIndex = 5;
             this.moveUp.TabStop = true;
             this.moveUp.Text = "Move up";
-            this.moveUp.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.moveUp.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.moveUp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.moveUp_LinkClicked);
             this.moveUp.MouseHover += new System.EventHandler(this.OnMouseHover);
             // 
@@ -1922,7 +1923,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
             this.moveDown.TabIndex = 6;
             this.moveDown.TabStop = true;
             this.moveDown.Text = "Move down";
-            this.moveDown.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.moveDown.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.moveDown.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.moveDown_LinkClicked);
             this.moveDown.MouseHover += new System.EventHandler(this.OnMouseHover);
             // 

@@ -160,7 +160,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             // siteBindingSource
             // 
             this.siteBindingSource.DataMember = "User";
-            this.siteBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+            this.siteBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             // 
             // AdminUserForm
             // 

@@ -483,7 +483,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			// bindingSource
 			// 
 			this.bindingSource.DataMember = "Group";
-			this.bindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+			this.bindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
 			this.bindingSource.Sort = "";
 			this.bindingSource.CurrentChanged += new System.EventHandler(this.bindingSource_CurrentChanged);
 			// 

@@ -22,6 +22,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 
         // designer fields
         private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.BindingSource bindingSource;
         private DevExpress.XtraVerticalGrid.VGridControl propertyGrid;
         private DevExpress.XtraVerticalGrid.Rows.EditorRow editEnabled;
         private DevExpress.XtraVerticalGrid.Rows.EditorRow editHomeDir;
@@ -56,6 +57,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
                 }
                 title.Text = titleLabelText.Replace("%Count%", selectedUsers.Count.ToString());
                 propertyGrid.Enabled = selectedUsers.Count > 0;
+                bindingSource.ResetBindings(false);
                 propertyGrid.RefreshDataSource();
             }
         }
@@ -74,7 +76,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
         }
 
         /// <summary>
-        /// A row's value is the users' common value of its column, or null if they differ. A new
+        /// The grid's record is the first selected user, so that it has one while users are
+        /// selected. A row's value is the users' common value of its column, or null if they differ. A new
         /// value is set on every user but the system users, whose settings the single-user
         /// editor doesn't let change either.
         /// </summary>
@@ -149,6 +152,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
+            this.bindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.propertyGrid = new DevExpress.XtraVerticalGrid.VGridControl();
             this.dirEdit = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
             this.title = new System.Windows.Forms.Label();
@@ -164,7 +168,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
             this.editHTTPSEnabled = NewFlagRow("HTTPSEnabled", "HTTPS");
             ((System.ComponentModel.ISupportInitialize)(this.propertyGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dirEdit)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bindingSource)).BeginInit();
             this.SuspendLayout();
+            // 
+            // bindingSource
+            // 
+            this.bindingSource.DataSource = this.selectedUsers;
             // 
             // title
             // 
@@ -206,6 +215,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
             // 
             // propertyGrid
             // 
+            this.propertyGrid.DataSource = this.bindingSource;
             this.propertyGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.propertyGrid.Name = "propertyGrid";
             this.propertyGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
@@ -227,6 +237,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
             this.Size = new System.Drawing.Size(341, 299);
             ((System.ComponentModel.ISupportInitialize)(this.propertyGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dirEdit)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bindingSource)).EndInit();
             this.ResumeLayout(false);
         }
     }

@@ -888,7 +888,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             // nodeBindingSource
             // 
             this.nodeBindingSource.DataMember = "Node";
-            this.nodeBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+            this.nodeBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             // 
             // propertyGrid
             // 
@@ -951,7 +951,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             // languageBindingSource
             // 
             this.languageBindingSource.DataMember = "Language";
-            this.languageBindingSource.DataSource = typeof(EnterpriseDT.Net.FtpServer.Config.ConfigDataSet);
+            this.languageBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             // 
             // passwordEdit
             // 

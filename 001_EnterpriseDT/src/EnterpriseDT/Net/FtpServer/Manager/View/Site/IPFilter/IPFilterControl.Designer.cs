@@ -139,11 +139,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
             this.filterGridBindingSource.DataMember = "IPFilter";
             this.filterGridBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             // 
-            // ruleGridBindingSource
-            // 
-            this.ruleGridBindingSource.DataSource = this.filterGridBindingSource;
-            this.ruleGridBindingSource.DataMember = "IPFilter_IPFilterRule";
-            // 
             // ruleView
             // 
             this.ruleView.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {

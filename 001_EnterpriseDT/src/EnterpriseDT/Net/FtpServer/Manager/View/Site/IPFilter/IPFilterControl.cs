@@ -74,6 +74,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
             {
                 configData = value;
                 filterGridBindingSource.DataSource = value;
+                // The rules follow the current filter through the relation; chained only once the
+                // filters are bound (Mono resets a chain made on the empty design-time source).
+                ruleGridBindingSource.DataMember = "IPFilter_IPFilterRule";
+                ruleGridBindingSource.DataSource = filterGridBindingSource;
                 userBindingSource.DataSource = value;
 				configData.IPFilterRule.TableNewRow += 
                     new System.Data.DataTableNewRowEventHandler(IPFilterRule_TableNewRow);
