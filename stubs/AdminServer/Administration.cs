@@ -735,7 +735,9 @@ namespace AdminServer
 					ProtocolStatus ftp = new ProtocolStatus { Protocol = "FTP", IsListening = listeners.ContainsKey(site.SiteID) };
 					if (listenerErrors.TryGetValue(site.SiteID, out error))
 						ftp.Errors = new string[] { error };
-					statuses.Add(new SiteStatus { SiteID = site.SiteID, ProtocolStatuses = new ProtocolStatus[] { ftp } });
+					// A protocol is reported only while it runs or failed to start: sites stopped
+					// on purpose (or not to run) report none, which the Manager reads as offline.
+					statuses.Add(new SiteStatus { SiteID = site.SiteID, ProtocolStatuses = ftp.IsListening || ftp.Errors != null ? new ProtocolStatus[] { ftp } : new ProtocolStatus[0] });
 				}
 			}
 			return statuses.ToArray();

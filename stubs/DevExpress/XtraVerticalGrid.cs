@@ -514,7 +514,8 @@ namespace DevExpress.XtraVerticalGrid
 		{
 			BaseEdit editor = ActiveEditor;
 			BaseRow row = focusedRow;
-			if (editor == null || row == null)
+			// A CellValueChanged handler that closes the editor again posts nothing more.
+			if (editor == null || row == null || posting)
 				return true;
 			object value = editor.EditValue;
 			if (ValidatingEditor != null)
@@ -531,6 +532,7 @@ namespace DevExpress.XtraVerticalGrid
 			rowErrors.Remove(row.Properties);
 			try
 			{
+				posting = true;
 				SetValue(row, value);
 			}
 			catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is OverflowException || ex is NotSupportedException)
@@ -538,11 +540,17 @@ namespace DevExpress.XtraVerticalGrid
 				SetRowError(row.Properties, ex.Message);
 				return false;
 			}
+			finally
+			{
+				posting = false;
+			}
 			int index = shown.IndexOf(row);
 			if (index >= 0)
 				ShowValue(index);
 			return true;
 		}
+
+		private bool posting;
 
 		/// <summary>
 		/// Writes the open editor's value and closes it; an invalid value keeps it open.

@@ -70,7 +70,7 @@ namespace Manager.Tests
 				{
 					foreach (Form other in new List<Form>(EnumerateForms()))
 					{
-						if (other != form && other.Visible)
+						if (other != form && other.Visible && other.Modal)
 						{
 							dialogs.Add(other.GetType().Name + ": " + Texts(other));
 							other.DialogResult = DialogResult.Cancel;

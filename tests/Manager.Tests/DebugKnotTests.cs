@@ -44,10 +44,11 @@ namespace Manager.Tests
 		}
 
 		[Fact]
-		public void TheTesterListsItsTestsAndAnAnonymousFtpTestRunsAgainstTheStandIn()
+		public void TheTesterListsItsTestsAndRemovingAUserRunsAgainstTheStandIn()
 		{
 			string data = Path.Combine(root, "testdata.txt");
-			File.WriteAllText(data, "Speed=fast\nTestUserName=selftest\nTestPassword=Selftest-123\nSyncTime=0\n");
+			File.WriteAllText(data, "Speed=fast\nTestUserName=selftest\nTestPassword=Selftest-123\nSyncTime=0\n"
+				+ "TestCreateAndRemoveNonWindowsUser.userName=selftest-remove\nTestCreateAndRemoveNonWindowsUser.password=Selftest-123\n");
 			EnterpriseDT.Net.FtpServer.Properties.Settings.Default.TestDataFile = data;
 			EnterpriseDT.Net.FtpServer.Properties.Settings.Default.NotifiedServerReady = true;
 			SecureFTPConnection connection = new SecureFTPConnection();
@@ -60,9 +61,17 @@ namespace Manager.Tests
 			AppState.ServerLink = new ServerLinkSession(connection);
 			connection.Connect();
 			AppState.ServerLink.DownloadConfiguration();
+			// The test user and the user to remove exist already.
+			foreach (string name in new[] { "selftest", "selftest-remove" })
+			{
+				EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.UserRow user = ServerSetup.ConfigBuilder.CreateNewUser();
+				user.UserName = name;
+				user.Password = "Selftest-123";
+			}
+			AppState.ServerLink.SaveConfig();
 
 			int listed = 0;
-			bool passed = false;
+			bool passed = false, timedOut = false;
 			Thread gui = new Thread(() =>
 			{
 				MainForm form = new MainForm();
@@ -77,14 +86,17 @@ namespace Manager.Tests
 				};
 				form.Shown += delegate
 				{
+					// The self-tests set properties of every edition, as chosen under Debug -> Edition.
+					form.ApplyEdition(EnterpriseDT.Util.License.Edition.Enterprise);
 					listed = new Tester(form).TestForm.Controls.OfType<ListView>().Single().Items.Count;
-					Tester one = new Tester(form, "TestAnonymousFTP");
-					one.TestForm.FormClosed += delegate { passed = true; form.Close(); };
+					Tester one = new Tester(form, "TestCreateAndRemoveNonWindowsUser");
+					// RunAll(true) closes the test form after a run in which every test passed.
+					one.TestForm.FormClosed += delegate { passed = !timedOut; form.BeginInvoke(new MethodInvoker(form.Close)); };
 					one.Show();
 					one.TestForm.RunAll(true);
 				};
 				System.Windows.Forms.Timer limit = new System.Windows.Forms.Timer { Interval = 90000 };
-				limit.Tick += delegate { form.Close(); };
+				limit.Tick += delegate { timedOut = true; form.Close(); };
 				watcher.Start();
 				limit.Start();
 				Application.Run(form);

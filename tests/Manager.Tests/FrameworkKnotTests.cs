@@ -50,6 +50,21 @@ namespace Manager.Tests
 		[Fact]
 		public void FinishEndsOnlyTheStepsThatYieldItAndAThrowingStepIsReportedAsAnError()
 		{
+			// Without a GUI control the steps run at once on this thread.
+			System.Windows.Forms.Control savedGui = AsyncRunner.GuiControl;
+			AsyncRunner.GuiControl = null;
+			try
+			{
+				RunSequences();
+			}
+			finally
+			{
+				AsyncRunner.GuiControl = savedGui;
+			}
+		}
+
+		private static void RunSequences()
+		{
 			List<string> trace = new List<string>();
 			bool finished = false;
 			Sequence sequence = new Sequence().Add(Outer(trace));

@@ -291,6 +291,34 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void TheGroupsViewWithoutAMenuItemOpensOnItsOwnTab()
+		{
+			OpenMainForm();
+			OnGui(() => form.GetView<EnterpriseDT.Net.FtpServer.Manager.View.User.GroupManView>());
+			Assert.IsType<EnterpriseDT.Net.FtpServer.Manager.View.User.GroupManView>(form.SelectedView);
+			Assert.Equal("groupTab", Field<DevExpress.XtraTab.XtraTabControl>("mainTabControl").SelectedTabPage.Name);
+			Assert.Empty(dialogs);
+			// The shown view is stored as the start view of the next main window.
+			OnGui(() => form.GetView<OverviewView>());
+		}
+
+		[Fact]
+		public void TakingTheServerOfflineShowsItOfflineAndStartingItBringsItBackOnline()
+		{
+			OpenMainForm();
+			object link = Field<object>("logoLink");
+			Func<string> caption = () => (string)form.Invoke(new Func<string>(() => (string)link.GetType().GetProperty("Caption").GetValue(link)));
+			WaitFor(() => caption() == "Server online");
+			answer = DialogResult.Yes;
+			MethodInfo statusDialog = typeof(MainForm).GetMethod("ShowServerStatusDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+			OnGui(() => statusDialog.Invoke(form, null));
+			WaitFor(() => caption() == "Server offline!");
+			OnGui(() => statusDialog.Invoke(form, null));
+			WaitFor(() => caption() == "Server online");
+			Assert.Contains(dialogs, d => d.Contains("All public sites are currently offline"));
+		}
+
+		[Fact]
 		public void FileZillaConfigurationGivesUsersGroupsAndSharedFolders()
 		{
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");

@@ -137,7 +137,8 @@ namespace Manager.Tests
 				Guid site = link.GetConfig().NonSystemSites[0].SiteID;
 				Assert.True(Assert.Single(link.GetSiteStatuses(), s => s.SiteID == site).ProtocolStatuses[0].IsListening);
 				link.StopSites();
-				Assert.False(link.GetSiteStatuses()[0].ProtocolStatuses[0].IsListening);
+				// A stopped site reports no protocol listening: the Manager reads that as offline.
+				Assert.Empty(link.GetSiteStatuses()[0].ProtocolStatuses);
 				Assert.False(link.IsServerRunning);
 				link.StartSites();
 				Assert.True(link.GetSiteStatuses()[0].ProtocolStatuses[0].IsListening);

@@ -79,14 +79,33 @@ namespace Manager.Tests
 			handlers[typeof(T)] = f => handler((T)f);
 		}
 
+		/// <summary>
+		/// Saves through the file dialog the view shows (Mono's dialog window is not public).
+		/// </summary>
+		public void SaveAs(FileDialog dialog, string path)
+		{
+			handlers[typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm")] = f =>
+			{
+				Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+				Click(Field<Button>(dialog, "openSaveButton"));
+			};
+		}
+
 		public void Run(Action<MainForm> body)
 		{
-
 			Exception error = null;
 			Thread gui = new Thread(() =>
 			{
 				try
 				{
+					// Each test has its own GUI thread; background workers report back to it. Mono
+					// keeps one marshaling control for the process, made on the first GUI thread.
+					Control marshaling = new Control();
+					marshaling.CreateControl();
+					FieldInfo invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+					if (invokeControl != null)
+						invokeControl.SetValue(null, marshaling);
+					SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 					Application.ThreadException += (s, e) => Dialogs.Add("Exception: " + e.Exception);
 					SecureFTPConnection connection = new SecureFTPConnection();
 					connection.Protocol = FileTransferProtocol.FTP;
@@ -242,6 +261,17 @@ namespace Manager.Tests
 			return null;
 		}
 
+		/// <summary>
+		/// The configuration the stand-in keeps, after APPLY CHANGES.
+		/// </summary>
+		public ConfigDataSet StoredConfig()
+		{
+			AppState.ServerLink.SaveConfig();
+			ConfigDataSet stored = new ConfigDataSet();
+			stored.ReadXml(Path.Combine(Root, "Admin", "config", "config.xml"));
+			return stored;
+		}
+
 		public static T ShowView<T>(MainForm form) where T : class
 		{
 			form.ShowView(typeof(T));
@@ -271,42 +301,230 @@ namespace Manager.Tests
 			return config;
 		}
 
+		private static bool Listening(int port)
+		{
+			try
+			{
+				using (new TcpClient("127.0.0.1", port))
+					return true;
+			}
+			catch (SocketException)
+			{
+				return false;
+			}
+		}
+
+		[Fact]
+		public void AnAddedSiteListensAfterApplyAndStopsWhenRemoved()
+		{
+			// The removal is confirmed.
+			session.Reply = box => box.Title.StartsWith("Delete") ? DialogResult.Yes : DialogResult.No;
+			int port = KnotSession.FreePort();
+			session.Run(form =>
+			{
+				SiteManView view = KnotSession.ShowView<SiteManView>(form);
+				SiteListView list = KnotSession.Field<SiteListView>(view, "siteListView1");
+				list.AddSite();
+				KnotSession.WaitFor(() => KnotSession.Field<Control>(list, "addLink").Enabled, "the site to be added");
+				ConfigDataSet.SiteRow added = KnotSession.Field<ConfigDataSet.SiteRow>(list, "addedSiteRow");
+				Assert.False(added.IsSSLCertificateNull());
+				added.PortFTP = port;
+				added.FTPEnabled = true;
+				Assert.NotNull(session.StoredConfig().Site.FindBySiteID(added.SiteID));
+				KnotSession.WaitFor(() => Listening(port), "the new site to listen");
+
+				Guid id = added.SiteID;
+				KnotSession.Call(list, "RemoveSite");
+				Assert.Null(session.StoredConfig().Site.FindBySiteID(id));
+				KnotSession.WaitFor(() => !Listening(port), "the removed site to stop");
+			});
+		}
+
+		[Fact]
+		public void ASelfSignedCertificateIsMadeAndExported()
+		{
+			session.Reply = box => box.Buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
+			string file = Path.Combine(session.Root, "site.pem");
+			byte[] before = null, after = null;
+			session.On<ServerCertificateDialogs.ServerCertificateForm>(form =>
+			{
+				KnotSession.Call(form, "newCertificate_LinkClicked", null, null);
+				foreach (string field in new[] { "commonName", "organization", "organizationalUnit", "locality", "state" })
+					KnotSession.Field<Control>(form, field).Text = "k3";
+				KnotSession.Field<Control>(form, "country").Text = "NZ";
+				KnotSession.Field<DevExpress.XtraEditors.SpinEdit>(form, "keySize").Value = 1024;
+				KnotSession.Call(form, "ok_Click", null, EventArgs.Empty);
+				KnotSession.WaitFor(() => !form.GetSite().IsSSLCertificateNull() && form.GetSite().SSLCertificate != before, "the certificate");
+				after = form.GetSite().SSLCertificate;
+				session.SaveAs(KnotSession.Field<SaveFileDialog>(form, "saveCert"), file);
+				KnotSession.Call(form, "exportCertificate_LinkClicked", null, null);
+				form.Close();
+			});
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				before = site.SelectedRow.IsSSLCertificateNull() ? null : site.SelectedRow.SSLCertificate;
+				KnotSession.Call(site, "HandleSslCertificateButton", null,
+					new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis)));
+			});
+			Assert.NotNull(after);
+			string pem = File.ReadAllText(file);
+			Assert.StartsWith("-----BEGIN CERTIFICATE-----", pem);
+			var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(System.Text.Encoding.ASCII.GetBytes(pem));
+			Assert.Contains("CN=k3", certificate.Subject);
+		}
+
+		[Fact]
+		public void AHostKeyIsGeneratedAndItsPublicKeyExported()
+		{
+			session.Reply = box => box.Buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
+			string file = Path.Combine(session.Root, "host.pub");
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				KnotSession.Field<ContextMenuStrip>(site, "gridContextMenu").Tag = EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.RSA;
+				byte[] before = site.SelectedRow.IsSSHKeyPairRSANull() ? null : site.SelectedRow.SSHKeyPairRSA;
+				KnotSession.Call(site, "GenerateHostKey", null, null);
+				Assert.NotEqual(before, site.SelectedRow.SSHKeyPairRSA);
+				session.SaveAs(KnotSession.Field<SaveFileDialog>(site, "saveFileDialog"), file);
+				KnotSession.Call(site, "SaveOpenSshKey", null, null);
+			});
+			Assert.StartsWith("ssh-rsa AAAA", File.ReadAllText(file));
+			Assert.Contains(session.Dialogs, d => d.Contains("RSA key generated successfully"));
+		}
+
 		[Fact]
 		public void AnIPFilterRuleDeniesTheTestedAddress()
 		{
 			string result = null;
 			session.On<IPFilterForm>(form =>
 			{
-System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" filterform handler\n");
 				// A rule entered in the grid's new row: deny 10.1.2.3.
 				BindingSource rules = KnotSession.Field<BindingSource>(KnotSession.Find<IPFilterControl>(form), "ruleGridBindingSource");
 				DataRowView rule = (DataRowView)rules.AddNew();
 				rule["Mask"] = "10.1.2.3";
 				rule["Action"] = (int)IPFilterAction.Deny;
-				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" before endedit\n");
-				rules.EndEdit();
-				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" after endedit\n");
-				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" before testlink\n");
+				rule.EndEdit();
 				KnotSession.Call(KnotSession.Find<IPFilterControl>(form), "testFilter_LinkClicked", null, null);
-				System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" after testlink\n");
 			});
 			session.On<IPFilterTestForm>(test =>
 			{
-System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" testform handler\n");
 				KnotSession.Field<TextBox>(test, "addressText").Text = "10.1.2.3";
 				KnotSession.Click(KnotSession.Field<Button>(test, "testButton"));
 				result = KnotSession.Field<Label>(test, "resultLabel").Text;
-System.IO.File.AppendAllText("/tmp/k3/trace.log", DateTime.Now.ToString("HH:mm:ss.fff")+" result\n");
 				test.Owner.Close();
 			});
 			session.Run(form =>
 			{
+				// Rules other than the system's apply from the Standard edition on.
+				AppState.ServerLink.GetConfig().ConfigEdition = EnterpriseDT.Util.License.Edition.Standard;
 				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
 				Assert.False(site.SelectedRow.IsIPFilterIDNull(), "the site has an IP filter");
 				KnotSession.Call(site, "OnIPFilterButtonPressed", null, null);
 				Assert.StartsWith("Denied", result);
-				ConfigDataSet.IPFilterRuleRow rule = site.SelectedRow.IPFilterRow.GetIPFilterRuleRows().Single();
+				ConfigDataSet.IPFilterRuleRow rule = session.StoredConfig().IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>().Single();
 				Assert.Equal("10.1.2.3", rule.Mask);
+				Assert.Equal(site.SelectedRow.IPFilterID, rule.IPFilterID);
+			});
+		}
+
+		[Fact]
+		public void AMimeTypeAddedToASiteIsStored()
+		{
+			session.On<EnterpriseDT.Net.FtpServer.Manager.View.Site.MimeType.MimeTypeForm>(form =>
+			{
+				var control = KnotSession.Find<EnterpriseDT.Net.FtpServer.Manager.View.Site.MimeType.MimeTypeControl>(form);
+				var grid = KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "mimeTypeGridView");
+				KnotSession.Call(control, "add_LinkClicked", null, null);
+				grid.SetRowCellValue(grid.FocusedRowHandle, "Extension", ".k3");
+				grid.SetRowCellValue(grid.FocusedRowHandle, "MimeType", "text/x-k3");
+				grid.UpdateCurrentRow();
+				KnotSession.Call(form, "closeButton_Click", null, null);
+			});
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				KnotSession.Call(site, "OpenMimeTypeForm", null, null);
+				ConfigDataSet.MimeTypeRow type = session.StoredConfig().MimeType.Cast<ConfigDataSet.MimeTypeRow>().Single();
+				Assert.Equal("text/x-k3", type.MimeType);
+				Assert.Equal(site.SelectedRow.SiteID, type.SiteID);
+			});
+		}
+
+		[Fact]
+		public void AnHttpHeaderAddedToASiteIsStored()
+		{
+			session.On<EnterpriseDT.Net.FtpServer.Manager.View.Site.HttpHeader.HttpHeaderForm>(form =>
+			{
+				var control = KnotSession.Find<EnterpriseDT.Net.FtpServer.Manager.View.Site.HttpHeader.HttpHeaderControl>(form);
+				var grid = KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "httpHeaderGridView");
+				KnotSession.Call(control, "OnAddLinkClicked", null, null);
+				grid.SetRowCellValue(grid.FocusedRowHandle, "FieldName", "X-K3");
+				grid.SetRowCellValue(grid.FocusedRowHandle, "FieldValue", "yes");
+				grid.UpdateCurrentRow();
+				KnotSession.Click(KnotSession.Find<Button>(form));
+			});
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				KnotSession.Call(site, "OpenHttpHeaderForm", null, null);
+				ConfigDataSet.HttpHeaderRow header = session.StoredConfig().HttpHeader.Cast<ConfigDataSet.HttpHeaderRow>().Single();
+				Assert.Equal("X-K3", header.FieldName);
+				Assert.Equal(site.SelectedRow.SiteID, header.SiteID);
+			});
+		}
+
+		[Fact]
+		public void AListingTemplateIsPreviewedAndStored()
+		{
+			string preview = null;
+			session.On<HtmlTemplateForm>(form =>
+			{
+				form.Template = "<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%";
+				KnotSession.Field<TabControl>(form, "tabs").SelectedIndex = 1;
+				preview = KnotSession.Field<TextBox>(form, "previewText").Text;
+				form.DialogResult = DialogResult.OK;
+			});
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(site, "settingsGrid");
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "htmlListingRow");
+				KnotSession.Call(site, "EditTemplate", null, null);
+				Assert.Equal("<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%", site.SelectedRow.HTMLListingTemplate);
+			});
+			Assert.Equal("<h1>/Home/User1/</h1>[ASubfolder/][AnotherSubfolder/][YetAnotherSubfolder/][OneFile.ext][AnotherFile.ext]", preview);
+		}
+
+		[Fact]
+		public void APortAlreadyInUseIsWarnedOf()
+		{
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(site, "settingsGrid");
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "rowPortHTTP");
+				var args = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs((decimal)session.PublicPort);
+				KnotSession.Call(site, "ValidateEditorValue", grid, args);
+				Assert.True(args.Valid);
+			});
+			Assert.Contains(session.Dialogs, d => d.Contains("This port is already being used for FTP and FTPS (explicit/standard) on Default Site"));
+		}
+
+		[Fact]
+		public void TheAdminPasswordIsChangedForTheServerAndTheConnection()
+		{
+			session.On<EnterpriseDT.Net.FtpServer.Manager.Utility.PasswordForm>(form =>
+			{
+				form.Password = "Changed-Pa55word";
+				form.AcceptButton.PerformClick();
+			});
+			session.Run(form =>
+			{
+				AdminView view = KnotSession.ShowView<AdminView>(form);
+				KnotSession.Call(view, "changeAdminPassword_LinkClicked", null, null);
+				Assert.Equal("Changed-Pa55word", AppState.ServerLink.Connection.Password);
+				Assert.Equal("Changed-Pa55word", session.StoredConfig().User.FindByUserID(SystemGuids.AdminUser).Password);
 			});
 		}
 	}

@@ -1,4 +1,9 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Manager.View.Trigger;
 using EnterpriseDT.Net.FtpServer.Trigger;
 using Xunit;
@@ -31,6 +36,70 @@ namespace Manager.Tests
 				Assert.False(control.HasFutureEvents);
 				Assert.Equal("at 2001-02-03 04:05:06", EventSchedule.GetDescription(past));
 			}
+		}
+	
+
+		[Fact]
+		public void TriggersAndAuditSettingsMadeInTheEventsTabAreStoredByTheServer()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				ConfigDataSet stored = null;
+				session.Run(form =>
+				{
+					TriggerView view = KnotSession.ShowView<TriggerView>(form);
+					ProcessTriggerView process = view.GetView<ProcessTriggerView>();
+					KnotSession.Pump(300);
+					AddTrigger(process, "uploadFile", "processPath", "/usr/bin/backup");
+					AddTrigger(process, "uploadFile", "processPath", "/usr/bin/notify");
+					KnotSession.Call(process, "copy_LinkClicked", null, null);
+					KnotSession.Call(process, "moveUp_LinkClicked", null, null);
+
+					EmailTriggerView email = view.GetView<EmailTriggerView>();
+					KnotSession.Pump(300);
+					AddTrigger(email, "login", "toAddress", "admin@example.org");
+
+					AuditTriggerView audit = view.GetView<AuditTriggerView>();
+					KnotSession.Pump(300);
+					KnotSession.Field<RadioButton>(audit, "on").Checked = true;
+					KnotSession.Field<NumericUpDown>(audit, "daysToKeep").Value = 30;
+
+					stored = session.StoredConfig();
+				});
+				TriggerDataSet processes = Triggers(stored, SystemGuids.ProcessPlugIn);
+				Assert.Equal(new[] { "/usr/bin/backup", "/usr/bin/notify", "/usr/bin/notify" },
+					processes.ProcessRule.Select("", "ProcessRuleID").Select(r => ((TriggerDataSet.ProcessRuleRow)r).ProcessPath));
+				// The copy was moved above the trigger it copied.
+				Assert.True(processes.ProcessRule[2].RowOrder < processes.ProcessRule[1].RowOrder);
+				Assert.Equal(3, processes.ProcessEvent.Count);
+				TriggerDataSet emails = Triggers(stored, SystemGuids.EmailPlugIn);
+				Assert.Equal("admin@example.org", emails.EmailNotification[0].To);
+				Assert.Equal("LogIn", emails.EmailEvent[0].EventType);
+				TriggerDataSet.AuditConfigRow auditing = Triggers(stored, SystemGuids.AuditPlugIn).AuditConfig[0];
+				Assert.True(auditing.Enabled);
+				Assert.Equal(30, auditing.MaxRollingFiles);
+			}
+		}
+
+		/// <summary>
+		/// Adds a trigger with the list's Add link, checks one event and types one field.
+		/// </summary>
+		private static void AddTrigger(TriggerViewBase view, string eventBox, string field, string text)
+		{
+			KnotSession.Call(view, "add_LinkClicked", null, null);
+			KnotSession.Field<DevExpress.XtraEditors.CheckEdit>(view, eventBox).Checked = true;
+			KnotSession.Pump(200);
+			Control edit = KnotSession.Field<Control>(view, field);
+			edit.Text = text;
+			edit.DataBindings[0].WriteValue();
+			KnotSession.Call(view, "EndEdit");
+		}
+
+		private static TriggerDataSet Triggers(ConfigDataSet config, Guid plugIn)
+		{
+			TriggerDataSet triggers = new TriggerDataSet();
+			triggers.ReadXml(new StringReader(config.PlugIn.FindByPlugInID(plugIn).Configuration));
+			return triggers;
 		}
 	}
 }

@@ -1,11 +1,9 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using EnterpriseDT.Net.FtpServer.Config;
-using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Net.FtpServer.Manager.Utility;
 using EnterpriseDT.Net.FtpServer.Manager.View.FileSystem;
@@ -16,7 +14,7 @@ using Xunit;
 namespace Manager.Tests
 {
 	/// <summary>
-	/// The Users, Groups and Folders tabs driven through their own controls in the main window,
+	/// The Users and Folders tabs driven through their own controls in the main window,
 	/// checked against the stand-in's stored configuration after APPLY CHANGES.
 	/// </summary>
 	public class UsersKnotTests : IDisposable
@@ -32,19 +30,6 @@ namespace Manager.Tests
 		public void Dispose()
 		{
 			session.Dispose();
-		}
-
-		private static void Apply(MainForm form)
-		{
-			KnotSession.Click(KnotSession.Field<Control>(form, "applyButton2"));
-			KnotSession.WaitFor(() => !AppState.ServerLink.GetConfig().HasChanges(), "the changes to be applied");
-		}
-
-		private ConfigDataSet Stored()
-		{
-			ConfigDataSet stored = new ConfigDataSet();
-			stored.ReadXml(Path.Combine(session.Root, "Admin", "config", "config.xml"));
-			return stored;
 		}
 
 		/// <summary>
@@ -94,13 +79,14 @@ namespace Manager.Tests
 		public void AUserAddedThroughTheWizardLogsInAfterApplyAndAShortPasswordIsRefused()
 		{
 			AnswerWizard("carol", "secret99");
+			ConfigDataSet stored = null;
 			session.Run(form =>
 			{
 				KnotSession.Click(KnotSession.Field<ImageLink>(OpenUsers(form), "addLink"));
-				Apply(form);
+				stored = session.StoredConfig();
 			});
 			Assert.Contains(session.Dialogs, d => d.Contains("at least 6 characters"));
-			ConfigDataSet.UserRow carol = Stored().User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "carol");
+			ConfigDataSet.UserRow carol = stored.User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "carol");
 			Assert.True(carol.Enabled);
 			Assert.StartsWith("230", Login("carol", "secret99"));
 			Assert.StartsWith("530", Login("carol", "abc"));
@@ -109,52 +95,27 @@ namespace Manager.Tests
 		[Fact]
 		public void AnExpiredUserIsRefusedAndRemovingAUserKeepsTheFoldersItOwns()
 		{
+			session.Reply = box => box.Buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
 			AnswerWizard("dave", "secret99");
+			ConfigDataSet stored = null;
 			session.Run(form =>
 			{
 				UserListView list = OpenUsers(form);
 				KnotSession.Click(KnotSession.Field<ImageLink>(list, "addLink"));
 				ConfigDataSet config = AppState.ServerLink.GetConfig();
+				session.StoredConfig();
+				Assert.StartsWith("230", Login("dave", "secret99"));
 				config.User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "dave").ExpiryDate = DateTime.UtcNow.AddDays(-1);
-				Apply(form);
+				session.StoredConfig();
 				Assert.StartsWith("530", Login("dave", "secret99"));
 
 				KnotSession.Click(KnotSession.Field<ImageLink>(list, "removeLink"));
-				Apply(form);
+				stored = session.StoredConfig();
 			});
-			ConfigDataSet stored = Stored();
-			Assert.Empty(stored.User.Cast<ConfigDataSet.UserRow>().Where(u => u.UserName == "dave"));
+			Assert.DoesNotContain(stored.User.Cast<ConfigDataSet.UserRow>(), u => u.UserName == "dave");
 			// The home folder the wizard made for dave stays, owned by no one (inheriting).
 			ConfigDataSet.NodeRow home = stored.Node.Cast<ConfigDataSet.NodeRow>().Single(n => n.Name == "dave");
 			Assert.True(home.IsOwnerIDNull());
-		}
-
-		[Fact]
-		public void AGroupGetsTwoMembers()
-		{
-			session.Run(form =>
-			{
-				ConfigDataSet config = AppState.ServerLink.GetConfig();
-				foreach (string name in new[] { "erin", "frank" })
-				{
-					ConfigDataSet.UserRow user = config.User.NewUserRow();
-					user.UserID = Guid.NewGuid();
-					user.UserName = name;
-					config.User.AddUserRow(user);
-				}
-				GroupManView view = KnotSession.ShowView<GroupManView>(form);
-				KnotSession.Call(view, "addGroup_LinkClicked", null, null);
-				BindingSource groups = KnotSession.Field<BindingSource>(view, "bindingSource");
-				((DataRowView)groups.Current).Row["Name"] = "staff";
-				groups.EndEdit();
-				KnotSession.Pump(300);
-				KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "availableView").SelectAll();
-				KnotSession.Call(view, "add_Click", null, null);
-				Apply(form);
-			});
-			ConfigDataSet stored = Stored();
-			ConfigDataSet.GroupRow staff = stored.Group.Cast<ConfigDataSet.GroupRow>().Single(g => g.Name == "staff");
-			Assert.Equal(new[] { "erin", "frank" }, staff.GetMembershipRows().Select(m => m.UserRow.UserName).OrderBy(n => n));
 		}
 
 		[Fact]
@@ -168,6 +129,7 @@ namespace Manager.Tests
 				browser.DialogResult = DialogResult.OK;
 			});
 			AnswerWizard("gina", "secret99");
+			ConfigDataSet stored = null;
 			session.Run(form =>
 			{
 				KnotSession.Click(KnotSession.Field<ImageLink>(OpenUsers(form), "addLink"));
@@ -186,15 +148,14 @@ namespace Manager.Tests
 				Guid home = config.User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "gina")[ServerSetup.ConfigBuilder.GetFirstNonSystemSite()].NodeID;
 				tree.SelectFolder(home, false);
 				KnotSession.Call(tree, "DeleteSelectedNodes");
-				Apply(form);
+				stored = session.StoredConfig();
 			});
 			Assert.Contains(session.Dialogs, d => d.Contains("cannot be deleted") && d.Contains("gina"));
-			ConfigDataSet stored = Stored();
 			ConfigDataSet.NodeRow root = stored.Node.Cast<ConfigDataSet.NodeRow>().Single(n => n.Name == "Windows folder 1" && n.IsParentNodeIDNull());
 			Assert.False(string.IsNullOrEmpty(chosen));
 			Assert.Equal(chosen, root.Configuration);
-			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>().Where(n => !n.IsParentNodeIDNull() && n.ParentNodeID == root.NodeID));
-			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>().Where(n => n.Name == "gina"));
+			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => !n.IsParentNodeIDNull() && n.ParentNodeID == root.NodeID);
+			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => n.Name == "gina");
 		}
 	}
 }

@@ -199,7 +199,9 @@ namespace ServerSetup
 				// last changed and never the new site itself.
 				ConfigDataSet.SiteRow mostRecentSite = configDataSet.MostRecentlyModifiedSite;
 
-				// add site
+				// add site (named after its place, e.g. "Site 2" beside the admin and default sites,
+				// until the user renames it in its settings)
+				siteRow.Name = "Site " + configDataSet.Site.Count;
 				configDataSet.Site.AddSiteRow(siteRow);
 
 				// mark site as enabled

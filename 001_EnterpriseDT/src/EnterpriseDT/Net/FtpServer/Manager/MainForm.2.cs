@@ -45,7 +45,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 					return;
 				}
 			}
-			// Reached only when no menu item's view matches the type.
+			// A view whose tab page has no menu item (Groups, Help) is shown on its page, under
+			// the page's title.
+			DevExpress.XtraTab.XtraTabPage page;
+			if (this.type2PageMap.TryGetValue(type, out page))
+			{
+				this.mainTabControl.SelectedTabPage = page;
+				this.viewTitleLabel.Text = page.Text.ToUpper();
+				return;
+			}
+			// Reached only when no tab page's view matches the type.
 			throw new ApplicationException("View not found");
 		}
 		

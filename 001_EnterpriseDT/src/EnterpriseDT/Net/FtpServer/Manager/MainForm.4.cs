@@ -266,7 +266,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RunScreenshotTests(object sender, EventArgs e)
         {
-            Tester wnd = new Tester(this, "TestTakeScreenshots");
+            Tester wnd = new Tester(this, "TakeScreenshots");
             wnd.Show();
             wnd.TestForm.RunAll(true);
         }

@@ -42,6 +42,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
         /// </summary>
         private void add_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             webAppGridView.AddNewRow();
+            // The new row's key, as the other views give theirs.
+            SelectedRow.WebAppID = Guid.NewGuid();
             webAppGridView.ShowEditor();
 
             // Hooked after the row is added; the finally block in Table_RowChanged unhooks it

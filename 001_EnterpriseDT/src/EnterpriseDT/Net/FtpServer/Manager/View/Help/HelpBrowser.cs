@@ -361,8 +361,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Help {
             if (MainForm.Instance != null) {
                 helpData = MainForm.Instance.HelpData;
                 helpBindingSource.DataSource = helpData;
-                // Sorted once bound to the data: Mono refuses a sort on the designer's type-only
-                // source.
+                // Under Mono the designer's type-only DataSource clears DataMember and refuses a
+                // sort: both are set once bound to the data.
+                helpBindingSource.DataMember = "Help";
                 helpBindingSource.Sort = "Key";
             }
         }

@@ -229,7 +229,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 				// New rows are not in the table yet. Nothing reaches the config unless the final
 				// prompt is confirmed.
 				ConfigDataSet.IPFilterRuleRow filterRule = AppState.ServerLink.GetConfig( ).IPFilterRule.NewIPFilterRuleRow(  );
-				filterRule.IPFilterID = Guid.NewGuid(  );
+				filterRule.IPFilterRuleID = Guid.NewGuid(  );
 				filterRule.IPFilterRow = siteRow.IPFilterRow;
 				filterRule.Mask = row.IPAddress;
 				filterRule.Action = (int)IPFilterAction.Deny;

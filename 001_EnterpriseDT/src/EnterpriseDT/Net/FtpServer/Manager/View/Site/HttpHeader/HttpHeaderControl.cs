@@ -223,6 +223,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.HttpHeader {
 
             ConfigDataSet.HttpHeaderRow newRow = (ConfigDataSet.HttpHeaderRow)httpHeaderGridView.GetDataRow(e.RowHandle);
             // The new row gets this site's ID so that the binding filter keeps it visible.
+            newRow.HttpHeaderID = Guid.NewGuid();
             newRow.SiteID = siteID;
             // Empty strings rather than DBNull, because the typed FieldName property throws on
             // DBNull before VerifyRow can trim it.

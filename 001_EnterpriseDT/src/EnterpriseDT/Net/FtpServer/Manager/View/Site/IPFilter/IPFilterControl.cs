@@ -95,6 +95,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
         private void IPFilterRule_TableNewRow(object sender, System.Data.DataTableNewRowEventArgs e)
         {
             ConfigDataSet.IPFilterRuleRow row = (ConfigDataSet.IPFilterRuleRow) e.Row;
+            row.IPFilterRuleID = Guid.NewGuid();
             // New rules start with an empty mask, shown as "All", and action 0. This gives
             // ValidateRow a non-null Mask to check.
             row.Mask = "";

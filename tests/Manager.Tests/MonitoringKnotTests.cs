@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Manager.View.Monitoring;
+using SessionState;
+using Xunit;
+
+namespace Manager.Tests
+{
+	public class MonitoringKnotTests
+	{
+		[Fact]
+		public void TwoSessionsAreListedAndDisconnectingAllLeavesTheAdminLink()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				int listed = 0, left = 0;
+				session.Run(form =>
+				{
+					// A user of the public site, who logs in twice.
+					ConfigDataSet config = AppState.ServerLink.GetConfig();
+					ConfigDataSet.UserRow user = config.User.NewUserRow();
+					user.UserID = Guid.NewGuid();
+					user.UserName = "carol";
+					user.Password = "pw";
+					user.Enabled = true;
+					config.User.AddUserRow(user);
+					ConfigDataSet.SiteUserRow member = config.SiteUser.NewSiteUserRow();
+					member.SiteID = config.NonSystemSites[0].SiteID;
+					member.UserID = user.UserID;
+					member.Enabled = true;
+					config.SiteUser.AddSiteUserRow(member);
+					session.StoredConfig();
+					using (SecureFTPConnection first = Client(session.PublicPort))
+					using (SecureFTPConnection second = Client(session.PublicPort))
+					{
+						ActivityView view = KnotSession.ShowView<ActivityView>(form);
+						KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(view, "tabView1").SelectedTabPage = KnotSession.Field<DevExpress.XtraTab.XtraTabPage>(view, "connectionTab");
+						KnotSession.Pump(200);
+						ConnectionView connections = KnotSession.Field<ConnectionView>(view, "connectionView");
+						KnotSession.Call(view, "refresh_Clicked", null, null);
+						BindingSource rows = KnotSession.Field<BindingSource>(connections, "connectionBindingSource");
+						listed = rows.Count;
+						KnotSession.Call(connections, "killAll_LinkClicked", null, null);
+						// The server closes the sessions as it gets to them; Refresh shows what is left.
+						KnotSession.WaitFor(() => { KnotSession.Call(view, "refresh_Clicked", null, null); return rows.Count < listed; }, "the sessions closed");
+						KnotSession.Pump(300);
+						KnotSession.Call(view, "refresh_Clicked", null, null);
+						left = rows.Count;
+					}
+				});
+				Assert.Equal(3, listed);
+				Assert.Equal(1, left);
+			}
+		}
+
+		[Fact]
+		public void ABanFromRepeatedFailedLoginsIsShownAndLifted()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				int banned = 0, left = 0, deny = 0;
+				session.Run(form =>
+				{
+					for (int i = 0; i < 3; i++)
+						Assert.ThrowsAny<Exception>(() => Client(session.PublicPort).Dispose());
+					ActivityView view = KnotSession.ShowView<ActivityView>(form);
+					KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(view, "tabView1").SelectedTabPage = KnotSession.Field<DevExpress.XtraTab.XtraTabPage>(view, "autoBanTab");
+					KnotSession.Pump(200);
+					AutoBanView bans = KnotSession.Field<AutoBanView>(view, "autoBanView");
+					KnotSession.Call(view, "autoBansRefresh_Clicked", null, null);
+					BindingSource rows = KnotSession.Field<BindingSource>(bans, "banBindingSource");
+					banned = rows.Count;
+					// Made permanent: a deny rule for the address in the site's IP filter.
+					session.Reply = box => box.Buttons == MessageBoxButtons.OK ? DialogResult.OK : box.Buttons == MessageBoxButtons.OKCancel ? DialogResult.OK : DialogResult.Yes;
+					KnotSession.Call(bans, "HandleViewBanPermanently", null, null);
+					deny = session.StoredConfig().IPFilterRule.Select("Mask='127.0.0.1' AND Action=" + (int)EnterpriseDT.Net.FtpServer.Core.IPFilterAction.Deny).Length;
+					KnotSession.Call(bans, "HandleUnbanAll", null, null);
+					left = rows.Count;
+				});
+				Assert.Equal(1, banned);
+				Assert.Equal(1, deny);
+				Assert.Equal(0, left);
+			}
+		}
+
+		[Fact]
+		public void TheDiagnosticsArchiveHoldsTheServerLogAndConfiguration()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				string archive = Path.Combine(session.Root, "Diagnostics.zip");
+				session.Run(form =>
+				{
+					ActivityView view = KnotSession.ShowView<ActivityView>(form);
+					KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(view, "tabView1").SelectedTabPage = KnotSession.Field<DevExpress.XtraTab.XtraTabPage>(view, "diagnosticsTab");
+					KnotSession.Pump(300);
+					DiagnosticView diagnostics = KnotSession.Field<DiagnosticView>(view, "diagnosticView");
+					// What "Save Diagnostics" starts once the file is chosen.
+					AsyncCallback downloaded = (AsyncCallback)Delegate.CreateDelegate(typeof(AsyncCallback), diagnostics,
+						typeof(DiagnosticView).GetMethod("OnDiagLogFileDownloaded", BindingFlags.Instance | BindingFlags.NonPublic));
+					AppState.ServerLink.Connection.BeginDownloadByteArray("/Admin/log/Diagnostics.log", downloaded, archive);
+					KnotSession.WaitFor(() => File.Exists(archive) && diagnostics.Cursor == Cursors.Default, "the archive saved");
+				});
+				string content = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(archive));
+				Assert.StartsWith("PK", content);
+				Assert.Contains("Diagnostics.log", content);
+				Assert.Contains("config.sdf", content);
+			}
+		}
+
+		private static SecureFTPConnection Client(int port)
+		{
+			SecureFTPConnection client = new SecureFTPConnection();
+			client.Protocol = FileTransferProtocol.FTP;
+			client.ServerAddress = "127.0.0.1";
+			client.ServerPort = port;
+			client.UserName = "carol";
+			client.Password = "pw";
+			client.Connect();
+			return client;
+		}
+	}
+}
