@@ -182,13 +182,13 @@ namespace DevExpress.XtraEditors.Repository
 		}
 
 		/// <summary>
-		/// The edit value for typed text, as ParseEditValue says.
+		/// The edit value for typed text or a chosen value, as ParseEditValue says.
 		/// </summary>
-		internal object Parse(object sender, string text)
+		internal object Parse(object sender, object value)
 		{
 			if (ParseEditValue == null)
-				return text;
-			ConvertEditValueEventArgs e = new ConvertEditValueEventArgs(text);
+				return value;
+			ConvertEditValueEventArgs e = new ConvertEditValueEventArgs(value);
 			ParseEditValue(sender, e);
 			return e.Value;
 		}

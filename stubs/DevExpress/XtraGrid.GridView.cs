@@ -874,6 +874,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			int handle = FocusedRowHandle;
 			GridColumn column = FocusedColumn;
+			if (IsNewItemRow(handle))
+			{
+				// Editing the new-item row starts a new record, as OnCellBeginEdit does.
+				AddNewRow();
+				handle = FocusedRowHandle;
+			}
 			if (grid == null || !IsDataRow(handle) || column == null || grid.ReadOnly || grid.CurrentCell.ReadOnly)
 				return;
 			if (column.ColumnEdit == null || column.ColumnEdit is RepositoryItemCheckEdit || column.ColumnEdit.GetType() == typeof(RepositoryItemTextEdit))
@@ -907,7 +913,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		private void PostEditor(BaseEdit editor)
 		{
-			object value = editor.EditValue;
+			// A chosen item (a combo's ListBoxItem) is stored as ParseEditValue makes it.
+			RepositoryItemTextEdit item = editor.Properties as RepositoryItemTextEdit;
+			object value = item != null ? item.Parse(editor, editor.EditValue) : editor.EditValue;
 			if (ValidatingEditor != null)
 			{
 				BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(value);

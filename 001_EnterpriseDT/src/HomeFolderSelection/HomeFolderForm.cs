@@ -6,8 +6,7 @@ using FtpManager.NodeTree;
 namespace HomeFolderSelection
 {
 	/// <summary>
-	/// Shows a user's home folder in the folder tree and, if selection is enabled, lets
-	/// another folder be chosen.
+	/// Shows a user's home folder in the folder tree and lets another folder be chosen.
 	/// </summary>
 	internal class HomeFolderForm : Form
 	{
@@ -26,7 +25,7 @@ namespace HomeFolderSelection
 			nodeTree.DeleteFolderLinkVisible = false;
 			nodeTree.NodeDoubleClicked += delegate
 			{
-				if (nodeTree.Enabled && nodeTree.SelectedNode != null)
+				if (nodeTree.SelectedNode != null)
 					DialogResult = DialogResult.OK;
 			};
 			ok.Text = "OK";
@@ -41,12 +40,13 @@ namespace HomeFolderSelection
 		}
 
 		/// <summary>
-		/// Whether another folder may be chosen; if not, the home folder is only shown.
+		/// Whether the tree offers its folder editing (deleting the selected folder) beside the
+		/// choice of a folder; both callers take the chosen folder after OK either way.
 		/// </summary>
 		public bool IsSelectionEnabled
 		{
-			get { return nodeTree.Enabled; }
-			set { nodeTree.Enabled = value; }
+			get { return nodeTree.DeleteFolderLinkVisible; }
+			set { nodeTree.DeleteFolderLinkVisible = value; }
 		}
 
 		/// <summary>

@@ -51,6 +51,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 			// The binding source keeps DataMember "TcpPort", so each fetched dataset must hold a
 			// table of that name.
 			tcpMonitorDataSetBindingSource.DataSource = tcpPortDataset;
+			// Under Mono the designer's type-only DataSource cleared the member: set it again.
+			tcpMonitorDataSetBindingSource.DataMember = "TcpPort";
 
 			//resize column width to content
 			if(!bestFit)

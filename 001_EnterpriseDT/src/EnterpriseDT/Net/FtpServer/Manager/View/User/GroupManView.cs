@@ -69,6 +69,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 
 		public GroupManView() {
 			InitializeComponent();
+			// Under Mono the designer's binding source as DataSource cleared the relation member, so
+			// the members grid listed groups (no UserID): set again once the groups are bound.
+			ViewOpening += delegate { membershipBS.DataMember = "FK_Group_Membership"; };
 			if(!AlwaysShowAvailable)HideAvailable(false);
 			PrepareGridView(groupView);
 			PrepareGridView(memberView);
