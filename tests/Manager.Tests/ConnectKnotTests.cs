@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using AdminConnection;
@@ -15,33 +14,8 @@ using Xunit;
 
 namespace Manager.Tests
 {
-	public class ConnectKnotTests : IDisposable
+	public class ConnectKnotTests : StandInTests
 	{
-		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
-		private readonly FtpServer server;
-
-		public ConnectKnotTests()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new FtpServer(root, "admin", "secret");
-			new Administration(server, "admin", "secret", publicPort);
-			server.Start(0);
-		}
-
-		public void Dispose()
-		{
-			server.Stop();
-			try
-			{
-				Directory.Delete(root, true);
-			}
-			catch (IOException)
-			{
-			}
-		}
 
 		/// <summary>
 		/// Shows the connect form with the given password and presses Connect; every other window

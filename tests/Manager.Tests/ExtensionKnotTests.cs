@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using AdminServer;
 using EnterpriseDT.Net.Ftp;
@@ -13,33 +12,8 @@ using Xunit;
 
 namespace Manager.Tests
 {
-	public class ExtensionKnotTests : IDisposable
+	public class ExtensionKnotTests : StandInTests
 	{
-		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
-		private readonly FtpServer server;
-
-		public ExtensionKnotTests()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new FtpServer(root, "admin", "secret");
-			new Administration(server, "admin", "secret", publicPort);
-			server.Start(0);
-		}
-
-		public void Dispose()
-		{
-			server.Stop();
-			try
-			{
-				Directory.Delete(root, true);
-			}
-			catch (IOException)
-			{
-			}
-		}
 
 		private static ConfigDataSet.PlugInRow AddPlugIn(ConfigDataSet config, string name, string assembly, string className, string script)
 		{

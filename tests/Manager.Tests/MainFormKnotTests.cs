@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,27 +18,14 @@ using Xunit;
 
 namespace Manager.Tests
 {
-	public class MainFormKnotTests : IDisposable
+	public class MainFormKnotTests : StandInTests
 	{
-		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
-		private readonly FtpServer server;
 		private readonly List<string> dialogs = new List<string>();
 		private DialogResult answer = DialogResult.Cancel;
 		private MainForm form;
 		private Thread gui;
 
-		public MainFormKnotTests()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new FtpServer(root, "admin", "secret");
-			new Administration(server, "admin", "secret", publicPort);
-			server.Start(0);
-		}
-
-		public void Dispose()
+		public override void Dispose()
 		{
 			if (form != null && !form.IsDisposed)
 			{
@@ -47,14 +33,7 @@ namespace Manager.Tests
 				form.BeginInvoke(new MethodInvoker(form.Close));
 				gui.Join(10000);
 			}
-			server.Stop();
-			try
-			{
-				Directory.Delete(root, true);
-			}
-			catch (IOException)
-			{
-			}
+			base.Dispose();
 		}
 
 		private ServerLinkSession Link()

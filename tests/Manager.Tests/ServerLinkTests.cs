@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using AdminServer;
 using EnterpriseDT.Net.Ftp;
@@ -14,34 +13,8 @@ using Xunit;
 
 namespace Manager.Tests
 {
-	public class ServerLinkTests : IDisposable
+	public class ServerLinkTests : StandInTests
 	{
-		private readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
-		private readonly FtpServer server;
-		private readonly int publicPort;
-
-		public ServerLinkTests()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new FtpServer(root, "admin", "secret");
-			new Administration(server, "admin", "secret", publicPort);
-			server.Start(0);
-		}
-
-		public void Dispose()
-		{
-			server.Stop();
-			try
-			{
-				Directory.Delete(root, true);
-			}
-			catch (IOException)
-			{
-			}
-		}
 
 		internal static SecureFTPConnection NewConnection(int port, string user, string password)
 		{

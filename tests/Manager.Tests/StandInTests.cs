@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using AdminServer;
+
+namespace Manager.Tests
+{
+	/// <summary>
+	/// Tests against a server stand-in of their own: admin area and public site on free loopback
+	/// ports, a fresh data folder, both removed after each test.
+	/// </summary>
+	public abstract class StandInTests : IDisposable
+	{
+		protected readonly string root = Path.Combine(Path.GetTempPath(), "adminserver-" + Guid.NewGuid().ToString("N"));
+		protected readonly FtpServer server;
+		protected readonly int publicPort;
+
+		protected StandInTests()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			publicPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = new FtpServer(root, "admin", "secret");
+			new Administration(server, "admin", "secret", publicPort);
+			server.Start(0);
+		}
+
+		public virtual void Dispose()
+		{
+			server.Stop();
+			try
+			{
+				Directory.Delete(root, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+	}
+}
