@@ -281,7 +281,7 @@ namespace AdminServer
 			admin.Password = adminPassword;
 			admin.Enabled = true;
 			admin.System = true;
-			admin.AuthenticationTypeID = "SERVER";
+			admin.AuthenticationTypeID = admin.AuthorizationTypeID = "SERVER";
 			admin.FTPEnabled = true;
 			admin.CreatedTime = admin.ModifiedTime = now;
 			config.User.AddUserRow(admin);

@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using AdminServer;
-using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Admin;
 using EnterpriseDT.Net.FtpServer.Manager;
@@ -33,17 +32,8 @@ namespace Manager.Tests
 		[Fact]
 		public void AppliedExtensionsAreLoadedAndTheirStatusSaysWhyOneFailed()
 		{
-			SecureFTPConnection connection = new SecureFTPConnection();
-			connection.Protocol = FileTransferProtocol.FTP;
-			connection.ServerAddress = "127.0.0.1";
-			connection.ServerPort = server.Port;
-			connection.UserName = "admin";
-			connection.Password = "secret";
-			connection.ServerDirectory = "/Admin";
-			using (ServerLinkSession link = new ServerLinkSession(connection))
+			using (ServerLinkSession link = Link())
 			{
-				connection.Connect();
-				link.DownloadConfiguration();
 				ConfigDataSet config = link.GetConfig();
 				string assembly = typeof(FrameworkKnotTests.RecordingPlugIn).Assembly.Location;
 				ConfigDataSet.PlugInRow loads = AddPlugIn(config, "Loads", assembly, typeof(FrameworkKnotTests.RecordingPlugIn).FullName, null);

@@ -110,7 +110,7 @@ namespace Manager.Tests
 				sequence.Finished += () => done.Set();
 				sequence.Execute();
 				Assert.True(done.WaitOne(5000));
-				Assert.Equal(new[] { "worker False", "gui True", "traced", "step worker False", "step gui True" }, trace);
+				Assert.Equal(new[] { "worker False", "gui True", "traced", "after nested True", "step worker False", "step gui True" }, trace);
 
 				var failed = new ManualResetEvent(false);
 				bool afterFailure = false;
@@ -142,6 +142,9 @@ namespace Manager.Tests
 		private static IEnumerable<RunInfo> Steps(List<string> trace, Thread guiThread)
 		{
 			yield return RunInfo.Trace("trace{0}", "d");
+			// A nested list's switch to the worker ends with it: this list goes on where it was.
+			yield return RunInfo.Run(new[] { RunInfo.OnWorker() });
+			trace.Add("after nested " + (Thread.CurrentThread == guiThread));
 			yield return RunInfo.OnWorker();
 			trace.Add("step worker " + (Thread.CurrentThread == guiThread));
 			yield return RunInfo.UpdateGUI();

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AdminServer;
-using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Net.FtpServer.Manager.View.Help;
@@ -34,21 +33,6 @@ namespace Manager.Tests
 				gui.Join(10000);
 			}
 			base.Dispose();
-		}
-
-		private ServerLinkSession Link()
-		{
-			SecureFTPConnection connection = new SecureFTPConnection();
-			connection.Protocol = FileTransferProtocol.FTP;
-			connection.ServerAddress = "127.0.0.1";
-			connection.ServerPort = server.Port;
-			connection.UserName = "admin";
-			connection.Password = "secret";
-			connection.ServerDirectory = "/Admin";
-			ServerLinkSession link = new ServerLinkSession(connection);
-			connection.Connect();
-			link.DownloadConfiguration();
-			return link;
 		}
 
 		private static void AddUser(ConfigDataSet config, string name)

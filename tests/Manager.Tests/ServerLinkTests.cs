@@ -27,16 +27,6 @@ namespace Manager.Tests
 			return connection;
 		}
 
-		private ServerLinkSession Link()
-		{
-			SecureFTPConnection connection = NewConnection(server.Port, "admin", "secret");
-			connection.ServerDirectory = "/Admin";
-			ServerLinkSession link = new ServerLinkSession(connection);
-			connection.Connect();
-			link.DownloadConfiguration();
-			return link;
-		}
-
 		internal static ConfigDataSet.UserRow AddUser(ConfigDataSet config, string name)
 		{
 			ConfigDataSet.UserRow user = config.User.NewUserRow();

@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using AdminServer;
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.FtpServer.Manager;
 
 namespace Manager.Tests
 {
@@ -25,6 +27,24 @@ namespace Manager.Tests
 			server = new FtpServer(root, "admin", "secret");
 			new Administration(server, "admin", "secret", publicPort);
 			server.Start(0);
+		}
+
+		/// <summary>
+		/// A link to the stand-in's admin area as the admin user, with its configuration loaded.
+		/// </summary>
+		internal ServerLinkSession Link()
+		{
+			SecureFTPConnection connection = new SecureFTPConnection();
+			connection.Protocol = FileTransferProtocol.FTP;
+			connection.ServerAddress = "127.0.0.1";
+			connection.ServerPort = server.Port;
+			connection.UserName = "admin";
+			connection.Password = "secret";
+			connection.ServerDirectory = "/Admin";
+			ServerLinkSession link = new ServerLinkSession(connection);
+			connection.Connect();
+			link.DownloadConfiguration();
+			return link;
 		}
 
 		public virtual void Dispose()

@@ -95,6 +95,7 @@ namespace UserDialogs
 				addedUsers.Add(user);
 			}
 			DialogResult = DialogResult.OK;
+			Close();
 		}
 
 		private static bool UserExists(string name)

@@ -18,7 +18,17 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 		}
 
 		private readonly List<object> steps = new List<object>();
-		private readonly Stack<IEnumerator<RunInfo>> running = new Stack<IEnumerator<RunInfo>>();
+		/// <summary>
+		/// A list of instructions being run, and the thread its code runs on: a switch of thread
+		/// holds for the rest of that list, and the list that ran it resumes on its own thread.
+		/// </summary>
+		private class Frame
+		{
+			internal IEnumerator<RunInfo> steps;
+			internal bool onGui;
+		}
+
+		private readonly Stack<Frame> running = new Stack<Frame>();
 		private int next;
 		private int updateGUIDelayMillis = 10;
 
@@ -102,7 +112,13 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 					bool onGui = AsyncRunner.IsGuiThread;
 					if (running.Count > 0)
 					{
-						IEnumerator<RunInfo> current = running.Peek();
+						Frame frame = running.Peek();
+						if (frame.onGui != onGui)
+						{
+							RunOn(frame.onGui, Continue);
+							return;
+						}
+						IEnumerator<RunInfo> current = frame.steps;
 						if (!current.MoveNext())
 						{
 							running.Pop();
@@ -114,6 +130,7 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 						switch (info.kind)
 						{
 							case RunInfo.Kind.Gui:
+								frame.onGui = true;
 								if (!onGui)
 								{
 									RunOn(true, Continue);
@@ -121,6 +138,7 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 								}
 								break;
 							case RunInfo.Kind.Worker:
+								frame.onGui = false;
 								if (onGui)
 								{
 									RunOn(false, Continue);
@@ -128,12 +146,13 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 								}
 								break;
 							case RunInfo.Kind.Steps:
-								running.Push(info.steps.GetEnumerator());
+								running.Push(new Frame { steps = info.steps.GetEnumerator(), onGui = onGui });
 								break;
 							case RunInfo.Kind.Trace:
 								WriteTraceLine(info.message);
 								break;
 							case RunInfo.Kind.UpdateGui:
+								frame.onGui = true;
 								AsyncRunner.RunBackground(delegate
 								{
 									Thread.Sleep(updateGUIDelayMillis);
@@ -179,7 +198,7 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 					else
 					{
 						next++;
-						running.Push(((IEnumerable<RunInfo>)step).GetEnumerator());
+						running.Push(new Frame { steps = ((IEnumerable<RunInfo>)step).GetEnumerator(), onGui = onGui });
 					}
 				}
 			}

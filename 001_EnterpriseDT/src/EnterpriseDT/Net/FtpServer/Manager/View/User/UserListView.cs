@@ -295,6 +295,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			yield return RunInfo.Trace("Adding user {0}", userName);
 			yield return RunInfo.Run(ConfigBuilder.BuildAddUserSteps(this, userName, password));
 			yield return RunInfo.Run(TestSelectUser(userName));
+			yield return RunInfo.Run(Tester.ApplyChanges("Added user " + userName));
 		}
 
 		/// <summary>
@@ -305,6 +306,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 		{
 			yield return RunInfo.Trace("Adding Windows user {0}", userName);
 			yield return RunInfo.Run(ConfigBuilder.BuildAddWindowsUserSteps(this, userName));
+			yield return RunInfo.Run(Tester.ApplyChanges("Added Windows user " + userName));
 		}
 
 		/// <summary>
