@@ -286,6 +286,19 @@ namespace AdminServer
 			admin.CreatedTime = admin.ModifiedTime = now;
 			config.User.AddUserRow(admin);
 
+			// The template users of those a database or an extension authenticator admits, which
+			// the general user settings give the site's authenticator rows; they have no password.
+			foreach (KeyValuePair<Guid, string> template in new Dictionary<Guid, string> { { SystemGuids.DatabaseUser, "database" }, { SystemGuids.ExtensionUser, "extension" } })
+			{
+				ConfigDataSet.UserRow user = config.User.NewUserRow();
+				user.UserID = template.Key;
+				user.UserName = template.Value;
+				user.Enabled = true;
+				user.System = true;
+				user.CreatedTime = user.ModifiedTime = now;
+				config.User.AddUserRow(user);
+			}
+
 			string home = Path.Combine(root, "Sites", "Default");
 			Directory.CreateDirectory(home);
 			ConfigDataSet.NodeRow homeNode = config.Node.NewNodeRow();

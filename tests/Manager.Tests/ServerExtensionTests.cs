@@ -89,11 +89,13 @@ namespace Manager.Tests
 			return user;
 		}
 
-		[Fact]
-		public void DatabaseAuthenticatorChecksThePasswordStoredInTheDatabase()
+		/// <summary>
+		/// A SQLite database (through Mono.Data.Sqlite) holding the user dave, password dbpass.
+		/// </summary>
+		internal static string CreateUserDatabase(string folder)
 		{
-			string database = Path.Combine(root, "users.db");
-			Directory.CreateDirectory(root);
+			string database = Path.Combine(folder, "users.db");
+			Directory.CreateDirectory(folder);
 			DbProviderFactory sqlite = DbProviderFactories.GetFactory("Mono.Data.Sqlite");
 			using (DbConnection connection = sqlite.CreateConnection())
 			{
@@ -117,6 +119,13 @@ namespace Manager.Tests
 					insert.ExecuteNonQuery();
 				}
 			}
+			return database;
+		}
+
+		[Fact]
+		public void DatabaseAuthenticatorChecksThePasswordStoredInTheDatabase()
+		{
+			string database = CreateUserDatabase(root);
 			using (ServerLinkSession link = Start(2410, "secret"))
 			{
 				Assign(link, SystemGuids.DBAuthPlugIn, "Data Source=" + database + DatabaseAuthenticator.SEPARATOR

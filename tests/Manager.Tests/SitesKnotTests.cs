@@ -140,7 +140,7 @@ namespace Manager.Tests
 			});
 			gui.SetApartmentState(ApartmentState.STA);
 			gui.Start();
-			Assert.True(gui.Join(180000), "the GUI thread did not end");
+			Assert.True(gui.Join(180000), "the GUI thread did not end; dialogs: " + string.Join(" | ", Dialogs.Distinct()));
 			if (error != null)
 				throw new Exception("Dialogs: " + string.Join(" | ", Dialogs), error);
 		}

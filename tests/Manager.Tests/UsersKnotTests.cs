@@ -3,11 +3,17 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using EnterpriseDT.Net.FtpServer.Admin;
 using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Net.FtpServer.Manager.Utility;
+using EnterpriseDT.Net.FtpServer.Manager.View.Extension;
+using EnterpriseDT.Net.FtpServer.Manager.View.Extension.DBAuth;
 using EnterpriseDT.Net.FtpServer.Manager.View.FileSystem;
 using EnterpriseDT.Net.FtpServer.Manager.View.User;
+using EnterpriseDT.Util.License;
 using SessionState;
 using Xunit;
 
@@ -158,6 +164,88 @@ namespace Manager.Tests
 			Assert.False(string.IsNullOrEmpty(root.Configuration));
 			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => !n.IsParentNodeIDNull() && n.ParentNodeID == root.NodeID);
 			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => n.Name == "gina");
+		}
+
+		[Fact]
+		public void TheDatabaseAuthenticatorsEditorTestsItsConnectionAndALoginAgainstSqlite()
+		{
+			string database = ServerExtensionTests.CreateUserDatabase(session.Root + "-db");
+			session.On<GenUserSettingsForm>(settings =>
+			{
+				// The configuration link of the database authenticator's row in the grid.
+				GridView view = KnotSession.Field<GridView>(settings, "authGridView");
+				DataGridView grid = KnotSession.Field<DataGridView>(KnotSession.Field<Control>(settings, "authGrid"), "Grid");
+				object link = KnotSession.Field<object>(settings, "colConfiguration");
+				int row = Enumerable.Range(0, grid.RowCount).First(r => ((ConfigDataSet.PlugInRow)view.GetDataRow(r)).PlugInID == SystemGuids.DBAuthPlugIn);
+				System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.Tag == link).Index, row, false);
+				KnotSession.Call(settings, "GridMouseHandler", view, new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0));
+				settings.Close();
+			});
+			session.On<ExtensionConfigForm>(form =>
+			{
+				DBAuthEditor editor = KnotSession.Find<DBAuthEditor>(form);
+				ComboBox providers = KnotSession.Field<ComboBox>(editor, "providerCombo");
+				KnotSession.WaitFor(() => providers.Items.Count > 0, "the server's database providers");
+				providers.SelectedItem = providers.Items.Cast<ListBoxItem>().Single(i => ((DatabaseProviderInfo)i.Tag).Name == "Mono.Data.Sqlite");
+				Control test = KnotSession.Field<Control>(editor, "testConnection");
+				editor.ConnectionString = "Data Source=" + Path.Combine(session.Root, "no-such-folder", "users.db");
+				KnotSession.Click(test);
+				editor.ConnectionString = "Data Source=" + database;
+				KnotSession.Click(test);
+				editor.Query = "select password, home, groups from users where username='%UserName%'";
+				KnotSession.Field<TextBox>(editor, "userName").Text = "dave";
+				KnotSession.Field<TextBox>(editor, "password").Text = "dbpass";
+				KnotSession.Click(KnotSession.Field<Control>(editor, "testLogin"));
+				KnotSession.Click(KnotSession.Field<Control>(form, "ok"));
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				// The authenticators are offered from the Standard edition on.
+				AppState.ServerLink.GetConfig().ConfigEdition = Edition.Standard;
+				form.ApplyEdition(Edition.Standard);
+				OpenUsers(form).OpenGeneralUserSettings();
+				stored = session.StoredConfig();
+			});
+			Assert.Contains(session.Dialogs, d => d.Contains("Unable to open the database file"));
+			Assert.Contains(session.Dialogs, d => d.Contains("Connection successful"));
+			Assert.Contains(session.Dialogs, d => d.Contains("User authenticated successfully"));
+			ConfigDataSet.AuthenticatorRow auth = stored.Authenticator.Cast<ConfigDataSet.AuthenticatorRow>().Single(a => a.PlugInID == SystemGuids.DBAuthPlugIn);
+			Assert.EndsWith("Mono.Data.Sqlite", auth.Configuration);
+		}
+
+		[Fact]
+		public void AUsersPasswordAndHomeFolderChangedInThePropertyGridAreStoredAndUsed()
+		{
+			AnswerWizard("erin", "secret99");
+			Guid root = Guid.Empty;
+			session.On<HomeFolderSelection.HomeFolderForm>(form =>
+			{
+				form.SelectedNode = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, root);
+				KnotSession.Click(KnotSession.Field<Button>(form, "ok"));
+			});
+			session.On<PasswordForm>(form =>
+			{
+				form.Password = "changed99";
+				KnotSession.Call(form, "OkClick", null, EventArgs.Empty);
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				UserManView view = KnotSession.ShowView<UserManView>(form);
+				KnotSession.Click(KnotSession.Field<ImageLink>(KnotSession.Field<UserListView>(view, "userListView1"), "addLink"));
+				// The site's home folder, above the folder the wizard made for erin.
+				root = ServerSetup.ConfigBuilder.GetFirstNonSystemSite().DefaultHomeDirID;
+				SingleUserPropView properties = KnotSession.Field<SingleUserPropView>(KnotSession.Field<UserPropView>(view, "userPropView1"), "singleUserPropView");
+				Assert.Equal("erin", properties.SelectedRow.UserName);
+				KnotSession.Call(properties, "HomeDirBrowseRoot");
+				KnotSession.Call(properties, "passwordEdit_Click", null, EventArgs.Empty);
+				stored = session.StoredConfig();
+			});
+			ConfigDataSet.UserRow erin = stored.User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "erin");
+			Assert.Equal(root, ((ConfigDataSet.SiteUserRow)stored.SiteUser.Rows.Find(new object[] { SystemGuids.DefaultSite, erin.UserID })).NodeID);
+			Assert.StartsWith("230", Login("erin", "changed99"));
+			Assert.StartsWith("530", Login("erin", "secret99"));
 		}
 	}
 }

@@ -53,6 +53,11 @@ namespace EnterpriseDT.Net.FtpServer.Config
 					};
 				}
 			}
+			// The Groups grid adds a group with its name only; the key is given here.
+			Group.TableNewRow += delegate(object sender, DataTableNewRowEventArgs e)
+			{
+				((GroupRow)e.Row).GroupID = Guid.NewGuid();
+			};
 			Server.RowChanged += delegate(object sender, DataRowChangeEventArgs e)
 			{
 				((ServerRow)e.Row).OnChanged();

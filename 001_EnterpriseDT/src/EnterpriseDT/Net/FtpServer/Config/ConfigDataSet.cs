@@ -222,6 +222,8 @@ namespace EnterpriseDT.Net.FtpServer.Config
 				AddColumn("AnonymousHTTPEnabled", typeof(bool), (object)false);
 				AddColumn("AnonymousMaxConnections", typeof(int), (object)0);
 				AddColumn("AnonymousUserID", typeof(Guid), null);
+				AddColumn("HomeDirIsRoot", typeof(bool), (object)false);
+				AddColumn("DefaultDomain", typeof(string), null);
 				AddColumn("ArchiveNavEnabled", typeof(bool), (object)false);
 				AddColumn("ArchiveNavSuffix", typeof(string), null);
 				AddColumn("AutoBanDuration", typeof(int), (object)0);

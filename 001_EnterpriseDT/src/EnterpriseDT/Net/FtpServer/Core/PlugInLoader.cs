@@ -54,7 +54,7 @@ namespace EnterpriseDT.Net.FtpServer.Core
 
 		/// <summary>
 		/// A new instance of the plug-in (or of its editor), initialized with the configuration
-		/// the site holds for it.
+		/// the site holds for it (an authenticator also through its own Initialize).
 		/// </summary>
 		public object LoadPlugIn(ISession session, Guid siteID, string plugInName, bool editor)
 		{
@@ -68,7 +68,10 @@ namespace EnterpriseDT.Net.FtpServer.Core
 					break;
 				}
 			}
-			return Create(row, editor, configuration);
+			object instance = Create(row, editor, configuration);
+			if (instance is IAuthenticatorPlugIn)
+				((IAuthenticatorPlugIn)instance).Initialize(new AuthInitInfo(configuration));
+			return instance;
 		}
 
 		private ConfigDataSet.PlugInRow FindPlugIn(string plugInName)
@@ -107,6 +110,16 @@ namespace EnterpriseDT.Net.FtpServer.Core
 			if (!string.IsNullOrEmpty(assemblyPath) && File.Exists(assemblyPath))
 				return Assembly.LoadFrom(assemblyPath).GetType(className, false);
 			return null;
+		}
+
+		private class AuthInitInfo : IAuthInitInfo
+		{
+			internal AuthInitInfo(string configuration)
+			{
+				Configuration = configuration;
+			}
+
+			public string Configuration { get; private set; }
 		}
 
 		private class PlugInInfo : IPlugInInfo

@@ -281,12 +281,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 					} else if (fRowWasAdded) {
 						// If we added the row, and the edits form was cancelled, the remove it again...
 						AppState.ServerLink.GetConfig().Authenticator.RemoveAuthenticatorRow(authRow);
+						authRows[CurrentSite].Remove(plugInRow);
 					}
 				}
 				catch (Exception ex) {
 					if (fRowWasAdded) {
 						// If we added the row, and the edits form was cancelled, the remove it again...
 						AppState.ServerLink.GetConfig().Authenticator.RemoveAuthenticatorRow(authRow);
+						authRows[CurrentSite].Remove(plugInRow);
 					}
 					MsgBox.ShowAndLog(this, ex, logger);
 				}
