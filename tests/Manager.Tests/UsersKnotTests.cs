@@ -247,5 +247,56 @@ namespace Manager.Tests
 			Assert.StartsWith("230", Login("erin", "changed99"));
 			Assert.StartsWith("530", Login("erin", "secret99"));
 		}
+
+		[Fact]
+		public void AGroupGetsTwoMembersFromTheAvailableUsersAndItsNameMustBeUnique()
+		{
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				ConfigDataSet config = AppState.ServerLink.GetConfig();
+				foreach (string name in new[] { "ann", "bob", "cy" })
+					ServerLinkTests.AddUser(config, name);
+				GroupManView view = form.GetView<GroupManView>();
+				KnotSession.Pump(300);
+				GridView groups = KnotSession.Field<GridView>(view, "groupView");
+				GridView available = KnotSession.Field<GridView>(view, "availableView");
+				GridView members = KnotSession.Field<GridView>(view, "memberView");
+				DataGridView grid = KnotSession.Field<DataGridView>(KnotSession.Field<Control>(view, "groupGrid"), "Grid");
+				// The second group is first given the name of the first, which is refused.
+				foreach (string name in new[] { null, "staff", null, "staff", "sales" })
+				{
+					if (name == null)
+						KnotSession.Call(view, "addGroup_LinkClicked", null, null);
+					else
+					{
+						groups.ShowEditor();
+						grid.EditingControl.Text = name;
+						groups.UpdateCurrentRow();
+					}
+					KnotSession.Pump(300);
+				}
+				// The available list holds users, the member list memberships.
+				Func<GridView, string[]> names = grid => Enumerable.Range(0, grid.RowCount).Select(r => ((System.Data.DataRowView)grid.GetRow(r)).Row)
+					.Select(row => row is ConfigDataSet.MembershipRow ? ((ConfigDataSet.MembershipRow)row).UserRow.UserName : (string)row["UserName"]).ToArray();
+				KnotSession.Call(view, "addRemove_LinkClicked", null, null);
+				KnotSession.Pump(300);
+				available.ClearSelection();
+				foreach (int row in Enumerable.Range(0, available.RowCount).Where(r => names(available)[r] != "database" && names(available)[r] != "extension"))
+					available.SelectRow(row);
+				KnotSession.Call(view, "add_Click", null, EventArgs.Empty);
+				KnotSession.Pump(300);
+				members.ClearSelection();
+				members.SelectRow(Array.IndexOf(names(members), "cy"));
+				KnotSession.Call(view, "remove_Click", null, EventArgs.Empty);
+				KnotSession.Pump(300);
+				Assert.Contains("cy", names(available));
+				stored = session.StoredConfig();
+			});
+			Assert.Single(session.Dialogs, d => d.StartsWith("MessageBoxForm: Error"));
+			Assert.Equal(new[] { "sales", "staff", "users" }, stored.Group.Cast<ConfigDataSet.GroupRow>().Select(g => g.Name).OrderBy(n => n));
+			ConfigDataSet.GroupRow sales = stored.Group.Cast<ConfigDataSet.GroupRow>().Single(g => g.Name == "sales");
+			Assert.Equal(new[] { "ann", "bob" }, sales.GetMembershipRows().Select(m => m.UserRow.UserName).OrderBy(n => n));
+		}
 	}
 }

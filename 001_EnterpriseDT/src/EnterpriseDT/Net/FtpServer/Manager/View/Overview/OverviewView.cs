@@ -160,8 +160,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Overview
 				foreach (ConfigDataSet.SiteRow row in config.Site.Select("", "Name"))
 					AddRowNode(sites, row.Name, row);
 				TreeNode users = tree.Nodes.Add("Users");
+				// The add-user wizard's row has no name until the wizard gives it one.
 				foreach (ConfigDataSet.UserRow row in config.User.Select("", "UserName"))
-					AddRowNode(users, row.UserName, row);
+					AddRowNode(users, row.IsNull("UserName") ? "" : row.UserName, row);
 				TreeNode folders = tree.Nodes.Add("Folders");
 				foreach (ConfigDataSet.NodeRow row in config.Node.Select("", "Name"))
 					AddRowNode(folders, row.Name, row);
