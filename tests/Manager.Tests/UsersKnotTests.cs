@@ -298,5 +298,46 @@ namespace Manager.Tests
 			ConfigDataSet.GroupRow sales = stored.Group.Cast<ConfigDataSet.GroupRow>().Single(g => g.Name == "sales");
 			Assert.Equal(new[] { "ann", "bob" }, sales.GetMembershipRows().Select(m => m.UserRow.UserName).OrderBy(n => n));
 		}
+
+		[Fact]
+		public void AUsersGeneratedKeyPairIsSavedExportedAndItsPublicKeyStored()
+		{
+			string privateKey = Path.Combine(session.Root, "id_rsa"), exported = Path.Combine(session.Root, "id_rsa.pub");
+			session.On<UserKeypairForm>(form =>
+			{
+				KnotSession.Field<ComboBox>(form, "keySize").SelectedItem = 1024;
+				KnotSession.Click(KnotSession.Field<Button>(form, "ok"));
+			});
+			session.On<PasswordForm>(form =>
+			{
+				form.Password = "keypass";
+				KnotSession.Call(form, "OkClick", null, EventArgs.Empty);
+			});
+			session.On<PublicKeyForm>(form =>
+			{
+				BindingSource keys = KnotSession.Field<BindingSource>(form, "publicKeyBindingSource");
+				session.SaveAs(KnotSession.Field<FileDialog>(form, "privateKeySave"), privateKey);
+				KnotSession.Call(form, "GenerateKeypair_Click", null, EventArgs.Empty);
+				KnotSession.WaitFor(() => keys.Count > 0, "the generated key pair");
+				session.SaveAs(KnotSession.Field<FileDialog>(form, "exportKeyDialog"), exported);
+				KnotSession.Call(form, "ExportOpenSSH_Click", null, EventArgs.Empty);
+				KnotSession.Click(KnotSession.Field<Control>(form, "ok"));
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				Guid fay = ServerLinkTests.AddUser(AppState.ServerLink.GetConfig(), "fay").UserID;
+				UserManView view = KnotSession.ShowView<UserManView>(form);
+				KnotSession.Field<UserListView>(view, "userListView1").SelectUser(fay);
+				KnotSession.Pump(300);
+				KnotSession.Call(KnotSession.Field<SingleUserPropView>(KnotSession.Field<UserPropView>(view, "userPropView1"), "singleUserPropView"), "btn_ButtonClick", null, null);
+				stored = session.StoredConfig();
+			});
+			EnterpriseDT.Net.Ftp.Ssh.PublicKeyFactory keyFactory = new EnterpriseDT.Net.Ftp.Ssh.PublicKeyFactory();
+			EnterpriseDT.Net.Ssh.Tallelio.PKI.PublicKey storedKey = keyFactory.LoadPublicKeys(stored.User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "fay").SSHPublicKeyRSA).Single();
+			Assert.Equal(storedKey.GetFingerprint(), keyFactory.GeneratePublicKey(File.ReadAllBytes(exported)).GetFingerprint());
+			Renci.SshNet.PrivateKeyFile saved = new Renci.SshNet.PrivateKeyFile(privateKey, "keypass");
+			Assert.Contains(saved.HostKeyAlgorithms, algorithm => ((System.Collections.Generic.IEnumerable<byte>)algorithm.Data).SequenceEqual(storedKey.GetBytes()));
+		}
 	}
 }
