@@ -320,8 +320,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			{
 				throw new ConfigSaveException("Could not send the configuration to the server", false, ex);
 			}
-			config.AcceptChanges();
-			Raise(ConfigChanged);
+			// The views bound to the accepted rows redraw, so that runs on the GUI thread (the
+			// main window saves on a worker thread).
+			Runner accept = delegate
+			{
+				config.AcceptChanges();
+				Raise(ConfigChanged);
+			};
+			if (AsyncRunner.IsGuiThread)
+				accept();
+			else
+				AsyncRunner.GuiControl.Invoke(accept);
 		}
 
 		/// <summary>
