@@ -32,6 +32,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension
 			{
 				editor = value;
 				Control control = editor.Control;
+				// Under Mono an editor laid out by the form before it has its windows loses the
+				// boxes anchored in its split panels (the database editor's connection string).
+				control.CreateControl();
 				ClientSize = new System.Drawing.Size(Math.Max(control.Width, 300), control.Height + buttonPanel.Height);
 				control.Dock = DockStyle.Fill;
 				Controls.Add(control);
