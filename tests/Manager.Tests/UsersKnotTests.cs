@@ -3,11 +3,17 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using EnterpriseDT.Net.FtpServer.Admin;
 using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Net.FtpServer.Manager.Utility;
+using EnterpriseDT.Net.FtpServer.Manager.View.Extension;
+using EnterpriseDT.Net.FtpServer.Manager.View.Extension.DBAuth;
 using EnterpriseDT.Net.FtpServer.Manager.View.FileSystem;
 using EnterpriseDT.Net.FtpServer.Manager.View.User;
+using EnterpriseDT.Util.License;
 using SessionState;
 using Xunit;
 
@@ -158,6 +164,180 @@ namespace Manager.Tests
 			Assert.False(string.IsNullOrEmpty(root.Configuration));
 			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => !n.IsParentNodeIDNull() && n.ParentNodeID == root.NodeID);
 			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => n.Name == "gina");
+		}
+
+		[Fact]
+		public void TheDatabaseAuthenticatorsEditorTestsItsConnectionAndALoginAgainstSqlite()
+		{
+			string database = ServerExtensionTests.CreateUserDatabase(session.Root + "-db");
+			session.On<GenUserSettingsForm>(settings =>
+			{
+				// The configuration link of the database authenticator's row in the grid.
+				GridView view = KnotSession.Field<GridView>(settings, "authGridView");
+				DataGridView grid = KnotSession.Field<DataGridView>(KnotSession.Field<Control>(settings, "authGrid"), "Grid");
+				object link = KnotSession.Field<object>(settings, "colConfiguration");
+				int row = Enumerable.Range(0, grid.RowCount).First(r => ((ConfigDataSet.PlugInRow)view.GetDataRow(r)).PlugInID == SystemGuids.DBAuthPlugIn);
+				System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.Tag == link).Index, row, false);
+				KnotSession.Call(settings, "GridMouseHandler", view, new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0));
+				settings.Close();
+			});
+			session.On<ExtensionConfigForm>(form =>
+			{
+				DBAuthEditor editor = KnotSession.Find<DBAuthEditor>(form);
+				ComboBox providers = KnotSession.Field<ComboBox>(editor, "providerCombo");
+				KnotSession.WaitFor(() => providers.Items.Count > 0, "the server's database providers");
+				providers.SelectedItem = providers.Items.Cast<ListBoxItem>().Single(i => ((DatabaseProviderInfo)i.Tag).Name == "Mono.Data.Sqlite");
+				Control test = KnotSession.Field<Control>(editor, "testConnection");
+				editor.ConnectionString = "Data Source=" + Path.Combine(session.Root, "no-such-folder", "users.db");
+				KnotSession.Click(test);
+				editor.ConnectionString = "Data Source=" + database;
+				KnotSession.Click(test);
+				editor.Query = "select password, home, groups from users where username='%UserName%'";
+				KnotSession.Field<TextBox>(editor, "userName").Text = "dave";
+				KnotSession.Field<TextBox>(editor, "password").Text = "dbpass";
+				KnotSession.Click(KnotSession.Field<Control>(editor, "testLogin"));
+				KnotSession.Click(KnotSession.Field<Control>(form, "ok"));
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				// The authenticators are offered from the Standard edition on.
+				AppState.ServerLink.GetConfig().ConfigEdition = Edition.Standard;
+				form.ApplyEdition(Edition.Standard);
+				OpenUsers(form).OpenGeneralUserSettings();
+				stored = session.StoredConfig();
+			});
+			Assert.Contains(session.Dialogs, d => d.Contains("Unable to open the database file"));
+			Assert.Contains(session.Dialogs, d => d.Contains("Connection successful"));
+			Assert.Contains(session.Dialogs, d => d.Contains("User authenticated successfully"));
+			ConfigDataSet.AuthenticatorRow auth = stored.Authenticator.Cast<ConfigDataSet.AuthenticatorRow>().Single(a => a.PlugInID == SystemGuids.DBAuthPlugIn);
+			Assert.EndsWith("Mono.Data.Sqlite", auth.Configuration);
+		}
+
+		[Fact]
+		public void AUsersPasswordAndHomeFolderChangedInThePropertyGridAreStoredAndUsed()
+		{
+			AnswerWizard("erin", "secret99");
+			Guid root = Guid.Empty;
+			session.On<HomeFolderSelection.HomeFolderForm>(form =>
+			{
+				form.SelectedNode = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, root);
+				KnotSession.Click(KnotSession.Field<Button>(form, "ok"));
+			});
+			session.On<PasswordForm>(form =>
+			{
+				form.Password = "changed99";
+				KnotSession.Call(form, "OkClick", null, EventArgs.Empty);
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				UserManView view = KnotSession.ShowView<UserManView>(form);
+				KnotSession.Click(KnotSession.Field<ImageLink>(KnotSession.Field<UserListView>(view, "userListView1"), "addLink"));
+				// The site's home folder, above the folder the wizard made for erin.
+				root = ServerSetup.ConfigBuilder.GetFirstNonSystemSite().DefaultHomeDirID;
+				SingleUserPropView properties = KnotSession.Field<SingleUserPropView>(KnotSession.Field<UserPropView>(view, "userPropView1"), "singleUserPropView");
+				Assert.Equal("erin", properties.SelectedRow.UserName);
+				KnotSession.Call(properties, "HomeDirBrowseRoot");
+				KnotSession.Call(properties, "passwordEdit_Click", null, EventArgs.Empty);
+				stored = session.StoredConfig();
+			});
+			ConfigDataSet.UserRow erin = stored.User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "erin");
+			Assert.Equal(root, ((ConfigDataSet.SiteUserRow)stored.SiteUser.Rows.Find(new object[] { SystemGuids.DefaultSite, erin.UserID })).NodeID);
+			Assert.StartsWith("230", Login("erin", "changed99"));
+			Assert.StartsWith("530", Login("erin", "secret99"));
+		}
+
+		[Fact]
+		public void AGroupGetsTwoMembersFromTheAvailableUsersAndItsNameMustBeUnique()
+		{
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				ConfigDataSet config = AppState.ServerLink.GetConfig();
+				foreach (string name in new[] { "ann", "bob", "cy" })
+					ServerLinkTests.AddUser(config, name);
+				GroupManView view = form.GetView<GroupManView>();
+				KnotSession.Pump(300);
+				GridView groups = KnotSession.Field<GridView>(view, "groupView");
+				GridView available = KnotSession.Field<GridView>(view, "availableView");
+				GridView members = KnotSession.Field<GridView>(view, "memberView");
+				DataGridView grid = KnotSession.Field<DataGridView>(KnotSession.Field<Control>(view, "groupGrid"), "Grid");
+				// The second group is first given the name of the first, which is refused.
+				foreach (string name in new[] { null, "staff", null, "staff", "sales" })
+				{
+					if (name == null)
+						KnotSession.Call(view, "addGroup_LinkClicked", null, null);
+					else
+					{
+						groups.ShowEditor();
+						grid.EditingControl.Text = name;
+						groups.UpdateCurrentRow();
+					}
+					KnotSession.Pump(300);
+				}
+				// The available list holds users, the member list memberships.
+				Func<GridView, string[]> names = grid => Enumerable.Range(0, grid.RowCount).Select(r => ((System.Data.DataRowView)grid.GetRow(r)).Row)
+					.Select(row => row is ConfigDataSet.MembershipRow ? ((ConfigDataSet.MembershipRow)row).UserRow.UserName : (string)row["UserName"]).ToArray();
+				KnotSession.Call(view, "addRemove_LinkClicked", null, null);
+				KnotSession.Pump(300);
+				available.ClearSelection();
+				foreach (int row in Enumerable.Range(0, available.RowCount).Where(r => names(available)[r] != "database" && names(available)[r] != "extension"))
+					available.SelectRow(row);
+				KnotSession.Call(view, "add_Click", null, EventArgs.Empty);
+				KnotSession.Pump(300);
+				members.ClearSelection();
+				members.SelectRow(Array.IndexOf(names(members), "cy"));
+				KnotSession.Call(view, "remove_Click", null, EventArgs.Empty);
+				KnotSession.Pump(300);
+				Assert.Contains("cy", names(available));
+				stored = session.StoredConfig();
+			});
+			Assert.Single(session.Dialogs, d => d.StartsWith("MessageBoxForm: Error"));
+			Assert.Equal(new[] { "sales", "staff", "users" }, stored.Group.Cast<ConfigDataSet.GroupRow>().Select(g => g.Name).OrderBy(n => n));
+			ConfigDataSet.GroupRow sales = stored.Group.Cast<ConfigDataSet.GroupRow>().Single(g => g.Name == "sales");
+			Assert.Equal(new[] { "ann", "bob" }, sales.GetMembershipRows().Select(m => m.UserRow.UserName).OrderBy(n => n));
+		}
+
+		[Fact]
+		public void AUsersGeneratedKeyPairIsSavedExportedAndItsPublicKeyStored()
+		{
+			string privateKey = Path.Combine(session.Root, "id_rsa"), exported = Path.Combine(session.Root, "id_rsa.pub");
+			session.On<UserKeypairForm>(form =>
+			{
+				KnotSession.Field<ComboBox>(form, "keySize").SelectedItem = 1024;
+				KnotSession.Click(KnotSession.Field<Button>(form, "ok"));
+			});
+			session.On<PasswordForm>(form =>
+			{
+				form.Password = "keypass";
+				KnotSession.Call(form, "OkClick", null, EventArgs.Empty);
+			});
+			session.On<PublicKeyForm>(form =>
+			{
+				BindingSource keys = KnotSession.Field<BindingSource>(form, "publicKeyBindingSource");
+				session.SaveAs(KnotSession.Field<FileDialog>(form, "privateKeySave"), privateKey);
+				KnotSession.Call(form, "GenerateKeypair_Click", null, EventArgs.Empty);
+				KnotSession.WaitFor(() => keys.Count > 0, "the generated key pair");
+				session.SaveAs(KnotSession.Field<FileDialog>(form, "exportKeyDialog"), exported);
+				KnotSession.Call(form, "ExportOpenSSH_Click", null, EventArgs.Empty);
+				KnotSession.Click(KnotSession.Field<Control>(form, "ok"));
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				Guid fay = ServerLinkTests.AddUser(AppState.ServerLink.GetConfig(), "fay").UserID;
+				UserManView view = KnotSession.ShowView<UserManView>(form);
+				KnotSession.Field<UserListView>(view, "userListView1").SelectUser(fay);
+				KnotSession.Pump(300);
+				KnotSession.Call(KnotSession.Field<SingleUserPropView>(KnotSession.Field<UserPropView>(view, "userPropView1"), "singleUserPropView"), "btn_ButtonClick", null, null);
+				stored = session.StoredConfig();
+			});
+			EnterpriseDT.Net.Ftp.Ssh.PublicKeyFactory keyFactory = new EnterpriseDT.Net.Ftp.Ssh.PublicKeyFactory();
+			EnterpriseDT.Net.Ssh.Tallelio.PKI.PublicKey storedKey = keyFactory.LoadPublicKeys(stored.User.Cast<ConfigDataSet.UserRow>().Single(u => u.UserName == "fay").SSHPublicKeyRSA).Single();
+			Assert.Equal(storedKey.GetFingerprint(), keyFactory.GeneratePublicKey(File.ReadAllBytes(exported)).GetFingerprint());
+			Renci.SshNet.PrivateKeyFile saved = new Renci.SshNet.PrivateKeyFile(privateKey, "keypass");
+			Assert.Contains(saved.HostKeyAlgorithms, algorithm => ((System.Collections.Generic.IEnumerable<byte>)algorithm.Data).SequenceEqual(storedKey.GetBytes()));
 		}
 	}
 }
