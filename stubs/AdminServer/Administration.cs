@@ -546,7 +546,7 @@ namespace AdminServer
 			{
 				foreach (ConfigDataSet.UserRow user in config.User)
 				{
-					if (!string.Equals(user.UserName, userName, StringComparison.OrdinalIgnoreCase) || !user.Enabled
+					if (!string.Equals(user.UserName, userName, StringComparison.OrdinalIgnoreCase) || !user.Enabled || !user.FTPEnabled
 						|| user.IsPasswordNull() || user.Password != password
 						|| (!user.IsExpiryDateNull() && user.ExpiryDate < DateTime.UtcNow))
 						continue;

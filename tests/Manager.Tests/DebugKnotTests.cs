@@ -45,7 +45,7 @@ namespace Manager.Tests
 				watcher.Tick += delegate
 				{
 					foreach (Form other in Application.OpenForms.Cast<Form>().ToList())
-						if (other != form && other.Modal && other.Visible)
+						if (other is EnterpriseDT.Util.MsgBox && other.Modal && other.Visible)
 							other.DialogResult = DialogResult.No;
 				};
 				// The run starts after the first poll (5 s): saving waits until the poll has seen

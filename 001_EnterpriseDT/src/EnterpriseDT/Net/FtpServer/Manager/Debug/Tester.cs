@@ -645,8 +645,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 			// an exact, case-sensitive string match, and the first matching row wins.
 			foreach (ServerRow row in AppState.ServerLink.GetConfig().Server) {
 
+				// A server's connection info is stored encrypted, and this machine's own has none.
+				if (row.IsConnectionInfoNull())
+					continue;
 				SecureFTPConnection conn = new SecureFTPConnection();
-				conn.ReadXml(new StringReader(row.ConnectionInfo));
+				conn.ReadXml(new StringReader(PasswordCipher.PasswordCipher.Decrypt(row.ConnectionInfo)));
 
 				if (conn.ServerAddress == hostName) {
 					return (row);
