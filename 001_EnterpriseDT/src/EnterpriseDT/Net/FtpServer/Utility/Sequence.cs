@@ -19,8 +19,9 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 
 		private readonly List<object> steps = new List<object>();
 		/// <summary>
-		/// A list of instructions being run, and the thread its code runs on: a switch of thread
-		/// holds for the rest of that list, and the list that ran it resumes on its own thread.
+		/// A list of instructions being run, and whether its code runs on the GUI thread: a switch
+		/// of thread holds for the rest of that list, and a list on the GUI thread resumes there
+		/// after a list it ran switched to a worker.
 		/// </summary>
 		private class Frame
 		{
@@ -113,9 +114,9 @@ namespace EnterpriseDT.Net.FtpServer.Utility
 					if (running.Count > 0)
 					{
 						Frame frame = running.Peek();
-						if (frame.onGui != onGui)
+						if (frame.onGui && !onGui)
 						{
-							RunOn(frame.onGui, Continue);
+							RunOn(true, Continue);
 							return;
 						}
 						IEnumerator<RunInfo> current = frame.steps;
