@@ -1,24 +1,12 @@
 // Stand-in for the administered file-transfer server: what it hands the authenticator
-// plug-ins of a site when it checks a login through them.
+// plug-ins of a site when it checks a login through them (their configuration goes in
+// EnterpriseDT.Net.FtpServer.Core.AuthInitInfo).
 using System.Collections.Generic;
 using EnterpriseDT.Net.FtpServer.Core;
 using EnterpriseDT.Net.Ssh.Tallelio.SSHC;
 
 namespace AdminServer
 {
-	/// <summary>
-	/// The configuration of a site's authenticator row.
-	/// </summary>
-	internal class AuthInitInfo : IAuthInitInfo
-	{
-		public AuthInitInfo(string configuration)
-		{
-			Configuration = configuration;
-		}
-
-		public string Configuration { get; private set; }
-	}
-
 	/// <summary>
 	/// A password login on an FTP session.
 	/// </summary>

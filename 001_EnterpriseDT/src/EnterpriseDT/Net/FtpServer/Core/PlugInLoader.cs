@@ -112,16 +112,6 @@ namespace EnterpriseDT.Net.FtpServer.Core
 			return null;
 		}
 
-		private class AuthInitInfo : IAuthInitInfo
-		{
-			internal AuthInitInfo(string configuration)
-			{
-				Configuration = configuration;
-			}
-
-			public string Configuration { get; private set; }
-		}
-
 		private class PlugInInfo : IPlugInInfo
 		{
 			private ConfigDataSet.PlugInRow row;
