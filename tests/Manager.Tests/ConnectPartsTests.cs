@@ -1,9 +1,16 @@
 using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
 using AdminErrors;
 using ConnectionSettings;
 using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Manager;
+using ManagerStartup;
+using SessionState;
 using Xunit;
+using Settings = EnterpriseDT.Net.FtpServer.Properties.Settings;
 
 namespace Manager.Tests
 {
@@ -43,6 +50,25 @@ namespace Manager.Tests
 				Assert.Equal(2121, connection.ServerPort);
 				Assert.Equal("127.0.0.1", connection.ServerAddress);
 			}
+		}
+
+		[Fact]
+		public void SavingSettingsNeverChangesTheLiveConnectionsPassword()
+		{
+			SecureFTPConnection connection = new SecureFTPConnection();
+			connection.Password = "secret";
+			AppState.ServerLink = new ServerLinkSession(connection);
+			Settings.Default.SaveAdminPassword = true;
+			MethodInfo save = typeof(StartupContext).GetMethod("SaveSettings", BindingFlags.Static | BindingFlags.NonPublic);
+			// A save that fails after the password was taken for saving, then one that succeeds.
+			SettingsSavingEventHandler fail = delegate { throw new IOException("disk full"); };
+			Settings.Default.SettingsSaving += fail;
+			save.Invoke(null, null);
+			Settings.Default.SettingsSaving -= fail;
+			save.Invoke(null, null);
+			Assert.Equal("secret", connection.Password);
+			Settings.Default.Reload();
+			Assert.Equal("secret", PasswordCipher.PasswordCipher.Decrypt(Settings.Default.ConnectionSettings.Password));
 		}
 	}
 }

@@ -379,13 +379,14 @@ namespace ManagerStartup
 			{
 				log.Debug("Saving configuration");
 
-				// encrypt passwords
-				string serverPassword = AppState.ServerLink.Connection.Password;
+				// encrypt passwords, the server's in a copy of the connection, which keeps its own
+				SecureFTPConnection connection = new SecureFTPConnection();
+				connection.CopyProperties(AppState.ServerLink.Connection);
 				string norremexPassword = Settings.Default.NORREMEXConnectPassword;
 				if (Settings.Default.SaveAdminPassword)
 				{
-					AppState.ServerLink.Connection.Password = PasswordCipher.PasswordCipher.Encrypt(
-						serverPassword);
+					connection.Password = PasswordCipher.PasswordCipher.Encrypt(
+						connection.Password);
 					if (!string.IsNullOrEmpty(Settings.Default.NORREMEXConnectPassword))
 					{
 						Settings.Default.NORREMEXConnectPassword = PasswordCipher.PasswordCipher.Encrypt(
@@ -395,17 +396,16 @@ namespace ManagerStartup
 				else // don't save
 				{
 					// clear password
-					AppState.ServerLink.Connection.Password = null;
+					connection.Password = null;
 					Settings.Default.NORREMEXConnectPassword = null;
 				}
 
 				// Save server config
-				Settings.Default.ConnectionSettings = AppState.ServerLink.Connection;
+				Settings.Default.ConnectionSettings = connection;
 
 				Settings.Default.Save();
 
 				// restore settings
-				AppState.ServerLink.Connection.Password = serverPassword;
 				Settings.Default.NORREMEXConnectPassword = norremexPassword;
 			}
 			catch (Exception ex)

@@ -355,8 +355,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public override string Text
 		{
-			// Text maps to the selected message, so it is null with no selection.
-			get {return SelectedMessage;}
+			// Text maps to the selected message, empty with no selection.
+			get {return SelectedMessage ?? string.Empty;}
 			set {SelectedMessage = value;}
 		}
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Timers;
 using System.Drawing;
 using System.IO;
-using System.Runtime.InteropServices;
 using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.Debug;
@@ -79,14 +78,6 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		private string			errorText = "FTP Connection property not set";
 		private Messages		userMessages = new Messages();
 		private int				taskId = -1;
-
-		/// <summary>
-		/// These are Win32 constants: GWL_STYLE selects the window style for Get/SetWindowLong,
-		/// PBS_MARQUEE is the progress-bar marquee style bit, and PBM_SETMARQUEE is WM_USER + 10.
-		/// </summary>
-		private const int GWL_STYLE = -16;
-		private const int PBS_MARQUEE = 0x08;
-		private const int PBM_SETMARQUEE = 0x400 + 10;
 		
 		#endregion
 	
@@ -942,23 +933,10 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		// Switches the progress bar's marquee mode on or off; to be executed in the GUI thread.
 		private void ReverseFill( bool value )
 		{
-			// A Win32 progress bar animates only while the PBS_MARQUEE style is set. On start the
-			// style is added before PBM_SETMARQUEE turns the animation on; on stop the animation
-			// is turned off before the style is removed. The last argument is the animation
-			// interval in milliseconds.
-			int style;
-			if ( value )
-			{
-				style = GetWindowLong( progressBar.Handle, GWL_STYLE );
-				SetWindowLong( progressBar.Handle, GWL_STYLE, style | PBS_MARQUEE );
-				SendMessage(progressBar.Handle, PBM_SETMARQUEE, 1, 100);
-			}
-			else
-			{
-				SendMessage(progressBar.Handle, PBM_SETMARQUEE, 0, 100);
-				style = GetWindowLong( progressBar.Handle, GWL_STYLE );
-				SetWindowLong( progressBar.Handle, GWL_STYLE, style & (~PBS_MARQUEE));
-			}
+			// The bar animates only in the marquee style, one step each MarqueeAnimationSpeed
+			// milliseconds.
+			progressBar.MarqueeAnimationSpeed = 100;
+			progressBar.Style = value ? ProgressBarStyle.Marquee : ProgressBarStyle.Blocks;
 		}
 
 		/// <summary>
@@ -1442,18 +1420,6 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			/// </summary>
 			Cancelled
 		}
-
-		/// <summary>
-		/// Win32 calls used to switch the progress bar's marquee style on and off.
-		/// </summary>
-		[ DllImport( "user32.dll" ) ]
-		static extern int GetWindowLong( System.IntPtr hWnd, int nIndex );
-
-		[ DllImport( "user32.dll" ) ]
-		static extern int SetWindowLong( System.IntPtr hWnd, int nIndex, int dwNewLong );
-
-		[ DllImport( "User32", SetLastError=true ) ]
-		static extern int SendMessage(System.IntPtr hWnd, int Msg, int wParam, int lParam );
 		#endregion
 	}
 }

@@ -28,8 +28,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private const int WM_SYSCOMMAND = 0x0112;
 		private const int SC_MINIMIZE = 0xF020;
 		private const int SC_MAXIMIZE = 0xF030;
-		private const int WM_NCLBUTTONDOWN = 0x00A1;
-		private const int HT_CAPTION = 0x2;
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ActivateViewByType(Type type)
@@ -93,6 +91,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			Thread.CurrentThread.Name = "CompleteFTP_GUI";
 			
 			this.RestoreWindowBounds();
+			// Bounds are saved from here on, so the form's creation and centring before Load don't
+			// overwrite the saved ones before they are restored.
+			this.Move += new System.EventHandler(this.SaveWindowLocation);
+			this.Resize += new System.EventHandler(this.SaveWindowSize);
 			// Set the application data directory
 			string currentDir = Path.Combine(Environment.CurrentDirectory, @"..\..\..\");
 			
@@ -521,8 +523,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						WindowState = FormWindowState.Minimized;
 						break;
 					case SC_MAXIMIZE:
-						if (Maximizing != null) Maximizing(this, new EventArgs());
-						WindowState = FormWindowState.Maximized;
+						Maximize();
 						break;
 				}
 			}
@@ -534,7 +535,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private void OnTitleBarMouseDown(Object sender,
 			System.Windows.Forms.MouseEventArgs e) {
 			if (this.sideMenuIndex == 0) {
-				this.sideMenuIndex = GetDoubleClickTime();
+				this.sideMenuIndex = SystemInformation.DoubleClickTime;
 			}
 			// Two presses count as a double click only if they land on the same point within the
 			// system double-click time. sideMenuIndex is read from the system on first use; zero
@@ -550,15 +551,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				return;
 			}
 			
-			if (! isReady && WindowState != FormWindowState.Maximized) {
-				// Windows has no caption on this borderless form. Releasing capture and posting a
-				// caption button-down lets Windows run its own window drag.
-				ReleaseCapture();
-				SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
-			}
-			
 			this.mouseDownPoint = new Point(e.X, e.Y);
 			this.lastRefreshTime = DateTime.Now;
+		}
+		
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private void OnTitleBarMouseMove(Object sender,
+			System.Windows.Forms.MouseEventArgs e) {
+			// This borderless form has no caption: the window follows a drag of its title, which
+			// keeps the pressed point under the pointer.
+			if (e.Button == MouseButtons.Left && ! isReady && WindowState != FormWindowState.Maximized) {
+				Location += new Size(e.X - this.mouseDownPoint.X, e.Y - this.mouseDownPoint.Y);
+			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -589,8 +593,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Maximize()
 		{
-			// Goes through WM_SYSCOMMAND so that WndProc raises Maximizing.
-			SendMessage(Handle, WM_SYSCOMMAND, SC_MAXIMIZE, 0);
+			// The event fires before WindowState changes, so handlers still see the old state.
+			if (Maximizing != null) Maximizing(this, new EventArgs());
+			WindowState = FormWindowState.Maximized;
+			// Where no window manager maximizes the window (X11 without one), it takes the
+			// fallback layout of MaximizeIfFitsScreen, which ToggleMaximize restores from.
+			if (WindowState != FormWindowState.Maximized)
+			{
+				isReady = true;
+				Bounds = MaximizedBounds;
+			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

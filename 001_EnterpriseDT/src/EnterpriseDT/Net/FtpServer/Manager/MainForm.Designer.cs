@@ -1348,6 +1348,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.windowTitleLabel.TabIndex = 1;
 			this.windowTitleLabel.Text = "CompleteFTP Manager";
 			this.windowTitleLabel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnTitleBarMouseDown);
+			this.windowTitleLabel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnTitleBarMouseMove);
 			//
 			// minimize
 			//
@@ -1469,8 +1470,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.Activated += new System.EventHandler(this.HandleActivated);
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnMainFormClosing);
 			this.Load += new System.EventHandler(this.OnFormLoad);
-			this.Move += new System.EventHandler(this.SaveWindowLocation);
-			this.Resize += new System.EventHandler(this.SaveWindowSize);
 			((System.ComponentModel.ISupportInitialize)(this.headerPanel)).EndInit();
 			this.headerPanel.ResumeLayout(false);
 			this.headerPanel.PerformLayout();

@@ -32,32 +32,6 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private static MainForm currentInstance;
 
         /// <summary>
-        /// Sends a message to a window (see ReleaseCapture)
-        /// </summary>
-        /// <param name="hWnd">Window handle</param>
-        /// <param name="Msg">Message</param>
-        /// <param name="wParam"></param>
-        /// <param name="lParam"></param>
-        /// <returns></returns>
-        [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
-
-        /// <summary>
-        /// Releases the mouse cursor so it can be moved around 
-        /// (works in conjunction with SendMessage)
-        /// </summary>
-        /// <returns></returns>
-        [DllImport("User32.dll", EntryPoint = "ReleaseCapture")]
-        public static extern bool ReleaseCapture();
-
-        /// <summary>
-        /// Gets the amount of time between mouse double-click events
-        /// </summary>
-        /// <returns>Time in milliseconds</returns>
-        [DllImport("user32.dll", EntryPoint = "GetDoubleClickTime")]
-        public static extern int GetDoubleClickTime();
-
-        /// <summary>
         /// Finds the program associated with the file type
         /// </summary>
         /// <param name="lpFile">The file to use when searching for the associated executable. This parameter should contain the extension of the file (such as TXT). </param>
