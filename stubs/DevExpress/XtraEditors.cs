@@ -374,7 +374,10 @@ namespace DevExpress.XtraEditors
 		protected override void OnButtonClick(EditorButton button)
 		{
 			base.OnButtonClick(button);
-			if (button.Kind == ButtonPredefines.Combo && !base.Properties.ReadOnly)
+			// The button closes the popup it opened.
+			if (button.Kind == ButtonPredefines.Combo && !base.Properties.ReadOnly && IsPopupOpen)
+				ClosePopup();
+			else if (button.Kind == ButtonPredefines.Combo && !base.Properties.ReadOnly)
 				ShowPopup();
 		}
 
@@ -393,6 +396,8 @@ namespace DevExpress.XtraEditors
 				return;
 			dropDown = new ToolStripDropDown();
 			dropDown.Padding = Padding.Empty;
+			// The host sizes the content but leaves its place: the form's layout had one.
+			content.Location = Point.Empty;
 			ToolStripControlHost host = new ToolStripControlHost(content);
 			host.Margin = Padding.Empty;
 			host.Padding = Padding.Empty;

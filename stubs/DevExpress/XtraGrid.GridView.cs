@@ -258,6 +258,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 					grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			};
 			grid.RowValidating += OnRowValidating;
+			// Focus moving out of the grid ends the row being edited, which the data then holds.
+			grid.Leave += delegate
+			{
+				if (!refreshing)
+					UpdateCurrentRow();
+			};
 			grid.SelectionChanged += delegate
 			{
 				if (!refreshing && SelectionChanged != null)
@@ -347,6 +353,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 				grid.BeginInvoke(new MethodInvoker(RefreshData));
 			else
 				RefreshData();
+			// The first row of an empty list becomes current, and .NET's currency manager says
+			// so with CurrentChanged; Mono's moves without it, and a refresh raises it.
+			if (e.ListChangedType == ListChangedType.ItemAdded && list.Count == 1 && currency != null)
+				currency.Refresh();
 		}
 
 		/// <summary>
@@ -938,6 +948,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (editor == null)
 				return;
 			ActiveEditor = null;
+			if (editor is PopupBaseEdit)
+				((PopupBaseEdit)editor).ClosePopup();
 			grid.Controls.Remove(editor);
 			editor.Dispose();
 		}
@@ -949,7 +961,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			if (ActiveEditor != null)
 			{
-				PostEditor(ActiveEditor);
+				// Only an edited value is posted: the row may have been changed since the editor
+				// opened (a popup's own handler writes it).
+				if (ActiveEditor.IsModified)
+					PostEditor(ActiveEditor);
 				RemoveEditor();
 			}
 			if (grid != null && grid.IsCurrentCellInEditMode)

@@ -78,10 +78,15 @@ namespace DevExpress.XtraLayout
 		{
 		}
 
+		internal bool Shown
+		{
+			get { return Visibility != LayoutVisibility.Never && Visibility != LayoutVisibility.OnlyInCustomization; }
+		}
+
 		/// <summary>
-		/// Places the item's controls, offset by the group's position.
+		/// Places the item's controls in the bounds its group gives it.
 		/// </summary>
-		internal virtual void Arrange(Control host, Point offset)
+		internal virtual void Arrange(Control host, Rectangle bounds)
 		{
 		}
 	}
@@ -99,13 +104,24 @@ namespace DevExpress.XtraLayout
 		public SizeConstraintsType SizeConstraintsType { get; set; }
 		public int TextToControlDistance { get; set; } = 5;
 
-		internal override void Arrange(Control host, Point offset)
+		/// <summary>
+		/// The caption width of the widest caption of the group, which all its captions take.
+		/// </summary>
+		internal int AlignedTextWidth { get; set; }
+
+		internal int CaptionWidth(Control host)
+		{
+			return TextVisible && !string.IsNullOrEmpty(Text) ? Math.Max(TextSize.Width, TextRenderer.MeasureText(Text, host.Font).Width) : 0;
+		}
+
+		internal override void Arrange(Control host, Rectangle bounds)
 		{
 			if (Control == null)
 				return;
-			Rectangle bounds = new Rectangle(Location.X + offset.X, Location.Y + offset.Y, Size.Width, Size.Height);
-			bool visible = Visibility != LayoutVisibility.Never && Visibility != LayoutVisibility.OnlyInCustomization;
+			bool visible = Shown;
 			int captionWidth = 0;
+			if (caption != null)
+				caption.Visible = visible && TextVisible;
 			if (TextVisible && !string.IsNullOrEmpty(Text) && visible)
 			{
 				if (caption == null)
@@ -115,7 +131,7 @@ namespace DevExpress.XtraLayout
 					caption.TextAlign = ContentAlignment.MiddleLeft;
 					host.Controls.Add(caption);
 				}
-				captionWidth = TextSize.Width > 0 ? TextSize.Width : TextRenderer.MeasureText(Text, host.Font).Width;
+				captionWidth = Math.Max(AlignedTextWidth, CaptionWidth(host));
 				caption.Text = Text;
 				caption.Bounds = new Rectangle(bounds.X, bounds.Y, captionWidth, Math.Min(bounds.Height, 22));
 				captionWidth += TextToControlDistance;
@@ -153,8 +169,15 @@ namespace DevExpress.XtraLayout
 		public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
 		public bool GroupBordersVisible { get; set; } = true;
 
+		/// <summary>
+		/// Adds the item below the others.
+		/// </summary>
 		public BaseLayoutItem AddItem(BaseLayoutItem item)
 		{
+			int bottom = 0;
+			foreach (BaseLayoutItem each in Items)
+				bottom = Math.Max(bottom, each.Location.Y + each.Size.Height);
+			item.Location = new Point(0, bottom);
 			Items.Add(item);
 			return item;
 		}
@@ -167,10 +190,12 @@ namespace DevExpress.XtraLayout
 			switch (insertType)
 			{
 				case InsertType.Bottom:
-					item.Location = new Point(next.Location.X, next.Location.Y + next.Size.Height);
-					break;
 				case InsertType.Top:
-					item.Location = new Point(next.Location.X, next.Location.Y - item.Size.Height);
+					// The items from there down move down to make room.
+					item.Location = new Point(next.Location.X, next.Location.Y + (insertType == InsertType.Bottom ? next.Size.Height : 0));
+					foreach (BaseLayoutItem each in Items)
+						if (each.Location.Y >= item.Location.Y)
+							each.Location = new Point(each.Location.X, each.Location.Y + item.Size.Height);
 					break;
 				case InsertType.Right:
 					item.Location = new Point(next.Location.X + next.Size.Width, next.Location.Y);
@@ -183,11 +208,42 @@ namespace DevExpress.XtraLayout
 			return item;
 		}
 
-		internal override void Arrange(Control host, Point offset)
+		/// <summary>
+		/// The items fill the bounds in rows, by their places: the rows of hidden items close up,
+		/// and the last item of a row takes the rest of the width.
+		/// </summary>
+		internal override void Arrange(Control host, Rectangle bounds)
 		{
-			Point inner = new Point(offset.X + Location.X, offset.Y + Location.Y);
+			List<BaseLayoutItem> shown = new List<BaseLayoutItem>();
+			int textWidth = 0;
 			foreach (BaseLayoutItem item in Items)
-				item.Arrange(host, inner);
+				if (item.Shown)
+				{
+					shown.Add(item);
+					if (item is LayoutControlItem)
+						textWidth = Math.Max(textWidth, ((LayoutControlItem)item).CaptionWidth(host));
+				}
+				else
+					item.Arrange(host, Rectangle.Empty);
+			foreach (BaseLayoutItem item in shown)
+				if (item is LayoutControlItem)
+					((LayoutControlItem)item).AlignedTextWidth = textWidth;
+			shown.Sort(delegate(BaseLayoutItem a, BaseLayoutItem b)
+			{
+				int order = a.Location.Y != b.Location.Y ? a.Location.Y.CompareTo(b.Location.Y) : a.Location.X.CompareTo(b.Location.X);
+				return order != 0 ? order : Items.IndexOf(a).CompareTo(Items.IndexOf(b));
+			});
+			int y = bounds.Y;
+			for (int first = 0, last; first < shown.Count; first = last + 1)
+			{
+				int height = 0;
+				for (last = first; last + 1 < shown.Count && shown[last + 1].Location.Y == shown[first].Location.Y; last++)
+					height = Math.Max(height, shown[last].Size.Height);
+				height = Math.Max(height, shown[last].Size.Height);
+				for (int i = first, x = bounds.X; i <= last; x += shown[i++].Size.Width)
+					shown[i].Arrange(host, new Rectangle(x, y, i == last ? bounds.Right - x : shown[i].Size.Width, height));
+				y += height;
+			}
 		}
 	}
 
@@ -215,7 +271,7 @@ namespace DevExpress.XtraLayout
 		{
 			base.OnLayout(levent);
 			if (!initializing && Root != null)
-				Root.Arrange(this, new Point(-Root.Location.X, -Root.Location.Y));
+				Root.Arrange(this, ClientRectangle);
 		}
 
 		void ISupportInitialize.BeginInit()
