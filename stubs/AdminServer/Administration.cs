@@ -786,8 +786,8 @@ namespace AdminServer
 		}
 
 		/// <summary>
-		/// Adds to a site's counter in the current second (all protocols are FTP here); a day
-		/// of seconds is kept.
+		/// Adds to a site's counter and to the all-sites one (Guid.Empty) in the current second
+		/// (all protocols are FTP here); a day of seconds is kept.
 		/// </summary>
 		private void Count(Guid siteID, MonitorCounter counter, int amount)
 		{
@@ -795,9 +795,9 @@ namespace AdminServer
 			DateTime second = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second, now.Kind);
 			lock (counts)
 			{
-				foreach (MonitorProtocol protocol in new[] { MonitorProtocol.Any, MonitorProtocol.FTP })
+				foreach (string key in new[] { MonitorProtocol.Any, MonitorProtocol.FTP }.SelectMany(protocol => new[] { siteID, Guid.Empty }.Distinct()
+					.Select(site => site + "/" + new MonitorSpec(counter, protocol).Code)))
 				{
-					string key = siteID + "/" + new MonitorSpec(counter, protocol).Code;
 					SortedDictionary<DateTime, int> values;
 					if (!counts.TryGetValue(key, out values))
 						counts[key] = values = new SortedDictionary<DateTime, int>();

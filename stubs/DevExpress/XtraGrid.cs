@@ -348,7 +348,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		void ISupportInitialize.EndInit()
 		{
-			if (GridControl != null)
+			// Only the grid's main view shows its rows; the others of its collection wait.
+			if (GridControl != null && GridControl.MainView == this)
 				Rebind();
 		}
 	}
