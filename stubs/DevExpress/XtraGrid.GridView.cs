@@ -689,7 +689,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			int previous = lastFocused;
 			lastFocused = focused;
-			if (currency != null && IsDataRow(focused) && rows[focused] < currency.Count && currency.Position != rows[focused])
+			// A currency manager that has not yet seen its list shrink keeps its own place (Mono's
+			// hears a binding source's new list after the grid does).
+			if (currency != null && IsDataRow(focused) && rows[focused] < currency.Count && currency.Position != rows[focused] && currency.Position < currency.Count)
 			{
 				syncingPosition = true;
 				try

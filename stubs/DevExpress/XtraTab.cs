@@ -278,10 +278,14 @@ namespace DevExpress.XtraTab
 
 		void ISupportInitialize.BeginInit()
 		{
+			// The pages keep the sizes the designer gives them, which their anchored controls
+			// are placed against, until they fill the control.
+			client.SuspendLayout();
 		}
 
 		void ISupportInitialize.EndInit()
 		{
+			client.ResumeLayout(false);
 			RefreshHeader();
 		}
 	}
