@@ -1232,6 +1232,16 @@ namespace DevExpress.XtraEditors
 
 		public CheckedItemCollection CheckedItems { get; private set; }
 
+		/// <summary>
+		/// Shown, the list shows its items' check states as they are now.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible)
+				Fill();
+		}
+
 		public bool CheckOnClick
 		{
 			get { return list.CheckOnClick; }

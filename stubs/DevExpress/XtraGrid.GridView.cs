@@ -980,13 +980,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			CloseEditor();
 			int handle = FocusedRowHandle;
-			if (IsDataRow(handle) && ValidateFocused(handle))
-			{
-				DataRowView view = GetRow(handle) as DataRowView;
-				if (view != null && view.IsEdit)
-					view.EndEdit();
-				rowModified = false;
-			}
+			if (IsDataRow(handle))
+				ValidateFocused(handle);
 		}
 
 		private void OnRowValidating(object sender, DataGridViewCellCancelEventArgs e)
@@ -995,30 +990,39 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			if (!ValidateFocused(e.RowIndex))
 				e.Cancel = true;
-			else
-			{
-				DataRowView view = GetRow(e.RowIndex) as DataRowView;
-				if (view != null && view.IsEdit)
-					view.EndEdit();
-				rowModified = false;
-			}
 		}
 
+		/// <summary>
+		/// Validates the row and ends its edit, so the list holds it; a row the list refuses (a
+		/// column that needs a value) is invalid too.
+		/// </summary>
 		private bool ValidateFocused(int rowHandle)
 		{
-			if (ValidateRow == null)
-				return true;
 			ValidateRowEventArgs args = new ValidateRowEventArgs(GetRow(rowHandle));
-			ValidateRow(this, args);
+			if (ValidateRow != null)
+				ValidateRow(this, args);
+			DataRowView view = GetRow(rowHandle) as DataRowView;
+			try
+			{
+				if (args.Valid && view != null && view.IsEdit)
+					view.EndEdit();
+			}
+			catch (DataException e)
+			{
+				args.Valid = false;
+				args.ErrorText = e.Message;
+			}
 			if (args.Valid)
+			{
+				rowModified = false;
 				return true;
+			}
 			InvalidRowExceptionEventArgs invalid = new InvalidRowExceptionEventArgs(args.ErrorText);
 			if (InvalidRowException != null)
 				InvalidRowException(this, invalid);
 			switch (invalid.ExceptionMode)
 			{
 				case ExceptionMode.Ignore:
-					DataRowView view = GetRow(rowHandle) as DataRowView;
 					if (view != null)
 						view.CancelEdit();
 					rowModified = false;

@@ -100,6 +100,9 @@ namespace FastColoredTextBoxNS
 	{
 		private readonly RichTextBox box = new RichTextBox();
 		private Language language;
+		private readonly List<int> visited = new List<int>();
+		private int visit = -1;
+		private bool navigating;
 
 		public new event EventHandler<TextChangedEventArgs> TextChanged;
 
@@ -117,6 +120,8 @@ namespace FastColoredTextBoxNS
 			};
 			box.KeyPress += delegate(object sender, KeyPressEventArgs e) { MacrosManager.Record(e.KeyChar); };
 			box.KeyUp += delegate(object sender, KeyEventArgs e) { OnKeyUp(e); };
+			box.KeyDown += OnBoxKeyDown;
+			box.SelectionChanged += delegate { Visit(); };
 			Controls.Add(box);
 		}
 
@@ -250,18 +255,96 @@ namespace FastColoredTextBoxNS
 		{
 		}
 
+		/// <summary>
+		/// Indents the selected lines by the depth of the blocks ({ and }) they are in.
+		/// </summary>
 		public void DoAutoIndent()
 		{
+			string[] lines = box.Lines;
+			int[] depths = new int[lines.Length];
+			for (int i = 0, depth = 0; i < lines.Length; i++)
+			{
+				string trimmed = lines[i].Trim();
+				depths[i] = Math.Max(0, trimmed.StartsWith("}") ? depth - 1 : depth);
+				depth += trimmed.Split('{').Length - trimmed.Split('}').Length;
+			}
+			int line = Selection.Start.iLine;
+			ChangeSelectedLines(delegate(string text)
+			{
+				string trimmed = text.Trim();
+				return trimmed.Length == 0 ? "" : new string(' ', TabLength * depths[line++]) + trimmed;
+			});
 		}
 
+		/// <summary>
+		/// The caret goes back to the start of the line visited before; false when there is none.
+		/// </summary>
 		public bool NavigateBackward()
 		{
-			return false;
+			return Navigate(visit - 1);
 		}
 
+		/// <summary>
+		/// The caret goes forward again to the line left by going back; false when there is none.
+		/// </summary>
 		public bool NavigateForward()
 		{
-			return false;
+			return Navigate(visit + 1);
+		}
+
+		private bool Navigate(int index)
+		{
+			if (index < 0 || index >= visited.Count)
+				return false;
+			visit = index;
+			navigating = true;
+			try
+			{
+				box.Select(Math.Max(0, box.GetFirstCharIndexFromLine(Math.Min(visited[index], box.Lines.Length - 1))), 0);
+			}
+			finally
+			{
+				navigating = false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Notes the line the caret comes to; going somewhere new after going back forgets the
+		/// lines ahead.
+		/// </summary>
+		private void Visit()
+		{
+			int line = box.GetLineFromCharIndex(box.SelectionStart);
+			if (navigating || (visit >= 0 && visited[visit] == line))
+				return;
+			visited.RemoveRange(visit + 1, visited.Count - visit - 1);
+			visited.Add(line);
+			visit = visited.Count - 1;
+		}
+
+		/// <summary>
+		/// The editor's own keys: Ctrl+F find, Ctrl+H replace, Ctrl+M record, Ctrl+E play the
+		/// macro, Ctrl+- back and Ctrl+Shift+- forward.
+		/// </summary>
+		private void OnBoxKeyDown(object sender, KeyEventArgs e)
+		{
+			Keys key = e.KeyData;
+			if (key == (Keys.Control | Keys.F))
+				ShowFindDialog();
+			else if (key == (Keys.Control | Keys.H))
+				ShowReplaceDialog();
+			else if (key == (Keys.Control | Keys.M))
+				MacrosManager.IsRecording = !MacrosManager.IsRecording;
+			else if (key == (Keys.Control | Keys.E))
+				MacrosManager.ExecuteMacros();
+			else if (key == (Keys.Control | Keys.OemMinus))
+				NavigateBackward();
+			else if (key == (Keys.Control | Keys.Shift | Keys.OemMinus))
+				NavigateForward();
+			else
+				return;
+			e.Handled = e.SuppressKeyPress = true;
 		}
 
 		public void IncreaseIndent()
