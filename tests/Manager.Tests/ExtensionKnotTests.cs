@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using AdminServer;
@@ -60,6 +61,7 @@ namespace Manager.Tests
 				ConfigDataSet stored = null;
 				ConfigDataSet.PlugInRow plugIn = null;
 				PlugInLoadInfo status = null;
+				object listed = null;
 				session.Run(form =>
 				{
 					ExtensionView view = KnotSession.ShowView<ExtensionView>(form);
@@ -68,9 +70,8 @@ namespace Manager.Tests
 					foreach (ToolStripItem item in KnotSession.Field<ToolStripMenuItem>(plugIns, "addJssExtMenuItem").DropDownItems)
 						if (((ConfigDataSet.PlugInTypeRow)item.Tag).PlugInTypeID == 1)
 							item.PerformClick();
-					// The new row becomes current as the user's click on it makes it.
-					KnotSession.Call(plugIns, "plugInBindingSource_CurrentChanged", null, EventArgs.Empty);
 					KnotSession.Pump(300);
+					listed = KnotSession.Find<DataGridView>(KnotSession.Field<Control>(plugIns, "plugInGrid")).Rows[0].Cells[0].FormattedValue;
 					KnotSession.Field<Control>(plugIns, "codeEdit").Text = "function hello(name) { return 'hello ' + name; }";
 					KnotSession.Pump(200);
 					plugIn = KnotSession.Field<ConfigDataSet.PlugInRow>(plugIns, "selectedPlugIn");
@@ -89,6 +90,7 @@ namespace Manager.Tests
 					status = SessionState.AppState.ServerLink.GetPlugInLoadInfo(plugIn.PlugInID);
 				});
 				ConfigDataSet.PlugInRow saved = stored.PlugIn.FindByPlugInID(plugIn.PlugInID);
+				Assert.Equal(saved.Name, listed);
 				Assert.Equal("function hello(name) { return 'hello ' + name; }", saved.Configuration);
 				Assert.True(saved.IsJss);
 				Assert.Null(status.ErrorMessage);
@@ -96,6 +98,101 @@ namespace Manager.Tests
 			}
 		}
 	
+
+		[Fact]
+		public void TwoWebApplicationsAreStoredByApplyTheFirstWithTheFolderChosenInItsPopup()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				ConfigDataSet stored = null;
+				Guid folder = Guid.Empty;
+				session.Run(form =>
+				{
+					ConfigDataSet config = SessionState.AppState.ServerLink.GetConfig();
+					folder = config.NonSystemSites[0].DefaultHomeDirID;
+					WebAppView webApps = KnotSession.ShowView<ExtensionView>(form).GetView<WebAppView>();
+					KnotSession.Pump(300);
+					DevExpress.XtraGrid.Views.Grid.GridView grid = KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(webApps, "webAppGridView");
+					foreach (string name in new[] { "Files", "Docs" })
+					{
+						KnotSession.Call(webApps, "add_LinkClicked", null, null);
+						grid.CloseEditor();
+						grid.SetRowCellValue(grid.FocusedRowHandle, "Name", name);
+						grid.SetRowCellValue(grid.FocusedRowHandle, "PlugInID", ((ConfigDataSet.PlugInRow)config.PlugIn.Select("PlugInTypeID=4")[0]).PlugInID);
+						if (name != "Files")
+							continue;
+						// The folder popup of the first row, its folder double-clicked.
+						grid.FocusedColumn = grid.Columns["NodeID"];
+						grid.ShowEditor();
+						((DevExpress.XtraEditors.PopupContainerEdit)grid.ActiveEditor).ShowPopup();
+						KnotSession.Pump(300);
+						DevExpress.XtraTreeList.TreeList folders = KnotSession.Field<DevExpress.XtraTreeList.TreeList>(KnotSession.Field<Control>(webApps, "nodeTree"), "fileTree");
+						folders.FocusedNode = folders.FindNodeByKeyID(folder);
+						KnotSession.Call(webApps, "nodeTree_SelectedNodeChanged", null, EventArgs.Empty);
+					}
+					// APPLY CHANGES, with the second row still being edited, once the server was
+					// polled.
+					KnotSession.WaitFor(() => KnotSession.Field<bool>(form, "isSelectingTab"), "the server online");
+					KnotSession.Field<Control>(webApps, "webAppGrid").Focus();
+					KnotSession.Call(form, "SaveChanges_Click", null, EventArgs.Empty);
+					KnotSession.WaitFor(() => !SessionState.AppState.ServerLink.GetConfig().HasChanges(), "the changes applied");
+					stored = new ConfigDataSet();
+					stored.ReadXml(Path.Combine(session.Root, "Admin", "config", "config.xml"));
+				});
+				Assert.Equal(new[] { "Docs", "Files" }, stored.WebApp.Select("NOT System", "Name").Select(r => ((ConfigDataSet.WebAppRow)r).Name));
+				Assert.Equal(folder, ((ConfigDataSet.WebAppRow)stored.WebApp.Select("Name='Files'")[0]).NodeID);
+			}
+		}
+
+		[Fact]
+		public void AutoIndentIndentsTheSelectedLinesByTheirBlocks()
+		{
+			string code = null;
+			RunCodeEditor((plugIns, editor) =>
+			{
+				editor.Text = "function f(a) {\nif (a) {\nreturn 1;\n}\nreturn 0;\n}";
+				editor.Selection = new FastColoredTextBoxNS.Range { Start = new FastColoredTextBoxNS.Place(0, 0), End = new FastColoredTextBoxNS.Place(1, 5) };
+				KnotSession.Call(plugIns, "autoIndentToolStripMenuItem_Click", null, EventArgs.Empty);
+				code = editor.Text;
+			});
+			Assert.Equal(string.Join(Environment.NewLine, "function f(a) {", "    if (a) {", "        return 1;", "    }", "    return 0;", "}"), code);
+		}
+
+		[Fact]
+		public void GoBackwardAndForwardMoveThroughTheLinesVisited()
+		{
+			int back = -1, forward = -1;
+			RunCodeEditor((plugIns, editor) =>
+			{
+				editor.Text = "a\nb\nc\nd";
+				foreach (int line in new[] { 1, 3 })
+					editor.Selection = new FastColoredTextBoxNS.Range { Start = new FastColoredTextBoxNS.Place(1, line), End = new FastColoredTextBoxNS.Place(1, line) };
+				KnotSession.Call(plugIns, "goBackwardCtrlToolStripMenuItem_Click", null, EventArgs.Empty);
+				back = editor.Selection.Start.iLine;
+				KnotSession.Call(plugIns, "goForwardCtrlShiftToolStripMenuItem_Click", null, EventArgs.Empty);
+				forward = editor.Selection.Start.iLine;
+			});
+			Assert.Equal(1, back);
+			Assert.Equal(3, forward);
+		}
+
+		/// <summary>
+		/// Runs the body on the code editor of a new JavaScript extension.
+		/// </summary>
+		private static void RunCodeEditor(Action<PlugInView, FastColoredTextBoxNS.FastColoredTextBox> body)
+		{
+			using (KnotSession session = new KnotSession())
+				session.Run(form =>
+				{
+					PlugInView plugIns = KnotSession.ShowView<ExtensionView>(form).GetView<PlugInView>();
+					KnotSession.Pump(300);
+					foreach (ToolStripItem item in KnotSession.Field<ToolStripMenuItem>(plugIns, "addJssExtMenuItem").DropDownItems)
+						if (((ConfigDataSet.PlugInTypeRow)item.Tag).PlugInTypeID == 1)
+							item.PerformClick();
+					KnotSession.Pump(300);
+					body(plugIns, KnotSession.Field<FastColoredTextBoxNS.FastColoredTextBox>(plugIns, "codeEdit"));
+				});
+		}
 
 		[Fact]
 		public void AWebApplicationIsMappedToAFolder()

@@ -17,7 +17,8 @@ namespace Manager.Tests
 		{
 			using (KnotSession session = new KnotSession())
 			{
-				int listed = 0, left = 0;
+				int listed = 0, left = 0, errors = 0;
+				bool reachable = false;
 				session.Run(form =>
 				{
 					// A user of the public site, who logs in twice.
@@ -44,7 +45,13 @@ namespace Manager.Tests
 						KnotSession.Call(view, "refresh_Clicked", null, null);
 						BindingSource rows = KnotSession.Field<BindingSource>(connections, "connectionBindingSource");
 						listed = rows.Count;
+						// The kill links lie within the page; the last session is the focused one.
+						Control page = KnotSession.Field<Control>(view, "connectionTab"), killAll = KnotSession.Field<Control>(connections, "killAll");
+						reachable = page.RectangleToClient(killAll.RectangleToScreen(killAll.ClientRectangle)).Bottom <= page.ClientSize.Height;
+						KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(connections, "connectionGridView").FocusedRowHandle = listed - 1;
+						errors = session.Dialogs.Count;
 						KnotSession.Call(connections, "killAll_LinkClicked", null, null);
+						errors = session.Dialogs.Count - errors;
 						// The server closes the sessions as it gets to them; Refresh shows what is left.
 						KnotSession.WaitFor(() => { KnotSession.Call(view, "refresh_Clicked", null, null); return rows.Count < listed; }, "the sessions closed");
 						KnotSession.Pump(300);
@@ -54,6 +61,29 @@ namespace Manager.Tests
 				});
 				Assert.Equal(3, listed);
 				Assert.Equal(1, left);
+				Assert.True(reachable);
+				Assert.Equal(0, errors);
+			}
+		}
+
+		[Fact]
+		public void ThePerformanceChartOfAllSitesPlotsTheLogins()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				int points = 0;
+				session.Run(form =>
+				{
+					// The admin link's login is one of all sites' logins.
+					ActivityView view = KnotSession.ShowView<ActivityView>(form);
+					KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(view, "tabView1").SelectedTabPage = KnotSession.Field<DevExpress.XtraTab.XtraTabPage>(view, "performanceTab");
+					KnotSession.Pump(500);
+					PerformanceView performance = KnotSession.Field<PerformanceView>(view, "performanceView");
+					foreach (DevExpress.XtraCharts.Series series in KnotSession.Field<DevExpress.XtraCharts.ChartControl>(performance, "chartControl").Series)
+						if (series.Tag is EnterpriseDT.Net.FtpServer.Core.SiteMonitorSpec && ((EnterpriseDT.Net.FtpServer.Core.SiteMonitorSpec)series.Tag).Spec.Counter == EnterpriseDT.Net.FtpServer.Core.MonitorCounter.Logins)
+							points += series.Points.Count;
+				});
+				Assert.True(points > 0);
 			}
 		}
 

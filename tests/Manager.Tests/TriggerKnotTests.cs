@@ -81,6 +81,49 @@ namespace Manager.Tests
 			}
 		}
 
+		[Fact]
+		public void TheFirstTriggerAddedShowsItsEditorAtOnce()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				string name = null;
+				bool events = false;
+				session.Run(form =>
+				{
+					ProcessTriggerView process = KnotSession.ShowView<TriggerView>(form).GetView<ProcessTriggerView>();
+					KnotSession.Pump(300);
+					KnotSession.Call(process, "add_LinkClicked", null, null);
+					KnotSession.Pump(200);
+					name = KnotSession.Field<Control>(process, "name").Text;
+					events = KnotSession.Field<Control>(process, "eventTypePanel").Visible;
+				});
+				Assert.Equal("New process trigger 1", name);
+				Assert.True(events);
+			}
+		}
+
+		[Fact]
+		public void TheEmailFieldsLieBelowTheEventsAndFiltersWhichSpanTheView()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				Control[] fields = null;
+				session.Run(form =>
+				{
+					EmailTriggerView email = KnotSession.ShowView<TriggerView>(form).GetView<EmailTriggerView>();
+					KnotSession.Pump(300);
+					AddTrigger(email, "login", "toAddress", "admin@example.org");
+					KnotSession.Pump(200);
+					fields = new[] { "panel5", "eventTypePanel", "userFilterPanel", "fromPanel", "toPanel", "messagePanel" }
+						.Select(field => KnotSession.Field<Control>(email, field)).ToArray();
+				});
+				// SMTP, events, filters, From, To and Message, each below the one before.
+				for (int i = 1; i < fields.Length; i++)
+					Assert.True(fields[i - 1].Bottom <= fields[i].Top, fields[i - 1].Name + " " + fields[i - 1].Bounds + " overlaps " + fields[i].Name + " " + fields[i].Bounds);
+				Assert.True(fields[1].Width > 400);
+			}
+		}
+
 		/// <summary>
 		/// Adds a trigger with the list's Add link, checks one event and types one field.
 		/// </summary>
