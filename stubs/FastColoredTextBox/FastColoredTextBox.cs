@@ -1,5 +1,6 @@
 // Stand-in for the FastColoredTextBox code editor, which can't be had here: a RichTextBox with
-// line-wise indenting and commenting, find/replace, printing and key macros; no colouring.
+// line-wise indenting, auto-indenting and commenting, navigation through the lines visited,
+// find/replace, printing and key macros; no colouring and no folding.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
