@@ -2,6 +2,7 @@
 // which hold an editor's settings and events, create in-place editors and format values for
 // display in grids.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -445,6 +446,23 @@ namespace DevExpress.XtraEditors.Repository
 		public override BaseEdit CreateEditor()
 		{
 			return new CheckedComboBoxEdit(this);
+		}
+
+		/// <summary>
+		/// The checked values shown by their items' descriptions.
+		/// </summary>
+		protected override string FormatValue(object value)
+		{
+			List<string> texts = new List<string>();
+			foreach (string part in Convert.ToString(value).Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string text = part;
+				foreach (CheckedListBoxItem item in Items)
+					if (Convert.ToString(item.Value) == part)
+						text = item.ToString();
+				texts.Add(text);
+			}
+			return string.Join(", ", texts.ToArray());
 		}
 	}
 

@@ -103,6 +103,25 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void AUserFilterShowsTheChosenUsersByName()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				string shown = null;
+				session.Run(form =>
+				{
+					ProcessTriggerView process = KnotSession.ShowView<TriggerView>(form).GetView<ProcessTriggerView>();
+					KnotSession.Pump(300);
+					AddTrigger(process, "uploadFile", "processPath", "/usr/bin/backup");
+					DevExpress.XtraEditors.CheckedComboBoxEdit users = KnotSession.Field<DevExpress.XtraEditors.CheckedComboBoxEdit>(process, "userFilter");
+					users.SetEditValue(((ConfigDataSet.UserRow)SessionState.AppState.ServerLink.GetConfig().User.Select("UserName='admin'")[0]).UserID);
+					shown = users.Text;
+				});
+				Assert.Equal("admin", shown);
+			}
+		}
+
+		[Fact]
 		public void TheEmailFieldsLieBelowTheEventsAndFiltersWhichSpanTheView()
 		{
 			using (KnotSession session = new KnotSession())
