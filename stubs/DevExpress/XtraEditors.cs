@@ -374,7 +374,10 @@ namespace DevExpress.XtraEditors
 		protected override void OnButtonClick(EditorButton button)
 		{
 			base.OnButtonClick(button);
-			if (button.Kind == ButtonPredefines.Combo && !base.Properties.ReadOnly)
+			// The button closes the popup it opened.
+			if (button.Kind == ButtonPredefines.Combo && !base.Properties.ReadOnly && IsPopupOpen)
+				ClosePopup();
+			else if (button.Kind == ButtonPredefines.Combo && !base.Properties.ReadOnly)
 				ShowPopup();
 		}
 
@@ -393,6 +396,8 @@ namespace DevExpress.XtraEditors
 				return;
 			dropDown = new ToolStripDropDown();
 			dropDown.Padding = Padding.Empty;
+			// The host sizes the content but leaves its place: the form's layout had one.
+			content.Location = Point.Empty;
 			ToolStripControlHost host = new ToolStripControlHost(content);
 			host.Margin = Padding.Empty;
 			host.Padding = Padding.Empty;
@@ -1226,6 +1231,16 @@ namespace DevExpress.XtraEditors
 		public CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
 
 		public CheckedItemCollection CheckedItems { get; private set; }
+
+		/// <summary>
+		/// Shown, the list shows its items' check states as they are now.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible)
+				Fill();
+		}
 
 		public bool CheckOnClick
 		{

@@ -258,6 +258,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 					grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			};
 			grid.RowValidating += OnRowValidating;
+			// Focus moving out of the grid ends the row being edited, which the data then holds.
+			grid.Leave += delegate
+			{
+				if (!refreshing)
+					UpdateCurrentRow();
+			};
 			grid.SelectionChanged += delegate
 			{
 				if (!refreshing && SelectionChanged != null)
@@ -347,6 +353,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 				grid.BeginInvoke(new MethodInvoker(RefreshData));
 			else
 				RefreshData();
+			// The first row of an empty list becomes current, and .NET's currency manager says
+			// so with CurrentChanged; Mono's moves without it, and a refresh raises it.
+			if (e.ListChangedType == ListChangedType.ItemAdded && list.Count == 1 && currency != null)
+				currency.Refresh();
 		}
 
 		/// <summary>
@@ -679,7 +689,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			int previous = lastFocused;
 			lastFocused = focused;
-			if (currency != null && IsDataRow(focused) && rows[focused] < currency.Count && currency.Position != rows[focused])
+			// A currency manager that has not yet seen its list shrink keeps its own place (Mono's
+			// hears a binding source's new list after the grid does).
+			if (currency != null && IsDataRow(focused) && rows[focused] < currency.Count && currency.Position != rows[focused] && currency.Position < currency.Count)
 			{
 				syncingPosition = true;
 				try
@@ -938,6 +950,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (editor == null)
 				return;
 			ActiveEditor = null;
+			if (editor is PopupBaseEdit)
+				((PopupBaseEdit)editor).ClosePopup();
 			grid.Controls.Remove(editor);
 			editor.Dispose();
 		}
@@ -949,7 +963,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			if (ActiveEditor != null)
 			{
-				PostEditor(ActiveEditor);
+				// Only an edited value is posted: the row may have been changed since the editor
+				// opened (a popup's own handler writes it).
+				if (ActiveEditor.IsModified)
+					PostEditor(ActiveEditor);
 				RemoveEditor();
 			}
 			if (grid != null && grid.IsCurrentCellInEditMode)
@@ -963,13 +980,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			CloseEditor();
 			int handle = FocusedRowHandle;
-			if (IsDataRow(handle) && ValidateFocused(handle))
-			{
-				DataRowView view = GetRow(handle) as DataRowView;
-				if (view != null && view.IsEdit)
-					view.EndEdit();
-				rowModified = false;
-			}
+			if (IsDataRow(handle))
+				ValidateFocused(handle);
 		}
 
 		private void OnRowValidating(object sender, DataGridViewCellCancelEventArgs e)
@@ -978,30 +990,39 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			if (!ValidateFocused(e.RowIndex))
 				e.Cancel = true;
-			else
-			{
-				DataRowView view = GetRow(e.RowIndex) as DataRowView;
-				if (view != null && view.IsEdit)
-					view.EndEdit();
-				rowModified = false;
-			}
 		}
 
+		/// <summary>
+		/// Validates the row and ends its edit, so the list holds it; a row the list refuses (a
+		/// column that needs a value) is invalid too.
+		/// </summary>
 		private bool ValidateFocused(int rowHandle)
 		{
-			if (ValidateRow == null)
-				return true;
 			ValidateRowEventArgs args = new ValidateRowEventArgs(GetRow(rowHandle));
-			ValidateRow(this, args);
+			if (ValidateRow != null)
+				ValidateRow(this, args);
+			DataRowView view = GetRow(rowHandle) as DataRowView;
+			try
+			{
+				if (args.Valid && view != null && view.IsEdit)
+					view.EndEdit();
+			}
+			catch (DataException e)
+			{
+				args.Valid = false;
+				args.ErrorText = e.Message;
+			}
 			if (args.Valid)
+			{
+				rowModified = false;
 				return true;
+			}
 			InvalidRowExceptionEventArgs invalid = new InvalidRowExceptionEventArgs(args.ErrorText);
 			if (InvalidRowException != null)
 				InvalidRowException(this, invalid);
 			switch (invalid.ExceptionMode)
 			{
 				case ExceptionMode.Ignore:
-					DataRowView view = GetRow(rowHandle) as DataRowView;
 					if (view != null)
 						view.CancelEdit();
 					rowModified = false;
