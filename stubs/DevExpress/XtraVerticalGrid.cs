@@ -222,7 +222,8 @@ namespace DevExpress.XtraVerticalGrid
 		/// </summary>
 		protected void RefreshSheet()
 		{
-			if (updateCount > 0 || refreshing)
+			// A disposed sheet (the window closing) shows nothing more.
+			if (updateCount > 0 || refreshing || sheet.IsDisposed)
 				return;
 			refreshing = true;
 			try

@@ -99,6 +99,22 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void TheWizardRefusesAUserNameAnotherUserHas()
+		{
+			int page = -1;
+			session.On<UserWizard.AddUserForm>(wizard =>
+			{
+				KnotSession.Field<TextBox>(wizard, "userName").Text = "Admin";
+				KnotSession.Click(KnotSession.Field<Control>(wizard, "next"));
+				page = KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(wizard, "wizard").SelectedTabPageIndex;
+				KnotSession.Click(KnotSession.Field<Control>(wizard, "cancel"));
+			});
+			session.Run(form => KnotSession.Click(KnotSession.Field<ImageLink>(OpenUsers(form), "addLink")));
+			Assert.Equal(0, page);
+			Assert.Contains(session.Dialogs, d => d.Contains("'Admin' is already present"));
+		}
+
+		[Fact]
 		public void AnExpiredUserIsRefusedAndRemovingAUserKeepsTheFoldersItOwns()
 		{
 			session.Reply = box => box.Buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;

@@ -56,6 +56,9 @@ namespace UserWizard {
 
       // Inject a new user into the dataset.
       user = ServerSetup.ConfigBuilder.CreateNewUser();
+      // The framework's binding begins an edit of the row before it writes to it, so that a name
+      // another user has is refused at EndEdit in NextPage (Mono's writes to the row at once).
+      user.BeginEdit();
       userHome.UserRows = new ConfigDataSet.UserRow[] { user };
       // Starts with one folder shared by every site.
       userHome.SameHomeFolder = true;
@@ -157,7 +160,13 @@ namespace UserWizard {
         // Focus is moved to the password control only after the page has advanced, so it lands on
         // the next page's first input.
         focus = this.passwordControl1;
-        this.user.EndEdit();
+        try {
+          this.user.EndEdit();
+        } catch (System.Data.ConstraintException x) {
+          // The name is another user's; the row is edited again for the next name.
+          error = x.Message;
+          this.user.BeginEdit();
+        }
       } else if (this.wizard.SelectedTabPage == this.authTab) {
         error = this.passwordControl1.ValidatePassword(true, false);
       } else if (this.wizard.SelectedTabPage == this.homeDirTab) {

@@ -560,6 +560,7 @@ namespace EnterpriseDT.Net.FtpServer.Config
 				AddColumn("CreatedTime", typeof(DateTime), null);
 				AddColumn("ModifiedTime", typeof(DateTime), null);
 				Constraints.Add(new UniqueConstraint("PK_User", new DataColumn[] { UserIDColumn }, true));
+				Constraints.Add(new UniqueConstraint("UK_UserName", new DataColumn[] { UserNameColumn }));
 			}
 
 			public DataColumn UserIDColumn { get { return Columns["UserID"]; } }
