@@ -43,6 +43,8 @@ namespace AdminServer
 		private readonly Dictionary<Guid, PlugInLoadInfo> loadedPlugIns = new Dictionary<Guid, PlugInLoadInfo>();
 		private ConfigDataSet config = new ConfigDataSet();
 		private long revision;
+		// Whether the last revision was the server's own (passwords hashed after an upload).
+		private bool ownRevision;
 		private bool sitesRunning = true;
 
 		/// <summary>
@@ -63,6 +65,7 @@ namespace AdminServer
 			else
 			{
 				Seed(adminUser, adminPassword, publicPort);
+				HashPasswords();
 				Store();
 			}
 			config.AcceptChanges();
@@ -457,17 +460,24 @@ namespace AdminServer
 		/// </summary>
 		private string ApplyConfig(string args)
 		{
-			long baseRevision = long.Parse(args, CultureInfo.InvariantCulture);
+			long baseRevision = long.Parse(args, CultureInfo.InvariantCulture), applied;
 			ConfigDataSet uploaded = new ConfigDataSet();
 			uploaded.ReadXml(Path.Combine(root, "Admin", "config", "upload.xml"));
 			uploaded.AcceptChanges();
 			SetMachine(uploaded);
 			lock (stateLock)
 			{
-				if (baseRevision != revision)
+				// An upload made before the Manager took in the server's own revision (from its
+				// plain passwords, which are hashed again) changed nothing from elsewhere.
+				if (baseRevision != revision && !(ownRevision && baseRevision == revision - 1))
 					throw new MergeConflictException("The configuration was changed at revision " + revision);
 				config = uploaded;
-				revision++;
+				applied = ++revision;
+				// Hashing the passwords is a revision of the server's own, which the Manager's next
+				// poll takes in.
+				ownRevision = HashPasswords();
+				if (ownRevision)
+					revision++;
 				Store();
 				LoadPlugIns();
 				Log("INFO", "Config", "Configuration revision " + revision + " applied", null, null);
@@ -477,7 +487,33 @@ namespace AdminServer
 				StopSites();
 				StartSites(false);
 			}
-			return revision.ToString(CultureInfo.InvariantCulture);
+			return applied.ToString(CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Keeps each password given in plain as its hash, which logins are checked against, and
+		/// in plain too only while the global settings store passwords; true if a user changed.
+		/// </summary>
+		private bool HashPasswords()
+		{
+			bool store = config.Global.Count > 0 && config.Global[0].StorePasswords, changed = false;
+			foreach (ConfigDataSet.UserRow user in config.User)
+			{
+				if (user.IsPasswordNull())
+					continue;
+				string hash = PasswordSecurity.PasswordHasher.HashPassword(user["UserName"] as string, user.Password);
+				if (user.IsPasswordHashNull() || user.PasswordHash != hash)
+				{
+					user.PasswordHash = hash;
+					changed = true;
+				}
+				if (!store)
+				{
+					user.SetPasswordNull();
+					changed = true;
+				}
+			}
+			return changed;
 		}
 
 		/// <summary>
@@ -547,7 +583,7 @@ namespace AdminServer
 				foreach (ConfigDataSet.UserRow user in config.User)
 				{
 					if (!string.Equals(user.UserName, userName, StringComparison.OrdinalIgnoreCase) || !user.Enabled || !user.FTPEnabled
-						|| user.IsPasswordNull() || user.Password != password
+						|| user.IsPasswordHashNull() || !PasswordSecurity.PasswordHasher.VerifyPassword(user.PasswordHash, user.UserName, password)
 						|| (!user.IsExpiryDateNull() && user.ExpiryDate < DateTime.UtcNow))
 						continue;
 					bool windowsUser = !user.IsNull(config.User.AuthenticationTypeIDColumn) && user.IsWindowsUser;

@@ -178,7 +178,9 @@ namespace DevExpress.XtraEditors.Repository
 			}
 			if (value == null || value == DBNull.Value)
 				return NullText;
-			return base.FormatValue(value);
+			// A password's characters are drawn as the password character.
+			string text = base.FormatValue(value);
+			return passwordChar != '\0' ? new string(passwordChar, text.Length) : text;
 		}
 
 		/// <summary>

@@ -425,6 +425,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			foreach (GridColumnSortInfo info in sorting)
 			{
+				// A column whose field the list lacks (a binding source between lists) has no
+				// values to sort by.
+				if (!info.Column.IsUnbound && GetProperty(info.Column) == null)
+					continue;
 				int result;
 				if (CustomColumnSort != null && info.Column.SortMode == ColumnSortMode.Custom)
 				{

@@ -238,8 +238,10 @@ namespace DevExpress.XtraVerticalGrid
 					BaseRow row = shown[i];
 					int index = sheet.Rows.Add(new string(' ', row.Level * 3) + (row is CategoryRow ? (row.Expanded ? "- " : "+ ") : "") + row.Properties.Caption, "");
 					DataGridViewRow gridRow = sheet.Rows[index];
+					// A row is drawn at its height, but never shorter than the sheet's own rows
+					// (a cell shorter than its text draws no text).
 					if (row.Height > 0)
-						gridRow.Height = row.Height;
+						gridRow.Height = Math.Max(row.Height, gridRow.Height);
 					if (row is CategoryRow)
 					{
 						gridRow.DefaultCellStyle.BackColor = SystemColors.Control;

@@ -80,14 +80,16 @@ namespace Manager.Tests
 		}
 
 		/// <summary>
-		/// Saves through the file dialog the view shows (Mono's dialog window is not public).
+		/// Saves (or opens) through the file dialog the view shows, or with null the one its
+		/// window belongs to (Mono's dialog window is not public).
 		/// </summary>
 		public void SaveAs(FileDialog dialog, string path)
 		{
 			handlers[typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm")] = f =>
 			{
-				Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-				Click(Field<Button>(dialog, "openSaveButton"));
+				FileDialog shown = dialog ?? Field<FileDialog>(f, "owner");
+				Field<ComboBox>(shown, "fileNameComboBox").Text = path;
+				Click(Field<Button>(shown, "openSaveButton"));
 			};
 		}
 

@@ -115,6 +115,27 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void AnImportedFileZillaUserLogsInWithTheirPasswordAndTheGroupsViewBuilds()
+		{
+			// FileZilla keeps a password's MD5 hash.
+			string hash = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes("bobpw"))).Replace("-", "").ToLowerInvariant();
+			string file = session.Root + "-fz.xml";
+			File.WriteAllText(file, "<FileZillaServer><Groups><Group Name=\"fzgroup\" /></Groups><Users><User Name=\"fzbob\">"
+				+ "<Option Name=\"Pass\">" + hash + "</Option><Option Name=\"Group\">fzgroup</Option></User></Users></FileZillaServer>");
+			session.SaveAs(null, file);
+			session.Reply = box => DialogResult.OK;
+			session.Run(form =>
+			{
+				KnotSession.Call(form, "OnImportFileZillaClick", null, EventArgs.Empty);
+				session.StoredConfig();
+				form.GetView<GroupManView>();
+			});
+			File.Delete(file);
+			Assert.StartsWith("230", Login("fzbob", "bobpw"));
+			Assert.StartsWith("530", Login("fzbob", hash));
+		}
+
+		[Fact]
 		public void AnExpiredUserIsRefusedAndRemovingAUserKeepsTheFoldersItOwns()
 		{
 			session.Reply = box => box.Buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
