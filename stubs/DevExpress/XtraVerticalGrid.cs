@@ -225,6 +225,13 @@ namespace DevExpress.XtraVerticalGrid
 			// A disposed sheet (the window closing) shows nothing more.
 			if (updateCount > 0 || refreshing || sheet.IsDisposed)
 				return;
+			// A record changed on another thread (the server's changes merged) is shown on the
+			// control's own.
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MethodInvoker(RefreshSheet));
+				return;
+			}
 			refreshing = true;
 			try
 			{
@@ -442,6 +449,17 @@ namespace DevExpress.XtraVerticalGrid
 			if (row != focusedRow)
 			{
 				CloseEditor();
+				// A value that is not valid keeps the focus on its row, in its open editor.
+				if (ActiveEditor != null)
+				{
+					BeginInvoke(new MethodInvoker(delegate
+					{
+						FocusedRow = focusedRow;
+						if (ActiveEditor != null)
+							ActiveEditor.Focus();
+					}));
+					return;
+				}
 				SetFocusedRow(row);
 			}
 		}
@@ -455,7 +473,8 @@ namespace DevExpress.XtraVerticalGrid
 
 		private void OnCellClick(object sender, DataGridViewCellEventArgs e)
 		{
-			if (e.RowIndex < 0 || e.RowIndex >= shown.Count)
+			// An editor still open holds a value that is not valid.
+			if (e.RowIndex < 0 || e.RowIndex >= shown.Count || ActiveEditor != null)
 				return;
 			BaseRow row = shown[e.RowIndex];
 			if (row is CategoryRow || (e.ColumnIndex == 0 && row.ChildRows.Count > 0))
@@ -528,6 +547,11 @@ namespace DevExpress.XtraVerticalGrid
 				if (!args.Valid)
 				{
 					SetRowError(row.Properties, args.ErrorText ?? "Invalid value");
+					// The error is shown once for a value (leaving the editor and moving the
+					// focus both post it).
+					if (!Equals(value, refused))
+						MessageBox.Show(this, args.ErrorText ?? "Invalid value", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					refused = value;
 					return false;
 				}
 				value = args.Value;
@@ -554,6 +578,7 @@ namespace DevExpress.XtraVerticalGrid
 		}
 
 		private bool posting;
+		private object refused;
 
 		/// <summary>
 		/// Writes the open editor's value and closes it; an invalid value keeps it open.

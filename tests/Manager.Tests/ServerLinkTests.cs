@@ -74,6 +74,26 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void APasswordTheServerHashesIsTakenInByThePoll()
+		{
+			using (ServerLinkSession link = Link())
+			{
+				ConfigDataSet.UserRow alice = AddUser(link.GetConfig(), "alice");
+				link.SaveConfig();
+				Assert.True(alice.IsPasswordHashNull());
+				bool merged = false;
+				using (ManualResetEvent done = new ManualResetEvent(false))
+				{
+					link.RefreshCommitAsync(false, (changed, error) => { merged = changed; done.Set(); });
+					Assert.True(done.WaitOne(10000));
+				}
+				Assert.True(merged);
+				Assert.True(PasswordSecurity.PasswordHasher.VerifyPassword(alice.PasswordHash, "alice", "pw"));
+				Assert.False(link.GetConfig().HasChanges());
+			}
+		}
+
+		[Fact]
 		public void ConnectionsListTheLinkAndKillClosesAnotherSession()
 		{
 			using (ServerLinkSession link = Link())

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -390,7 +391,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			updating = true;
 			try
 			{
-				config.Merge(fresh, true);
+				// A merge that keeps local changes keeps every row's own values (the server's go
+				// to the original version), so it is made only when there are some, and the rows
+				// not changed here take the server's.
+				List<DataRow> unchanged = new List<DataRow>();
+				foreach (DataTable table in config.Tables)
+					foreach (DataRow row in table.Rows)
+						if (row.RowState == DataRowState.Unchanged)
+							unchanged.Add(row);
+				config.Merge(fresh, config.HasChanges());
+				foreach (DataRow row in unchanged)
+					row.RejectChanges();
 			}
 			finally
 			{
