@@ -44,6 +44,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			// Items added through the binding source land in PublicKeys, which GetRsaKeys and
 			// GetDsaKeys read.
 			this.publicKeyBindingSource.DataSource = this.PublicKeys;
+			// Mono raises no CurrentChanged for the first item added, so the buttons follow the
+			// list's changes too.
+			this.publicKeyBindingSource.ListChanged += delegate { this.SetButtons(); };
 			this.backgroundWorker1.WorkerSupportsCancellation = true;
 			// Strength checks are off, so any password is accepted for the private key file.
 			this.passwordForm.CheckPasswordStrength = false;
