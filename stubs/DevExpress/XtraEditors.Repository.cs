@@ -570,7 +570,8 @@ namespace DevExpress.XtraEditors.Repository
 
 		public override BaseEdit CreateEditor()
 		{
-			ComboBoxEdit edit = new ComboBoxEdit(new RepositoryItemComboBox());
+			// Its values are chosen, not typed.
+			ComboBoxEdit edit = new ComboBoxEdit(new RepositoryItemComboBox { TextEditStyle = TextEditStyles.DisableTextEditor });
 			foreach (RadioGroupItem item in Items)
 				edit.Properties.Items.Add(item.Value);
 			return edit;

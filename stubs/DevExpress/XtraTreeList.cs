@@ -331,11 +331,14 @@ namespace DevExpress.XtraTreeList
 		{
 			using (Graphics graphics = CreateGraphics())
 			{
+				List<TreeListColumn> visible = VisibleColumns();
 				foreach (TreeListColumn column in Columns)
 				{
 					int width = TextRenderer.MeasureText(graphics, column.Caption ?? "", Font).Width + 8;
+					// The first column's text starts after its node's indent.
 					foreach (TreeListNode node in AllNodes())
-						width = Math.Max(width, TextRenderer.MeasureText(graphics, node.GetDisplayText(column) ?? "", Font).Width + 8);
+						width = Math.Max(width, TextRenderer.MeasureText(graphics, node.GetDisplayText(column) ?? "", Font).Width + 8
+							+ (visible.IndexOf(column) == 0 ? view.Indent * (node.TreeNode.Level + 1) : 0));
 					column.Width = Math.Max(column.MinWidth, width);
 				}
 			}

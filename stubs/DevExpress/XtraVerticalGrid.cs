@@ -500,6 +500,7 @@ namespace DevExpress.XtraVerticalGrid
 			object value = GetValue(row);
 			BaseEdit editor = GetEdit(row, value).CreateEditor();
 			editor.EditValue = value;
+			shownValue = editor.EditValue;
 			editor.Bounds = sheet.GetCellDisplayRectangle(1, index, false);
 			editor.KeyDown += delegate(object sender, KeyEventArgs e)
 			{
@@ -539,6 +540,14 @@ namespace DevExpress.XtraVerticalGrid
 			// A CellValueChanged handler that closes the editor again posts nothing more.
 			if (editor == null || row == null || posting)
 				return true;
+			// Nor does an editor still holding the row's value it was opened with (a button's
+			// dialog may have set the row since).
+			if (Equals(editor.EditValue, shownValue))
+			{
+				SetRowError(row.Properties, null);
+				InvalidateRow(row);
+				return true;
+			}
 			object value = editor.EditValue;
 			if (ValidatingEditor != null)
 			{
@@ -561,6 +570,7 @@ namespace DevExpress.XtraVerticalGrid
 			{
 				posting = true;
 				SetValue(row, value);
+				shownValue = editor.EditValue;
 			}
 			catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is OverflowException || ex is NotSupportedException)
 			{
@@ -579,6 +589,7 @@ namespace DevExpress.XtraVerticalGrid
 
 		private bool posting;
 		private object refused;
+		private object shownValue;
 
 		/// <summary>
 		/// Writes the open editor's value and closes it; an invalid value keeps it open.

@@ -493,14 +493,14 @@ namespace FtpFolderBrowser
 
                     TreeListNode parent = folderTree.FocusedNode;
 
-                    // The placeholder is removed so that the parent's new folder does not sit next
-                    // to an empty row.
+                    // A folder not listed yet (only its placeholder below it) is listed now, as
+                    // when it is expanded, and shows the new folder among the others.
                     if (parent != null &&
                         parent.Nodes.Count == 1 &&
                         parent.Nodes[0].GetValue(0) == null)
-                        parent.Nodes.Clear();
-
-                    folderTree.FocusedNode = folderTree.AppendNode(values, parent, new FileSystemEntry(path, "Directory"));
+                        parent.Expanded = true;
+                    else
+                        folderTree.FocusedNode = folderTree.AppendNode(values, parent, new FileSystemEntry(path, "Directory"));
                 }
                 catch (Exception ex)
                 {
