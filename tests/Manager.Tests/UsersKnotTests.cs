@@ -204,6 +204,63 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void AnAllowedAddressThatIsNotValidKeepsTheFocusUntilAValidOneIsStored()
+		{
+			DevExpress.XtraVerticalGrid.Rows.BaseRow addresses = null, focused = null;
+			Guid ivy = Guid.Empty;
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				// The allowed addresses are offered from the Enterprise edition on.
+				AppState.ServerLink.GetConfig().ConfigEdition = Edition.Enterprise;
+				form.ApplyEdition(Edition.Enterprise);
+				ConfigDataSet.UserRow user = ServerSetup.ConfigBuilder.CreateNewUser();
+				user.UserName = "ivy";
+				ivy = user.UserID;
+				UserManView view = KnotSession.ShowView<UserManView>(form);
+				KnotSession.Field<UserListView>(view, "userListView1").SelectUser(ivy);
+				KnotSession.Pump(300);
+				SingleUserPropView properties = KnotSession.Field<SingleUserPropView>(KnotSession.Field<UserPropView>(view, "userPropView1"), "singleUserPropView");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(properties, "propertyGrid");
+				addresses = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(properties, "editAllowedIPs");
+				grid.FocusedRow = addresses;
+				grid.ShowEditor();
+				grid.ActiveEditor.EditValue = "1.2.3.999x";
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(properties, "editUserName");
+				KnotSession.Pump(300);
+				focused = grid.FocusedRow;
+				grid.ActiveEditor.EditValue = "127.0.0.1";
+				grid.CloseEditor();
+				stored = session.StoredConfig();
+			});
+			Assert.Same(addresses, focused);
+			Assert.Single(session.Dialogs, d => d.StartsWith("MessageBoxForm: Error"));
+			Assert.Contains(stored.IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>(), r => r.UserID == ivy && r.Mask == "127.0.0.1");
+		}
+
+		[Fact]
+		public void AFolderRenamedThroughThePromptKeepsTheNameAfterApply()
+		{
+			session.On<Dialogs.PromptForm>(prompt =>
+			{
+				prompt.Response = "Renamed";
+				KnotSession.Call(prompt, "OkClick", null, EventArgs.Empty);
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				NodePropView properties = KnotSession.Field<NodePropView>(KnotSession.ShowView<FileSysManView>(form), "m_NodePropView");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(properties, "folderProperties");
+				// The name's editor is open when its button is clicked.
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(properties, "rowName");
+				grid.ShowEditor();
+				KnotSession.Call(properties, "RepositoryNameEditor_ButtonClick", null, null);
+				stored = session.StoredConfig();
+			});
+			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => n.Name == "Renamed");
+		}
+
+		[Fact]
 		public void TheDatabaseAuthenticatorsEditorTestsItsConnectionAndALoginAgainstSqlite()
 		{
 			string database = ServerExtensionTests.CreateUserDatabase(session.Root + "-db");
