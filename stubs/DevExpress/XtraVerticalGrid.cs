@@ -501,6 +501,7 @@ namespace DevExpress.XtraVerticalGrid
 			BaseEdit editor = GetEdit(row, value).CreateEditor();
 			editor.EditValue = value;
 			shownValue = editor.EditValue;
+			refused = null;
 			editor.Bounds = sheet.GetCellDisplayRectangle(1, index, false);
 			editor.KeyDown += delegate(object sender, KeyEventArgs e)
 			{
