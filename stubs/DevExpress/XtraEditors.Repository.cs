@@ -179,7 +179,9 @@ namespace DevExpress.XtraEditors.Repository
 			}
 			if (value == null || value == DBNull.Value)
 				return NullText;
-			return base.FormatValue(value);
+			// A password's characters are drawn as the password character.
+			string text = base.FormatValue(value);
+			return passwordChar != '\0' ? new string(passwordChar, text.Length) : text;
 		}
 
 		/// <summary>
@@ -586,7 +588,8 @@ namespace DevExpress.XtraEditors.Repository
 
 		public override BaseEdit CreateEditor()
 		{
-			ComboBoxEdit edit = new ComboBoxEdit(new RepositoryItemComboBox());
+			// Its values are chosen, not typed.
+			ComboBoxEdit edit = new ComboBoxEdit(new RepositoryItemComboBox { TextEditStyle = TextEditStyles.DisableTextEditor });
 			foreach (RadioGroupItem item in Items)
 				edit.Properties.Items.Add(item.Value);
 			return edit;

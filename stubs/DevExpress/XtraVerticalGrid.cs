@@ -222,8 +222,16 @@ namespace DevExpress.XtraVerticalGrid
 		/// </summary>
 		protected void RefreshSheet()
 		{
-			if (updateCount > 0 || refreshing)
+			// A disposed sheet (the window closing) shows nothing more.
+			if (updateCount > 0 || refreshing || sheet.IsDisposed)
 				return;
+			// A record changed on another thread (the server's changes merged) is shown on the
+			// control's own.
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MethodInvoker(RefreshSheet));
+				return;
+			}
 			refreshing = true;
 			try
 			{
@@ -237,8 +245,10 @@ namespace DevExpress.XtraVerticalGrid
 					BaseRow row = shown[i];
 					int index = sheet.Rows.Add(new string(' ', row.Level * 3) + (row is CategoryRow ? (row.Expanded ? "- " : "+ ") : "") + row.Properties.Caption, "");
 					DataGridViewRow gridRow = sheet.Rows[index];
+					// A row is drawn at its height, but never shorter than the sheet's own rows
+					// (a cell shorter than its text draws no text).
 					if (row.Height > 0)
-						gridRow.Height = row.Height;
+						gridRow.Height = Math.Max(row.Height, gridRow.Height);
 					if (row is CategoryRow)
 					{
 						gridRow.DefaultCellStyle.BackColor = SystemColors.Control;
@@ -439,6 +449,17 @@ namespace DevExpress.XtraVerticalGrid
 			if (row != focusedRow)
 			{
 				CloseEditor();
+				// A value that is not valid keeps the focus on its row, in its open editor.
+				if (ActiveEditor != null)
+				{
+					BeginInvoke(new MethodInvoker(delegate
+					{
+						FocusedRow = focusedRow;
+						if (ActiveEditor != null)
+							ActiveEditor.Focus();
+					}));
+					return;
+				}
 				SetFocusedRow(row);
 			}
 		}
@@ -452,7 +473,8 @@ namespace DevExpress.XtraVerticalGrid
 
 		private void OnCellClick(object sender, DataGridViewCellEventArgs e)
 		{
-			if (e.RowIndex < 0 || e.RowIndex >= shown.Count)
+			// An editor still open holds a value that is not valid.
+			if (e.RowIndex < 0 || e.RowIndex >= shown.Count || ActiveEditor != null)
 				return;
 			BaseRow row = shown[e.RowIndex];
 			if (row is CategoryRow || (e.ColumnIndex == 0 && row.ChildRows.Count > 0))
@@ -478,6 +500,8 @@ namespace DevExpress.XtraVerticalGrid
 			object value = GetValue(row);
 			BaseEdit editor = GetEdit(row, value).CreateEditor();
 			editor.EditValue = value;
+			shownValue = editor.EditValue;
+			refused = null;
 			editor.Bounds = sheet.GetCellDisplayRectangle(1, index, false);
 			editor.KeyDown += delegate(object sender, KeyEventArgs e)
 			{
@@ -517,6 +541,14 @@ namespace DevExpress.XtraVerticalGrid
 			// A CellValueChanged handler that closes the editor again posts nothing more.
 			if (editor == null || row == null || posting)
 				return true;
+			// Nor does an editor still holding the row's value it was opened with (a button's
+			// dialog may have set the row since).
+			if (Equals(editor.EditValue, shownValue))
+			{
+				SetRowError(row.Properties, null);
+				InvalidateRow(row);
+				return true;
+			}
 			object value = editor.EditValue;
 			if (ValidatingEditor != null)
 			{
@@ -525,6 +557,11 @@ namespace DevExpress.XtraVerticalGrid
 				if (!args.Valid)
 				{
 					SetRowError(row.Properties, args.ErrorText ?? "Invalid value");
+					// The error is shown once for a value (leaving the editor and moving the
+					// focus both post it).
+					if (!Equals(value, refused))
+						MessageBox.Show(this, args.ErrorText ?? "Invalid value", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					refused = value;
 					return false;
 				}
 				value = args.Value;
@@ -534,6 +571,7 @@ namespace DevExpress.XtraVerticalGrid
 			{
 				posting = true;
 				SetValue(row, value);
+				shownValue = editor.EditValue;
 			}
 			catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is OverflowException || ex is NotSupportedException)
 			{
@@ -551,6 +589,8 @@ namespace DevExpress.XtraVerticalGrid
 		}
 
 		private bool posting;
+		private object refused;
+		private object shownValue;
 
 		/// <summary>
 		/// Writes the open editor's value and closes it; an invalid value keeps it open.

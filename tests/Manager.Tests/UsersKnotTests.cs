@@ -99,6 +99,43 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void TheWizardRefusesAUserNameAnotherUserHas()
+		{
+			int page = -1;
+			session.On<UserWizard.AddUserForm>(wizard =>
+			{
+				KnotSession.Field<TextBox>(wizard, "userName").Text = "Admin";
+				KnotSession.Click(KnotSession.Field<Control>(wizard, "next"));
+				page = KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(wizard, "wizard").SelectedTabPageIndex;
+				KnotSession.Click(KnotSession.Field<Control>(wizard, "cancel"));
+			});
+			session.Run(form => KnotSession.Click(KnotSession.Field<ImageLink>(OpenUsers(form), "addLink")));
+			Assert.Equal(0, page);
+			Assert.Contains(session.Dialogs, d => d.Contains("'Admin' is already present"));
+		}
+
+		[Fact]
+		public void AnImportedFileZillaUserLogsInWithTheirPasswordAndTheGroupsViewBuilds()
+		{
+			// FileZilla keeps a password's MD5 hash.
+			string hash = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes("bobpw"))).Replace("-", "").ToLowerInvariant();
+			string file = session.Root + "-fz.xml";
+			File.WriteAllText(file, "<FileZillaServer><Groups><Group Name=\"fzgroup\" /></Groups><Users><User Name=\"fzbob\">"
+				+ "<Option Name=\"Pass\">" + hash + "</Option><Option Name=\"Group\">fzgroup</Option></User></Users></FileZillaServer>");
+			session.SaveAs(null, file);
+			session.Reply = box => DialogResult.OK;
+			session.Run(form =>
+			{
+				KnotSession.Call(form, "OnImportFileZillaClick", null, EventArgs.Empty);
+				session.StoredConfig();
+				form.GetView<GroupManView>();
+			});
+			File.Delete(file);
+			Assert.StartsWith("230", Login("fzbob", "bobpw"));
+			Assert.StartsWith("530", Login("fzbob", hash));
+		}
+
+		[Fact]
 		public void AnExpiredUserIsRefusedAndRemovingAUserKeepsTheFoldersItOwns()
 		{
 			session.Reply = box => box.Buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
@@ -164,6 +201,63 @@ namespace Manager.Tests
 			Assert.False(string.IsNullOrEmpty(root.Configuration));
 			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => !n.IsParentNodeIDNull() && n.ParentNodeID == root.NodeID);
 			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => n.Name == "gina");
+		}
+
+		[Fact]
+		public void AnAllowedAddressThatIsNotValidKeepsTheFocusUntilAValidOneIsStored()
+		{
+			DevExpress.XtraVerticalGrid.Rows.BaseRow addresses = null, focused = null;
+			Guid ivy = Guid.Empty;
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				// The allowed addresses are offered from the Enterprise edition on.
+				AppState.ServerLink.GetConfig().ConfigEdition = Edition.Enterprise;
+				form.ApplyEdition(Edition.Enterprise);
+				ConfigDataSet.UserRow user = ServerSetup.ConfigBuilder.CreateNewUser();
+				user.UserName = "ivy";
+				ivy = user.UserID;
+				UserManView view = KnotSession.ShowView<UserManView>(form);
+				KnotSession.Field<UserListView>(view, "userListView1").SelectUser(ivy);
+				KnotSession.Pump(300);
+				SingleUserPropView properties = KnotSession.Field<SingleUserPropView>(KnotSession.Field<UserPropView>(view, "userPropView1"), "singleUserPropView");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(properties, "propertyGrid");
+				addresses = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(properties, "editAllowedIPs");
+				grid.FocusedRow = addresses;
+				grid.ShowEditor();
+				grid.ActiveEditor.EditValue = "1.2.3.999x";
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(properties, "editUserName");
+				KnotSession.Pump(300);
+				focused = grid.FocusedRow;
+				grid.ActiveEditor.EditValue = "127.0.0.1";
+				grid.CloseEditor();
+				stored = session.StoredConfig();
+			});
+			Assert.Same(addresses, focused);
+			Assert.Single(session.Dialogs, d => d.StartsWith("MessageBoxForm: Error"));
+			Assert.Contains(stored.IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>(), r => r.UserID == ivy && r.Mask == "127.0.0.1");
+		}
+
+		[Fact]
+		public void AFolderRenamedThroughThePromptKeepsTheNameAfterApply()
+		{
+			session.On<Dialogs.PromptForm>(prompt =>
+			{
+				prompt.Response = "Renamed";
+				KnotSession.Call(prompt, "OkClick", null, EventArgs.Empty);
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				NodePropView properties = KnotSession.Field<NodePropView>(KnotSession.ShowView<FileSysManView>(form), "m_NodePropView");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(properties, "folderProperties");
+				// The name's editor is open when its button is clicked.
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(properties, "rowName");
+				grid.ShowEditor();
+				KnotSession.Call(properties, "RepositoryNameEditor_ButtonClick", null, null);
+				stored = session.StoredConfig();
+			});
+			Assert.Single(stored.Node.Cast<ConfigDataSet.NodeRow>(), n => n.Name == "Renamed");
 		}
 
 		[Fact]
