@@ -235,6 +235,8 @@ namespace AdminServer
 			server.ServerID = Guid.NewGuid();
 			server.Name = Environment.MachineName;
 			server.MachineName = Environment.MachineName;
+			// The addresses this server listens on (FtpServer binds the loopback address).
+			server.IPAddresses = System.Net.IPAddress.Loopback.ToString();
 			server.IsPrimary = true;
 			server.LogLevel = "INFO";
 			server.CreatedTime = server.ModifiedTime = now;

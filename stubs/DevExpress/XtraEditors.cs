@@ -145,6 +145,7 @@ namespace DevExpress.XtraEditors
 		/// </summary>
 		protected void ShowInstead(Control inner)
 		{
+			shownInstead = inner;
 			textBox.Visible = false;
 			inner.Dock = DockStyle.Fill;
 			Forward(inner);
@@ -152,6 +153,7 @@ namespace DevExpress.XtraEditors
 			inner.BringToFront();
 		}
 		private string lastValidText = "";
+		private Control shownInstead;
 
 		public TextEdit()
 			: this(new RepositoryItemTextEdit())
@@ -224,7 +226,7 @@ namespace DevExpress.XtraEditors
 		protected override void OnGotFocus(EventArgs e)
 		{
 			base.OnGotFocus(e);
-			textBox.Focus();
+			(shownInstead ?? textBox).Focus();
 		}
 
 		protected override void UpdateDisplay()
@@ -710,6 +712,8 @@ namespace DevExpress.XtraEditors
 				return null;
 			if (popup.Parent != null)
 				popup.Parent.Controls.Remove(popup);
+			// The drop-down's host keeps the control where the form's designer put it.
+			popup.Location = Point.Empty;
 			popup.Size = new Size(Math.Max(popup.Width, Properties.PopupFormMinSize.Width),
 				Math.Max(popup.Height, Properties.PopupFormMinSize.Height));
 			popup.Visible = true;
@@ -929,6 +933,20 @@ namespace DevExpress.XtraEditors
 		{
 			get { return EditValue == null || EditValue == DBNull.Value ? 0 : Convert.ToDecimal(EditValue); }
 			set { EditValue = value; }
+		}
+
+		/// <summary>
+		/// The value, a decimal; typed text is taken in first (reading the spinner's value parses
+		/// it, and its ValueChanged sets the value).
+		/// </summary>
+		public override object EditValue
+		{
+			get
+			{
+				decimal typed = spinner.Value;
+				return base.EditValue;
+			}
+			set { base.EditValue = value == null || value == DBNull.Value || value is string ? value : Convert.ToDecimal(value); }
 		}
 
 		public override string Text

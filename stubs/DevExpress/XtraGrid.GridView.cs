@@ -205,6 +205,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 				old.ListChanged -= OnListChanged;
 			list = GridControl.DataSource == null ? null : ListBindingHelper.GetList(GridControl.DataSource) as IList;
 			properties = list == null ? null : ListBindingHelper.GetListItemProperties(list);
+			// A view without columns shows every field of its data source, as the real one does.
+			if (Columns.Count == 0 && properties != null)
+				foreach (PropertyDescriptor property in properties)
+					Columns.Add(new GridColumn { FieldName = property.Name, Visible = true });
 			IBindingList bindingList = list as IBindingList;
 			if (bindingList != null)
 				bindingList.ListChanged += OnListChanged;
@@ -221,6 +225,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 				currency.PositionChanged += OnPositionChanged;
 				OnPositionChanged(currency, EventArgs.Empty);
 			}
+		}
+
+		internal override void RefreshDataSource()
+		{
+			if (grid == null)
+				Rebind();
+			else
+				RefreshData();
 		}
 
 		/// <summary>
@@ -374,7 +386,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 				rows = shown;
 				RemoveEditor();
 				grid.RowCount = 0;
-				grid.RowCount = rows.Count + (HasNewItemRow ? 1 : 0);
+				// Mono's grid takes no rows before it has columns.
+				grid.RowCount = grid.ColumnCount == 0 ? 0 : rows.Count + (HasNewItemRow ? 1 : 0);
 				int handle = focusedIndex >= 0 ? rows.IndexOf(focusedIndex) : -1;
 				if (handle < 0 && rows.Count > 0)
 					handle = 0;

@@ -99,6 +99,7 @@ namespace DevExpress.XtraGrid
 		{
 			Grid.Dock = DockStyle.Fill;
 			Controls.Add(Grid);
+			Grid.MouseUp += delegate(object sender, MouseEventArgs e) { OnMouseUp(e); };
 		}
 
 		public object DataSource
@@ -138,7 +139,7 @@ namespace DevExpress.XtraGrid
 		public void RefreshDataSource()
 		{
 			if (mainView != null)
-				mainView.Rebind();
+				mainView.RefreshDataSource();
 		}
 
 		void ISupportInitialize.BeginInit()
@@ -323,6 +324,14 @@ namespace DevExpress.XtraGrid.Views.Base
 		public string ViewCaption { get; set; }
 
 		internal abstract void Rebind();
+
+		/// <summary>
+		/// Reads the data source's rows again, keeping the columns and the focused row.
+		/// </summary>
+		internal virtual void RefreshDataSource()
+		{
+			Rebind();
+		}
 
 		protected void RaiseMouseMove(MouseEventArgs e)
 		{

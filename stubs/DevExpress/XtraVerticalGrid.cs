@@ -237,7 +237,8 @@ namespace DevExpress.XtraVerticalGrid
 					BaseRow row = shown[i];
 					int index = sheet.Rows.Add(new string(' ', row.Level * 3) + (row is CategoryRow ? (row.Expanded ? "- " : "+ ") : "") + row.Properties.Caption, "");
 					DataGridViewRow gridRow = sheet.Rows[index];
-					if (row.Height > 0)
+					// Mono's grid draws no text in a row lower than the text; the real grid clips it.
+					if (row.Height > gridRow.Height)
 						gridRow.Height = row.Height;
 					if (row is CategoryRow)
 					{
@@ -478,6 +479,7 @@ namespace DevExpress.XtraVerticalGrid
 			object value = GetValue(row);
 			BaseEdit editor = GetEdit(row, value).CreateEditor();
 			editor.EditValue = value;
+			editStart = editor.EditValue;
 			editor.Bounds = sheet.GetCellDisplayRectangle(1, index, false);
 			editor.KeyDown += delegate(object sender, KeyEventArgs e)
 			{
@@ -518,6 +520,13 @@ namespace DevExpress.XtraVerticalGrid
 			if (editor == null || row == null || posting)
 				return true;
 			object value = editor.EditValue;
+			// The real grid writes only a changed value, so one set behind the open editor (by a
+			// dialog its button opened) stays.
+			if (Equals(value, editStart))
+			{
+				InvalidateRow(row);
+				return true;
+			}
 			if (ValidatingEditor != null)
 			{
 				BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(value);
@@ -534,6 +543,7 @@ namespace DevExpress.XtraVerticalGrid
 			{
 				posting = true;
 				SetValue(row, value);
+				editStart = editor.EditValue;
 			}
 			catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is OverflowException || ex is NotSupportedException)
 			{
@@ -551,6 +561,7 @@ namespace DevExpress.XtraVerticalGrid
 		}
 
 		private bool posting;
+		private object editStart;
 
 		/// <summary>
 		/// Writes the open editor's value and closes it; an invalid value keeps it open.

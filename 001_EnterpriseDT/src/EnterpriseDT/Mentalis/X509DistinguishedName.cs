@@ -1,5 +1,5 @@
 using System;
-using System.Security.Cryptography.X509Certificates;
+using System.Collections.Generic;
 
 namespace EnterpriseDT.Mentalis.Security.Tools
 {
@@ -17,8 +17,22 @@ namespace EnterpriseDT.Mentalis.Security.Tools
 		/// </summary>
 		public X509DistinguishedName(string subject)
 		{
-			string lines = new X500DistinguishedName(subject).Decode(X500DistinguishedNameFlags.UseNewLines);
-			foreach (string line in lines.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+			// Split here at the commas outside quotes: Mono's X500DistinguishedName parses no
+			// STREET part, which the certificates made here have.
+			List<string> lines = new List<string>();
+			bool quoted = false;
+			int start = 0;
+			for (int i = 0; i <= subject.Length; i++)
+			{
+				if (i < subject.Length && subject[i] == '"')
+					quoted = !quoted;
+				else if (i == subject.Length || (subject[i] == ',' && !quoted))
+				{
+					lines.Add(subject.Substring(start, i - start));
+					start = i + 1;
+				}
+			}
+			foreach (string line in lines)
 			{
 				int equals = line.IndexOf('=');
 				if (equals < 0)

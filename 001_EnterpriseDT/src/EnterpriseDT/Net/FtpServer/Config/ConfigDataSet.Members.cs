@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Net;
+using EnterpriseDT.Net.FtpServer.Core;
+using EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter;
 using EnterpriseDT.Util;
 using EnterpriseDT.Util.License;
 
@@ -412,12 +414,12 @@ namespace EnterpriseDT.Net.FtpServer.Config
 		{
 			private static string[] Split(DataRow row, string column)
 			{
-				return row.IsNull(column) ? new string[0] : CommaSeparatedList.FromString((string)row[column]);
+				return row.IsNull(column) ? null : CommaSeparatedList.FromString((string)row[column]);
 			}
 
 			private void Join(string column, string[] interfaces)
 			{
-				if (interfaces == null || interfaces.Length == 0)
+				if (interfaces == null)
 					this[column] = DBNull.Value;
 				else
 					this[column] = CommaSeparatedList.ToString(interfaces);
@@ -451,6 +453,33 @@ namespace EnterpriseDT.Net.FtpServer.Config
 			public void SetHTTPInterfaces(string[] interfaces)
 			{
 				Join("HTTPInterfaces", interfaces);
+			}
+		}
+
+		public partial class IPFilterRow
+		{
+			/// <summary>
+			/// The filter as the site settings show it: its rules in turn, or what it does
+			/// without any.
+			/// </summary>
+			public override string ToString()
+			{
+				List<string> rules = new List<string>();
+				foreach (IPFilterRuleRow rule in GetIPFilterRuleRows())
+					rules.Add(rule.ToString());
+				return rules.Count > 0 ? string.Join(", ", rules.ToArray()) : IsDenyBeforeAllow ? "Deny all" : "Allow all";
+			}
+		}
+
+		public partial class IPFilterRuleRow
+		{
+			/// <summary>
+			/// The rule as the IP filter test names it: its action and the addresses it covers.
+			/// </summary>
+			public override string ToString()
+			{
+				string mask = IsNull(table.MaskColumn) || Mask.Trim() == "" ? "all addresses" : Mask;
+				return EnumHelper.GetDescription((IPFilterAction)Action) + " " + mask;
 			}
 		}
 

@@ -364,7 +364,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				{
 					error = ex;
 				}
-				Raise(TestingConnectionPulse);
+				AsyncRunner.RunGUI(delegate { Raise(TestingConnectionPulse); });
 				if (callback != null)
 					callback(merged, error);
 			});
@@ -500,6 +500,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				row.IsPrimary = false;
 				row.LogLevel = config.MachineServerRow.LogLevel;
 				row.ConnectionInfo = PasswordCipher.PasswordCipher.Encrypt(server.GetXml());
+				// Its addresses are those its own configuration gives it, as the cluster's sync brings them.
+				ConfigDataSet remote = new ConfigDataSet();
+				using (MemoryStream stream = new MemoryStream(server.DownloadByteArray(ConfigFile)))
+					remote.ReadXml(stream);
+				ConfigDataSet.ServerRow own = (ConfigDataSet.ServerRow)remote.Server.Rows.Find(serverID);
+				if (own != null && !own.IsIPAddressesNull())
+					row.IPAddresses = own.IPAddresses;
 				row.CreatedTime = row.ModifiedTime = DateTime.Now;
 				config.Server.AddServerRow(row);
 				clusterStatus.Enqueue("Added " + server.ServerAddress + "; its sites follow this server's once changes are applied");
