@@ -74,6 +74,64 @@ namespace Manager.Tests
 			}
 		}
 
+		/// <summary>
+		/// Another server of the cluster, as a registration or the cluster's sync adds it.
+		/// </summary>
+		private static ConfigDataSet.ServerRow AddServer(ConfigDataSet config, string name, bool primary)
+		{
+			ConfigDataSet.ServerRow row = config.Server.NewServerRow();
+			row.ServerID = Guid.NewGuid();
+			row.Name = row.MachineName = name;
+			row.IsPrimary = primary;
+			row.LogLevel = config.MachineServerRow.LogLevel;
+			row.CreatedTime = row.ModifiedTime = DateTime.Now;
+			config.Server.AddServerRow(row);
+			return row;
+		}
+
+		[Fact]
+		public void RemoveTakesTheServerSelectedBeforeAPoll()
+		{
+			session.Reply = box => box.Title.StartsWith("Remove") ? DialogResult.Yes : DialogResult.No;
+			session.Run(form =>
+			{
+				ConfigDataSet config = AppState.ServerLink.GetConfig();
+				ConfigDataSet.ServerRow secondary = AddServer(config, "secondary", false);
+				Guid secondaryID = secondary.ServerID;
+				session.StoredConfig();
+				ServerListView list = KnotSession.Field<ServerListView>(KnotSession.ShowView<ServerManView>(form), "serverListView1");
+				var grid = KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(list, "serverGridView");
+				grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).Single(h => grid.GetDataRow(h) == secondary);
+				// The poll's pulse refreshes the list, from the worker thread that polled.
+				bool polled = false;
+				AppState.ServerLink.RefreshCommitAsync(false, delegate { polled = true; });
+				KnotSession.WaitFor(() => polled, "the poll");
+				KnotSession.Pump(300);
+				KnotSession.Call(list, "removeServer_Click", null, System.EventArgs.Empty);
+				ConfigDataSet stored = session.StoredConfig();
+				Assert.Null(stored.Server.Rows.Find(secondaryID));
+				Assert.NotNull(stored.Server.Rows.Find(config.MachineServerRow.ServerID));
+			});
+		}
+
+		[Fact]
+		public void ASecondaryIsMadePrimary()
+		{
+			session.Run(form =>
+			{
+				// An Enterprise configuration refuses changes made on a secondary.
+				form.ApplyEdition(Edition.Enterprise);
+				ConfigDataSet config = AppState.ServerLink.GetConfig();
+				Guid primaryID = AddServer(config, "primary", true).ServerID;
+				config.MachineServerRow.IsPrimary = false;
+				session.StoredConfig();
+				AppState.ServerLink.PromoteToPrimary();
+				ConfigDataSet stored = session.StoredConfig();
+				Assert.True(((ConfigDataSet.ServerRow)stored.Server.Rows.Find(config.MachineServerRow.ServerID)).IsPrimary);
+				Assert.False(((ConfigDataSet.ServerRow)stored.Server.Rows.Find(primaryID)).IsPrimary);
+			});
+		}
+
 		[Fact]
 		public void AServerSettingIsApplied()
 		{

@@ -354,7 +354,7 @@ namespace Manager.Tests
 				KnotSession.Field<Control>(form, "country").Text = "NZ";
 				KnotSession.Field<DevExpress.XtraEditors.SpinEdit>(form, "keySize").Value = 1024;
 				KnotSession.Call(form, "ok_Click", null, EventArgs.Empty);
-				KnotSession.WaitFor(() => !form.GetSite().IsSSLCertificateNull() && form.GetSite().SSLCertificate != before, "the certificate");
+				KnotSession.WaitFor(() => KnotSession.Field<Control>(form, "exportCertificate").Enabled, "the certificate");
 				after = form.GetSite().SSLCertificate;
 				session.SaveAs(KnotSession.Field<SaveFileDialog>(form, "saveCert"), file);
 				KnotSession.Call(form, "exportCertificate_LinkClicked", null, null);
@@ -364,8 +364,16 @@ namespace Manager.Tests
 			{
 				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
 				before = site.SelectedRow.IsSSLCertificateNull() ? null : site.SelectedRow.SSLCertificate;
-				KnotSession.Call(site, "HandleSslCertificateButton", null,
-					new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis)));
+				// The row's editor button opens the form; the editor closes after it.
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(site, "settingsGrid");
+				DevExpress.XtraVerticalGrid.Rows.EditorRow row = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "sslCertificateRow");
+				PropertyViewBase<ConfigDataSet.SiteRow>.ExpandParent(row);
+				grid.FocusedRow = row;
+				grid.ShowEditor();
+				DevExpress.XtraEditors.ButtonEdit editor = (DevExpress.XtraEditors.ButtonEdit)grid.ActiveEditor;
+				editor.PerformButtonClick(editor.Properties.Buttons[0]);
+				grid.CloseEditor();
+				Assert.Equal(after, session.StoredConfig().Site.FindBySiteID(site.SelectedRow.SiteID).SSLCertificate);
 			});
 			Assert.NotNull(after);
 			string pem = File.ReadAllText(file);
@@ -421,7 +429,7 @@ namespace Manager.Tests
 				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
 				Assert.False(site.SelectedRow.IsIPFilterIDNull(), "the site has an IP filter");
 				KnotSession.Call(site, "OnIPFilterButtonPressed", null, null);
-				Assert.StartsWith("Denied", result);
+				Assert.Equal("Denied by: Deny 10.1.2.3", result);
 				ConfigDataSet.IPFilterRuleRow rule = session.StoredConfig().IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>().Single();
 				Assert.Equal("10.1.2.3", rule.Mask);
 				Assert.Equal(site.SelectedRow.IPFilterID, rule.IPFilterID);
@@ -448,6 +456,31 @@ namespace Manager.Tests
 				ConfigDataSet.MimeTypeRow type = session.StoredConfig().MimeType.Cast<ConfigDataSet.MimeTypeRow>().Single();
 				Assert.Equal("text/x-k3", type.MimeType);
 				Assert.Equal(site.SelectedRow.SiteID, type.SiteID);
+			});
+		}
+
+		[Fact]
+		public void TwoFilenameFiltersAreStored()
+		{
+			session.On<EnterpriseDT.Net.FtpServer.Manager.View.Site.FilenameFilter.FilenameFilterForm>(form =>
+			{
+				var grid = KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "filenameFilterView");
+				foreach (string pattern in new[] { "*.exe", "*.bat" })
+				{
+					grid.AddNewRow();
+					grid.SetRowCellValue(grid.FocusedRowHandle, "Filename Filters", pattern);
+					grid.UpdateCurrentRow();
+				}
+				KnotSession.Field<RadioButton>(form, "allowOnlyListed").Checked = true;
+				form.DialogResult = DialogResult.OK;
+			});
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				KnotSession.Call(site, "OnFilenameFilterButtonPressed", null,
+					new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis)));
+				string filter = session.StoredConfig().Site.FindBySiteID(site.SelectedRow.SiteID).FilenameFilter;
+				Assert.Equal("<FilenameFiltering><MatchingFilesBlocked>False</MatchingFilesBlocked><Filters><Filter>*.exe</Filter><Filter>*.bat</Filter></Filters></FilenameFiltering>", filter);
 			});
 		}
 
@@ -494,6 +527,27 @@ namespace Manager.Tests
 				Assert.Equal("<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%", site.SelectedRow.HTMLListingTemplate);
 			});
 			Assert.Equal("<h1>/Home/User1/</h1>[ASubfolder/][AnotherSubfolder/][YetAnotherSubfolder/][OneFile.ext][AnotherFile.ext]", preview);
+		}
+
+		[Fact]
+		public void ATypedPortIsAppliedAndListenedOn()
+		{
+			int port = KnotSession.FreePort();
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(site, "settingsGrid");
+				DevExpress.XtraVerticalGrid.Rows.EditorRow row = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "rowPortFTP");
+				PropertyViewBase<ConfigDataSet.SiteRow>.ExpandParent(row);
+				grid.FocusedRow = row;
+				grid.ShowEditor();
+				// Typed into the spinner's text box; Return closes the editor.
+				KnotSession.Find<TextBox>(KnotSession.Find<NumericUpDown>(grid.ActiveEditor)).Text = port.ToString();
+				grid.CloseEditor();
+				Assert.Null(grid.ActiveEditor);
+				Assert.Equal(port, session.StoredConfig().Site.FindBySiteID(site.SelectedRow.SiteID).PortFTP);
+				KnotSession.WaitFor(() => Listening(port), "the typed port to listen");
+			});
 		}
 
 		[Fact]

@@ -324,7 +324,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			// main window saves on a worker thread).
 			Runner accept = delegate
 			{
-				config.AcceptChanges();
+				// Taking in what the server accepted is the link's own update, not an edit the
+				// main window checks (a secondary made primary commits its server rows here).
+				updating = true;
+				try
+				{
+					config.AcceptChanges();
+				}
+				finally
+				{
+					updating = false;
+				}
 				Raise(ConfigChanged);
 			};
 			if (AsyncRunner.IsGuiThread)
@@ -470,8 +480,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		/// </summary>
 		public void PromoteToPrimary()
 		{
+			// The machine's row is primary in its proposed version while the others change:
+			// the main window refuses changes made on a secondary.
+			ConfigDataSet.ServerRow machine = config.MachineServerRow;
+			machine.BeginEdit();
+			machine.IsPrimary = true;
 			foreach (ConfigDataSet.ServerRow server in config.Server)
-				server.IsPrimary = server == config.MachineServerRow;
+				if (server != machine)
+					server.IsPrimary = false;
+			machine.EndEdit();
 			SaveConfig();
 		}
 
