@@ -869,6 +869,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				e.Cancel = true;
 				AddNewRow();
+				// The new record's cell is edited in its place, and takes the key that began it.
+				if (IsDataRow(FocusedRowHandle))
+				{
+					FocusedColumn = grid.Columns[e.ColumnIndex].Tag as GridColumn;
+					grid.BeginEdit(true);
+				}
 				return;
 			}
 			GridColumn column = grid.Columns[e.ColumnIndex].Tag as GridColumn;
