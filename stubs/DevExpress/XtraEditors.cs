@@ -145,6 +145,7 @@ namespace DevExpress.XtraEditors
 		/// </summary>
 		protected void ShowInstead(Control inner)
 		{
+			shownInstead = inner;
 			textBox.Visible = false;
 			inner.Dock = DockStyle.Fill;
 			Forward(inner);
@@ -152,6 +153,7 @@ namespace DevExpress.XtraEditors
 			inner.BringToFront();
 		}
 		private string lastValidText = "";
+		private Control shownInstead;
 
 		public TextEdit()
 			: this(new RepositoryItemTextEdit())
@@ -224,7 +226,7 @@ namespace DevExpress.XtraEditors
 		protected override void OnGotFocus(EventArgs e)
 		{
 			base.OnGotFocus(e);
-			textBox.Focus();
+			(shownInstead ?? textBox).Focus();
 		}
 
 		protected override void UpdateDisplay()
@@ -934,6 +936,20 @@ namespace DevExpress.XtraEditors
 		{
 			get { return EditValue == null || EditValue == DBNull.Value ? 0 : Convert.ToDecimal(EditValue); }
 			set { EditValue = value; }
+		}
+
+		/// <summary>
+		/// The value, a decimal; typed text is taken in first (reading the spinner's value parses
+		/// it, and its ValueChanged sets the value).
+		/// </summary>
+		public override object EditValue
+		{
+			get
+			{
+				decimal typed = spinner.Value;
+				return base.EditValue;
+			}
+			set { base.EditValue = value == null || value == DBNull.Value || value is string ? value : Convert.ToDecimal(value); }
 		}
 
 		public override string Text

@@ -325,7 +325,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			// main window saves on a worker thread).
 			Runner accept = delegate
 			{
-				config.AcceptChanges();
+				// Taking in what the server accepted is the link's own update, not an edit the
+				// main window checks (a secondary made primary commits its server rows here).
+				updating = true;
+				try
+				{
+					config.AcceptChanges();
+				}
+				finally
+				{
+					updating = false;
+				}
 				Raise(ConfigChanged);
 			};
 			if (AsyncRunner.IsGuiThread)
@@ -365,7 +375,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				{
 					error = ex;
 				}
-				Raise(TestingConnectionPulse);
+				AsyncRunner.RunGUI(delegate { Raise(TestingConnectionPulse); });
 				if (callback != null)
 					callback(merged, error);
 			});
@@ -481,8 +491,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		/// </summary>
 		public void PromoteToPrimary()
 		{
+			// The machine's row is primary in its proposed version while the others change:
+			// the main window refuses changes made on a secondary.
+			ConfigDataSet.ServerRow machine = config.MachineServerRow;
+			machine.BeginEdit();
+			machine.IsPrimary = true;
 			foreach (ConfigDataSet.ServerRow server in config.Server)
-				server.IsPrimary = server == config.MachineServerRow;
+				if (server != machine)
+					server.IsPrimary = false;
+			machine.EndEdit();
 			SaveConfig();
 		}
 
@@ -511,6 +528,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				row.IsPrimary = false;
 				row.LogLevel = config.MachineServerRow.LogLevel;
 				row.ConnectionInfo = PasswordCipher.PasswordCipher.Encrypt(server.GetXml());
+				// Its addresses are those its own configuration gives it, as the cluster's sync brings them.
+				ConfigDataSet remote = new ConfigDataSet();
+				using (MemoryStream stream = new MemoryStream(server.DownloadByteArray(ConfigFile)))
+					remote.ReadXml(stream);
+				ConfigDataSet.ServerRow own = (ConfigDataSet.ServerRow)remote.Server.Rows.Find(serverID);
+				if (own != null && !own.IsIPAddressesNull())
+					row.IPAddresses = own.IPAddresses;
 				row.CreatedTime = row.ModifiedTime = DateTime.Now;
 				config.Server.AddServerRow(row);
 				clusterStatus.Enqueue("Added " + server.ServerAddress + "; its sites follow this server's once changes are applied");
