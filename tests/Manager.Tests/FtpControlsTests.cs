@@ -150,6 +150,35 @@ namespace Manager.Tests
 			}
 		}
 
+		/// <summary>
+		/// A right-click on the remote file list opens its menu (no Upload there); its New Folder
+		/// makes the folder on the server.
+		/// </summary>
+		[Fact]
+		public void RemoteFileListMenuOpensOnRightClickAndMakesAFolder()
+		{
+			using (FTPRemoteFileList list = new FTPRemoteFileList())
+			{
+				list.Connection = connection;
+				connection.Connect();
+				string[] shown = null;
+				// Shown, the menu runs its own message loop until it is dismissed: the handler
+				// leaves it at once.
+				list.Menu.Popup += delegate
+				{
+					shown = list.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray();
+					throw new OperationCanceledException();
+				};
+				Assert.Throws<System.Reflection.TargetInvocationException>(() => typeof(Control)
+					.GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(list.fileListView, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+				Assert.Equal(new[] { "Download", "Rename", "Delete", "New Folder" }, shown);
+
+				list.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "New Folder").PerformClick();
+				Assert.True(Directory.Exists(Remote("New Folder")));
+			}
+		}
+
 		[Fact]
 		public void ConnectionEditorShowsWhatWasSavedWhenItIsLoadedBack()
 		{

@@ -35,6 +35,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			dirPanel.Controls.Add(directoryLabel);
 			fileListView.DragEnter += OnDragEnter;
 			fileListView.DragDrop += OnDragDrop;
+			itemMenu.MenuItems.Remove(uploadMenuItem);
 		}
 
 		[Category("Components")]
@@ -97,11 +98,13 @@ namespace EnterpriseDT.Net.Ftp.Forms
 					{
 						Connection.DirectoryListed -= OnDirectoryListed;
 						Connection.ServerDirectoryChanged -= OnServerDirectoryChanged;
+						Connection.Connected -= OnConnected;
 					}
 					if (value != null)
 					{
 						value.DirectoryListed += OnDirectoryListed;
 						value.ServerDirectoryChanged += OnServerDirectoryChanged;
+						value.Connected += OnConnected;
 					}
 				}
 				base.Connection = value;
@@ -133,6 +136,11 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				Connection.BeginGetFileInfos(null, null);
 		}
 
+		private void OnConnected(object sender, FTPConnectionEventArgs e)
+		{
+			RefreshFileList();
+		}
+
 		private void OnServerDirectoryChanged(object sender, FTPDirectoryEventArgs e)
 		{
 			RunGUI(delegate { directoryTextBox.Text = e.NewDirectory; });
@@ -161,6 +169,12 @@ namespace EnterpriseDT.Net.Ftp.Forms
 					fileListView.EndUpdate();
 				}
 			});
+		}
+
+		protected override void OnShowMenu(System.Drawing.Point point)
+		{
+			if (AllowContextMenu)
+				itemMenu.Show(fileListView, point);
 		}
 
 		protected override void OnSelectItem(FTPFileListItem selectedItem, bool forceTransfer)
