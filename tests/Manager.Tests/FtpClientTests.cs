@@ -189,6 +189,32 @@ namespace Manager.Tests
 			}
 		}
 
+		/// <summary>
+		/// Stop (CancelTransfer) halts a throttled upload; the connection reads the server's answer
+		/// to the closed transfer, so the next commands get their own replies.
+		/// </summary>
+		[Fact]
+		public void AfterStopDuringAnUploadTheConnectionGoesOnWorking()
+		{
+			string local = Path.Combine(root, "big.bin");
+			File.WriteAllBytes(local, new byte[1000000]);
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			{
+				connection.MaxTransferRate = 100000;
+				connection.Connect();
+				ManualResetEvent started = new ManualResetEvent(false);
+				connection.BytesTransferred += delegate { started.Set(); };
+				IAsyncResult upload = connection.BeginUploadFile(local, "big.bin", null, null);
+				Assert.True(started.WaitOne(10000));
+				connection.CancelTransfer();
+				Assert.Throws<FTPTransferCancelledException>(() => connection.EndUploadFile(upload));
+
+				connection.UploadByteArray(new byte[] { 1, 2, 3 }, "small.bin");
+				Assert.Contains(connection.GetFileInfos(), f => f.Name == "small.bin" && f.Size == 3);
+				connection.Close();
+			}
+		}
+
 		[Fact]
 		public void ListingParserReadsUnixAndWindowsLines()
 		{

@@ -253,17 +253,26 @@ namespace EnterpriseDT.Net.Ftp
 		{
 			CheckConnectionState(true);
 			SendType(transferType);
-			using (Stream data = OpenData("RETR " + remoteFile))
+			try
 			{
-				if (modeZ)
+				using (Stream data = OpenData("RETR " + remoteFile))
 				{
-					data.ReadByte();
-					data.ReadByte();
-					using (DeflateStream inflater = new DeflateStream(data, CompressionMode.Decompress, true))
-						Copy(inflater, destination, remoteFile);
+					if (modeZ)
+					{
+						data.ReadByte();
+						data.ReadByte();
+						using (DeflateStream inflater = new DeflateStream(data, CompressionMode.Decompress, true))
+							Copy(inflater, destination, remoteFile);
+					}
+					else
+						Copy(data, destination, remoteFile);
 				}
-				else
-					Copy(data, destination, remoteFile);
+			}
+			catch (FTPTransferCancelledException)
+			{
+				// the server answers the closed data connection: read that reply, or the next command gets it
+				control_.ReadReply();
+				throw;
 			}
 			lastValidReply = control_.ValidateReply(control_.ReadReply(), "226", "250");
 		}
@@ -272,17 +281,26 @@ namespace EnterpriseDT.Net.Ftp
 		{
 			CheckConnectionState(true);
 			SendType(transferType);
-			using (Stream data = OpenData((append ? "APPE " : "STOR ") + remoteFile))
+			try
 			{
-				if (modeZ)
+				using (Stream data = OpenData((append ? "APPE " : "STOR ") + remoteFile))
 				{
-					data.WriteByte(0x78);
-					data.WriteByte(0x9C);
-					using (DeflateStream deflater = new DeflateStream(data, CompressionMode.Compress, true))
-						Copy(source, deflater, remoteFile);
+					if (modeZ)
+					{
+						data.WriteByte(0x78);
+						data.WriteByte(0x9C);
+						using (DeflateStream deflater = new DeflateStream(data, CompressionMode.Compress, true))
+							Copy(source, deflater, remoteFile);
+					}
+					else
+						Copy(source, data, remoteFile);
 				}
-				else
-					Copy(source, data, remoteFile);
+			}
+			catch (FTPTransferCancelledException)
+			{
+				// the server answers the closed data connection: read that reply, or the next command gets it
+				control_.ReadReply();
+				throw;
 			}
 			lastValidReply = control_.ValidateReply(control_.ReadReply(), "226", "250");
 		}
