@@ -23,6 +23,11 @@ namespace FtpClientExample
 				Console.Error.WriteLine("Script failed: " + result.LastException.Message);
 				return 1;
 			}
+			if (result.ForceScriptExit)
+			{
+				Console.Error.WriteLine("Script stopped by a command that failed");
+				return 1;
+			}
 			return 0;
 		}
 	}

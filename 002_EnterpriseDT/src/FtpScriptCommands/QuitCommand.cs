@@ -17,8 +17,9 @@ namespace FtpScriptCommands
         {
             if (ftp != null && ftp.IsConnected)
                 ftp.Close();
-            bool exit = command == "quit" || command == "bye" || command == "exit";
-            return new CommandResult(exit, "Connection closed", "Connection closed");
+            CommandResult result = new CommandResult("Connection closed", "Connection closed");
+            result.ForceShellExit = command == "quit" || command == "bye" || command == "exit";
+            return result;
         }
 
         public override string HelpMessage()

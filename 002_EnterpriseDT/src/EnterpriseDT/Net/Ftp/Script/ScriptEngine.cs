@@ -883,9 +883,10 @@ namespace EnterpriseDT.Net.Ftp.Script
 								Console.WriteLine(result.Debug);
 							}
 						}
-						// A command can end the script early by setting ForceScriptExit; the
-						// connection is still closed in the finally block when exitAtEnd is true.
-						if(result.ForceScriptExit){
+						// A command can end the script early by setting ForceScriptExit (a failure) or
+						// ForceShellExit (quit); the connection is still closed in the finally block
+						// when exitAtEnd is true.
+						if(result.ForceScriptExit || result.ForceShellExit){
 						  	break;
 						}
 					}
