@@ -553,10 +553,14 @@ namespace DevExpress.XtraVerticalGrid
 		private bool posting;
 
 		/// <summary>
-		/// Writes the open editor's value and closes it; an invalid value keeps it open.
+		/// Writes the open editor's value and closes it; an invalid value keeps it open. An open
+		/// popup of the editor closes first, taking its value.
 		/// </summary>
 		public void CloseEditor()
 		{
+			PopupBaseEdit popup = ActiveEditor as PopupBaseEdit;
+			if (popup != null && popup.IsPopupOpen)
+				popup.ClosePopup();
 			if (ActiveEditor != null && PostEditor())
 				RemoveEditor();
 		}

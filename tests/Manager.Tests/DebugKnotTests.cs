@@ -122,6 +122,9 @@ namespace Manager.Tests
 			});
 			Assert.True(status == "Pass", trace);
 			Assert.Equal(19, Directory.GetFiles(folder, "*.png").Length);
+			// The activity view's tabs hold a refresh link and check box beside their views.
+			Assert.Equal(3, new[] { "performance", "connections", "autoban" }
+				.Select(tab => Convert.ToBase64String(File.ReadAllBytes(Path.Combine(folder, "cftp-ss-" + tab + ".png")))).Distinct().Count());
 		}
 	}
 }

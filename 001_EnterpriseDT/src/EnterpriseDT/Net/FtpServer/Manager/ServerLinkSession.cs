@@ -364,7 +364,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				{
 					error = ex;
 				}
-				Raise(TestingConnectionPulse);
+				// Its handler (the server list) refreshes its grid: on the GUI thread.
+				AsyncRunner.RunGUI(delegate { Raise(TestingConnectionPulse); });
 				if (callback != null)
 					callback(merged, error);
 			});

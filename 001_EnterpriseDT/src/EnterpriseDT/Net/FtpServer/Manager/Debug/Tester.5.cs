@@ -132,16 +132,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 		}
 
         [Test("Server: Add a server")]
-        internal IEnumerable<RunInfo> AddSecondaryServer(string[] hostNames, string adminUserName, string adminPassword)
+        internal IEnumerable<RunInfo> AddSecondaryServer(string[] hostNames, int adminPort, string adminUserName, string adminPassword)
         {
             // A count above one means secondary servers are already linked, and they are removed
             // before new ones are added.
             if (AppState.ServerLink.GetConfig().Server.Count > 1)
             {
-                yield return RunInfo.Run(TestRemoveSecondaryServer(hostNames, adminUserName, adminPassword));
+                yield return RunInfo.Run(TestRemoveSecondaryServer(hostNames, adminPort, adminUserName, adminPassword));
             }
 
-            yield return RunInfo.Run(TestAddSecondaryServer(hostNames, adminUserName, adminPassword));
+            yield return RunInfo.Run(TestAddSecondaryServer(hostNames, adminPort, adminUserName, adminPassword));
         }
 	}
 }

@@ -13,10 +13,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         /// Each step is yielded as a RunInfo rather than executed here, so nothing runs until the
         /// caller enumerates the sequence; steps run in yield order.
         /// </summary>
-        public IEnumerable<RunInfo> TestAddSecondaryServer(string[] hostNames, string adminUserName, string adminPassword)
+        public IEnumerable<RunInfo> TestAddSecondaryServer(string[] hostNames, int adminPort, string adminUserName, string adminPassword)
         {
             yield return RunInfo.Trace("Adding server(s) {0}", CommaSeparatedList.ToString(hostNames));
-            yield return RunInfo.Run(SelectView<ServerListView>().TestAddServer(hostNames, adminUserName, adminPassword));
+            yield return RunInfo.Run(SelectView<ServerListView>().TestAddServer(hostNames, adminPort, adminUserName, adminPassword));
             // Logins are checked with the test user disabled first, then enabled, so both the
             // rejected and the accepted outcome are confirmed on the newly added hosts.
             yield return RunInfo.Run(TestToggleUserEnabled(testUserName, false));
@@ -26,7 +26,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         }
 
         [Test("Server: Remove secondary servers")]
-        public IEnumerable<RunInfo> TestRemoveSecondaryServer(string[] hostNames, string adminUserName, string adminPassword)
+        public IEnumerable<RunInfo> TestRemoveSecondaryServer(string[] hostNames, int adminPort, string adminUserName, string adminPassword)
         {
             yield return RunInfo.Trace("Removing secondary servers", new object[0]);
 
@@ -34,7 +34,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             // the removal step something to remove.
             if (AppState.ServerLink.GetConfig().Server.Count == 1)
             {
-                yield return RunInfo.Run(TestAddSecondaryServer(hostNames, adminUserName, adminPassword));
+                yield return RunInfo.Run(TestAddSecondaryServer(hostNames, adminPort, adminUserName, adminPassword));
             }
 
             yield return RunInfo.Run(TestToggleUserEnabled(testUserName, true));
@@ -50,6 +50,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         [Test("Cluster: Stress test")]
         public IEnumerable<RunInfo> TestConsistency(
             string[] hostNames, 
+            int adminPort, 
             string adminUserName, 
             string adminPassword, 
             string userName,
@@ -64,21 +65,21 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             for (int i = 0; i < iterations; i++)
             {
                 yield return RunInfo.Trace("{0}: TestAddUserToCluster", i);
-                yield return RunInfo.Run(TestAddNonWindowsUser(hostNames, adminUserName, adminPassword, userName, password));
+                yield return RunInfo.Run(TestAddNonWindowsUser(hostNames, adminPort, adminUserName, adminPassword, userName, password));
 
                 yield return RunInfo.Trace("{0}: TestRemoveUserFromCluster", i);
-                yield return RunInfo.Run(TestUserConsistency(hostNames, adminUserName, adminPassword, userName, password));
+                yield return RunInfo.Run(TestUserConsistency(hostNames, adminPort, adminUserName, adminPassword, userName, password));
                 
                 yield return RunInfo.Trace("{0}: TestAddSiteToCluster", i);
-                yield return RunInfo.Run(TestSiteConsistency(hostNames, adminUserName, adminPassword, siteName));
+                yield return RunInfo.Run(TestSiteConsistency(hostNames, adminPort, adminUserName, adminPassword, siteName));
 
                 yield return RunInfo.Trace("{0}: TestDisableSiteOnSecondary", i);
-                yield return RunInfo.Run(TestSiteCreation(hostNames, adminUserName, adminPassword, siteName));
+                yield return RunInfo.Run(TestSiteCreation(hostNames, adminPort, adminUserName, adminPassword, siteName));
             }
         }
 
         [Test("Cluster: Add a user to a cluster")]
-        public IEnumerable<RunInfo> TestAddNonWindowsUser(string[] hostNames, string adminUserName, string adminPassword, string userName, string password)
+        public IEnumerable<RunInfo> TestAddNonWindowsUser(string[] hostNames, int adminPort, string adminUserName, string adminPassword, string userName, string password)
         {
             // Only hosts not already in the cluster are added, so the method can be rerun against
             // an existing cluster without duplicating servers.
@@ -86,7 +87,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
             {
                 if (!ServerExists(hostName))
                 {
-                    yield return RunInfo.Run(TestAddSecondaryServer(new string[] { hostName }, adminUserName, adminPassword));
+                    yield return RunInfo.Run(TestAddSecondaryServer(new string[] { hostName }, adminPort, adminUserName, adminPassword));
                 }
             }
 
@@ -97,12 +98,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         }
 
         [Test("Cluster: Remove a user from a cluster")]
-        public IEnumerable<RunInfo> TestUserConsistency(string[] hostNames, string adminUserName, string adminPassword, string userName, string password)
+        public IEnumerable<RunInfo> TestUserConsistency(string[] hostNames, int adminPort, string adminUserName, string adminPassword, string userName, string password)
         {
             // The user is created first if absent so that removal always has a target.
             if (!UserExists(userName))
             {
-                yield return RunInfo.Run(TestAddNonWindowsUser(hostNames, adminUserName, adminPassword, userName, password));
+                yield return RunInfo.Run(TestAddNonWindowsUser(hostNames, adminPort, adminUserName, adminPassword, userName, password));
             }
 
             yield return RunInfo.Run(TestCreateAndRemoveNonWindowsUser(userName, password));
@@ -111,13 +112,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
         }
 
         [Test("Cluster: Add a site to a cluster")]
-        public IEnumerable<RunInfo> TestSiteConsistency(string[] hostNames, string adminUserName, string adminPassword, string siteName)
+        public IEnumerable<RunInfo> TestSiteConsistency(string[] hostNames, int adminPort, string adminUserName, string adminPassword, string siteName)
         {
             foreach (var hostName in hostNames)
             {
                 if (!ServerExists(hostName))
                 {
-                    yield return RunInfo.Run(TestAddSecondaryServer(new string[] { hostName }, adminUserName, adminPassword));
+                    yield return RunInfo.Run(TestAddSecondaryServer(new string[] { hostName }, adminPort, adminUserName, adminPassword));
                 }
             }
 

@@ -21,7 +21,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 		/// to fail, then re-enables them and expects logins to succeed.
 		/// </summary>
 		[Test("Cluster: Disable a site on a secondary")]
-		private IEnumerable<RunInfo> TestSiteCreation(string[] hostNames, string adminUserName, 
+		private IEnumerable<RunInfo> TestSiteCreation(string[] hostNames, int adminPort, string adminUserName, 
 			string adminPassword, string siteName)
 		{
 			foreach(string currentHostName in hostNames)
@@ -30,7 +30,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
 					continue;
 
 				yield return RunInfo.Run(TestAddSecondaryServer(new string[] { currentHostName }, 
-					adminUserName, adminPassword));
+					adminPort, adminUserName, adminPassword));
 			}
 
 			if (! SiteExists(siteName))

@@ -39,10 +39,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug
       yield return ri;
 
       // Sites come from the server's config data set. System sites are skipped, so only non-admin
-      // sites have their filters changed.
+      // sites have their filters changed; so are sites without an IP filter, which allow all
+      // already (a site added in the Manager has none until one is chosen for it).
       foreach(ConfigDataSet.SiteRow siteRow in AppState.ServerLink.GetConfig().Site)
       {
-        if(siteRow.System)
+        if(siteRow.System || siteRow.IsIPFilterIDNull())
           continue;
         
         ri = RunInfo.Trace("Setting allow all for " + siteRow.Name);

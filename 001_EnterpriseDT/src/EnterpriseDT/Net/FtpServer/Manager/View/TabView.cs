@@ -197,12 +197,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View
     internal T SelectViewOfType<T>() where T : IView {
       // find the view for the current selection
       foreach(DevExpress.XtraTab.XtraTabPage page in TabPages) {
-        // Unlike GetViewBase, only the page's first control is checked.
-        if(page.Controls.Count > 0 && page.Controls[0] is T) { 
-          SelectedTabPage = page;
-          // The cast goes through object because C# does not allow a direct conversion from
-          // Control to an interface-constrained type parameter.
-          return (T)(object)page.Controls[0];
+        // As in GetViewBase, every direct child is checked: a page may hold other controls
+        // (a refresh link, a check box) beside its view.
+        foreach(System.Windows.Forms.Control c in page.Controls) {
+          if(c is T) { 
+            SelectedTabPage = page;
+            // The cast goes through object because C# does not allow a direct conversion from
+            // Control to an interface-constrained type parameter.
+            return (T)(object)c;
+          }
         }
       }
       // For reference types this is null when no page matches.

@@ -674,7 +674,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
         #region Testing
 
-        public IEnumerable<RunInfo> TestAddServer(string[] hostNames, string userName, string password)
+        public IEnumerable<RunInfo> TestAddServer(string[] hostNames, int port, string userName, string password)
         {
             yield return RunInfo.Trace("Showing add-server form");
             
@@ -686,7 +686,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             yield return RunInfo.UpdateGUI();
             
             // The host names are joined into one comma-separated string.
-            yield return RunInfo.Run(dlg.Test(CommaSeparatedList.ToString(hostNames), userName, password));
+            yield return RunInfo.Run(dlg.Test(CommaSeparatedList.ToString(hostNames), port, userName, password));
         }
 
         public IEnumerable<RunInfo> TestRemoveSecondaryServers()

@@ -370,10 +370,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         /// Scripted run: fill in the fields, click Next to validate, then click Add and wait until
         /// the success callback closes the form.
         /// </summary>
-        public IEnumerable<RunInfo> Test(string hostName, string userName, string password)
+        public IEnumerable<RunInfo> Test(string hostName, int port, string userName, string password)
         {
             yield return RunInfo.Trace("Setting connection details");
             serverAddress.Text = hostName;
+            serverPort.EditValue = port;
             adminUsername.Text = userName;
             adminPassword.Text = password;
             yield return RunInfo.UpdateGUI();
