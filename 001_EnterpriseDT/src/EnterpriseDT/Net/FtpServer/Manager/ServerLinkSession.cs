@@ -375,6 +375,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				{
 					error = ex;
 				}
+				// Its handler (the server list) refreshes its grid: on the GUI thread.
 				AsyncRunner.RunGUI(delegate { Raise(TestingConnectionPulse); });
 				if (callback != null)
 					callback(merged, error);
