@@ -109,16 +109,7 @@ namespace Manager.Tests
 						invokeControl.SetValue(null, marshaling);
 					SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 					Application.ThreadException += (s, e) => Dialogs.Add("Exception: " + e.Exception);
-					SecureFTPConnection connection = new SecureFTPConnection();
-					connection.Protocol = FileTransferProtocol.FTP;
-					connection.ServerAddress = "127.0.0.1";
-					connection.ServerPort = Server.Port;
-					connection.UserName = "admin";
-					connection.Password = "secret";
-					connection.ServerDirectory = "/Admin";
-					AppState.ServerLink = new ServerLinkSession(connection);
-					connection.Connect();
-					AppState.ServerLink.DownloadConfiguration();
+					AppState.ServerLink = StandInTests.Link(Server.Port);
 					MainForm form = new MainForm();
 					AppState.MainForm = form;
 					form.Show();

@@ -34,10 +34,19 @@ namespace Manager.Tests
 		/// </summary>
 		internal ServerLinkSession Link()
 		{
+			return Link(server.Port);
+		}
+
+		/// <summary>
+		/// A link to the admin area of the stand-in on that port as the admin user, with its
+		/// configuration loaded.
+		/// </summary>
+		internal static ServerLinkSession Link(int port)
+		{
 			SecureFTPConnection connection = new SecureFTPConnection();
 			connection.Protocol = FileTransferProtocol.FTP;
 			connection.ServerAddress = "127.0.0.1";
-			connection.ServerPort = server.Port;
+			connection.ServerPort = port;
 			connection.UserName = "admin";
 			connection.Password = "secret";
 			connection.ServerDirectory = "/Admin";
