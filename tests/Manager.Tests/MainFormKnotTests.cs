@@ -217,6 +217,20 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void AWindowNeverResizedComesBackToItsStartBoundsFromMaximized()
+		{
+			EnterpriseDT.Net.FtpServer.Properties.Settings.Default.WindowSize = System.Drawing.Size.Empty;
+			OpenMainForm();
+			Control maximize = Field<Control>("maximizeButton");
+			MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+			System.Drawing.Rectangle start = System.Drawing.Rectangle.Empty;
+			OnGui(() => start = form.Bounds);
+			OnGui(() => click.Invoke(maximize, new object[] { EventArgs.Empty }));
+			OnGui(() => click.Invoke(maximize, new object[] { EventArgs.Empty }));
+			Assert.Equal(start, (System.Drawing.Rectangle)form.Invoke(new Func<System.Drawing.Rectangle>(() => form.Bounds)));
+		}
+
+		[Fact]
 		public void ContextHelpShowsTheTopicOfTheViewFromHelpXml()
 		{
 			OpenMainForm();

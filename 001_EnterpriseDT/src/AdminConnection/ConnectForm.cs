@@ -41,6 +41,7 @@ namespace AdminConnection
         private DevExpress.XtraEditors.CheckEdit savePasswordCheckBox;
         private bool passwordSaveConfirmed;
         private int countdown;
+        private Point mouseDownPoint;
 
         private DevExpress.XtraEditors.PanelControl panelControl1;
         private DevExpress.XtraEditors.SpinEdit serverPortEdit;
@@ -797,15 +798,17 @@ namespace AdminConnection
         private void caption_MouseDown(object sender, 
             System.Windows.Forms.MouseEventArgs e)
         {
-            ReleaseCapture();
-            SendMessage(Handle, 161, 2, 0);
+            mouseDownPoint = new Point(e.X, e.Y);
         }
 
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        public static extern bool ReleaseCapture();
+        private void caption_MouseMove(object sender, 
+            System.Windows.Forms.MouseEventArgs e)
+        {
+            // This form has no caption: it follows a drag of its caption or empty area, which
+            // keeps the pressed point under the pointer.
+            if (e.Button == MouseButtons.Left)
+                Location += new Size(e.X - mouseDownPoint.X, e.Y - mouseDownPoint.Y);
+        }
 
         /// <summary>
         /// Only one button is highlighted at a time. The timer clears the highlight because no
@@ -944,6 +947,7 @@ namespace AdminConnection
             this.mainPanel.Size = new System.Drawing.Size(524, 193);
             this.mainPanel.TabIndex = 0;
             this.mainPanel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.caption_MouseDown);
+            this.mainPanel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.caption_MouseMove);
             // 
             // adminPassword
             // 
@@ -1302,6 +1306,7 @@ namespace AdminConnection
             this.captionPanel.Size = new System.Drawing.Size(524, 26);
             this.captionPanel.TabIndex = 17;
             this.captionPanel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.caption_MouseDown);
+            this.captionPanel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.caption_MouseMove);
             // 
             // caption
             // 
@@ -1315,6 +1320,7 @@ namespace AdminConnection
             this.captionLabel.TabIndex = 1;
             this.captionLabel.Text = "Connect to CompleteFTP";
             this.captionLabel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.caption_MouseDown);
+            this.captionLabel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.caption_MouseMove);
             // 
             // close
             // 

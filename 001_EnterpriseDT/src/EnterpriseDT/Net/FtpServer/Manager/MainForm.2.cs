@@ -92,9 +92,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			
 			this.RestoreWindowBounds();
 			// Bounds are saved from here on, so the form's creation and centring before Load don't
-			// overwrite the saved ones before they are restored.
+			// overwrite the saved ones before they are restored; the size at once, so a window
+			// never resized has its restore size too.
 			this.Move += new System.EventHandler(this.SaveWindowLocation);
 			this.Resize += new System.EventHandler(this.SaveWindowSize);
+			this.SaveWindowSize(this, e);
 			// Set the application data directory
 			string currentDir = Path.Combine(Environment.CurrentDirectory, @"..\..\..\");
 			
