@@ -177,6 +177,7 @@ namespace DevExpress.XtraTreeList
 		private int updateCount;
 		private bool loading;
 		private TreeListNode focusedNode;
+		private bool showFocused;
 
 		public event FocusedNodeChangedEventHandler FocusedNodeChanged;
 		public event NodeEventHandler AfterExpand;
@@ -314,6 +315,12 @@ namespace DevExpress.XtraTreeList
 			view.EndUpdate();
 			if (--updateCount <= 0)
 				updateCount = 0;
+			if (updateCount == 0 && showFocused)
+			{
+				showFocused = false;
+				if (focusedNode != null && focusedNode.TreeNode.TreeView == view)
+					focusedNode.TreeNode.EnsureVisible();
+			}
 			view.Invalidate();
 		}
 
@@ -487,7 +494,12 @@ namespace DevExpress.XtraTreeList
 			if (node != null && node.TreeNode.TreeView == view)
 			{
 				view.SelectedNode = node.TreeNode;
-				node.TreeNode.EnsureVisible();
+				// Mono's TreeView scrolls to its top when a node is selected during an update,
+				// so a node focused then is shown when the update ends.
+				if (updateCount > 0)
+					showFocused = true;
+				else
+					node.TreeNode.EnsureVisible();
 			}
 			ChangeFocus(node, false);
 		}

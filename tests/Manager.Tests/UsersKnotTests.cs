@@ -261,6 +261,34 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void ANewFolderMadeUnderAFolderNotListedYetIsTheBrowsedPathAfterApply()
+		{
+			session.On<Dialogs.PromptForm>(prompt =>
+			{
+				prompt.Response = "Incoming";
+				KnotSession.Call(prompt, "OkClick", null, EventArgs.Empty);
+			});
+			string parent = null;
+			session.On<FtpFolderBrowser.FtpFolderBrowserDialog>(browser =>
+			{
+				// The home folder's path opens focused, its own folders not listed yet.
+				KnotSession.WaitFor(() => browser.Enabled, "the browser's listing");
+				parent = browser.GetSelectedPath();
+				KnotSession.Call(browser, "newFolder_Click", null, EventArgs.Empty);
+				KnotSession.WaitFor(() => browser.Enabled, "the listing of " + parent);
+				KnotSession.Click(KnotSession.Field<Control>(browser, "ok"));
+			});
+			ConfigDataSet stored = null;
+			session.Run(form =>
+			{
+				NodePropView properties = KnotSession.Field<NodePropView>(KnotSession.ShowView<FileSysManView>(form), "m_NodePropView");
+				KnotSession.Call(properties, "RepositoryItemConfiguration_ButtonClick", null, null);
+				stored = session.StoredConfig();
+			});
+			Assert.Equal(Path.Combine(parent, "Incoming"), stored.Node.Cast<ConfigDataSet.NodeRow>().Single(n => n.Name == "Home").Configuration);
+		}
+
+		[Fact]
 		public void TheDatabaseAuthenticatorsEditorTestsItsConnectionAndALoginAgainstSqlite()
 		{
 			string database = ServerExtensionTests.CreateUserDatabase(session.Root + "-db");

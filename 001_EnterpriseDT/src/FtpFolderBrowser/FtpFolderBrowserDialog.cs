@@ -19,6 +19,7 @@ namespace FtpFolderBrowser
         private bool showFiles = false;
         private bool loadingContents = false;
         private bool confirmOverwrite;
+        private string newFolderPath;
         private static string initialPath;
         private static System.Windows.Forms.Timer autoSelectTimer;
         private string[] allowedExtensions = new string[0];
@@ -317,6 +318,9 @@ namespace FtpFolderBrowser
                     {
                         folderTree.EndUnboundLoad();
                     }
+
+                    // AfterExpand fitted the columns before this listing filled the folder.
+                    folderTree.BestFitColumns();
                 }
                 else
                 {
@@ -367,6 +371,10 @@ namespace FtpFolderBrowser
                     if (focusSelected &&
                         selectedPath != null &&
                         selectedPath.StartsWith(entry.FullName))
+                        folderTree.FocusedNode = node;
+
+                    // A new folder made under a folder not listed yet is selected as it arrives.
+                    if (entry.FullName == newFolderPath)
                         folderTree.FocusedNode = node;
 
                     if (entry.Children != null &&
@@ -494,11 +502,14 @@ namespace FtpFolderBrowser
                     TreeListNode parent = folderTree.FocusedNode;
 
                     // A folder not listed yet (only its placeholder below it) is listed now, as
-                    // when it is expanded, and shows the new folder among the others.
+                    // when it is expanded, and shows the new folder among the others, selected.
                     if (parent != null &&
                         parent.Nodes.Count == 1 &&
                         parent.Nodes[0].GetValue(0) == null)
+                    {
+                        newFolderPath = path;
                         parent.Expanded = true;
+                    }
                     else
                         folderTree.FocusedNode = folderTree.AppendNode(values, parent, new FileSystemEntry(path, "Directory"));
                 }
