@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using EnterpriseDT.Net.FtpServer.Config;
 using EnterpriseDT.Net.FtpServer.Core;
+using EnterpriseDT.Net.Ssh;
 using EnterpriseDT.Util.License;
 using Xunit;
 
@@ -128,6 +129,14 @@ namespace Manager.Tests
 			Assert.Equal("10.*", Assert.Single(site.IPFilterRow.GetIPFilterRuleRows()).Mask);
 			Assert.Equal(Edition.Professional, copy.ConfigEdition);
 			Assert.Equal("server1", copy.MachineServerRow.Name);
+		}
+
+		[Fact]
+		public void NewSitesAndUsersAllowEverySshAuthenticationMethod()
+		{
+			ConfigDataSet config = new ConfigDataSet();
+			Assert.Equal((int)SSHAuthenticationType.All, config.Site.NewSiteRow().SSHAuthTypes);
+			Assert.Equal((int)SSHAuthenticationType.All, config.User.NewUserRow().SSHAuthTypes);
 		}
 
 		[Fact]

@@ -318,5 +318,30 @@ namespace Manager.Tests
 				Assert.False(self.IsConnected);
 			}
 		}
+
+		[Fact]
+		public void AnAddedServerGetsARowForEachSiteAsThePrimaryHas()
+		{
+			FtpServer second = new FtpServer(Path.Combine(root, "second"), "admin", "other");
+			new Administration(second, "admin", "other", KnotSession.FreePort());
+			second.Start(0);
+			try
+			{
+				using (ServerLinkSession link = Link())
+				{
+					SecureFTPConnection connection = NewConnection(second.Port, "admin", "other");
+					connection.ServerDirectory = "/Admin";
+					link.AddServer(connection);
+					ConfigDataSet config = link.GetConfig();
+					ConfigDataSet.ServerRow added = config.Server.Cast<ConfigDataSet.ServerRow>().Single(r => !r.IsPrimary);
+					Assert.Equal(config.MachineServerRow.GetServerSiteRows().Select(r => r.SiteID).OrderBy(id => id),
+						added.GetServerSiteRows().Where(r => r.Enabled).Select(r => r.SiteID).OrderBy(id => id));
+				}
+			}
+			finally
+			{
+				second.Stop();
+			}
+		}
 	}
 }

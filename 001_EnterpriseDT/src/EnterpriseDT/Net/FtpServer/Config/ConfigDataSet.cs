@@ -250,7 +250,7 @@ namespace EnterpriseDT.Net.FtpServer.Config
 				AddColumn("PortHTTPS", typeof(int), (object)0);
 				AddColumn("PortSFTP", typeof(int), (object)0);
 				AddColumn("RedirectPassiveIPSecureOnly", typeof(bool), (object)false);
-				AddColumn("SSHAuthTypes", typeof(int), (object)0);
+				AddColumn("SSHAuthTypes", typeof(int), (object)(int)EnterpriseDT.Net.Ssh.SSHAuthenticationType.All);
 				AddColumn("SSHCipher", typeof(int), (object)0);
 				AddColumn("SSHCompression", typeof(int), (object)0);
 				AddColumn("SSHKeyAlgorithm", typeof(int), (object)0);
@@ -547,7 +547,7 @@ namespace EnterpriseDT.Net.FtpServer.Config
 				AddColumn("SSHForwardingEnabled", typeof(bool), (object)false);
 				AddColumn("SSHTerminalEnabled", typeof(bool), (object)false);
 				AddColumn("SSHTerminalShell", typeof(string), null);
-				AddColumn("SSHAuthTypes", typeof(int), (object)0);
+				AddColumn("SSHAuthTypes", typeof(int), (object)(int)EnterpriseDT.Net.Ssh.SSHAuthenticationType.All);
 				AddColumn("LanguageID", typeof(int), null);
 				AddColumn("Permissions", typeof(string), null);
 				AddColumn("QuotaStorage", typeof(long), null);

@@ -538,6 +538,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 					row.IPAddresses = own.IPAddresses;
 				row.CreatedTime = row.ModifiedTime = DateTime.Now;
 				config.Server.AddServerRow(row);
+				foreach (ConfigDataSet.SiteRow site in config.Site)
+					config.ServerSite.AddServerSiteRow(row, site, row.CreatedTime, row.ModifiedTime, null, null, null, null, true);
 				clusterStatus.Enqueue("Added " + server.ServerAddress + "; its sites follow this server's once changes are applied");
 			}
 			finally
