@@ -948,8 +948,12 @@ namespace AdminServer
 			string[] parts = args.Split(' ');
 			FtpSession session;
 			lock (stateLock)
+			{
 				if (!sessions.TryGetValue(int.Parse(parts[1], CultureInfo.InvariantCulture), out session) || siteOfServer[session.Server] != new Guid(parts[0]))
 					throw new ArgumentException("No session " + parts[1] + " on site " + parts[0]);
+				// Out of the list before KILL answers, not only once its thread ends.
+				sessions.Remove(session.Id);
+			}
 			session.Close();
 			return "";
 		}

@@ -1,9 +1,13 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.FtpServer.Admin;
 using EnterpriseDT.Net.FtpServer.Config;
+using EnterpriseDT.Net.FtpServer.Manager;
 using EnterpriseDT.Net.FtpServer.Manager.View.Monitoring;
 using SessionState;
 using Xunit;
@@ -19,50 +23,64 @@ namespace Manager.Tests
 			{
 				int listed = 0, left = 0, errors = 0;
 				bool reachable = false;
-				session.Run(form =>
+				session.Run(form => WithTwoSessions(session, form, (view, connections, rows) =>
 				{
-					// A user of the public site, who logs in twice.
-					ConfigDataSet config = AppState.ServerLink.GetConfig();
-					ConfigDataSet.UserRow user = config.User.NewUserRow();
-					user.UserID = Guid.NewGuid();
-					user.UserName = "carol";
-					user.Password = "pw";
-					user.Enabled = true;
-					config.User.AddUserRow(user);
-					ConfigDataSet.SiteUserRow member = config.SiteUser.NewSiteUserRow();
-					member.SiteID = config.NonSystemSites[0].SiteID;
-					member.UserID = user.UserID;
-					member.Enabled = true;
-					config.SiteUser.AddSiteUserRow(member);
-					session.StoredConfig();
-					using (SecureFTPConnection first = Client(session.PublicPort))
-					using (SecureFTPConnection second = Client(session.PublicPort))
-					{
-						ActivityView view = KnotSession.ShowView<ActivityView>(form);
-						KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(view, "tabView1").SelectedTabPage = KnotSession.Field<DevExpress.XtraTab.XtraTabPage>(view, "connectionTab");
-						KnotSession.Pump(200);
-						ConnectionView connections = KnotSession.Field<ConnectionView>(view, "connectionView");
-						KnotSession.Call(view, "refresh_Clicked", null, null);
-						BindingSource rows = KnotSession.Field<BindingSource>(connections, "connectionBindingSource");
-						listed = rows.Count;
-						// The kill links lie within the page; the last session is the focused one.
-						Control page = KnotSession.Field<Control>(view, "connectionTab"), killAll = KnotSession.Field<Control>(connections, "killAll");
-						reachable = page.RectangleToClient(killAll.RectangleToScreen(killAll.ClientRectangle)).Bottom <= page.ClientSize.Height;
-						KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(connections, "connectionGridView").FocusedRowHandle = listed - 1;
-						errors = session.Dialogs.Count;
-						KnotSession.Call(connections, "killAll_LinkClicked", null, null);
-						errors = session.Dialogs.Count - errors;
-						// The server closes the sessions as it gets to them; Refresh shows what is left.
-						KnotSession.WaitFor(() => { KnotSession.Call(view, "refresh_Clicked", null, null); return rows.Count < listed; }, "the sessions closed");
-						KnotSession.Pump(300);
-						KnotSession.Call(view, "refresh_Clicked", null, null);
-						left = rows.Count;
-					}
-				});
+					listed = rows.Count;
+					// The kill links lie within the page; the last session is the focused one.
+					Control page = KnotSession.Field<Control>(view, "connectionTab"), killAll = KnotSession.Field<Control>(connections, "killAll");
+					reachable = page.RectangleToClient(killAll.RectangleToScreen(killAll.ClientRectangle)).Bottom <= page.ClientSize.Height;
+					KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(connections, "connectionGridView").FocusedRowHandle = listed - 1;
+					errors = session.Dialogs.Count;
+					KnotSession.Call(connections, "killAll_LinkClicked", null, null);
+					errors = session.Dialogs.Count - errors;
+					// The server closes the sessions as it gets to them; Refresh shows what is left.
+					KnotSession.WaitFor(() => { KnotSession.Call(view, "refresh_Clicked", null, null); return rows.Count < listed; }, "the sessions closed");
+					KnotSession.Pump(300);
+					KnotSession.Call(view, "refresh_Clicked", null, null);
+					left = rows.Count;
+				}));
 				Assert.Equal(3, listed);
 				Assert.Equal(1, left);
 				Assert.True(reachable);
 				Assert.Equal(0, errors);
+			}
+		}
+
+		[Fact]
+		public void AKilledSessionIsNoLongerListedByTheRefreshAfterIt()
+		{
+			using (KnotSession session = new KnotSession())
+			{
+				int listed = 0, left = 0;
+				bool stillListed = false;
+				session.Run(form => WithTwoSessions(session, form, (view, connections, rows) =>
+				{
+					// A third session, whose thread waits for a listing's data connection that never
+					// comes, so that only the kill ends it.
+					using (TcpClient stalled = new TcpClient("127.0.0.1", session.PublicPort))
+					{
+						StreamReader replies = new StreamReader(stalled.GetStream());
+						byte[] commands = System.Text.Encoding.ASCII.GetBytes("USER carol\r\nPASS pw\r\nPASV\r\nLIST\r\n");
+						stalled.GetStream().Write(commands, 0, commands.Length);
+						while (!replies.ReadLine().StartsWith("150"))
+						{
+						}
+						KnotSession.Call(view, "refresh_Clicked", null, null);
+						listed = rows.Count;
+						int port = ((IPEndPoint)stalled.Client.LocalEndPoint).Port;
+						DevExpress.XtraGrid.Views.Grid.GridView grid = KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(connections, "connectionGridView");
+						while (((ConnectionInfo)grid.GetRow(grid.FocusedRowHandle)).RemotePort != port)
+							grid.FocusedRowHandle++;
+						// Kill refreshes the list as soon as the server has answered.
+						KnotSession.Call(connections, "kill_LinkClicked", null, null);
+						left = rows.Count;
+						foreach (ConnectionInfo info in rows)
+							stillListed |= info.RemotePort == port;
+					}
+				}));
+				Assert.Equal(4, listed);
+				Assert.Equal(3, left);
+				Assert.False(stillListed);
 			}
 		}
 
@@ -139,6 +157,37 @@ namespace Manager.Tests
 				Assert.StartsWith("PK", content);
 				Assert.Contains("Diagnostics.log", content);
 				Assert.Contains("config.sdf", content);
+			}
+		}
+
+		/// <summary>
+		/// Runs the action on Monitoring's Connections page, refreshed while a user of the public
+		/// site is logged in twice.
+		/// </summary>
+		private static void WithTwoSessions(KnotSession session, MainForm form, Action<ActivityView, ConnectionView, BindingSource> action)
+		{
+			ConfigDataSet config = AppState.ServerLink.GetConfig();
+			ConfigDataSet.UserRow user = config.User.NewUserRow();
+			user.UserID = Guid.NewGuid();
+			user.UserName = "carol";
+			user.Password = "pw";
+			user.Enabled = true;
+			config.User.AddUserRow(user);
+			ConfigDataSet.SiteUserRow member = config.SiteUser.NewSiteUserRow();
+			member.SiteID = config.NonSystemSites[0].SiteID;
+			member.UserID = user.UserID;
+			member.Enabled = true;
+			config.SiteUser.AddSiteUserRow(member);
+			session.StoredConfig();
+			using (SecureFTPConnection first = Client(session.PublicPort))
+			using (SecureFTPConnection second = Client(session.PublicPort))
+			{
+				ActivityView view = KnotSession.ShowView<ActivityView>(form);
+				KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(view, "tabView1").SelectedTabPage = KnotSession.Field<DevExpress.XtraTab.XtraTabPage>(view, "connectionTab");
+				KnotSession.Pump(200);
+				ConnectionView connections = KnotSession.Field<ConnectionView>(view, "connectionView");
+				KnotSession.Call(view, "refresh_Clicked", null, null);
+				action(view, connections, KnotSession.Field<BindingSource>(connections, "connectionBindingSource"));
 			}
 		}
 
