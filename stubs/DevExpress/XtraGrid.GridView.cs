@@ -284,8 +284,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 			grid.CurrentCellChanged += delegate
 			{
 				RemoveEditor();
-				if (!refreshing)
-					CheckFocusedRow();
+				if (refreshing)
+					return;
+				// The row left ends, as the real grid ends it when its focused row changes (Mono's
+				// grid raises no RowValidating, and RowLeave on every cell move); the list's refresh
+				// then focuses the first row, not the new-item row moved to.
+				int focused = FocusedRowHandle;
+				if (rowModified && IsDataRow(lastFocused) && focused != lastFocused && ValidateFocused(lastFocused) && IsNewItemRow(focused))
+					SetCurrentRow(focused);
+				CheckFocusedRow();
 			};
 			grid.ColumnHeaderMouseClick += OnColumnHeaderMouseClick;
 			grid.MouseMove += delegate(object sender, MouseEventArgs e) { RaiseMouseMove(e); };

@@ -457,15 +457,18 @@ namespace Manager.Tests
 		{
 			session.On<EnterpriseDT.Net.FtpServer.Manager.View.Site.FilenameFilter.FilenameFilterForm>(form =>
 			{
-				var grid = KnotSession.Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "filenameFilterView");
+				// The new-item row clicked, each filter typed and ended with Return, which moves to
+				// the new-item row again; then OK.
+				DataGridView grid = KnotSession.Field<DataGridView>(KnotSession.Field<Control>(form, "gridControl1"), "Grid");
+				grid.CurrentCell = grid.Rows[grid.RowCount - 1].Cells[0];
 				foreach (string pattern in new[] { "*.exe", "*.bat" })
 				{
-					grid.AddNewRow();
-					grid.SetRowCellValue(grid.FocusedRowHandle, "Filename Filters", pattern);
-					grid.UpdateCurrentRow();
+					grid.BeginEdit(true);
+					grid.EditingControl.Text = pattern;
+					KnotSession.Call(grid, "ProcessDialogKey", Keys.Enter);
 				}
 				KnotSession.Field<RadioButton>(form, "allowOnlyListed").Checked = true;
-				form.DialogResult = DialogResult.OK;
+				KnotSession.Click(KnotSession.Field<Control>(form, "okButton"));
 			});
 			session.Run(form =>
 			{
