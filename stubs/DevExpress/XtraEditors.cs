@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -413,6 +414,8 @@ namespace DevExpress.XtraEditors
 			};
 			dropDown.Closed += delegate(object sender, ToolStripDropDownClosedEventArgs args)
 			{
+				// Mono's drop-down keeps the keyboard captured after Close(), and keys then go nowhere.
+				typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(dropDown, false, null);
 				dropDown.Items.Remove(host);
 				content.Parent = null;
 				OnPopupClosed(content, args.CloseReason == ToolStripDropDownCloseReason.ItemClicked

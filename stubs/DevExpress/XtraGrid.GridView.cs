@@ -940,14 +940,31 @@ namespace DevExpress.XtraGrid.Views.Grid
 				if (ActiveEditor == editor)
 					PostEditor(editor);
 			};
-			editor.KeyDown += delegate(object sender, KeyEventArgs e)
+			// Enter and Escape close the editor from any of its parts (its text, or a button that
+			// was clicked), before the grid around it takes them as its own dialog keys.
+			KeyEventHandler closeOnKey = delegate(object sender, KeyEventArgs e)
 			{
 				if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
 				{
 					RemoveEditor();
 					grid.Focus();
+					// Enter in a new record adds it to the list, as the real grid's new-item row does.
+					DataRowView row = GetRow(handle) as DataRowView;
+					if (e.KeyCode == Keys.Enter && row != null && row.IsNew)
+						UpdateCurrentRow();
 				}
 			};
+			Action<Control> hookKeys = null;
+			hookKeys = delegate(Control part)
+			{
+				foreach (Control inner in part.Controls)
+				{
+					inner.PreviewKeyDown += delegate(object sender, PreviewKeyDownEventArgs e) { e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape; };
+					inner.KeyDown += closeOnKey;
+					hookKeys(inner);
+				}
+			};
+			hookKeys(editor);
 			ActiveEditor = editor;
 			grid.Controls.Add(editor);
 			editor.Focus();

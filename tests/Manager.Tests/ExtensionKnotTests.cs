@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -118,9 +119,19 @@ namespace Manager.Tests
 						KnotSession.Call(webApps, "add_LinkClicked", null, null);
 						grid.CloseEditor();
 						grid.SetRowCellValue(grid.FocusedRowHandle, "Name", name);
-						grid.SetRowCellValue(grid.FocusedRowHandle, "PlugInID", ((ConfigDataSet.PlugInRow)config.PlugIn.Select("PlugInTypeID=4")[0]).PlugInID);
+						Guid plugIn = ((ConfigDataSet.PlugInRow)config.PlugIn.Select("PlugInTypeID=4")[0]).PlugInID;
 						if (name != "Files")
+						{
+							// The second's extension chosen in its editor, which Enter closes: the new
+							// row is added at once, so APPLY CHANGES is offered.
+							grid.FocusedColumn = grid.Columns["PlugInID"];
+							grid.ShowEditor();
+							grid.ActiveEditor.EditValue = plugIn;
+							KnotSession.Call(grid.ActiveEditor.Controls[0], "OnKeyDown", new KeyEventArgs(Keys.Enter));
+							Assert.Equal(DataRowState.Added, webApps.SelectedRow.RowState);
 							continue;
+						}
+						grid.SetRowCellValue(grid.FocusedRowHandle, "PlugInID", plugIn);
 						// The folder popup of the first row, its folder double-clicked.
 						grid.FocusedColumn = grid.Columns["NodeID"];
 						grid.ShowEditor();
@@ -130,10 +141,8 @@ namespace Manager.Tests
 						folders.FocusedNode = folders.FindNodeByKeyID(folder);
 						KnotSession.Call(webApps, "nodeTree_SelectedNodeChanged", null, EventArgs.Empty);
 					}
-					// APPLY CHANGES, with the second row still being edited, once the server was
-					// polled.
+					// APPLY CHANGES, once the server was polled.
 					KnotSession.WaitFor(() => KnotSession.Field<bool>(form, "isSelectingTab"), "the server online");
-					KnotSession.Field<Control>(webApps, "webAppGrid").Focus();
 					KnotSession.Call(form, "SaveChanges_Click", null, EventArgs.Empty);
 					KnotSession.WaitFor(() => !SessionState.AppState.ServerLink.GetConfig().HasChanges(), "the changes applied");
 					stored = new ConfigDataSet();
