@@ -147,7 +147,7 @@ namespace AdminConnection
                 // Auto-connect starts only when address, user and password are all filled in.
                 // Otherwise the link is hidden rather than counting down to a connect that would
                 // fail.
-                if (serverAddressEdit.Text != "" && adminUsernameEdit.Text != "" && ((string)adminPasswordEdit.EditValue) != "")
+                if (serverAddressEdit.Text != "" && adminUsernameEdit.Text != "" && !string.IsNullOrEmpty((string)adminPasswordEdit.EditValue))
                 {
                     timer.Start();
                 }
