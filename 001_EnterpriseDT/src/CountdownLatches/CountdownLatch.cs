@@ -48,9 +48,8 @@ namespace CountdownLatches
                     count = value;
                     if (count == 0)
                     {
-                        // Reaching zero pulses only once, so a single waiter is woken. Any other
-                        // waiters stay blocked until their timeout.
-                        System.Threading.Monitor.Pulse(syncRoot);
+                        // Reaching zero wakes every waiter.
+                        System.Threading.Monitor.PulseAll(syncRoot);
                     }
                 }
             }
@@ -75,18 +74,18 @@ namespace CountdownLatches
         /// reference sees the new count. Going below zero throws through the Count setter.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static CountdownLatch operator --(CountdownLatch latch) { latch.Count--; return latch; }
+        public static CountdownLatch operator --(CountdownLatch latch) { lock (latch.syncRoot) { latch.Count--; } return latch; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static CountdownLatch operator ++(CountdownLatch latch) { latch.Count++; return latch; }
+        public static CountdownLatch operator ++(CountdownLatch latch) { lock (latch.syncRoot) { latch.Count++; } return latch; }
 
         /// <summary>
-        /// For example, when the count is 3, subtracting 3 sets it to 0 and pulses a waiter.
+        /// For example, when the count is 3, subtracting 3 sets it to 0 and wakes the waiters.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static CountdownLatch operator +(CountdownLatch latch, int amount) { latch.Count += amount; return latch; }
+        public static CountdownLatch operator +(CountdownLatch latch, int amount) { lock (latch.syncRoot) { latch.Count += amount; } return latch; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static CountdownLatch operator -(CountdownLatch latch, int amount) { latch.Count -= amount; return latch; }
+        public static CountdownLatch operator -(CountdownLatch latch, int amount) { lock (latch.syncRoot) { latch.Count -= amount; } return latch; }
     }
 }
