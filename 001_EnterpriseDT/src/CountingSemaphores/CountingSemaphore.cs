@@ -99,15 +99,21 @@ namespace CountingSemaphores
                     {
                         waiters++;
                         // A timeout of zero or less waits with no limit, so this branch always
-                        // reports acquired once it wakes.
+                        // reports acquired once the count is positive.
                         if (millisecondsTimeout <= 0)
                         {
-                            System.Threading.Monitor.Wait(syncRoot);
+                            while (count <= 0) System.Threading.Monitor.Wait(syncRoot);
                             acquired = true;
                         }
-                        else if (System.Threading.Monitor.Wait(syncRoot, millisecondsTimeout))
+                        else
                         {
-                            acquired = true;
+                            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                            while (count <= 0)
+                            {
+                                long remaining = millisecondsTimeout - watch.ElapsedMilliseconds;
+                                if (remaining <= 0 || !System.Threading.Monitor.Wait(syncRoot, (int)remaining)) break;
+                            }
+                            acquired = count > 0;
                         }
                     }
                     finally
