@@ -614,7 +614,12 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			System.Windows.Forms.GridItem selectedGridItem = this.SelectedGridItem;
 			// The grid's descriptor is applied to Connection itself, not to the bound object. The
 			// selected property must therefore exist on ExFTPConnection.
-			PropertyDescriptor descriptor = selectedGridItem.PropertyDescriptor;
+			PropertyDescriptor descriptor = (selectedGridItem != null) ? selectedGridItem.PropertyDescriptor : null;
+			if (descriptor == null)
+			{
+				_resetToolStripMenuItem.Enabled = false;
+				return;
+			}
 		
 			if (descriptor.CanResetValue(Connection))
 			{
