@@ -569,7 +569,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				{
 					if(!this.connection.IsConnected) 
 					{
-						this.connection.BeginConnect(null, null);
+						return;
 					}
 					else 
 					{
@@ -586,7 +586,10 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		/// </summary>
 		public void Refresh()
 		{
-			this.connection.BeginGetFileInfos(null, null);
+			if (this.connection != null)
+			{
+				this.connection.BeginGetFileInfos(null, null);
+			}
 		}
 		
 		/// <summary>
@@ -691,9 +694,12 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			}
 			if (defaultFileName != null)
 			{
-				this.saveFileDialog1.FileName = Path.Combine(initialDirectory, defaultFileName);
+				this.saveFileDialog1.FileName = initialDirectory != null ? Path.Combine(initialDirectory, defaultFileName) : defaultFileName;
 			}
-			this.saveFileDialog1.FileName = MostRecentFile;
+			else
+			{
+				this.saveFileDialog1.FileName = MostRecentFile;
+			}
 			if (this.saveFileDialog1.ShowDialog(this.parentForm) == DialogResult.OK)
 			{
 				try
