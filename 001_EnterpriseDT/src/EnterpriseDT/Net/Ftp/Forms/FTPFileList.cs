@@ -1506,12 +1506,15 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				// Raise event
 				if (AfterLabelEditE != null)
 				{
-					// Subscribers get their own args object. Setting CancelEdit on it only skips
-					// the duplicate check and the rename below.
+					// Subscribers get their own args object. Setting CancelEdit on it cancels the
+					// edit and skips the duplicate check and the rename below.
 					LabelEditEventArgs re = new LabelEditEventArgs(e.Item, e.Label);
 					AfterLabelEditE(this, re);
 					if (re.CancelEdit)
+					{
+						e.CancelEdit = true;
 						return;
+					}
 				}
 				// Check for duplicate name
 				bool duplicateName = false;
