@@ -642,7 +642,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
                     else
                     {
                         // refuse to take it - show red background
-                        textBoxBackColor = directoryTextBox.BackColor;
+                        if (directoryTextBox.BackColor != textErrorColor)
+                            textBoxBackColor = directoryTextBox.BackColor;
                         directoryTextBox.BackColor = textErrorColor;
                     }
                 }
