@@ -110,6 +110,11 @@ namespace Manager.Tests
 				view.Synchronize();
 				Wait(synchronized);
 				Assert.Equal("remote only", File.ReadAllText(Path.Combine(local, "down.txt")));
+
+				// Excluded, a file that matches either pattern is left out of the list.
+				view.FileNameFilter = "*.log;*.txt";
+				view.ExcludeFilesInFilter = true;
+				Assert.Empty(view.Items);
 			}
 		}
 
@@ -121,6 +126,10 @@ namespace Manager.Tests
 			using (FTPSynchronizeView view = ConnectedView(synchronized))
 			{
 				Assert.Equal(FTPSyncAction.None, view.Items.Cast<FTPSynchronizeViewItem>().Single().Action);
+				// With nothing to do, the run ends at once.
+				view.Synchronize();
+				Wait(synchronized);
+				synchronized.Reset();
 				view.DeleteIfSourceAbsent = true;
 				Assert.Equal(FTPSyncAction.Delete, view.Items.Cast<FTPSynchronizeViewItem>().Single().Action);
 				view.Synchronize();

@@ -1649,7 +1649,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				}
 			}
 
-			// These stay disabled until OnTransfered sees the last queued operation finish. While
+			// These stay disabled until OnTransfered sees the last queued operation finish, or
+			// until the loop below ends without queuing any asynchronous operation. While
 			// the list is disabled, Populate returns at once, so transfer events do not rebuild
 			// the list during the run.
 			this.syncList.Enabled = false;
@@ -1690,6 +1691,14 @@ namespace EnterpriseDT.Net.Ftp.Forms
 						syncServe = pair;
 						break;
 				}
+			}
+
+			if (this.syncServe == null) {
+				if (this.Synchronized != null) {
+					this.Synchronized(this, new EventArgs());
+				}
+				this.syncList.Enabled = true;
+				this.sync.Enabled = true;
 			}
 		}
 
@@ -2075,16 +2084,15 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				return true;
 			
 			foreach (Regex exp in this.filterRegexes) {
-				// A name passes if at least one pattern's match result differs from
-				// ExcludeFilesInFilter. With the flag clear, any matching pattern keeps the name.
-				// With it set, any pattern that does not match keeps it. For example, with
-				// "*.txt;*.log", "a.txt" is kept because "*.log" does not match it.
-				if (this.filterIsInclusionFilter != exp.IsMatch(value)) {
-					return true;
+				// With ExcludeFilesInFilter clear, any matching pattern keeps the name. With it
+				// set, any matching pattern drops it. For example, with "*.txt;*.log" and the
+				// flag set, "a.txt" is dropped.
+				if (exp.IsMatch(value)) {
+					return !this.filterIsInclusionFilter;
 				}
 			}
 			
-			return false;
+			return this.filterIsInclusionFilter;
 		}
 
 		/// <summary>
