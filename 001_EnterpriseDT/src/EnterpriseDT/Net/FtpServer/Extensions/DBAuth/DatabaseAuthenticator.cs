@@ -147,7 +147,7 @@ namespace EnterpriseDT.Net.FtpServer.Extensions.DBAuth
 				return null;
 			}
 			DataRow user = table.Rows[0];
-			if (user.ItemArray.Length < 1 || user.ItemArray[0] == null)
+			if (user.ItemArray.Length < 1 || user.ItemArray[0] == null || user.ItemArray[0] is DBNull)
 			{
 				throw new ConfigException("User database returned empty row: {0}", userInfo.UserName);
 			}
