@@ -106,8 +106,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 			testSite = AppState.ServerLink.GetConfig().NonSystemSites[0].Name;
 
 			// Add the test sequence:
-			MethodInfo method = GetType().GetMethod(methodName, 
+			MethodInfo[] candidates = GetType().GetMethods(
 				BindingFlags.Public|BindingFlags.Instance|BindingFlags.NonPublic);
+			MethodInfo method = Array.Find(candidates, m => m.Name == methodName
+					&& m.IsDefined(typeof(TestAttribute), false))
+				?? Array.Find(candidates, m => m.Name == methodName);
 			// A method that exists but has no TestAttribute does not throw here. AddTest returns
 			// false, and nothing is added.
 			if (method == null) {
