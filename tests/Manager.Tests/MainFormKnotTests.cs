@@ -290,6 +290,18 @@ namespace Manager.Tests
 			MethodInfo statusDialog = typeof(MainForm).GetMethod("ShowServerStatusDialog", BindingFlags.Instance | BindingFlags.NonPublic);
 			OnGui(() => statusDialog.Invoke(form, null));
 			WaitFor(() => caption() == "Server offline!");
+			// A stopped site may also list its protocols as not listening: still offline.
+			object health = null;
+			OnGui(() =>
+			{
+				typeof(MainForm).GetProperty("SiteStatuses", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, new[] { new EnterpriseDT.Net.FtpServer.Core.SiteStatus
+				{
+					SiteID = AppState.ServerLink.GetConfig().NonSystemSites[0].SiteID,
+					ProtocolStatuses = new[] { new EnterpriseDT.Net.FtpServer.Core.ProtocolStatus { Protocol = "FTP", IsListening = false } }
+				} });
+				health = typeof(MainForm).GetMethod("GetServerHealth", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+			});
+			Assert.Equal("Offline", health.ToString());
 			OnGui(() => statusDialog.Invoke(form, null));
 			WaitFor(() => caption() == "Server online");
 			Assert.Contains(dialogs, d => d.Contains("All public sites are currently offline"));

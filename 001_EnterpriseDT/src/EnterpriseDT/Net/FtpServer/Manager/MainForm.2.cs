@@ -758,8 +758,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			}
 			
 			// Problems takes precedence: one protocol that is not listening or that reports errors
-			// outweighs any number that are listening.
-			if (anyOffline || anyErrors) {
+			// outweighs any number that are listening. With none listening and no errors, the server
+			// is offline.
+			if ((anyOffline && anyOnline) || anyErrors) {
 				return ServerHealth.Problems;
 			}
 			
