@@ -1019,6 +1019,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                     " therefore necessary to abandon your changes.  This should only happen very rarely.  Please contact support if" +
                     " it happens often.";
                 title = "Conflicting Changes Detected";
+                BeginShowMessage(message, title, MessageBoxIcon.Warning);
             }
             else
             {
