@@ -182,7 +182,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension.Gateway
 				try 
 				{
 					_disableEvent = true;
+					if (secureFTPConnection != null)
+						secureFTPConnection.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(this.secureFTPConnection_PropertyChanged);
 					this.propertyGridControl1.SelectedObject = secureFTPConnection = value;
+					if (secureFTPConnection != null)
+						secureFTPConnection.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.secureFTPConnection_PropertyChanged);
 					SetVisibleProtocol(this.secureFTPConnection.Protocol);
 				}
 				finally
