@@ -499,7 +499,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
             // goes back to inheriting; otherwise the code string produced by QueryResultValue is
             // stored.
             e.AcceptValue = true;
-            if (e.Value != null) {
+            if (e.Value != null && !(e.Value is System.DBNull)) {
                 string path = e.Value.ToString();
                 SelectedRow.Permissions = path;
             } else {
