@@ -511,7 +511,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 
 				// Focus returns to the previously focused folder unless the new row survives
 				// below.
-				Guid id = GetMouseOverNode().Identifier;
+				Guid id = GetMouseOverNode() != null ? GetMouseOverNode().Identifier : Guid.Empty;
 				try
 				{
 					BeginUpdate();
