@@ -425,6 +425,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Help {
                 // Check for text entry
                 if (HelpTable != null) {
                     HelpDataSet.HelpRow helpRow = FindHelpRow(value);
+                    // Keeps the key and redirect editors on the row of the topic shown.
+                    if (helpRow != null && helpData != null) {
+                        int position = helpBindingSource.Find("Key", value);
+                        if (position >= 0) {
+                            helpBindingSource.Position = position;
+                        }
+                    }
                     // Only one hop is followed. A topic redirected to a row that itself redirects
                     // shows that row's own title and text.
                     if (helpRow != null && !helpRow.IsRedirectToKeyNull()) {
