@@ -456,6 +456,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
             {
                 try
                 {
+                    AppState.ServerLink.Connection.EndDownloadFile(result);
                     MsgBox.Show(this, "Log file has been saved to " + result.AsyncState, "Log File Saved", MessageBoxIcon.Information, "logFileSaved");
                 }
                 catch (Exception error)
