@@ -151,9 +151,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                 // remove ones that are no longer valid
                 foreach (Series series in chartControl.Series)
                 {
-                    if (series.Tag is MonitorSpec)
+                    if (series.Tag is SiteMonitorSpec)
                     {
-                        CheckedListBoxItem item = GetSeriesItem((MonitorSpec) series.Tag);
+                        CheckedListBoxItem item = GetSeriesItem(((SiteMonitorSpec) series.Tag).Spec);
                         if (item != null)
                         {
                             // re-check
