@@ -275,7 +275,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
                 // Converts seconds to milliseconds, so "30" becomes 30000. Blank input becomes 0,
                 // which reads as no synchronisation, and negative input is clamped to 0.
                 e.Value = hasValue ? 
-                    Math.Max(0, int.Parse((string)e.Value) * 1000) : 0;
+                    Math.Max(0, int.Parse((string)e.Value, System.Globalization.NumberStyles.Integer | System.Globalization.NumberStyles.AllowThousands) * 1000) : 0;
                 e.Handled = true;
             }
         }
