@@ -386,6 +386,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
                 interfacesList.Items.Remove(item);
 			}
 
+			UpdateServerSiteRow();
+
 			if (removedButNotPermitted)
 			{
 				MsgBox.Show(this,
