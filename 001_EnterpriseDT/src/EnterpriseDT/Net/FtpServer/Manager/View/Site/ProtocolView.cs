@@ -215,7 +215,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
             // Setting EditValue raises EditValueChanged, which runs SiteChanged. That lines up the
             // binding position and the property view's SelectedIDs with this row.
             ConfigDataSet.SiteRow siteRow = GetCurrentRow<ConfigDataSet.SiteRow>(sites);
-            siteSelector.EditValue = siteRow.SiteID;
+            if (siteRow != null)
+            {
+                siteSelector.EditValue = siteRow.SiteID;
+            }
         }
 
         /// <summary>
