@@ -217,7 +217,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
 			removeLink.Enabled = removeSiteMenuItem.Enabled = propertiesMenuItem.Enabled = (siteListSource.Current != null);
 
 			// notify the properties view of the site
-			if (PropertyView != null) 
+			if (PropertyView != null && siteListSource.Current != null) 
 			{
 				PropertyView.SelectedIDs = new Guid[] { GetCurrentRow<ConfigDataSet.SiteRow>(siteListSource).SiteID };
 			}
@@ -247,7 +247,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site
 			}
 
 			// keep the same editing site!
-			siteListSource.Position = siteListSource.Find("SiteID", currentSite.SiteID);
+			if (currentSite != null)
+				siteListSource.Position = siteListSource.Find("SiteID", currentSite.SiteID);
 		}
 
 		/// <summary>
