@@ -415,10 +415,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 							msg.Button3Text = "Stop";
 						}
 						DialogResult dr = msg.ShowDialog(this);
-						// Stop keeps the dialog open, and users already added in this pass stay in
-						// the config.
+						// Stop keeps the dialog open, and users already added in this pass are
+						// removed from the config so the next attempt starts afresh.
 						if (dr == DialogResult.Cancel)
 						{
+							foreach (ConfigDataSet.UserRow added in addedUsers)
+								added.Delete();
+							addedUsers.Clear();
 							e.Cancel = true;
 							return;
 						}
