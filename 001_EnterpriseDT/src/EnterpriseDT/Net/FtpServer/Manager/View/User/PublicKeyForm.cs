@@ -134,7 +134,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 							while ((l= fs.Read(b,0,1024))>0) {
 								m.Write(b,0,l);
 							}
-							PublicKey newKey = (new PublicKeyFactory()).GeneratePublicKey(m.GetBuffer());
+							PublicKey newKey = (new PublicKeyFactory()).GeneratePublicKey(m.ToArray());
 							// The edition limit is checked before duplicates, so a second key of a
 							// type is refused even if it differs.
 							if (SessionState.AppState.MainForm.GetEdition() == Edition.Standard && PublicKeyCount(newKey.Algorithm) > 0) {
@@ -257,6 +257,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 				}
 			}
 			this.SetLayout(true);
+			this.SetButtons();
 			this.ok.Enabled = true;
 		}
 
