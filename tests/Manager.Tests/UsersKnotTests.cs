@@ -208,7 +208,7 @@ namespace Manager.Tests
 		{
 			DevExpress.XtraVerticalGrid.Rows.BaseRow addresses = null, focused = null;
 			Guid ivy = Guid.Empty;
-			ConfigDataSet stored = null;
+			ConfigDataSet stored = null, cleared = null;
 			session.Run(form =>
 			{
 				// The allowed addresses are offered from the Enterprise edition on.
@@ -232,10 +232,17 @@ namespace Manager.Tests
 				grid.ActiveEditor.EditValue = "127.0.0.1";
 				grid.CloseEditor();
 				stored = session.StoredConfig();
+				// Cleared, the field allows every address again.
+				grid.FocusedRow = addresses;
+				grid.ShowEditor();
+				grid.ActiveEditor.EditValue = "";
+				grid.CloseEditor();
+				cleared = session.StoredConfig();
 			});
 			Assert.Same(addresses, focused);
 			Assert.Single(session.Dialogs, d => d.StartsWith("MessageBoxForm: Error"));
 			Assert.Contains(stored.IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>(), r => r.UserID == ivy && r.Mask == "127.0.0.1");
+			Assert.DoesNotContain(cleared.IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>(), r => !r.IsUserIDNull() && r.UserID == ivy);
 		}
 
 		[Fact]

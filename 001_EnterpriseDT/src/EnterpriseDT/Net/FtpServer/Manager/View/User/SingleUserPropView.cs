@@ -524,8 +524,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
         }
 
         internal static void SetAllowedIPs(IEnumerable<EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.UserRow> rows, string ipList) {
-            // A null or empty list returns at once and leaves every existing rule in place.
+            // A null or empty list removes every existing rule, so all addresses are allowed.
             if (string.IsNullOrEmpty(ipList)) {
+                foreach (EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.UserRow user in rows) {
+                    foreach (EnterpriseDT.Net.FtpServer.Config.ConfigDataSet.IPFilterRuleRow filterRow in user.GetIPFilterRuleRows()) {
+                        filterRow.Delete();
+                    }
+                }
                 return;
             }
             List<string> newIPs = new List<string>();
