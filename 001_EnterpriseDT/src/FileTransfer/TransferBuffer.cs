@@ -389,7 +389,7 @@ namespace FileTransfer
 			// Wait until reader thread has finished reading the buffer,
 			// if the buffer was previously written, otherwise we will not
 			// get notified.
-			if( ! mReadBufferEmpty.WaitOne( mTimeout, false ) ) 
+			if( ! mReadBufferEmpty.WaitOne( mTimeout > 0 ? mTimeout : System.Threading.Timeout.Infinite, false ) ) 
 			{
 				string exceptionString = "TransferBuffer read timeout (" + mTimeout + " ms)!";
 				logger.Error( exceptionString );
