@@ -191,7 +191,7 @@ namespace FlagsEditor
             {
                 // Changing CheckState below raises this handler again; the guard stops that
                 // re-entry from cascading back into the default item.
-                if (ignorePropagation)
+                if (ignorePropagation || defaultValue == null)
                 {
                     return;
                 }
@@ -200,8 +200,7 @@ namespace FlagsEditor
                 DevExpress.XtraEditors.Controls.CheckedListBoxItem selectedItem = checkedListBoxControl.Items[index];
                 int selectedBit = GetItemValue(selectedItem);
 
-                // Casting defaultValue throws when it is null, so this handler assumes a default
-                // was supplied.
+                // With no default there is nothing to propagate, so the handler returns early above.
                 if (selectedBit == (int) defaultValue)
                 {
                     // if the user checks the "default" flag
