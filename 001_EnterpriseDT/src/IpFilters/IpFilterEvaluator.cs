@@ -174,11 +174,19 @@ namespace IpFilters
         {
             IPAddress ipAddr = null;
             // Anything that does not parse as an IP address is looked up through DNS, which can
-            // block and throws when the name cannot be resolved.
+            // block; a name that cannot be resolved is not allowed.
             if ( !IPAddress.TryParse( address, out ipAddr ) )
             {
                 //it's not an IP address, so resolve it into one
-                IPHostEntry host = Dns.GetHostEntry( address );
+                IPHostEntry host;
+                try
+                {
+                    host = Dns.GetHostEntry( address );
+                }
+                catch ( SocketException )
+                {
+                    return false;
+                }
                 //find the first InterNetwork address
                 foreach ( IPAddress candidate in host.AddressList )
                 {
