@@ -69,6 +69,12 @@ namespace Manager.Tests
 			Assert.Equal("secret", connection.Password);
 			Settings.Default.Reload();
 			Assert.Equal("secret", PasswordCipher.PasswordCipher.Decrypt(Settings.Default.ConnectionSettings.Password));
+
+			// The six-argument start saves the password it presets encrypted too.
+			typeof(StartupContext).GetMethod("PresetConfig", BindingFlags.Static | BindingFlags.NonPublic)
+				.Invoke(null, new object[] { new[] { "Manager.exe", "127.0.0.1", "2121", "admin", "preset", "FTP" } });
+			Settings.Default.Reload();
+			Assert.Equal("preset", PasswordCipher.PasswordCipher.Decrypt(Settings.Default.ConnectionSettings.Password));
 		}
 	}
 }

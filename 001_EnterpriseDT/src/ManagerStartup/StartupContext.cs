@@ -331,7 +331,8 @@ namespace ManagerStartup
 				Settings.Default.ConnectionSettings.UserName = commandLineArgs[3];
 				log.Debug("UserName set to " + commandLineArgs[3]);
 
-				Settings.Default.ConnectionSettings.Password = commandLineArgs[4];
+				Settings.Default.ConnectionSettings.Password = PasswordCipher.PasswordCipher.Encrypt(
+					commandLineArgs[4]);
 				Settings.Default.SaveAdminPassword = true;
 				// The password value is kept out of the log.
 				log.Debug("Password set");
