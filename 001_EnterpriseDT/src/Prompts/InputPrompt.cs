@@ -103,9 +103,9 @@ namespace Prompts
 		/// <param name="isMultilineInput">isMultilineInput</param>
 		public static string PromptSecret(System.Windows.Forms.IWin32Window owner, string prompt, string title, string existingOrDefaultValue, bool isMultilineInput)
 		{
-			// PromptSecret passes '\x0000' as the password character, the same value Prompt
-			// passes, so this call adds only the multiline choice.
-			return PromptMasked(owner, prompt, title, '\x0000', existingOrDefaultValue, isMultilineInput);
+			// PromptSecret passes '*' as the password character, so the input is masked, and
+			// adds the multiline choice.
+			return PromptMasked(owner, prompt, title, '*', existingOrDefaultValue, isMultilineInput);
 		}
 
 		/// <summary>
@@ -133,9 +133,9 @@ namespace Prompts
 		/// <param name="validator">validator</param>
 		public static string PromptSecretWithValidator(System.Windows.Forms.IWin32Window owner, string prompt, string title, string existingOrDefaultValue, bool isMultilineInput, PromptValidator validator)
 		{
-			// Passes the multiline flag and validator through, with '\x0000' as the password
+			// Passes the multiline flag and validator through, with '*' as the password
 			// character and no extra buttons.
-			return RunPrompt(owner, prompt, title, '\x0000', existingOrDefaultValue, isMultilineInput, validator, null);
+			return RunPrompt(owner, prompt, title, '*', existingOrDefaultValue, isMultilineInput, validator, null);
 		}
 
 		/// <summary>
