@@ -228,7 +228,7 @@ namespace ServerCertificateDialogs
         locality.Properties.AllowFocused =
         state.Properties.AllowFocused =
         country.Properties.AllowFocused =
-          ! edit;
+          edit;
 
       // Dates and key size can be edited only for a self-signed certificate. A CSR hides them
       // because its key size is fixed in BusyCertRequest_DoWork.
