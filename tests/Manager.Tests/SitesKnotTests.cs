@@ -547,6 +547,30 @@ namespace Manager.Tests
 		}
 
 		[Fact]
+		public void ATimeoutOfThousandsOfSecondsIsStoredAndEditedAgain()
+		{
+			string shown = null;
+			session.Run(form =>
+			{
+				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
+				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(site, "settingsGrid");
+				DevExpress.XtraVerticalGrid.Rows.EditorRow row = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "rowTimeoutLogin");
+				PropertyViewBase<ConfigDataSet.SiteRow>.ExpandParent(row);
+				grid.FocusedRow = row;
+				grid.ShowEditor();
+				grid.ActiveEditor.Text = "1200";
+				grid.CloseEditor();
+				// Opened again, the editor shows "1,200"; an edit keeps the separator.
+				grid.ShowEditor();
+				shown = grid.ActiveEditor.Text;
+				grid.ActiveEditor.Text = "1,500";
+				grid.CloseEditor();
+				Assert.Equal(1500000, session.StoredConfig().Site.FindBySiteID(site.SelectedRow.SiteID).TimeoutLogin);
+			});
+			Assert.Equal("1,200", shown);
+		}
+
+		[Fact]
 		public void APortAlreadyInUseIsWarnedOf()
 		{
 			session.Run(form =>

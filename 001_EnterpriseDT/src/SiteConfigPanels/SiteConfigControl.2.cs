@@ -2,6 +2,7 @@
 
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
@@ -314,9 +315,9 @@ namespace SiteConfigPanels {
                 bool isUnlimited = (e.Value == null || e.Value.ToString() == "" ||
                                     ((string) e.Value).ToLower() == NoTimeoutLabel);
                 if(propertyType == typeof (int))
-                    e.Value = (isUnlimited ? 0 : int.Parse((string) e.Value)*1000);
+                    e.Value = (isUnlimited ? 0 : int.Parse((string) e.Value, NumberStyles.Integer | NumberStyles.AllowThousands)*1000);
                 else if(propertyType == typeof (long))
-                    e.Value = (isUnlimited ? 0 : long.Parse((string) e.Value)*1000);
+                    e.Value = (isUnlimited ? 0 : long.Parse((string) e.Value, NumberStyles.Integer | NumberStyles.AllowThousands)*1000);
                 e.Handled = true;
             }
         }
@@ -351,9 +352,9 @@ namespace SiteConfigPanels {
                 // go to Parse.
                 bool isNonzero = (e.Value != null && e.Value.ToString() != "");
                 if(propertyType == typeof (int))
-                    e.Value = (isNonzero ? int.Parse((string) e.Value)*1000 : 0);
+                    e.Value = (isNonzero ? int.Parse((string) e.Value, NumberStyles.Integer | NumberStyles.AllowThousands)*1000 : 0);
                 else if(propertyType == typeof (long))
-                    e.Value = (isNonzero ? long.Parse((string) e.Value)*1000 : 0);
+                    e.Value = (isNonzero ? long.Parse((string) e.Value, NumberStyles.Integer | NumberStyles.AllowThousands)*1000 : 0);
                 e.Handled = true;
             }
         }
