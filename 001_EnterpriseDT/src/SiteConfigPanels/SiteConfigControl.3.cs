@@ -105,7 +105,7 @@ namespace SiteConfigPanels {
 
             if( saveFileDialog.ShowDialog( this ) == DialogResult.OK ) {
                 if( passwordForm.ShowDialog(this) == DialogResult.OK ) {
-                    byte[] keyBuf = KeyCertUtilities.ExportKeyPair( SelectedRow, alg, "SECSH", passwordForm.Password );
+                    byte[] keyBuf = KeyCertUtilities.ExportKeyPair( SelectedRow, alg, format, passwordForm.Password );
                     using( FileStream fs = new FileStream( saveFileDialog.FileName, FileMode.Create ) ) {
                         fs.Write( keyBuf, 0, keyBuf.Length );
                     }
