@@ -903,7 +903,7 @@ namespace EnterpriseDT.Net.Ftp
                     log.Debug("Switching command channel to unencrypted");
 
                     sslFTPClient.Pbsz(0);
-                    sslFTPClient.Prot(SSLFTPDataProtectionType.Clear);
+                    sslFTPClient.Prot(value ? SSLFTPDataProtectionType.Clear : SSLFTPDataProtectionType.Private);
                     log.Debug("Setting UseUnencryptedData=" + value);
                     useUnencryptedData = value;
                 }
