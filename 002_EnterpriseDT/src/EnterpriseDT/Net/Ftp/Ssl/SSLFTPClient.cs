@@ -82,7 +82,7 @@ namespace EnterpriseDT.Net.Ftp.Ssl
       serverCompat_             = SecureFTPCompatibilityFlags.Standard;
       controlChannelOptions_    = new SecureSocketOptions(SecureProtocol.None);
       
-      controlChannelOptions_.AllowedAlgorithms = SslAlgorithms.RSA_RC4;
+      controlChannelOptions_.AllowedAlgorithms = (SslAlgorithms)SSLFTPCipherSuite.SECURE_CIPHERS;
       controlChannelOptions_.CertVerifyName    = null;
       controlChannelOptions_.Entity            = ConnectionEnd.Client;
       controlChannelOptions_.Enabled           = true;
