@@ -757,7 +757,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			}
 		}
 
-		private bool filterIsInclusionFilter = false;
+		private bool excludeFilesInFilter = false;
 		/// <summary>
 		/// Controls whether the filter is an inclusion-filter or an exclusion-filter.
 		/// </summary>
@@ -768,10 +768,10 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		]
 		public bool ExcludeFilesInFilter 
 		{
-			get { return this.filterIsInclusionFilter ; }
+			get { return this.excludeFilesInFilter ; }
 			set {
-				if (this.filterIsInclusionFilter!=value) {
-					this.filterIsInclusionFilter = value;
+				if (this.excludeFilesInFilter!=value) {
+					this.excludeFilesInFilter = value;
 					if (this.realTimeUpdate) {
 						Populate();
 					}
@@ -2088,11 +2088,11 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				// set, any matching pattern drops it. For example, with "*.txt;*.log" and the
 				// flag set, "a.txt" is dropped.
 				if (exp.IsMatch(value)) {
-					return !this.filterIsInclusionFilter;
+					return !this.excludeFilesInFilter;
 				}
 			}
 			
-			return this.filterIsInclusionFilter;
+			return this.excludeFilesInFilter;
 		}
 
 		/// <summary>
