@@ -1656,9 +1656,9 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			this.syncList.Enabled = false;
 			this.sync.Enabled = false;
 
-			// syncServe ends up holding the pair of the last asynchronous operation queued in this
+			// lastQueuedPair ends up holding the pair of the last asynchronous operation queued in this
 			// loop. OnTransfered treats completion of that pair as the end of the whole run.
-			this.syncServe = null;
+			this.lastQueuedPair = null;
 
 			foreach (FTPSynchronizeViewItem listItem in this.syncList.CheckedItems) {
 				FTPFileSyncPair pair = listItem.SyncPair;
@@ -1677,23 +1677,23 @@ namespace EnterpriseDT.Net.Ftp.Forms
 						// copy, which is done at once and synchronously.
 						if (pair.LocalFile==null) {
 							this.Connection.BeginDeleteFile(serverPath, new AsyncCallback(this.OnTransfered), pair);
-							syncServe = pair;
+							lastQueuedPair = pair;
 						} else {
 							File.Delete(localPath);
 						}
 						break;
 					case FTPSyncAction.Download:					
 						this.Connection.BeginDownloadFile(localPath, serverPath, new AsyncCallback(this.OnTransfered), pair);
-						syncServe = pair;
+						lastQueuedPair = pair;
 						break;
 					case FTPSyncAction.Upload:
 						this.Connection.BeginUploadFile(localPath, serverPath, new AsyncCallback(this.OnTransfered), pair);
-						syncServe = pair;
+						lastQueuedPair = pair;
 						break;
 				}
 			}
 
-			if (this.syncServe == null) {
+			if (this.lastQueuedPair == null) {
 				if (this.Synchronized != null) {
 					this.Synchronized(this, new EventArgs());
 				}
@@ -1917,8 +1917,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 		private void OnTransfered(IAsyncResult ar) {
 			// completion of the last queued operation ends the synchronization
-			if (ar.AsyncState == syncServe) {
-				this.syncServe = null;
+			if (ar.AsyncState == lastQueuedPair) {
+				this.lastQueuedPair = null;
 				if (this.Synchronized != null) {
 					this.Synchronized(this, new EventArgs());
 				}
@@ -2475,7 +2475,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 		private Regex[] filterRegexes = null;
 
-		private FTPFileSyncPair syncServe = null;
+		private FTPFileSyncPair lastQueuedPair = null;
 
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ListView syncList;
