@@ -2133,9 +2133,9 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			{
 				if (column != value) {
 					column = value;
-					prevAscending = true;
+					ascending = true;
 				} else {
-					this.prevAscending = !this.prevAscending;
+					this.ascending = !this.ascending;
 				} 
 			}
 
@@ -2155,7 +2155,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			public SyncItemComparer(): base() 
 			{
 				this.column = Column.Action;
-				prevAscending = true;
+				ascending = true;
 			}
 
 			public virtual int Compare (object x, object y) {
@@ -2207,7 +2207,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				}
 
 				// Descending order negates the whole result, tie-breaks included.
-				return comparison * (this.prevAscending? 1: -1);
+				return comparison * (this.ascending? 1: -1);
 			}
 
 			private object GetComparisonValue(FTPSynchronizeViewItem item, Column column) {
@@ -2237,7 +2237,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			/// <summary>
 			/// The constructor overrides this initial value with true.
 			/// </summary>
-			private bool prevAscending = false;
+			private bool ascending = false;
 		}
 		#endregion
 
