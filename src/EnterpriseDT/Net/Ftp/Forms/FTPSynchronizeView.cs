@@ -1780,17 +1780,17 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		{
 			// The source and target depend on Direction. For UPLOAD the source is the local file
 			// and the target is the remote one; for DOWNLOAD they swap.
-			FTPFile luploadSource = this.direction==TransferDirection.UPLOAD? localFile: remoteFile;
-			FTPFile sdownloadTarget = this.direction==TransferDirection.DOWNLOAD? localFile: remoteFile;
+			FTPFile source = this.direction==TransferDirection.UPLOAD? localFile: remoteFile;
+			FTPFile target = this.direction==TransferDirection.DOWNLOAD? localFile: remoteFile;
 
-			bool missingUploadSource = luploadSource==null;
-			bool missingDownloadTarget = sdownloadTarget==null;
+			bool missingSource = source==null;
+			bool missingTarget = target==null;
 
 			// These three flags are false whenever either side is missing, so they only matter
 			// once both files exist.
-			bool uploadSourceNewer = !missingUploadSource && !missingDownloadTarget && CompareDates(luploadSource.LastModified, sdownloadTarget.LastModified) > 0;
-			bool sameDate  = !missingUploadSource && !missingDownloadTarget && CompareDates(luploadSource.LastModified, sdownloadTarget.LastModified) == 0;
-			bool differentSize = !missingUploadSource && !missingDownloadTarget && luploadSource.Size!=sdownloadTarget.Size;
+			bool sourceNewer = !missingSource && !missingTarget && CompareDates(source.LastModified, target.LastModified) > 0;
+			bool sameDate  = !missingSource && !missingTarget && CompareDates(source.LastModified, target.LastModified) == 0;
+			bool differentSize = !missingSource && !missingTarget && source.Size!=target.Size;
 
 			FTPSyncAction otherwise = this.direction==TransferDirection.UPLOAD? FTPSyncAction.Upload: FTPSyncAction.Download;
 
@@ -1798,14 +1798,14 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			// target gives a transfer unless TransferMatchingOnly is set. With both present,
 			// TransferNewOnly gives None. IgnoreDate compares size only. Otherwise a newer source,
 			// or an equal date with a different size, gives a transfer. A newer target gives None.
-			if (missingUploadSource && !missingDownloadTarget) {
+			if (missingSource && !missingTarget) {
 				if (this.deleteIfSourceAbsent) {
 					return FTPSyncAction.Delete;
 				}
 				return FTPSyncAction.None;
 			}
 			
-			if (!missingUploadSource && missingDownloadTarget) {
+			if (!missingSource && missingTarget) {
 				if (this.transferMatchingOnly) {
 					return FTPSyncAction.None;
 				}
@@ -1827,7 +1827,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			// For example, uploading a local file dated 10:05 with 1200 bytes against a remote
 			// 10:05 file of 1000 bytes gives Upload through the same-date branch. A local 10:00
 			// file against a remote 10:05 file gives None whatever the sizes.
-			if (uploadSourceNewer) {
+			if (sourceNewer) {
 				return otherwise;
 			} 
 			
