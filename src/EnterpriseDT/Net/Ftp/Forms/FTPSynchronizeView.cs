@@ -1987,7 +1987,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			Hashtable remoteFiles = new Hashtable();
 
 			foreach (FTPFile remoteFile in this.fileInfos) {
-				if (!remoteFile.Dir && IsValidToStrings(remoteFile.Name)) {
+				if (!remoteFile.Dir && PassesFilter(remoteFile.Name)) {
 					// With IgnoreCase, names are keyed in upper case, so "A.txt" and "a.txt" pair
 					// up. A second name with the same key overwrites the first.
 					remoteFiles[this.ignoreCase? remoteFile.Name.ToUpper(): remoteFile.Name] = remoteFile;
@@ -1998,7 +1998,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 			DirectoryInfo dir = new DirectoryInfo(this.Connection.LocalDirectory);
 			foreach (FileInfo file in dir.GetFiles()) {
-				if (file.Exists && IsValidToStrings(file.Name)) {
+				if (file.Exists && PassesFilter(file.Name)) {
 					FTPFile localFile = new FTPFile(file.Name, file.Length, false, file.LastWriteTime);
 					localFiles[this.ignoreCase? file.Name.ToUpper(): file.Name] = localFile;
 				}
@@ -2079,7 +2079,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		/// </summary>
 		/// <param name="value">String to test</param>
 		/// <returns></returns>
-		private bool IsValidToStrings(string value) {
+		private bool PassesFilter(string value) {
 			if (this.filterRegexes == null)
 				return true;
 			
