@@ -2004,7 +2004,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				}
 			}
 			
-			ArrayList syncStrings = new ArrayList();
+			ArrayList pairs = new ArrayList();
 
 			foreach(string key in localFiles.Keys) {
 				FTPFile localFile = (FTPFile) localFiles[key];
@@ -2017,20 +2017,20 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 					// The pair name is the lookup key with a leading '/', so it is upper-cased
 					// when IgnoreCase is set.
-					syncStrings.Add(new FTPFileSyncPair("/" + key, localFile, remoteFile));
+					pairs.Add(new FTPFileSyncPair("/" + key, localFile, remoteFile));
 				} else {
-					syncStrings.Add(new FTPFileSyncPair("/" + key, localFile, null));
+					pairs.Add(new FTPFileSyncPair("/" + key, localFile, null));
 				}
 			}
 
 			foreach (FTPFile remoteFile in remoteFiles.Values) {
 				// Remote-only pairs use the remote name as listed, not the key.
-				syncStrings.Add(new FTPFileSyncPair("/" + remoteFile.Name, null, remoteFile));
+				pairs.Add(new FTPFileSyncPair("/" + remoteFile.Name, null, remoteFile));
 			}
 
 			this.syncList.Items.Clear();
 			
-			this.syncPairs = (FTPFileSyncPair[]) syncStrings.ToArray(typeof(FTPFileSyncPair));
+			this.syncPairs = (FTPFileSyncPair[]) pairs.ToArray(typeof(FTPFileSyncPair));
 			this.AddItems(this.syncPairs);
 
 			this.syncList.Sort();
