@@ -94,7 +94,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		{
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FTPSynchronizeView));
-			this.fileSystemWatcherUnsorted = new System.IO.FileSystemWatcher();
+			this.fileSystemWatcher = new System.IO.FileSystemWatcher();
 			this.columnFileName = new System.Windows.Forms.ColumnHeader();
 			this.columnLocalSize = new System.Windows.Forms.ColumnHeader();
 			this.columnRemoteSize = new System.Windows.Forms.ColumnHeader();
@@ -120,18 +120,18 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			this.dirPanel.SuspendLayout();
 			this.remoteDirPanel.SuspendLayout();
 			this.localDirPanel.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcherUnsorted)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcher)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// fileSystemWatcherUnsorted
+			// fileSystemWatcher
 			// 
-			this.fileSystemWatcherUnsorted.EnableRaisingEvents = true;
-			this.fileSystemWatcherUnsorted.NotifyFilter = System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.DirectoryName | System.IO.NotifyFilters.Size | System.IO.NotifyFilters.LastWrite;
-			this.fileSystemWatcherUnsorted.SynchronizingObject = this;
-			this.fileSystemWatcherUnsorted.Changed += new System.IO.FileSystemEventHandler(this.OnChanged);
-			this.fileSystemWatcherUnsorted.Created += new System.IO.FileSystemEventHandler(this.OnCreated);
-			this.fileSystemWatcherUnsorted.Deleted += new System.IO.FileSystemEventHandler(this.OnDeleted);
-			this.fileSystemWatcherUnsorted.Renamed += new System.IO.RenamedEventHandler(this.OnRenamed);
+			this.fileSystemWatcher.EnableRaisingEvents = true;
+			this.fileSystemWatcher.NotifyFilter = System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.DirectoryName | System.IO.NotifyFilters.Size | System.IO.NotifyFilters.LastWrite;
+			this.fileSystemWatcher.SynchronizingObject = this;
+			this.fileSystemWatcher.Changed += new System.IO.FileSystemEventHandler(this.OnChanged);
+			this.fileSystemWatcher.Created += new System.IO.FileSystemEventHandler(this.OnCreated);
+			this.fileSystemWatcher.Deleted += new System.IO.FileSystemEventHandler(this.OnDeleted);
+			this.fileSystemWatcher.Renamed += new System.IO.RenamedEventHandler(this.OnRenamed);
 			// 
 			// columnFileName
 			// 
@@ -348,7 +348,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			this.dirPanel.ResumeLayout(false);
 			this.remoteDirPanel.ResumeLayout(false);
 			this.localDirPanel.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcherUnsorted)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcher)).EndInit();
 			this.ResumeLayout(false);
 
 		}
@@ -1981,8 +1981,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 			// The watcher follows the connection's current local directory on every rebuild, so
 			// local changes there trigger a repopulate.
-			fileSystemWatcherUnsorted.Path = this.Connection.LocalDirectory;
-			fileSystemWatcherUnsorted.EnableRaisingEvents = true;
+			fileSystemWatcher.Path = this.Connection.LocalDirectory;
+			fileSystemWatcher.EnableRaisingEvents = true;
 
 			Hashtable remoteFiles = new Hashtable();
 
@@ -2468,7 +2468,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 		private FTPSynchronizeView.Messages	messages = new FTPSynchronizeView.Messages();
 
-		private FileSystemWatcher fileSystemWatcherUnsorted;
+		private FileSystemWatcher fileSystemWatcher;
 
 		private FTPFileSyncPair[] syncPairs;
 		private Hashtable rowActions = new Hashtable();
