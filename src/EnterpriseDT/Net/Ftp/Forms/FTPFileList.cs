@@ -1326,8 +1326,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				if (Container != null)
 				if (Connection == null)
 				{
-					ComponentCollection components = Container.Components;
-					foreach (object obj in components)
+					foreach (object obj in Container.Components)
 					{
 						if (obj is ExFTPConnection)
 						{
