@@ -33,7 +33,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		/// <summary>
 		/// True while the current transfer is a download, false for an upload.
 		/// </summary>
-		private bool			transferStarted;
+		private bool			isDownload;
 
 		/// <summary>
 		/// Time history of the transfer.
@@ -756,9 +756,9 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if ( this.taskId >= 0 && e.TaskID != this.taskId )
 				return;
 
-			// transferStarted is false for uploads and true for downloads; the Beginning,
+			// isDownload is false for uploads and true for downloads; the Beginning,
 			// Completed and Cancelled texts choose upload or download wording from it.
-			transferStarted = false;
+			isDownload = false;
 
 			// Track the number of bytes to be transferred
 			taskByteCountTotal = e.LocalFileSize;
@@ -774,7 +774,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 			// Track the number of bytes to be transferred
 			taskByteCountTotal = e.RemoteFileSize;
-			transferStarted = true;
+			isDownload = true;
 
 			// Without a local file name the remote path is shown instead. In either case only the
 			// part after the last '/' is displayed.
@@ -972,7 +972,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 						{
 							case State.Beginning:
 								// Update text
-								ErrText = transferStarted ? userMessages.TextDownload : userMessages.TextUpload;
+								ErrText = isDownload ? userMessages.TextDownload : userMessages.TextUpload;
 								ErrText += " " + fileName;
 		
 								timeLeftLabel.Text = "";
@@ -1103,7 +1103,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 								sizeLabel.Text = ByteSizeFormatter.Format( taskByteCountTotal );
 		
 								// Update text
-								ErrText = transferStarted ? userMessages.TextDownloadComplete : userMessages.TextUploadComplete;
+								ErrText = isDownload ? userMessages.TextDownloadComplete : userMessages.TextUploadComplete;
 		
 								if ( transferVisible )
 								{
@@ -1151,7 +1151,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		
 								// Update text
 								ErrText = fileName + ": " +
-									( transferStarted ? userMessages.TextDownloadCancelled : userMessages.TextUploadCancelled );
+									( isDownload ? userMessages.TextDownloadCancelled : userMessages.TextUploadCancelled );
 		
 								if ( transferVisible )
 								{
