@@ -931,7 +931,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		}
 
 		// Switches the progress bar's marquee mode on or off; to be executed in the GUI thread.
-		private void ReverseFill( bool value )
+		private void SetMarquee( bool value )
 		{
 			// The bar animates only in the marquee style, one step each MarqueeAnimationSpeed
 			// milliseconds.
@@ -991,7 +991,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 								// fields are hidden for this transfer; otherwise each field
 								// follows its own visibility setting.
 								bool isNegative = taskByteCountTotal < 0;
-								ReverseFill( isNegative );
+								SetMarquee( isNegative );
 								percentageLabel.Visible = percentageVisible && !isNegative;
 								timeLeftLabel.Visible = timeLeftVisible && !isNegative;
 								sizeLabel.Visible = sizeVisible && !isNegative;
