@@ -93,7 +93,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			_buttonState = ButtonState.Inactive;
 
 			// Update texts
-			errorText = ErrText;
+			errorText = StatusText;
 
 			statusLabel.AutoEllipsis = true;
 		}
@@ -374,7 +374,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		/// Text shown in the status label. Setting it updates the label
 		/// in the GUI thread.
 		/// </summary>
-		private string ErrText
+		private string StatusText
 		{
 			get { return statusLabel.Text; }
 			set
@@ -656,7 +656,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			// display.
 			if ( DesignMode )
 			{
-				ErrText = userMessages.TextDownload + " filename";
+				StatusText = userMessages.TextDownload + " filename";
 				this.transferPanel.Visible = transferVisible;
 				this.sizeLabel.Text = ByteSizeFormatter.Format( 12345 ); 
 				this.speedLabel.Text = ByteSizeFormatter.Format( 3456 ) + "/s";
@@ -668,7 +668,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			{
 				if ( taskId < 0 )
 				{
-					ErrText = "";
+					StatusText = "";
 					this.timeLeftLabel.Text = "0:00";
 					this.sizeLabel.Text = "0 KB";
 					this.percentageLabel.Text = "0%"; 
@@ -703,7 +703,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if ( this.taskId >= 0 && e.TaskID != this.taskId )
 				return;
 
-			ErrText = userMessages.TextConnecting + " " + e.ServerAddress + ":" + e.ServerPort;
+			StatusText = userMessages.TextConnecting + " " + e.ServerAddress + ":" + e.ServerPort;
 		}
 
 		private void connection_Connected( object sender, FTPConnectionEventArgs e )
@@ -716,7 +716,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 				sType = userMessages.TextConnected;
 			else
 				sType = userMessages.TextConnectionFailure;
-			ErrText = sType + " " + e.ServerAddress + ":" + e.ServerPort;
+			StatusText = sType + " " + e.ServerAddress + ":" + e.ServerPort;
 		}
 
 		private void connection_Closed( object sender, FTPConnectionEventArgs e )
@@ -724,7 +724,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if ( this.taskId >= 0 && e.TaskID != this.taskId )
 				return;
 
-			ErrText = "";
+			StatusText = "";
 		}
 
 		private void connection_ServerDirectoryChanged( object sender, FTPDirectoryEventArgs e )
@@ -732,7 +732,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if ( this.taskId >= 0 && e.TaskID != this.taskId )
 				return;
 
-			ErrText = ConnectionText;
+			StatusText = ConnectionText;
 		}
 
 		private void connection_DirectoryListing( object sender, FTPDirectoryListEventArgs e )
@@ -740,7 +740,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if ( this.taskId >= 0 && e.TaskID != this.taskId )
 				return;
 
-			ErrText = userMessages.TextListing + " " + e.DirectoryPath;
+			StatusText = userMessages.TextListing + " " + e.DirectoryPath;
 		}
 
 		private void connection_DirectoryListed( object sender, FTPDirectoryListEventArgs e )
@@ -748,7 +748,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if ( this.taskId >= 0 && e.TaskID != this.taskId )
 				return;
 
-			ErrText = ConnectionText;
+			StatusText = ConnectionText;
 		}
 
 		private void connection_Uploading( object sender, FTPFileTransferEventArgs e )
@@ -972,8 +972,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 						{
 							case State.Beginning:
 								// Update text
-								ErrText = isDownload ? userMessages.TextDownload : userMessages.TextUpload;
-								ErrText += " " + fileName;
+								StatusText = isDownload ? userMessages.TextDownload : userMessages.TextUpload;
+								StatusText += " " + fileName;
 		
 								timeLeftLabel.Text = "";
 								percentageLabel.Text = "0%";
@@ -1103,7 +1103,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 								sizeLabel.Text = ByteSizeFormatter.Format( taskByteCountTotal );
 		
 								// Update text
-								ErrText = isDownload ? userMessages.TextDownloadComplete : userMessages.TextUploadComplete;
+								StatusText = isDownload ? userMessages.TextDownloadComplete : userMessages.TextUploadComplete;
 		
 								if ( transferVisible )
 								{
@@ -1150,7 +1150,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 								sizeLabel.Text = ByteSizeFormatter.Format( taskByteCountTotal );
 		
 								// Update text
-								ErrText = fileName + ": " +
+								StatusText = fileName + ": " +
 									( isDownload ? userMessages.TextDownloadCancelled : userMessages.TextUploadCancelled );
 		
 								if ( transferVisible )
