@@ -990,12 +990,12 @@ namespace EnterpriseDT.Net.Ftp.Forms
 								// marquee mode, and the percentage, time-left, size and speed
 								// fields are hidden for this transfer; otherwise each field
 								// follows its own visibility setting.
-								bool isNegative = taskByteCountTotal < 0;
-								SetMarquee( isNegative );
-								percentageLabel.Visible = percentageVisible && !isNegative;
-								timeLeftLabel.Visible = timeLeftVisible && !isNegative;
-								sizeLabel.Visible = sizeVisible && !isNegative;
-								speedLabel.Visible = speedVisible && !isNegative;
+								bool sizeUnknown = taskByteCountTotal < 0;
+								SetMarquee( sizeUnknown );
+								percentageLabel.Visible = percentageVisible && !sizeUnknown;
+								timeLeftLabel.Visible = timeLeftVisible && !sizeUnknown;
+								sizeLabel.Visible = sizeVisible && !sizeUnknown;
+								speedLabel.Visible = speedVisible && !sizeUnknown;
 		
 								// Reset transfer rate queue
 								this.samples.Clear();
