@@ -255,10 +255,10 @@ namespace EnterpriseDT.Net.Ftp.Forms
                 }
 
                 // simulate directory-changed event
-                string localDirectory = localWorkingDirectory;
+                string oldDirectory = localWorkingDirectory;
                 localWorkingDirectory = value;
                 OnLocalDirectoryChanged(this,
-                    new FTPDirectoryEventArgs(false, localDirectory, localWorkingDirectory,
+                    new FTPDirectoryEventArgs(false, oldDirectory, localWorkingDirectory,
                         null));
             }
         }
