@@ -49,12 +49,12 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		/// <summary>
 		/// Menu-item for clear action.
 		/// </summary>
-		private System.Windows.Forms.MenuItem menuItemUpload;
+		private System.Windows.Forms.MenuItem menuItemClear;
 
 		/// <summary>
 		/// Menu-item for copy action.
 		/// </summary>
-		private System.Windows.Forms.MenuItem menuItemDownload;
+		private System.Windows.Forms.MenuItem menuItemCopy;
 
 		/// <summary>
 		/// Menu-item representing 'freeze'
@@ -392,7 +392,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public MenuItem MenuItemUpload
 		{
-			get { return menuItemUpload; }
+			get { return menuItemClear; }
 		}
 
 		/// <summary>
@@ -403,7 +403,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public MenuItem MenuItemDownload
 		{
-			get { return menuItemDownload; }
+			get { return menuItemCopy; }
 		}
 
 		/// <summary>
@@ -474,8 +474,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			warningLabel = new System.Windows.Forms.Label();
 
 			this.menu = new ContextMenu();
-			this.menuItemUpload = new MenuItem();
-			this.menuItemDownload = new MenuItem();
+			this.menuItemClear = new MenuItem();
+			this.menuItemCopy = new MenuItem();
 			this.menuItemFreeze = new MenuItem();
 			this.menuItemSelectAll = new MenuItem();
 			this.menuItemClearSelection = new MenuItem();
@@ -510,16 +510,16 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			this.warningLabel.Visible = false;
 
 			// Context-menu for list-box
-			this.menu.MenuItems.AddRange(new MenuItem[] {this.menuItemUpload,
-			this.menuItemDownload,this.menuItemSelectAll,this.menuItemClearSelection,this.menuItemFreeze});
+			this.menu.MenuItems.AddRange(new MenuItem[] {this.menuItemClear,
+			this.menuItemCopy,this.menuItemSelectAll,this.menuItemClearSelection,this.menuItemFreeze});
 
-			this.menuItemUpload.Index = 0;
-			this.menuItemUpload.Text = "C&lear";
-			this.menuItemUpload.Click+=new EventHandler(menuItemUpload_Click);
+			this.menuItemClear.Index = 0;
+			this.menuItemClear.Text = "C&lear";
+			this.menuItemClear.Click+=new EventHandler(menuItemClear_Click);
 
-			this.menuItemDownload.Index = 1;
-			this.menuItemDownload.Text = "&Copy";
-			this.menuItemDownload.Click+=new EventHandler(menuItemDownload_Click);
+			this.menuItemCopy.Index = 1;
+			this.menuItemCopy.Text = "&Copy";
+			this.menuItemCopy.Click+=new EventHandler(menuItemCopy_Click);
 
 			this.menuItemFreeze.Index = 2;
 			this.menuItemFreeze.Text = "&Freeze";
@@ -614,7 +614,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		/// Called when the clear-menu-item is clicked.
 		/// Clears all messages.
 		/// </summary>
-		private void menuItemUpload_Click(object sender, System.EventArgs e)
+		private void menuItemClear_Click(object sender, System.EventArgs e)
 		{
 			Clear();
 		}
@@ -623,7 +623,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		/// Called when the copy-menu-item is clicked.
 		/// Copies all messages to clipboard.
 		/// </summary>
-		private void menuItemDownload_Click(object sender, System.EventArgs e)
+		private void menuItemCopy_Click(object sender, System.EventArgs e)
 		{
 			Copy();
 		}
@@ -665,7 +665,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if (e.Button == MouseButtons.Right && AllowContextMenu)
 			{
 				// Enable or disable context-menu depending on message status.
-				menuItemDownload.Enabled = menuItemUpload.Enabled = messageListBox.Items.Count > 0;
+				menuItemCopy.Enabled = menuItemClear.Enabled = messageListBox.Items.Count > 0;
 
 				// Show context-menu
 				menu.Show(messageListBox, new Point(e.X, e.Y));
