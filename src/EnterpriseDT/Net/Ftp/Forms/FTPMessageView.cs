@@ -230,7 +230,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		{
 			get { return autoScroll; }
 			// Turning autoscroll on jumps straight to the newest line if nothing is selected.
-			set { autoScroll = value; autoScrollTimer_Elapsed();}
+			set { autoScroll = value; ScrollToLastLine();}
 		}
 
 		/// <summary>
@@ -606,7 +606,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			if (Visible)
 			{
 				// Catches up on scrolling that happened while the control was hidden.
-				autoScrollTimer_Elapsed();
+				ScrollToLastLine();
 			}
 		}
 
@@ -816,12 +816,12 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			}
 
 			// Check for autoscroll
-			autoScrollTimer_Elapsed();
+			ScrollToLastLine();
 		}
 
 		// If autoscroll is activ and nothing is selected, scroll to 
 		// bottom of message box.
-		private void autoScrollTimer_Elapsed()
+		private void ScrollToLastLine()
 		{
 			// Scrolls only while nothing is selected, so a selected line stays in view. Setting
 			// TopIndex to the last index makes the ListBox show the newest line at or near the
