@@ -325,14 +325,14 @@ namespace EnterpriseDT.Net.Ftp.Forms
 					if(this.connection != null)
 					{
 						// The removals must mirror the additions below exactly, including
-						// Uploading mapped to connection_Downloading. Otherwise the old connection
+						// Uploading mapped to connection_DownloadUploadStarting. Otherwise the old connection
 						// keeps calling into this controller.
 						this.connection.Connecting -= new EnterpriseDT.Net.Ftp.FTPConnectionEventHandler(connection_Connecting);
 						this.connection.Connected -= new EnterpriseDT.Net.Ftp.FTPConnectionEventHandler(connection_Connected);
 						this.connection.Closing -= new EnterpriseDT.Net.Ftp.FTPConnectionEventHandler(connection_Closing);
 						this.connection.Closed -= new EnterpriseDT.Net.Ftp.FTPConnectionEventHandler(connection_Closed);
-						this.connection.Downloading -= new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_Downloading);
-						this.connection.Uploading -= new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_Downloading);
+						this.connection.Downloading -= new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadStarting);
+						this.connection.Uploading -= new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadStarting);
 						this.connection.Downloaded -= new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadFinished);
 						this.connection.Uploaded -= new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadFinished);
 						this.connection.Error -= new EnterpriseDT.Net.Ftp.FTPErrorEventHandler(connection_Error);
@@ -345,8 +345,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 						value.Connected += new EnterpriseDT.Net.Ftp.FTPConnectionEventHandler(connection_Connected);
 						value.Closing += new EnterpriseDT.Net.Ftp.FTPConnectionEventHandler(connection_Closing);
 						value.Closed += new EnterpriseDT.Net.Ftp.FTPConnectionEventHandler(connection_Closed);
-						value.Downloading += new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_Downloading);
-						value.Uploading += new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_Downloading);
+						value.Downloading += new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadStarting);
+						value.Uploading += new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadStarting);
 						value.Downloaded += new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadFinished);
 						value.Uploaded += new EnterpriseDT.Net.Ftp.FTPFileTransferEventHandler(connection_DownloadUploadFinished);
 						value.Error += new EnterpriseDT.Net.Ftp.FTPErrorEventHandler(connection_Error);
@@ -498,7 +498,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			SetEnabledProperty(this.refreshEventSource, true);
 		}
 
-		private void connection_Downloading(object sender, EnterpriseDT.Net.Ftp.FTPFileTransferEventArgs e)
+		private void connection_DownloadUploadStarting(object sender, EnterpriseDT.Net.Ftp.FTPFileTransferEventArgs e)
 		{
 			SetEnabledProperty(this.stopEventSource, true);
 		}
