@@ -692,16 +692,16 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			// This relies on non-public PropertyGrid internals matched by name. DocComment is the
 			// help pane, pos sets its height in text lines, and userSized stops the grid from
 			// resizing it again.
-			PropertyInfo mi1 = this._propertiesGrid.GetType().GetProperty("Controls");
-			ControlCollection cc = (ControlCollection) mi1.GetValue(this._propertiesGrid, null);
+			PropertyInfo controlsProperty = this._propertiesGrid.GetType().GetProperty("Controls");
+			ControlCollection cc = (ControlCollection) controlsProperty.GetValue(this._propertiesGrid, null);
 
 			foreach (Control c in cc)
 			{
 				Type t = c.GetType();
 				if (t.Name == "DocComment")
 				{
-					PropertyInfo mi2 = t.GetProperty("Lines");
-					mi2.SetValue(c, pos, null);
+					PropertyInfo linesProperty = t.GetProperty("Lines");
+					linesProperty.SetValue(c, pos, null);
 					FieldInfo fi = t.BaseType.GetField("userSized", BindingFlags.NonPublic | BindingFlags.Instance);
 					fi.SetValue(c, true);
 					break;
@@ -711,8 +711,8 @@ namespace EnterpriseDT.Net.Ftp.Forms
 
 		private void SetSplitterPos2(int pos)
 		{
-			PropertyInfo mi1 = this._propertiesGrid.GetType().GetProperty("Controls");
-			ControlCollection cc = (ControlCollection) mi1.GetValue(this._propertiesGrid, null);
+			PropertyInfo controlsProperty = this._propertiesGrid.GetType().GetProperty("Controls");
+			ControlCollection cc = (ControlCollection) controlsProperty.GetValue(this._propertiesGrid, null);
 
 			foreach (Control c in cc)
 			{
@@ -722,7 +722,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 					// MoveSplitterTo is non-public and found by name. If the framework lacks it,
 					// the lookup returns null and the Invoke call throws.
 					MethodInfo dynMethod = t.GetMethod("MoveSplitterTo", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-					PropertyInfo mi2 = t.GetProperty("Width");
+					PropertyInfo widthProperty = t.GetProperty("Width");
 					dynMethod.Invoke(c, new object[] {pos});
 					break;
 				}
