@@ -606,7 +606,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			Refresh();
 			// This sets the grid's name/value splitter. It runs after Refresh so the rows already
 			// exist.
-			SetSplitterPos2(130);
+			SetSplitterPos(130);
 		}
 
 		private void contextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -687,7 +687,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			base.Refresh();
 		}
 
-		private void SetSplitterPos(int pos)
+		private void SetHelpPaneLines(int pos)
 		{
 			// This relies on non-public PropertyGrid internals matched by name. DocComment is the
 			// help pane, pos sets its height in text lines, and userSized stops the grid from
@@ -709,7 +709,7 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			}
 		}
 
-		private void SetSplitterPos2(int pos)
+		private void SetSplitterPos(int pos)
 		{
 			PropertyInfo controlsProperty = this._propertiesGrid.GetType().GetProperty("Controls");
 			ControlCollection cc = (ControlCollection) controlsProperty.GetValue(this._propertiesGrid, null);
