@@ -757,8 +757,8 @@ namespace EnterpriseDT.Net.Ftp.Script
 			if(null != ftp && ftp.IsConnected){
 				try{
 					ftp.Close();
-				}catch(Exception ignored){
-					log.Error("Failed to quit", ignored);
+				}catch(Exception ex){
+					log.Error("Failed to quit", ex);
 				}
 				if(debug){
 					Console.WriteLine("Connection closed");
