@@ -32,7 +32,7 @@ namespace EnterpriseDT.Net.Ftp.Ssl
     /// <summary>
     /// Represents whether SSL session resumption is to be used.
     /// </summary>
-    private bool useClientCertificate_;
+    private bool useSessionResumption_;
 
     /// <summary>
     /// Represents what compatibility flags are to be used.
@@ -78,7 +78,7 @@ namespace EnterpriseDT.Net.Ftp.Ssl
       sslVersion_               = SSLFTPSSLVersion.DETECT;
       logger_                   = Logger.GetLogger("SSLFTPClient");
       implicitFTPS_             = false;
-      useClientCertificate_     = true;
+      useSessionResumption_     = true;
       serverCompat_             = SecureFTPCompatibilityFlags.Standard;
       controlChannelOptions_    = new SecureSocketOptions(SecureProtocol.None);
       
@@ -444,13 +444,13 @@ namespace EnterpriseDT.Net.Ftp.Ssl
     {
       get
       {
-        return useClientCertificate_;
+        return useSessionResumption_;
       }
       set
       {
         CheckConnectionState(false);
 
-        useClientCertificate_ = value;
+        useSessionResumption_ = value;
 				
         if(value)
           controlChannelOptions_.Flags &= ~SecureSocketOptionsFlags.NoSessionResumption;
