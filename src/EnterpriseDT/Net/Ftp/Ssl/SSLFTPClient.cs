@@ -52,7 +52,7 @@ namespace EnterpriseDT.Net.Ftp.Ssl
     /// <summary>
     /// Store certificate which will be used for server validation.
     /// </summary>
-    private SSLFTPCertificate serverStoreVal_;
+    private SSLFTPCertificate serverValidationCert_;
 
     /// <summary>
     /// SSL command for AUTH. This alternates between "TLS" and "SSL".
@@ -384,12 +384,12 @@ namespace EnterpriseDT.Net.Ftp.Ssl
     {
       get
       {
-        return serverStoreVal_;
+        return serverValidationCert_;
       }
       set
       {
         CheckConnectionState(false);
-        serverStoreVal_ = value;
+        serverValidationCert_ = value;
         controlChannelOptions_.StoreName = (value != null) ? value.GetEnterpriseSecurityCertificate() : null;
       }
     }
