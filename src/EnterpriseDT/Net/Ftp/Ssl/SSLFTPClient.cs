@@ -486,9 +486,7 @@ namespace EnterpriseDT.Net.Ftp.Ssl
       }
       set
       {
-        SecureFTPServerValidationType serverValidation = value;
-
-        switch(serverValidation)
+        switch(value)
         {
           case SecureFTPServerValidationType.None:
             controlChannelOptions_.ServerValidation = CertificateVerification.None;
