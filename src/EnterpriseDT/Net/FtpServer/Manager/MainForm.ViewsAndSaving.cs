@@ -422,16 +422,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
         // Build the remaining views while the application is idle.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnApplicationIdle2(object sender, EventArgs e)
+        private void BuildViewsWhenIdle(object sender, EventArgs e)
         {
             // The flag guards against re-entry: a message box shown below runs a modal loop that
             // can raise Application.Idle again before this call returns.
-            if (isMenuExpanded)
+            if (isBuildingViews)
                 return;
 
             try
             {
-                isMenuExpanded = true;
+                isBuildingViews = true;
 
                 // The overview is built before any other view, and that idle event does nothing
                 // more.
@@ -446,14 +446,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 }
 
                 // Search for first view that hasn't been created
-                Type newTabFolder = null;
+                Type unbuiltViewType = null;
                 // Only one view is built per idle event so the interface stays responsive; the key
                 // order of tabOrder decides the build order.
                 foreach (Type type in type2PageMap.Keys)
                 {
                     if (!viewCache.ContainsKey(type))
                     {
-                        newTabFolder = type;
+                        unbuiltViewType = type;
                         break;
                     }
                 }
@@ -462,22 +462,22 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 // FileSysManView, neither it nor any type after it in tabOrder is built in the
                 // background. Those views are created only when ShowView first opens them, and the
                 // idle handler stays attached.
-                if (newTabFolder == typeof(UserManView) || newTabFolder == typeof(FileSysManView))
+                if (unbuiltViewType == typeof(UserManView) || unbuiltViewType == typeof(FileSysManView))
                     return;
 
-                if (newTabFolder != null)
+                if (unbuiltViewType != null)
                 {
                     try
                     {
-                        CreateView(newTabFolder);
+                        CreateView(unbuiltViewType);
                     }
                     catch (Exception ex)
                     {
                         // A null entry marks the type as tried, so the next idle event moves on to
                         // the next type instead of retrying this one every time.
-                        viewCache[newTabFolder] = null;
+                        viewCache[unbuiltViewType] = null;
                         MsgBox.ShowAndLog(this, "An error occurred while the user interface (" +
-                                                newTabFolder.Name +
+                                                unbuiltViewType.Name +
                                                 ") was being initialized.  Please report it to EnterpriseDT support (support@vendor.example).",
                                           "Interface Initialization Error", ex, logger);
                     }
@@ -485,12 +485,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 else
                 {
                     // Every view in tabOrder now has a cache entry, so idle building is finished.
-                    Application.Idle -= OnApplicationIdle2;
+                    Application.Idle -= BuildViewsWhenIdle;
                 }
             }
             finally
             {
-                isMenuExpanded = false;
+                isBuildingViews = false;
             }
         }
 

@@ -84,7 +84,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private OverviewView overviewView;
         private IView currentView;
         private Color origLinkForeColor;
-        private bool isMenuExpanded;
+        private bool isBuildingViews;
         private FormWindowState previousWindowState;
         private string baseTitle;
         private string lastSearchQuery = "";
@@ -318,7 +318,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             overlayPanel.SendToBack();
 
             Application.Idle += new EventHandler( OnApplicationIdle );
-            Application.Idle += new EventHandler( OnApplicationIdle2 );
+            Application.Idle += new EventHandler( BuildViewsWhenIdle );
 
             origLinkForeColor = logoLink.ForeColor;
 
