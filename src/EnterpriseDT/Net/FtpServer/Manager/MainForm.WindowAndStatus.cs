@@ -354,12 +354,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private void OnApplicationIdle(Object sender,
 			System.EventArgs e)
 		{
-			// Runs on every idle pass. The code below the isTrial guard runs only once.
+			// Runs on every idle pass. The code below the isFirstIdleDone guard runs only once.
 			this.applyButton2.Enabled = this.purchaseButton.Enabled = (AppState.ServerLink.IsConnected() && AppState.ServerLink.GetConfig().HasChanges());
 			
-			if (this.isTrial)
+			if (this.isFirstIdleDone)
 				return;
-			this.isTrial = true;
+			this.isFirstIdleDone = true;
 			
 			if (this.GetSelectedViewTypeName() == null)
 			{

@@ -76,7 +76,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private bool isInitialLoad = true;
         private string helpFilePath;
         private string captionText;
-        private bool isTrial;
+        private bool isFirstIdleDone;
         private Edition edition;
         private bool checkRequested;
         private Font regularFont;
