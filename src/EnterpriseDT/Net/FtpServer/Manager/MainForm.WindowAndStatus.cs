@@ -388,7 +388,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		{
 			// Bounds are saved only in the Normal state and not while in the fallback maximized
 			// layout, so that layout never replaces the restore bounds.
-			if (this.WindowState == FormWindowState.Normal && !this.isReady)
+			if (this.WindowState == FormWindowState.Normal && !this.isFallbackMaximized)
 			{
 				Settings.Default.WindowLocation = Location;
 			}
@@ -425,7 +425,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			}
 			// The size is saved only when the new state is Normal and the fallback layout is not
 			// in use.
-			if (newState == FormWindowState.Normal && !this.isReady)
+			if (newState == FormWindowState.Normal && !this.isFallbackMaximized)
 			{
 				Settings.Default.WindowSize = Size;
 			}
@@ -447,10 +447,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			    IsPointOnScreen(Right - xOffset, Bottom - yOffset) == false &&
 			    IsPointOnScreen(Left + xOffset, Bottom - yOffset) == false)
 			{
-				// Leaves the maximized state but keeps the maximized bounds. isReady tells
-				// ToggleMaximize to restore the saved location and size instead.
+				// Leaves the maximized state but keeps the maximized bounds. isFallbackMaximized
+				// tells ToggleMaximize to restore the saved location and size instead.
 				WindowState = FormWindowState.Normal;
-				isReady = true;
+				isFallbackMaximized = true;
 				
 				Bounds = MaximizedBounds;
 			}
@@ -536,25 +536,25 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnTitleBarMouseDown(Object sender,
 			System.Windows.Forms.MouseEventArgs e) {
-			if (this.sideMenuIndex == 0) {
-				this.sideMenuIndex = SystemInformation.DoubleClickTime;
+			if (this.doubleClickTime == 0) {
+				this.doubleClickTime = SystemInformation.DoubleClickTime;
 			}
 			// Two presses count as a double click only if they land on the same point within the
-			// system double-click time. sideMenuIndex is read from the system on first use; zero
+			// system double-click time. doubleClickTime is read from the system on first use; zero
 			// means it has not been read yet.
 			bool isDoubleClick = this.mouseDownPoint.X == e.X
 				&& this.mouseDownPoint.Y == e.Y
-				&& (DateTime.Now - this.lastRefreshTime).TotalMilliseconds <= this.sideMenuIndex;
+				&& (DateTime.Now - this.lastMouseDownTime).TotalMilliseconds <= this.doubleClickTime;
 			
 			if (isDoubleClick) {
 				this.ToggleMaximize();
 				// Resetting the time stops a third click from pairing with the second one.
-				this.lastRefreshTime = DateTime.MinValue;
+				this.lastMouseDownTime = DateTime.MinValue;
 				return;
 			}
 			
 			this.mouseDownPoint = new Point(e.X, e.Y);
-			this.lastRefreshTime = DateTime.Now;
+			this.lastMouseDownTime = DateTime.Now;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -562,7 +562,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			System.Windows.Forms.MouseEventArgs e) {
 			// This borderless form has no caption: the window follows a drag of its title, which
 			// keeps the pressed point under the pointer.
-			if (e.Button == MouseButtons.Left && ! isReady && WindowState != FormWindowState.Maximized) {
+			if (e.Button == MouseButtons.Left && ! isFallbackMaximized && WindowState != FormWindowState.Maximized) {
 				Location += new Size(e.X - this.mouseDownPoint.X, e.Y - this.mouseDownPoint.Y);
 			}
 		}
@@ -602,7 +602,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			// fallback layout of MaximizeIfFitsScreen, which ToggleMaximize restores from.
 			if (WindowState != FormWindowState.Maximized)
 			{
-				isReady = true;
+				isFallbackMaximized = true;
 				Bounds = MaximizedBounds;
 			}
 		}
@@ -618,11 +618,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private void ToggleMaximize()
 		{
 			// Three cases: leave the fallback layout, maximize, or restore from maximized.
-			if (isReady)
+			if (isFallbackMaximized)
 			{
 				Location = Settings.Default.WindowLocation;
 				Size = Settings.Default.WindowSize;
-				isReady = false;
+				isFallbackMaximized = false;
 			}
 			else if (WindowState != FormWindowState.Maximized)
 			{

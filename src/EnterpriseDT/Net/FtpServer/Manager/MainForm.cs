@@ -45,7 +45,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         public static extern long FindExecutableA(string lpFile, string lpDirectory, StringBuilder lpResult);
 
         private Logger logger = Logger.GetLogger("MainForm");
-        private bool isReady;
+        private bool isFallbackMaximized;
         public static Size nonClientArea;
         private int sideMenuWidth;
         private bool isMenuOpen;
@@ -62,8 +62,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private Point[] chevronPoints;
         private Pen borderPen;
         private Point mouseDownPoint;
-        private DateTime lastRefreshTime;
-        private int sideMenuIndex;
+        private DateTime lastMouseDownTime;
+        private int doubleClickTime;
 
         /// the first time a view is opened, it is created and will be kept open until
         /// the view is closed
