@@ -1364,7 +1364,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.minimizeButton.Size = new System.Drawing.Size(45, 26);
 			this.minimizeButton.TabIndex = 4;
 			this.minimizeButton.Click += new System.EventHandler(this.OnMinimizeRestoreClick);
-			this.minimizeButton.MouseEnter += new System.EventHandler(this.OnControlButtonClick);
+			this.minimizeButton.MouseEnter += new System.EventHandler(this.OnControlButtonHover);
 			//
 			// maximize
 			//
@@ -1380,7 +1380,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.maximizeButton.Size = new System.Drawing.Size(45, 26);
 			this.maximizeButton.TabIndex = 3;
 			this.maximizeButton.Click += new System.EventHandler(this.OnToggleMaximizeClick);
-			this.maximizeButton.MouseEnter += new System.EventHandler(this.OnControlButtonClick);
+			this.maximizeButton.MouseEnter += new System.EventHandler(this.OnControlButtonHover);
 			//
 			// close
 			//
@@ -1396,7 +1396,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.closeButton.Size = new System.Drawing.Size(45, 26);
 			this.closeButton.TabIndex = 2;
 			this.closeButton.Click += new System.EventHandler(this.OnExitClick);
-			this.closeButton.MouseEnter += new System.EventHandler(this.OnControlButtonClick);
+			this.closeButton.MouseEnter += new System.EventHandler(this.OnControlButtonHover);
 			//
 			// warningTabControl
 			//

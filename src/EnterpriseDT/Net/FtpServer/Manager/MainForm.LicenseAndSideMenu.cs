@@ -214,16 +214,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             }
 
 			// remove the menu item highlight
-			if(firstMenuItem != null && !IsCursorOver(firstMenuItem) )
+			if(highlightedMenuItem != null && !IsCursorOver(highlightedMenuItem) )
 			{
-				firstMenuItem.Highlighted = false;
-				firstMenuItem = null;
+				highlightedMenuItem.Highlighted = false;
+				highlightedMenuItem = null;
 			}
 
-            if (restoreButton != null && !IsCursorOver(restoreButton))
+            if (hoveredControlButton != null && !IsCursorOver(hoveredControlButton))
             {
-                restoreButton.Selected = false;
-                restoreButton = null;
+                hoveredControlButton.Selected = false;
+                hoveredControlButton = null;
                 highlightTimer.Enabled = false;
             }
         }
@@ -254,13 +254,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             // Only one item stays highlighted; the previous one is cleared before the new one is
             // marked.
-            if (firstMenuItem != null)
+            if (highlightedMenuItem != null)
             {
-                firstMenuItem.Highlighted = false;
+                highlightedMenuItem.Highlighted = false;
             }
 
-            firstMenuItem = (TabSideMenuItem) sender;
-            firstMenuItem.Highlighted = true;
+            highlightedMenuItem = (TabSideMenuItem) sender;
+            highlightedMenuItem.Highlighted = true;
 
             // The timer is what later clears the highlight once the cursor leaves the item.
             if (!highlightTimer.Enabled)

@@ -568,17 +568,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OnControlButtonClick(Object sender,
+		private void OnControlButtonHover(Object sender,
 			System.EventArgs e)
 		{
 			ControlButton btn = (ControlButton)sender;
-			// Only one control button stays selected; restoreButton holds the last one clicked.
+			// Only one control button stays selected; hoveredControlButton holds the last one entered.
 			btn.Selected = true;
-			if (this.restoreButton != null && this.restoreButton.Selected)
+			if (this.hoveredControlButton != null && this.hoveredControlButton.Selected)
 			{
-				this.restoreButton.Selected = false;
+				this.hoveredControlButton.Selected = false;
 			}
-			this.restoreButton = btn;
+			this.hoveredControlButton = btn;
 			if (this.highlightTimer.Enabled == false)
 			{
 				this.highlightTimer.Enabled = true;

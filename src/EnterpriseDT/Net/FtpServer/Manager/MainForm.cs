@@ -49,10 +49,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         public static Size nonClientArea;
         private int sideMenuWidth;
         private bool isMenuOpen;
-        private TabSideMenuItem firstMenuItem;
+        private TabSideMenuItem highlightedMenuItem;
         private TabSideMenuItem selectedMenuItem;
         private List<TabSideMenuItem> sideMenuItems = new List<TabSideMenuItem>();
-        private ControlButton restoreButton;
+        private ControlButton hoveredControlButton;
         private int borderInset = 1;
         private Color borderColor = Color.FromArgb(210, 210, 210);
         private Color selectedMenuColor;
