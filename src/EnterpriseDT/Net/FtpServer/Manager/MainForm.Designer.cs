@@ -910,7 +910,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			this.licensingMenuItem.TabIndex = 10;
 			this.licensingMenuItem.Text = "Debug";
 			this.licensingMenuItem.UnhighlightedColor = System.Drawing.Color.FromArgb(((int)(((byte)(84)))), ((int)(((byte)(84)))), ((int)(((byte)(84)))));
-			this.licensingMenuItem.Click += new System.EventHandler(this.OnUsersMenuClick);
+			this.licensingMenuItem.Click += new System.EventHandler(this.OnDebugMenuClick);
 			this.licensingMenuItem.MouseEnter += new System.EventHandler(this.OnMenuItemHover);
 			//
 			// resizeTimer

@@ -307,7 +307,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         }
 
 
-        private void OnUsersMenuClick(object sender, System.EventArgs e)
+        private void OnDebugMenuClick(object sender, System.EventArgs e)
         {
             // The menu opens at the parent's right edge, level with the middle of the item,
             // converted to screen coordinates.

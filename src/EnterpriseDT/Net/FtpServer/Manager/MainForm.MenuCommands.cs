@@ -63,8 +63,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 		#endregion
 
-		#region HandleConnectClick method
-		private void HandleConnectClick(object sender, System.EventArgs e)
+		#region OnConnectionStatusChanged method
+		private void OnConnectionStatusChanged(object sender, System.EventArgs e)
 		{
 			Runner blockedMessageRunner = null;
 			ApplyButtonUpdater updater = new ApplyButtonUpdater();
@@ -364,8 +364,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 		#endregion
 
-		#region HandleReloadClick method
-		private void HandleReloadClick(object sender, System.EventArgs e)
+		#region OnLogLevelChanged method
+		private void OnLogLevelChanged(object sender, System.EventArgs e)
 		{
 			this.CheckDebugLevel();
 		}

@@ -112,7 +112,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				AppState.ServerLink.GetConfig().VersionMinor);
 			
 			this.CheckDebugLevel();
-			AppState.ServerLink.GetConfig().LogLevelChanged += new System.EventHandler(this.HandleReloadClick);
+			AppState.ServerLink.GetConfig().LogLevelChanged += new System.EventHandler(this.OnLogLevelChanged);
 			
 			#region Check for updates
 			
@@ -672,7 +672,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OnConfigEditionChanged(Object sender,
+		private void OnChangesUndone(Object sender,
 			System.EventArgs e) {
 			this.ApplyEdition( AppState.ServerLink.GetConfig().ConfigEdition );
 			this.QueueGuiRefresh();
@@ -680,7 +680,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OnViewsRowChanged(Object sender,
+		private void OnServerRowChanged(Object sender,
 			System.Data.DataRowChangeEventArgs e)
 		{
 			// Only added or deleted rows trigger a licence refresh; edits to existing rows do not.

@@ -299,7 +299,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             }
             
             captionText = productLabel.Text;
-            AppState.ServerLink.AddConnectionStatusChangedHandler( new EventHandler( HandleConnectClick ) );
+            AppState.ServerLink.AddConnectionStatusChangedHandler( new EventHandler( OnConnectionStatusChanged ) );
             AppState.ServerLink.AddSitesReloadedHandler( new EventHandler( HandleActivated ) );
 
             // These row handlers are attached only if server state exists at construction time.
@@ -308,8 +308,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             {
                 AppState.ServerLink.GetConfig().RowChanging += OnServerRowChanging;
                 AppState.ServerLink.GetConfig().Site.RowChanged += OnSiteRowChanged;
-                AppState.ServerLink.GetConfig().Server.RowChanged += OnViewsRowChanged;
-                AppState.ServerLink.GetConfig().ChangesUndone += OnConfigEditionChanged;
+                AppState.ServerLink.GetConfig().Server.RowChanged += OnServerRowChanged;
+                AppState.ServerLink.GetConfig().ChangesUndone += OnChangesUndone;
             }
 
             helpBrowserMenuItem.Checked = ShowHelpBrowser;
