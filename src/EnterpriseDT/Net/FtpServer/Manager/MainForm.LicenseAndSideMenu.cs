@@ -125,9 +125,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 
 
-		private void StartWorker(int presetNumber)
+		private void StartVersionCheck(int delayMillis)
 		{
-			loadWorker.RunWorkerAsync(presetNumber);
+			loadWorker.RunWorkerAsync(delayMillis);
 		}
 
 

@@ -172,7 +172,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				case DialogResult.Yes:
 					// when user specifies 'Check Now' make sure feedback is provided
 					this.checkRequested = true;
-					this.StartWorker(0);
+					this.StartVersionCheck(0);
 					break;
 				case DialogResult.No:
 					// toggle 'auto check for updates'

@@ -159,7 +159,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             }
 
             // restart polling
-            RunPollingAction(false, true);
+            RollBackChanges(false, true);
         }
 
         private sealed class ApplyButtonUpdater
@@ -299,7 +299,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                             AppState.ServerLink.SourceCodeManager.SaveAll();
                         }
 
-                        owner.QueueGuiRefresh();
+                        owner.QueueDebugLevelCheck();
                         owner.ShowFlashMessage("Changes applied", true, 2000);
 
                         if (callback != null)

@@ -715,7 +715,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void QueueGuiRefresh()
+        private void QueueDebugLevelCheck()
         {
             AsyncRunner.RunGUI(new Runner(CheckDebugLevel));
         }
@@ -818,14 +818,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                    if (DialogResult.OK == box.ShowDialog(this))
                                        BeginSaveConfig();
                                    else
-                                       RunPollingAction(true, true);
+                                       RollBackChanges(true, true);
                                }
                                else if (ex is MergeConflictException || ex is EmailChangeDeniedException ||
                                         ex is DispatcherException)
                                {
                                    // These three exception types roll back without any message box
                                    // here.
-                                   RunPollingAction(true, true);
+                                   RollBackChanges(true, true);
                                }
                                else if (ex is FileSystemValidationException)
                                {
@@ -837,7 +837,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                }
                                else
                                {
-                                   RunPollingAction(true, true);
+                                   RollBackChanges(true, true);
                                }
                            }
                            else if (ex is DeadlockException)
@@ -856,11 +856,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                        Exception = ex,
                                        Icon = MessageBoxIcon.Warning
                                    }.ShowDialog(this);
-                               RunPollingAction(true, true);
+                               RollBackChanges(true, true);
                            }
                            else
                            {
-                               RunPollingAction(true, false);
+                               RollBackChanges(true, false);
                            }
                        });
         }
@@ -963,7 +963,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RunPollingAction(bool runInBackground, bool restartPollingWhenComplete)
+        private void RollBackChanges(bool runInBackground, bool restartPollingWhenComplete)
         {
             Runner worker = delegate
                                 {

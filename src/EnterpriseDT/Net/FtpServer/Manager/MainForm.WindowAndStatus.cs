@@ -118,7 +118,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			
 			if (Settings.Default.AutoUpdateCheck)
 			{
-				this.StartWorker(5000);
+				this.StartVersionCheck(5000);
 			}
 			
 			#endregion
@@ -675,7 +675,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private void OnChangesUndone(Object sender,
 			System.EventArgs e) {
 			this.ApplyEdition( AppState.ServerLink.GetConfig().ConfigEdition );
-			this.QueueGuiRefresh();
+			this.QueueDebugLevelCheck();
 		}
 		
 		
@@ -902,7 +902,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			finally
 			{
 				// Polling resumes whichever choice was made, even after an exception.
-				this.RunPollingAction(true, true);
+				this.RollBackChanges(true, true);
 			}
 		}
 		
