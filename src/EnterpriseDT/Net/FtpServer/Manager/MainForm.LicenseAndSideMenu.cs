@@ -133,7 +133,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
 	    private void CheckDebugLevel()
 	    {
-	        bool forceLevel = false;
+	        bool showDebugLink = false;
 
             foreach (ConfigDataSet.ServerRow server in AppState.ServerLink.GetConfig().Server)
             {
@@ -153,7 +153,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                     // there.
                     if (level != null && level.IsGreaterOrEqual(Level.DEBUG))
                     {
-                        forceLevel = true;
+                        showDebugLink = true;
                         break;
                     }
                 }
@@ -162,16 +162,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 }
             }
 
-            debugLogLink.Visible = forceLevel;
+            debugLogLink.Visible = showDebugLink;
 	    }
 
 		
-		internal void SetServerPagesVisible(bool p_activate)
+		internal void SetServerPagesVisible(bool visible)
 		{
-			licensingMenuItem.Visible = p_activate;
+			licensingMenuItem.Visible = visible;
 			// Hiding the pages always hides the debug link. Showing them re-checks the servers'
 			// log levels instead of restoring the previous state.
-			if (!p_activate)
+			if (!visible)
 			{
 			    debugLogLink.Visible = false;
 			}
@@ -179,7 +179,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			{
                 this.CheckDebugLevel();
 			}
-            aboutPage.Visible = p_activate;
+            aboutPage.Visible = visible;
 		}
 
 
@@ -418,7 +418,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                     // Every imported home folder is parented under the first non-system site's
                     // default home folder. If no such site exists, indexing throws here, after the
                     // folders and groups above have already been added.
-                    ConfigDataSet.NodeRow siteRow = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
+                    ConfigDataSet.NodeRow defaultHomeDir = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
 					foreach (FilezillaUser fu in fsc.Users)
 					{
                         string filter = string.Format("UserName='{0}'", EscapeFilterValue(fu.Name));
@@ -448,7 +448,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                 ConfigDataSet.NodeRow nr = AppState.ServerLink.GetConfig().Node.NewNodeRow();
                                 nr.NodeID = Guid.NewGuid();
                                 nr.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
-                                nr.ParentNodeID = siteRow.NodeID;
+                                nr.ParentNodeID = defaultHomeDir.NodeID;
                                 nr.Name = fu.Name;
                                 nr.Configuration = fu.HomeDir;
                                 nr.OwnerID = ur.UserID;

@@ -471,7 +471,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
 				// Needs at least one non-system site; with none, indexing throws before any user
 				// is imported.
-				ConfigDataSet.NodeRow pubBasePermittedArea = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
+				ConfigDataSet.NodeRow defaultHomeDir = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
 
 				foreach(FilezillaUser fzu in fz.Users)
 				{
@@ -508,19 +508,19 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						{
 							// Each home folder sits under the site's default home folder, owned by
 							// the new user, with owner-only permissions.
-							ConfigDataSet.NodeRow userRow = AppState.ServerLink.GetConfig().Node.NewNodeRow();
-							userRow.NodeID = Guid.NewGuid();
-							userRow.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
-							userRow.ParentNodeID = pubBasePermittedArea.NodeID;
-							userRow.Name = fzu.Name;
-							userRow.Configuration = fzu.HomeDir;
-							userRow.OwnerID = newRow.UserID;
-							userRow.GroupID = SystemGuids.UsersGroup;
-							userRow.Permissions = "700";
-							userRow.System = false;
-							userRow.Hidden = false;
+							ConfigDataSet.NodeRow homeDirRow = AppState.ServerLink.GetConfig().Node.NewNodeRow();
+							homeDirRow.NodeID = Guid.NewGuid();
+							homeDirRow.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
+							homeDirRow.ParentNodeID = defaultHomeDir.NodeID;
+							homeDirRow.Name = fzu.Name;
+							homeDirRow.Configuration = fzu.HomeDir;
+							homeDirRow.OwnerID = newRow.UserID;
+							homeDirRow.GroupID = SystemGuids.UsersGroup;
+							homeDirRow.Permissions = "700";
+							homeDirRow.System = false;
+							homeDirRow.Hidden = false;
 
-							AppState.ServerLink.GetConfig().Node.AddNodeRow(userRow);
+							AppState.ServerLink.GetConfig().Node.AddNodeRow(homeDirRow);
 
 							foreach(ConfigDataSet.SiteUserRow siteUserRow in newRow.GetSiteUserRows())
 							{
@@ -530,7 +530,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 								{
 									if (! siteUserRow.IsNodeIDNull())
 										siteUserRow.SetNodeIDNull();
-									siteUserRow.NodeRow = userRow;
+									siteUserRow.NodeRow = homeDirRow;
 								}
 							}
 

@@ -241,18 +241,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                     logger.Error( e );
                     // Collects every row error from all tables into the message, one line per row,
                     // such as "Table (Added): error".
-                    StringBuilder rso = new StringBuilder();
-                    rso.AppendLine();
+                    StringBuilder rowErrors = new StringBuilder();
+                    rowErrors.AppendLine();
                     foreach ( DataTable dt in helpData.Tables )
                     {
                         // Get all the rows with errors
                         foreach ( DataRow dr in dt.GetErrors() )
                         {
-                            rso.AppendFormat( "{0} ({1}): {2}\n",
+                            rowErrors.AppendFormat( "{0} ({1}): {2}\n",
                                 dr.Table.TableName, dr.RowState, dr.RowError );
                         }
                     }
-                    MsgBox.ShowAndLog( this, "Help-file is corrupt\n" + rso, e, logger );
+                    MsgBox.ShowAndLog( this, "Help-file is corrupt\n" + rowErrors, e, logger );
                 }
                 catch ( Exception e )
                 {
@@ -360,22 +360,22 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             // Looks first for help.xml next to the executing assembly.
             String currentPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            String test = System.IO.Path.Combine( currentPath, "help.xml" );
-            if (!System.IO.File.Exists( test ))
+            String helpPath = System.IO.Path.Combine( currentPath, "help.xml" );
+            if (!System.IO.File.Exists( helpPath ))
             {
-                string path2 = currentPath;
+                string ancestorDir = currentPath;
                 // GetDirectoryName returns null once the root is passed, which ends the walk when
                 // no ancestor directory is named "src".
-                while ( path2 != null && System.IO.Path.GetFileName( path2 ) != "src" )
+                while ( ancestorDir != null && System.IO.Path.GetFileName( ancestorDir ) != "src" )
                 {
-                    path2 = System.IO.Path.GetDirectoryName( path2 );
+                    ancestorDir = System.IO.Path.GetDirectoryName( ancestorDir );
                 }
-                if ( path2 != null )
-                    test = System.IO.Path.Combine( path2, @"cftp\manager\src\View\Help\help.xml" );
+                if ( ancestorDir != null )
+                    helpPath = System.IO.Path.Combine( ancestorDir, @"cftp\manager\src\View\Help\help.xml" );
             }
-            if ( !System.IO.File.Exists( test ) )
-                test = "..\\..\\..\\cftp\\manager\\src\\View\\Help";
-            return test;
+            if ( !System.IO.File.Exists( helpPath ) )
+                helpPath = "..\\..\\..\\cftp\\manager\\src\\View\\Help";
+            return helpPath;
         }
 
         /// <summary>
@@ -724,10 +724,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 }
                 // The lookup goes through the type's full name, so it resolves only types that
                 // Type.GetType can find by that name alone.
-                Type a = System.Type.GetType(GetSelectedViewTypeName());
-                if ( viewCache.ContainsKey( a ) )
+                Type viewType = System.Type.GetType(GetSelectedViewTypeName());
+                if ( viewCache.ContainsKey( viewType ) )
                 {
-                    return viewCache[a];
+                    return viewCache[viewType];
                 }
                 else
                 {
