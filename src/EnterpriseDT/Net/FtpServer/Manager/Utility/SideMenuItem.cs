@@ -172,12 +172,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Utility
         {
             if (highlightedImage == null && image != null)
             {
-                highlightedImage = CreateHighlightedImage(highlightedColor);
+                highlightedImage = CreateTintedImage(highlightedColor);
             }
 
             if (unhighlightedImage == null && image != null)
             {
-                unhighlightedImage = CreateHighlightedImage(unhighlightedColor);
+                unhighlightedImage = CreateTintedImage(unhighlightedColor);
             }
 
             Image drawn = Highlighted ? highlightedImage : unhighlightedImage;
@@ -191,7 +191,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Utility
         /// Keeps each pixel's alpha and replaces its colour, so the icon's shape survives. For
         /// example, a pixel with alpha 128 becomes the given colour at alpha 128.
         /// </summary>
-        private Bitmap CreateHighlightedImage(Color colour)
+        private Bitmap CreateTintedImage(Color colour)
         {
             Bitmap drawn = new Bitmap(image);
             for (int x = 0; x < drawn.Width; x++)
@@ -220,12 +220,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Utility
             icon.Width = icon.Height;
         }
 
-        private void MouseEnter(object sender, EventArgs e)
+        private void OnChildMouseEnter(object sender, EventArgs e)
         {
             this.OnMouseEnter(e);
         }
 
-        private void Click(object sender, EventArgs e)
+        private void OnChildClick(object sender, EventArgs e)
         {
             this.OnClick(e);
         }
@@ -265,9 +265,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Utility
             this.icon.Size = new System.Drawing.Size(30, 30);
             this.icon.TabIndex = 0;
             this.icon.TabStop = false;
-            this.icon.Click += new System.EventHandler(this.Click);
+            this.icon.Click += new System.EventHandler(this.OnChildClick);
             this.icon.Paint += new System.Windows.Forms.PaintEventHandler(this.icon_Paint);
-            this.icon.MouseEnter += new System.EventHandler(this.MouseEnter);
+            this.icon.MouseEnter += new System.EventHandler(this.OnChildMouseEnter);
             // 
             // caption
             // 
@@ -278,8 +278,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Utility
             this.caption.Size = new System.Drawing.Size(120, 30);
             this.caption.TabIndex = 1;
             this.caption.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.caption.Click += new System.EventHandler(this.Click);
-            this.caption.MouseEnter += new System.EventHandler(this.MouseEnter);
+            this.caption.Click += new System.EventHandler(this.OnChildClick);
+            this.caption.MouseEnter += new System.EventHandler(this.OnChildMouseEnter);
             // 
             // SideMenuItem
             // 
