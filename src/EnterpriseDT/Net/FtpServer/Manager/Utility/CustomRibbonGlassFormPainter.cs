@@ -18,22 +18,22 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Utility
         /// Hit-test results and LParam coordinates live in the low 32 bits. On 64-bit, ToInt32
         /// would throw on values outside int range, so those bits are masked instead.
         /// </summary>
-        private int GetLowInt32(IntPtr a)
+        private int GetLowInt32(IntPtr value)
         {
             if (IntPtr.Size != 8)
             {
-                return a.ToInt32();
+                return value.ToInt32();
             }
-            return (int) (a.ToInt64() & 0xffffffffL);
+            return (int) (value.ToInt64() & 0xffffffffL);
         }
 
         /// <summary>
         /// Win32 hit-test codes: 20 close, 9 maximize, 8 minimize.
         /// </summary>
-        private bool IsCaptionButtonHit(ref Message a)
+        private bool IsCaptionButtonHit(ref Message msg)
         {
-            int num = this.GetLowInt32(a.Result);
-            return ((num == 20) || (num == 9)) || (num == 8);
+            int hitTest = this.GetLowInt32(msg.Result);
+            return ((hitTest == 20) || (hitTest == 9)) || (hitTest == 8);
         }
 
         protected override void NCHitTest(ref Message msg)
@@ -73,17 +73,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Utility
             {
                 return;
             }
-            int num2 = this.GetLowInt32(msg.Result);
+            int hitTest = this.GetLowInt32(msg.Result);
             // Only caption (2), system menu (3) and client (1) results go on to resize handling.
             // Caption and system menu are reprocessed only while the ribbon is shown.
-            if ((num2 == 2) || (num2 == 3))
+            if ((hitTest == 2) || (hitTest == 3))
             {
                 if (!base.IsAllowDisplayRibbon)
                 {
                     return;
                 }
             }
-            else if (num2 != 1)
+            else if (hitTest != 1)
             {
                 return;
             }
