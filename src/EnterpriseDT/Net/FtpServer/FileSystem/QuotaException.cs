@@ -24,13 +24,13 @@ namespace EnterpriseDT.Net.FtpServer.FileSystem
 			{
 				// Callers should treat any value not greater than zero as unknown rather than as
 				// no extra space needed.
-				return quotaExecess;
+				return quotaExcess;
 			}
 			
 		}
 		/// <summary>
 		/// A long field starts at zero, and zero here means the extra space needed is unknown.
 		/// </summary>
-		private long quotaExecess;
+		private long quotaExcess;
 	}
 }
