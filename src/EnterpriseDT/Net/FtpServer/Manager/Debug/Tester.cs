@@ -141,15 +141,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		bool AddTest(MethodInfo m) {
 
 			// Inherited attributes are not considered, and only the first TestAttribute is used.
-			TestAttribute[] testModes = (TestAttribute[])
+			TestAttribute[] testAttributes = (TestAttribute[])
 				m.GetCustomAttributes(typeof(TestAttribute), false);
-			if (testModes == null || testModes.Length == 0) {
+			if (testAttributes == null || testAttributes.Length == 0) {
 				return false;
 			}
 
 			// Get test info:
-			string name = testModes[0].Name;
-			bool prepareTestUser = testModes[0].NeedsTestUser;
+			string name = testAttributes[0].Name;
+			bool prepareTestUser = testAttributes[0].NeedsTestUser;
 
 			try {
 				Sequence seq = new Sequence();
@@ -800,16 +800,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 		public NodeRow GetNodeRow(string virtualPath) {
 
 			// Browse to the node, and check for existance:
-			ISession serializer = AppState.ServerLink.Session;
-			FileSystemHost.FolderNode nodeFile = AppState.ServerLink.GetFileSystem().GetNodeByPath(serializer,
+			ISession session = AppState.ServerLink.Session;
+			FileSystemHost.FolderNode folderNode = AppState.ServerLink.GetFileSystem().GetNodeByPath(session,
 				virtualPath);
 			// A path with no file behind it gives null before any node lookup.
-			if (nodeFile.GetNodeRow() == null) {
+			if (folderNode.GetNodeRow() == null) {
 				return (null);
 			}
 
 			// Get the node-GUID and node-row:
-			Guid nodeID = nodeFile.Identifier;
+			Guid nodeID = folderNode.Identifier;
 			// FindByNodeID also returns null when no node row has this identifier.
 			return (AppState.ServerLink.GetConfig().Node.FindByNodeID(nodeID));
 
