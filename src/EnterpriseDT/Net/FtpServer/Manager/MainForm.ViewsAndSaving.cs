@@ -230,9 +230,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             // stay within 0..100, or FromArgb throws ArgumentException for a channel above 255.
             // The input's alpha is discarded.
             return Color.FromArgb(255,
-                (int) (color.R * percent/100),
-                (int) (color.G * percent/100),
-                (int) (color.B * percent/100));
+                color.R * percent/100,
+                color.G * percent/100,
+                color.B * percent/100);
         }
 
         // Return the brightness of a colour as a percentage.  100% = white. 0% = black.
