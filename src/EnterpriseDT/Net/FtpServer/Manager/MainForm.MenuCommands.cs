@@ -273,8 +273,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 							this.licenseLink.LinkColor = Color.Red;
 							this.licenseLink.Width = 115;
 
-							DialogResult dr = updateMsgBox.ShowDialog(this);
-							switch (dr)
+							switch (updateMsgBox.ShowDialog(this))
 							{
 								case DialogResult.Yes:
 									Process.Start(@"http://www.ftpvendor.example/products/completeftp/doc/guide/html/history.html");
@@ -399,9 +398,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				FilezillaServerConfig fz = new FilezillaServerConfig( open.FileName );
 				fz.ParseConfigFile();
 
-				DialogResult dr = this.ShowImportSummary(fz);
-
-				if( dr != DialogResult.OK)
+				if( this.ShowImportSummary(fz) != DialogResult.OK)
 					return;
 				
 
@@ -619,8 +616,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private static string GetBrowserExecutable()
 		{
 			// Finds the program registered for .html files by asking about the guide's index page.
-			string guideDir = Path.Combine(GetDocFolder(), "index.html");
-			return FindExecutable(guideDir);
+			return FindExecutable(Path.Combine(GetDocFolder(), "index.html"));
 		}
 
 		internal static string GetDocFolder()
@@ -730,8 +726,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		#region HandleInfoClick method
 		private void HandleInfoClick(object sender, System.EventArgs e)
 		{
-			AboutDialog myForm = new AboutDialog();
-			myForm.ShowDialog(this);
+			new AboutDialog().ShowDialog(this);
 		}
 		#endregion
 	}

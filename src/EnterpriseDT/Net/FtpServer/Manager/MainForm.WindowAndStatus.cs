@@ -514,10 +514,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		{
 			if (m.Msg == WM_SYSCOMMAND)
 			{
-				System.IntPtr wparam = m.WParam;
 				// Windows keeps its own flags in the low four bits of an SC_ value, so they are
 				// masked off before comparing. For example, 0xF032 still matches SC_MAXIMIZE.
-				switch (wparam.ToInt32() & 0xfff0) {
+				switch (m.WParam.ToInt32() & 0xfff0) {
 					case SC_MINIMIZE:
 						// The event fires before WindowState changes, so handlers still see the
 						// old state. base.WndProc is still called afterwards.
