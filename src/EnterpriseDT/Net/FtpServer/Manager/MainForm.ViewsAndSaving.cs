@@ -448,7 +448,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 // Search for first view that hasn't been created
                 Type unbuiltViewType = null;
                 // Only one view is built per idle event so the interface stays responsive; the key
-                // order of tabOrder decides the build order.
+                // order of type2PageMap decides the build order.
                 foreach (Type type in type2PageMap.Keys)
                 {
                     if (!viewCache.ContainsKey(type))
@@ -459,7 +459,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 }
 
                 // Building stops at the first unbuilt type, so when that is UserManView or
-                // FileSysManView, neither it nor any type after it in tabOrder is built in the
+                // FileSysManView, neither it nor any type after it in type2PageMap is built in the
                 // background. Those views are created only when ShowView first opens them, and the
                 // idle handler stays attached.
                 if (unbuiltViewType == typeof(UserManView) || unbuiltViewType == typeof(FileSysManView))
@@ -484,7 +484,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 }
                 else
                 {
-                    // Every view in tabOrder now has a cache entry, so idle building is finished.
+                    // Every view in type2PageMap now has a cache entry, so idle building is finished.
                     Application.Idle -= BuildViewsWhenIdle;
                 }
             }
