@@ -166,7 +166,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.Debug {
 				// Add the test to the sequence:
 				seq.Add(RunTest(m, prepareTestUser));
 
-				// GetTestSequence is an iterator, so argument lookup and the call to the
+				// RunTest is an iterator, so argument lookup and the call to the
 				// test-method happen only when the sequence is enumerated. A missing argument
 				// therefore shows up when the test runs, not in the catch below.
 				testForm.AddTest(name, seq);
