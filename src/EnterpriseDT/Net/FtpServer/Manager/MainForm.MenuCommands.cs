@@ -63,8 +63,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 		#endregion
 
-		#region HandleConnectClick method
-		private void HandleConnectClick(object sender, System.EventArgs e)
+		#region OnConnectionStatusChanged method
+		private void OnConnectionStatusChanged(object sender, System.EventArgs e)
 		{
 			Runner blockedMessageRunner = null;
 			ApplyButtonUpdater updater = new ApplyButtonUpdater();
@@ -172,7 +172,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				case DialogResult.Yes:
 					// when user specifies 'Check Now' make sure feedback is provided
 					this.checkRequested = true;
-					this.StartWorker(0);
+					this.StartVersionCheck(0);
 					break;
 				case DialogResult.No:
 					// toggle 'auto check for updates'
@@ -273,8 +273,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 							this.licenseLink.LinkColor = Color.Red;
 							this.licenseLink.Width = 115;
 
-							DialogResult dr = updateMsgBox.ShowDialog(this);
-							switch (dr)
+							switch (updateMsgBox.ShowDialog(this))
 							{
 								case DialogResult.Yes:
 									Process.Start(@"http://www.ftpvendor.example/products/completeftp/doc/guide/html/history.html");
@@ -364,8 +363,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 		#endregion
 
-		#region HandleReloadClick method
-		private void HandleReloadClick(object sender, System.EventArgs e)
+		#region OnLogLevelChanged method
+		private void OnLogLevelChanged(object sender, System.EventArgs e)
 		{
 			this.CheckDebugLevel();
 		}
@@ -399,9 +398,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				FilezillaServerConfig fz = new FilezillaServerConfig( open.FileName );
 				fz.ParseConfigFile();
 
-				DialogResult dr = this.ShowImportSummary(fz);
-
-				if( dr != DialogResult.OK)
+				if( this.ShowImportSummary(fz) != DialogResult.OK)
 					return;
 				
 
@@ -471,7 +468,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
 				// Needs at least one non-system site; with none, indexing throws before any user
 				// is imported.
-				ConfigDataSet.NodeRow pubBasePermittedArea = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
+				ConfigDataSet.NodeRow defaultHomeDir = AppState.ServerLink.GetConfig().NonSystemSites[0].DefaultHomeDirRow;
 
 				foreach(FilezillaUser fzu in fz.Users)
 				{
@@ -508,19 +505,19 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 						{
 							// Each home folder sits under the site's default home folder, owned by
 							// the new user, with owner-only permissions.
-							ConfigDataSet.NodeRow userRow = AppState.ServerLink.GetConfig().Node.NewNodeRow();
-							userRow.NodeID = Guid.NewGuid();
-							userRow.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
-							userRow.ParentNodeID = pubBasePermittedArea.NodeID;
-							userRow.Name = fzu.Name;
-							userRow.Configuration = fzu.HomeDir;
-							userRow.OwnerID = newRow.UserID;
-							userRow.GroupID = SystemGuids.UsersGroup;
-							userRow.Permissions = "700";
-							userRow.System = false;
-							userRow.Hidden = false;
+							ConfigDataSet.NodeRow homeDirRow = AppState.ServerLink.GetConfig().Node.NewNodeRow();
+							homeDirRow.NodeID = Guid.NewGuid();
+							homeDirRow.NodeTypeRow = AppState.ServerLink.GetConfig().NodeType.FindByNodeTypeID(SystemGuids.WindowsFolder);
+							homeDirRow.ParentNodeID = defaultHomeDir.NodeID;
+							homeDirRow.Name = fzu.Name;
+							homeDirRow.Configuration = fzu.HomeDir;
+							homeDirRow.OwnerID = newRow.UserID;
+							homeDirRow.GroupID = SystemGuids.UsersGroup;
+							homeDirRow.Permissions = "700";
+							homeDirRow.System = false;
+							homeDirRow.Hidden = false;
 
-							AppState.ServerLink.GetConfig().Node.AddNodeRow(userRow);
+							AppState.ServerLink.GetConfig().Node.AddNodeRow(homeDirRow);
 
 							foreach(ConfigDataSet.SiteUserRow siteUserRow in newRow.GetSiteUserRows())
 							{
@@ -530,7 +527,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 								{
 									if (! siteUserRow.IsNodeIDNull())
 										siteUserRow.SetNodeIDNull();
-									siteUserRow.NodeRow = userRow;
+									siteUserRow.NodeRow = homeDirRow;
 								}
 							}
 
@@ -619,8 +616,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private static string GetBrowserExecutable()
 		{
 			// Finds the program registered for .html files by asking about the guide's index page.
-			string guideDir = Path.Combine(GetDocFolder(), "index.html");
-			return FindExecutable(guideDir);
+			return FindExecutable(Path.Combine(GetDocFolder(), "index.html"));
 		}
 
 		internal static string GetDocFolder()
@@ -730,8 +726,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		#region HandleInfoClick method
 		private void HandleInfoClick(object sender, System.EventArgs e)
 		{
-			AboutDialog myForm = new AboutDialog();
-			myForm.ShowDialog(this);
+			new AboutDialog().ShowDialog(this);
 		}
 		#endregion
 	}

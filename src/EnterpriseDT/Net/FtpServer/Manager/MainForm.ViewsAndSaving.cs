@@ -230,9 +230,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             // stay within 0..100, or FromArgb throws ArgumentException for a channel above 255.
             // The input's alpha is discarded.
             return Color.FromArgb(255,
-                (int) (color.R * percent/100),
-                (int) (color.G * percent/100),
-                (int) (color.B * percent/100));
+                color.R * percent/100,
+                color.G * percent/100,
+                color.B * percent/100);
         }
 
         // Return the brightness of a colour as a percentage.  100% = white. 0% = black.
@@ -422,16 +422,16 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 
         // Build the remaining views while the application is idle.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnApplicationIdle2(object sender, EventArgs e)
+        private void BuildViewsWhenIdle(object sender, EventArgs e)
         {
             // The flag guards against re-entry: a message box shown below runs a modal loop that
             // can raise Application.Idle again before this call returns.
-            if (isMenuExpanded)
+            if (isBuildingViews)
                 return;
 
             try
             {
-                isMenuExpanded = true;
+                isBuildingViews = true;
 
                 // The overview is built before any other view, and that idle event does nothing
                 // more.
@@ -446,51 +446,51 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 }
 
                 // Search for first view that hasn't been created
-                Type newTabFolder = null;
+                Type unbuiltViewType = null;
                 // Only one view is built per idle event so the interface stays responsive; the key
-                // order of tabOrder decides the build order.
+                // order of type2PageMap decides the build order.
                 foreach (Type type in type2PageMap.Keys)
                 {
                     if (!viewCache.ContainsKey(type))
                     {
-                        newTabFolder = type;
+                        unbuiltViewType = type;
                         break;
                     }
                 }
 
                 // Building stops at the first unbuilt type, so when that is UserManView or
-                // FileSysManView, neither it nor any type after it in tabOrder is built in the
+                // FileSysManView, neither it nor any type after it in type2PageMap is built in the
                 // background. Those views are created only when ShowView first opens them, and the
                 // idle handler stays attached.
-                if (newTabFolder == typeof(UserManView) || newTabFolder == typeof(FileSysManView))
+                if (unbuiltViewType == typeof(UserManView) || unbuiltViewType == typeof(FileSysManView))
                     return;
 
-                if (newTabFolder != null)
+                if (unbuiltViewType != null)
                 {
                     try
                     {
-                        CreateView(newTabFolder);
+                        CreateView(unbuiltViewType);
                     }
                     catch (Exception ex)
                     {
                         // A null entry marks the type as tried, so the next idle event moves on to
                         // the next type instead of retrying this one every time.
-                        viewCache[newTabFolder] = null;
+                        viewCache[unbuiltViewType] = null;
                         MsgBox.ShowAndLog(this, "An error occurred while the user interface (" +
-                                                newTabFolder.Name +
+                                                unbuiltViewType.Name +
                                                 ") was being initialized.  Please report it to EnterpriseDT support (support@vendor.example).",
                                           "Interface Initialization Error", ex, logger);
                     }
                 }
                 else
                 {
-                    // Every view in tabOrder now has a cache entry, so idle building is finished.
-                    Application.Idle -= OnApplicationIdle2;
+                    // Every view in type2PageMap now has a cache entry, so idle building is finished.
+                    Application.Idle -= BuildViewsWhenIdle;
                 }
             }
             finally
             {
-                isMenuExpanded = false;
+                isBuildingViews = false;
             }
         }
 
@@ -715,7 +715,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void QueueGuiRefresh()
+        private void QueueDebugLevelCheck()
         {
             AsyncRunner.RunGUI(new Runner(CheckDebugLevel));
         }
@@ -818,14 +818,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                    if (DialogResult.OK == box.ShowDialog(this))
                                        BeginSaveConfig();
                                    else
-                                       RunPollingAction(true, true);
+                                       RollBackChanges(true, true);
                                }
                                else if (ex is MergeConflictException || ex is EmailChangeDeniedException ||
                                         ex is DispatcherException)
                                {
                                    // These three exception types roll back without any message box
                                    // here.
-                                   RunPollingAction(true, true);
+                                   RollBackChanges(true, true);
                                }
                                else if (ex is FileSystemValidationException)
                                {
@@ -837,7 +837,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                }
                                else
                                {
-                                   RunPollingAction(true, true);
+                                   RollBackChanges(true, true);
                                }
                            }
                            else if (ex is DeadlockException)
@@ -856,11 +856,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                                        Exception = ex,
                                        Icon = MessageBoxIcon.Warning
                                    }.ShowDialog(this);
-                               RunPollingAction(true, true);
+                               RollBackChanges(true, true);
                            }
                            else
                            {
-                               RunPollingAction(true, false);
+                               RollBackChanges(true, false);
                            }
                        });
         }
@@ -963,7 +963,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RunPollingAction(bool runInBackground, bool restartPollingWhenComplete)
+        private void RollBackChanges(bool runInBackground, bool restartPollingWhenComplete)
         {
             Runner worker = delegate
                                 {

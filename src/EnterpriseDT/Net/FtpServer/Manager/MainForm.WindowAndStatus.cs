@@ -112,13 +112,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 				AppState.ServerLink.GetConfig().VersionMinor);
 			
 			this.CheckDebugLevel();
-			AppState.ServerLink.GetConfig().LogLevelChanged += new System.EventHandler(this.HandleReloadClick);
+			AppState.ServerLink.GetConfig().LogLevelChanged += new System.EventHandler(this.OnLogLevelChanged);
 			
 			#region Check for updates
 			
 			if (Settings.Default.AutoUpdateCheck)
 			{
-				this.StartWorker(5000);
+				this.StartVersionCheck(5000);
 			}
 			
 			#endregion
@@ -354,12 +354,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private void OnApplicationIdle(Object sender,
 			System.EventArgs e)
 		{
-			// Runs on every idle pass. The code below the isTrial guard runs only once.
+			// Runs on every idle pass. The code below the isFirstIdleDone guard runs only once.
 			this.applyButton2.Enabled = this.purchaseButton.Enabled = (AppState.ServerLink.IsConnected() && AppState.ServerLink.GetConfig().HasChanges());
 			
-			if (this.isTrial)
+			if (this.isFirstIdleDone)
 				return;
-			this.isTrial = true;
+			this.isFirstIdleDone = true;
 			
 			if (this.GetSelectedViewTypeName() == null)
 			{
@@ -388,7 +388,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		{
 			// Bounds are saved only in the Normal state and not while in the fallback maximized
 			// layout, so that layout never replaces the restore bounds.
-			if (this.WindowState == FormWindowState.Normal && !this.isReady)
+			if (this.WindowState == FormWindowState.Normal && !this.isFallbackMaximized)
 			{
 				Settings.Default.WindowLocation = Location;
 			}
@@ -425,7 +425,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			}
 			// The size is saved only when the new state is Normal and the fallback layout is not
 			// in use.
-			if (newState == FormWindowState.Normal && !this.isReady)
+			if (newState == FormWindowState.Normal && !this.isFallbackMaximized)
 			{
 				Settings.Default.WindowSize = Size;
 			}
@@ -447,10 +447,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			    IsPointOnScreen(Right - xOffset, Bottom - yOffset) == false &&
 			    IsPointOnScreen(Left + xOffset, Bottom - yOffset) == false)
 			{
-				// Leaves the maximized state but keeps the maximized bounds. isReady tells
-				// ToggleMaximize to restore the saved location and size instead.
+				// Leaves the maximized state but keeps the maximized bounds. isFallbackMaximized
+				// tells ToggleMaximize to restore the saved location and size instead.
 				WindowState = FormWindowState.Normal;
-				isReady = true;
+				isFallbackMaximized = true;
 				
 				Bounds = MaximizedBounds;
 			}
@@ -514,10 +514,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		{
 			if (m.Msg == WM_SYSCOMMAND)
 			{
-				System.IntPtr wparam = m.WParam;
 				// Windows keeps its own flags in the low four bits of an SC_ value, so they are
 				// masked off before comparing. For example, 0xF032 still matches SC_MAXIMIZE.
-				switch (wparam.ToInt32() & 0xfff0) {
+				switch (m.WParam.ToInt32() & 0xfff0) {
 					case SC_MINIMIZE:
 						// The event fires before WindowState changes, so handlers still see the
 						// old state. base.WndProc is still called afterwards.
@@ -536,25 +535,25 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnTitleBarMouseDown(Object sender,
 			System.Windows.Forms.MouseEventArgs e) {
-			if (this.sideMenuIndex == 0) {
-				this.sideMenuIndex = SystemInformation.DoubleClickTime;
+			if (this.doubleClickTime == 0) {
+				this.doubleClickTime = SystemInformation.DoubleClickTime;
 			}
 			// Two presses count as a double click only if they land on the same point within the
-			// system double-click time. sideMenuIndex is read from the system on first use; zero
+			// system double-click time. doubleClickTime is read from the system on first use; zero
 			// means it has not been read yet.
 			bool isDoubleClick = this.mouseDownPoint.X == e.X
 				&& this.mouseDownPoint.Y == e.Y
-				&& (DateTime.Now - this.lastRefreshTime).TotalMilliseconds <= this.sideMenuIndex;
+				&& (DateTime.Now - this.lastMouseDownTime).TotalMilliseconds <= this.doubleClickTime;
 			
 			if (isDoubleClick) {
 				this.ToggleMaximize();
 				// Resetting the time stops a third click from pairing with the second one.
-				this.lastRefreshTime = DateTime.MinValue;
+				this.lastMouseDownTime = DateTime.MinValue;
 				return;
 			}
 			
 			this.mouseDownPoint = new Point(e.X, e.Y);
-			this.lastRefreshTime = DateTime.Now;
+			this.lastMouseDownTime = DateTime.Now;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -562,23 +561,23 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			System.Windows.Forms.MouseEventArgs e) {
 			// This borderless form has no caption: the window follows a drag of its title, which
 			// keeps the pressed point under the pointer.
-			if (e.Button == MouseButtons.Left && ! isReady && WindowState != FormWindowState.Maximized) {
+			if (e.Button == MouseButtons.Left && ! isFallbackMaximized && WindowState != FormWindowState.Maximized) {
 				Location += new Size(e.X - this.mouseDownPoint.X, e.Y - this.mouseDownPoint.Y);
 			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OnControlButtonClick(Object sender,
+		private void OnControlButtonHover(Object sender,
 			System.EventArgs e)
 		{
 			ControlButton btn = (ControlButton)sender;
-			// Only one control button stays selected; restoreButton holds the last one clicked.
+			// Only one control button stays selected; hoveredControlButton holds the last one entered.
 			btn.Selected = true;
-			if (this.restoreButton != null && this.restoreButton.Selected)
+			if (this.hoveredControlButton != null && this.hoveredControlButton.Selected)
 			{
-				this.restoreButton.Selected = false;
+				this.hoveredControlButton.Selected = false;
 			}
-			this.restoreButton = btn;
+			this.hoveredControlButton = btn;
 			if (this.highlightTimer.Enabled == false)
 			{
 				this.highlightTimer.Enabled = true;
@@ -602,7 +601,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			// fallback layout of MaximizeIfFitsScreen, which ToggleMaximize restores from.
 			if (WindowState != FormWindowState.Maximized)
 			{
-				isReady = true;
+				isFallbackMaximized = true;
 				Bounds = MaximizedBounds;
 			}
 		}
@@ -618,11 +617,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		private void ToggleMaximize()
 		{
 			// Three cases: leave the fallback layout, maximize, or restore from maximized.
-			if (isReady)
+			if (isFallbackMaximized)
 			{
 				Location = Settings.Default.WindowLocation;
 				Size = Settings.Default.WindowSize;
-				isReady = false;
+				isFallbackMaximized = false;
 			}
 			else if (WindowState != FormWindowState.Maximized)
 			{
@@ -672,15 +671,15 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OnConfigEditionChanged(Object sender,
+		private void OnChangesUndone(Object sender,
 			System.EventArgs e) {
 			this.ApplyEdition( AppState.ServerLink.GetConfig().ConfigEdition );
-			this.QueueGuiRefresh();
+			this.QueueDebugLevelCheck();
 		}
 		
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OnViewsRowChanged(Object sender,
+		private void OnServerRowChanged(Object sender,
 			System.Data.DataRowChangeEventArgs e)
 		{
 			// Only added or deleted rows trigger a licence refresh; edits to existing rows do not.
@@ -902,7 +901,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
 			finally
 			{
 				// Polling resumes whichever choice was made, even after an exception.
-				this.RunPollingAction(true, true);
+				this.RollBackChanges(true, true);
 			}
 		}
 		

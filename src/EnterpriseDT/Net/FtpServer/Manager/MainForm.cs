@@ -45,14 +45,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         public static extern long FindExecutableA(string lpFile, string lpDirectory, StringBuilder lpResult);
 
         private Logger logger = Logger.GetLogger("MainForm");
-        private bool isReady;
+        private bool isFallbackMaximized;
         public static Size nonClientArea;
         private int sideMenuWidth;
         private bool isMenuOpen;
-        private TabSideMenuItem firstMenuItem;
+        private TabSideMenuItem highlightedMenuItem;
         private TabSideMenuItem selectedMenuItem;
         private List<TabSideMenuItem> sideMenuItems = new List<TabSideMenuItem>();
-        private ControlButton restoreButton;
+        private ControlButton hoveredControlButton;
         private int borderInset = 1;
         private Color borderColor = Color.FromArgb(210, 210, 210);
         private Color selectedMenuColor;
@@ -62,8 +62,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private Point[] chevronPoints;
         private Pen borderPen;
         private Point mouseDownPoint;
-        private DateTime lastRefreshTime;
-        private int sideMenuIndex;
+        private DateTime lastMouseDownTime;
+        private int doubleClickTime;
 
         /// the first time a view is opened, it is created and will be kept open until
         /// the view is closed
@@ -76,7 +76,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private bool isInitialLoad = true;
         private string helpFilePath;
         private string captionText;
-        private bool isTrial;
+        private bool isFirstIdleDone;
         private Edition edition;
         private bool checkRequested;
         private Font regularFont;
@@ -84,7 +84,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         private OverviewView overviewView;
         private IView currentView;
         private Color origLinkForeColor;
-        private bool isMenuExpanded;
+        private bool isBuildingViews;
         private FormWindowState previousWindowState;
         private string baseTitle;
         private string lastSearchQuery = "";
@@ -241,18 +241,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                     logger.Error( e );
                     // Collects every row error from all tables into the message, one line per row,
                     // such as "Table (Added): error".
-                    StringBuilder rso = new StringBuilder();
-                    rso.AppendLine();
+                    StringBuilder rowErrors = new StringBuilder();
+                    rowErrors.AppendLine();
                     foreach ( DataTable dt in helpData.Tables )
                     {
                         // Get all the rows with errors
                         foreach ( DataRow dr in dt.GetErrors() )
                         {
-                            rso.AppendFormat( "{0} ({1}): {2}\n",
+                            rowErrors.AppendFormat( "{0} ({1}): {2}\n",
                                 dr.Table.TableName, dr.RowState, dr.RowError );
                         }
                     }
-                    MsgBox.ShowAndLog( this, "Help-file is corrupt\n" + rso, e, logger );
+                    MsgBox.ShowAndLog( this, "Help-file is corrupt\n" + rowErrors, e, logger );
                 }
                 catch ( Exception e )
                 {
@@ -299,7 +299,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             }
             
             captionText = productLabel.Text;
-            AppState.ServerLink.AddConnectionStatusChangedHandler( new EventHandler( HandleConnectClick ) );
+            AppState.ServerLink.AddConnectionStatusChangedHandler( new EventHandler( OnConnectionStatusChanged ) );
             AppState.ServerLink.AddSitesReloadedHandler( new EventHandler( HandleActivated ) );
 
             // These row handlers are attached only if server state exists at construction time.
@@ -308,8 +308,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             {
                 AppState.ServerLink.GetConfig().RowChanging += OnServerRowChanging;
                 AppState.ServerLink.GetConfig().Site.RowChanged += OnSiteRowChanged;
-                AppState.ServerLink.GetConfig().Server.RowChanged += OnViewsRowChanged;
-                AppState.ServerLink.GetConfig().ChangesUndone += OnConfigEditionChanged;
+                AppState.ServerLink.GetConfig().Server.RowChanged += OnServerRowChanged;
+                AppState.ServerLink.GetConfig().ChangesUndone += OnChangesUndone;
             }
 
             helpBrowserMenuItem.Checked = ShowHelpBrowser;
@@ -318,7 +318,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager
             overlayPanel.SendToBack();
 
             Application.Idle += new EventHandler( OnApplicationIdle );
-            Application.Idle += new EventHandler( OnApplicationIdle2 );
+            Application.Idle += new EventHandler( BuildViewsWhenIdle );
 
             origLinkForeColor = logoLink.ForeColor;
 
@@ -360,22 +360,22 @@ namespace EnterpriseDT.Net.FtpServer.Manager
         {
             // Looks first for help.xml next to the executing assembly.
             String currentPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            String test = System.IO.Path.Combine( currentPath, "help.xml" );
-            if (!System.IO.File.Exists( test ))
+            String helpPath = System.IO.Path.Combine( currentPath, "help.xml" );
+            if (!System.IO.File.Exists( helpPath ))
             {
-                string path2 = currentPath;
+                string ancestorDir = currentPath;
                 // GetDirectoryName returns null once the root is passed, which ends the walk when
                 // no ancestor directory is named "src".
-                while ( path2 != null && System.IO.Path.GetFileName( path2 ) != "src" )
+                while ( ancestorDir != null && System.IO.Path.GetFileName( ancestorDir ) != "src" )
                 {
-                    path2 = System.IO.Path.GetDirectoryName( path2 );
+                    ancestorDir = System.IO.Path.GetDirectoryName( ancestorDir );
                 }
-                if ( path2 != null )
-                    test = System.IO.Path.Combine( path2, @"cftp\manager\src\View\Help\help.xml" );
+                if ( ancestorDir != null )
+                    helpPath = System.IO.Path.Combine( ancestorDir, @"cftp\manager\src\View\Help\help.xml" );
             }
-            if ( !System.IO.File.Exists( test ) )
-                test = "..\\..\\..\\cftp\\manager\\src\\View\\Help";
-            return test;
+            if ( !System.IO.File.Exists( helpPath ) )
+                helpPath = "..\\..\\..\\cftp\\manager\\src\\View\\Help";
+            return helpPath;
         }
 
         /// <summary>
@@ -724,10 +724,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager
                 }
                 // The lookup goes through the type's full name, so it resolves only types that
                 // Type.GetType can find by that name alone.
-                Type a = System.Type.GetType(GetSelectedViewTypeName());
-                if ( viewCache.ContainsKey( a ) )
+                Type viewType = System.Type.GetType(GetSelectedViewTypeName());
+                if ( viewCache.ContainsKey( viewType ) )
                 {
-                    return viewCache[a];
+                    return viewCache[viewType];
                 }
                 else
                 {
