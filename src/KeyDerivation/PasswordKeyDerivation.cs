@@ -13,8 +13,8 @@ namespace KeyDerivation
         public static string DeriveKey(string password, string salt) {
             // The salt must encode to at least 8 UTF-8 bytes, or the Rfc2898DeriveBytes
             // constructor throws.
-            byte[] bytess = System.Text.Encoding.UTF8.GetBytes(salt);
-            byte[] data = new System.Security.Cryptography.Rfc2898DeriveBytes(password,bytess,iterations).GetBytes(
+            byte[] saltBytes = System.Text.Encoding.UTF8.GetBytes(salt);
+            byte[] data = new System.Security.Cryptography.Rfc2898DeriveBytes(password,saltBytes,iterations).GetBytes(
                 keyLength);
 
             return System.Text.Encoding.UTF8.GetString(data);
