@@ -320,7 +320,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.SECURE_CIPHERS,
 				"FTPS",
 				"cipher",
-				new int[] { Int32.MaxValue, (1024 * 1024), 1300384 });
+				new int[] { (int)EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.ALL, (int)EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.TLS12_CIPHERS, (int)EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.SECURE_CIPHERS });
 
 			authTypesBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -333,7 +333,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHAuthenticationType.All,
 				"SFTP/SCP/SSH",
 				"authentication algorithm",
-				new int[] { 7 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHAuthenticationType.All });
 
 			keyExchangeBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -346,7 +346,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHKeyExchangeMethod.All,
 				"SFTP/SCP/SSH",
 				"key exchange algorithm",
-				new int[] { 15 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHKeyExchangeMethod.All });
 
             cipherBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -359,7 +359,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHCipherAlgorithm.All,
 				"SFTP/SCP/SSH",
 				"cipher",
-				new int[] { 255 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHCipherAlgorithm.All });
 
 			macBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -372,7 +372,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHMACAlgorithm.All,
 				"SFTP/SCP/SSH",
 				"MAC algorithm",
-				new int[] { 63 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHMACAlgorithm.All });
 
 			keyAlgorithmBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -385,7 +385,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.ALL,
 				"SFTP/SCP/SSH",
 				"key algorithm",
-				new int[] { 3, 7 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.ALL, (int)EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.AllPreferRSA });
 
 			compressionBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -398,7 +398,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm.All,
 				"SFTP/SCP/SSH",
 				"key algorithm",
-				new int[] { 3, 7 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm.All, (int)EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm.AllPreferZlib });
 		}
 
 
