@@ -269,7 +269,7 @@ namespace IpFilters
                     // Action 0 is deny. With deny-before-allow, the first matching deny decides at
                     // once; otherwise it is remembered and only applies when no allow rule
                     // matches.
-                    if ( rule.Action == 0 )
+                    if ( rule.Action == (int)IPFilterAction.Deny )
                     {
                         if ( ipf.IsDenyBeforeAllow )
                         {
@@ -297,7 +297,7 @@ namespace IpFilters
                             allow = true;
                             // Action 2 is mapped to AllowAlways at the end; only the last matching
                             // allow rule sets this flag.
-                            deny = rule.Action == 2;
+                            deny = rule.Action == (int)IPFilterAction.AllowAlways;
                             resultReasonAllowed = rule.ToString();
                         }
                     }
@@ -312,7 +312,7 @@ namespace IpFilters
                 {
                     if ( IsMatch( remoteAddress2, r.Mask ) && IsValidRule( userID, r ) )
                     {
-                        if ( r.Action == 0 )
+                        if ( r.Action == (int)IPFilterAction.Deny )
                         {
                             if ( ipf.IsDenyBeforeAllow )
                             {
@@ -335,7 +335,7 @@ namespace IpFilters
                             else
                             {
                                 allow = true;
-                                deny = r.Action == 2;
+                                deny = r.Action == (int)IPFilterAction.AllowAlways;
                                 resultReasonAllowed = r.ToString();
                             }
                         }
@@ -411,7 +411,7 @@ namespace IpFilters
             }
             // An anonymous request skips user-specific deny rules so that refusing one user does
             // not show that the user exists; user-specific allow rules still apply.
-            if ( !userID.HasValue && rule.Action != 0 )
+            if ( !userID.HasValue && rule.Action != (int)IPFilterAction.Deny )
             {
                 return true;
             }
