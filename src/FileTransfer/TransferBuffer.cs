@@ -338,7 +338,7 @@ namespace FileTransfer
 				byte[] rbuf = mWriteBuffer.GetBuffer();
 				bufferLen = (int) mWriteBuffer.Length;
 
-				count = (int) Math.Min( count, bufferLen );
+				count = Math.Min( count, bufferLen );
 
 				// copy count bytes from the write buffer to the output buffer
 				System.Buffer.BlockCopy( rbuf, 0, buffer, offset, count );

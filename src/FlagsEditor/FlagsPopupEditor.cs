@@ -369,7 +369,7 @@ namespace FlagsEditor
         {
             // Item values are enum names, so parsing them back gives the numeric flag. An unknown
             // name throws.
-            return (int)Enum.Parse(enumType, ((object)item.Value).ToString());
+            return (int)Enum.Parse(enumType, item.Value.ToString());
         }
 
         /// <summary>

@@ -254,7 +254,7 @@ namespace PasswordControls
 		private void random_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
             this.showCharacters.Checked = true;
-            int passwordLength = Math.Max((int)AppState.ServerLink.InterfaceObject.PasswordMinLength, 8);
+            int passwordLength = Math.Max(AppState.ServerLink.InterfaceObject.PasswordMinLength, 8);
             this.password2.Text = this.password1.Text = Membership.GeneratePassword(passwordLength, 1);
 		}
 

@@ -574,7 +574,7 @@ namespace ServerCertificateDialogs
         }
         // Above 8192 bits the warning speaks of hours, and above 4096 bits of minutes. Both
         // generations run to completion once started.
-        if ( ((decimal)keySize.Value) > 8192 )
+        if ( keySize.Value > 8192 )
         {
           if ( ! MsgBox.Ask ( this,
             "Generation of certificates with very large keys can take "
@@ -584,7 +584,7 @@ namespace ServerCertificateDialogs
             return;
           }
         }
-        else if ( ((decimal)keySize.Value) > 4096 )
+        else if ( keySize.Value > 4096 )
         {
           if ( ! MsgBox.Ask ( this,
             "Generation of certificates with large keys can take "
