@@ -56,8 +56,7 @@ namespace PasswordSecurity
             using (System.Security.Cryptography.HMAC hmac = new System.Security.Cryptography.HMACSHA256())
             {
                 var hasher = new Pbkdf2(hmac, password, user, 1000);
-                string buffer = HexEncoder.Encode(hasher.GetBytes(16));
-                return buffer.ToLower() == hash.ToLower();
+                return HexEncoder.Encode(hasher.GetBytes(16)).ToLower() == hash.ToLower();
             }
         }
      }

@@ -566,9 +566,7 @@ namespace ServerSetup
 		{
 			ConfigDataSet.SiteRow nonSystemSite = SessionState.AppState.ServerLink.GetConfig().NonSystemSites[0];
 
-			FileSystemHost.FolderNode root = SessionState.AppState.ServerLink.GetFileSystem().GetNode(SessionState.AppState.ServerLink.Session, nonSystemSite.DefaultHomeDirID);
-
-			return root;
+			return SessionState.AppState.ServerLink.GetFileSystem().GetNode(SessionState.AppState.ServerLink.Session, nonSystemSite.DefaultHomeDirID);
 		}
 
 		/// <summary>

@@ -565,8 +565,7 @@ namespace SiteConfigPanels {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowPublicKeyFingerprint(object sender, System.EventArgs e) {
-            string fingerprint = GetHostKeyFingerprint();
-            MsgBox.Show(this, fingerprint, "Public Key Fingerprint", MessageBoxIcon.Information);
+            MsgBox.Show(this, GetHostKeyFingerprint(), "Public Key Fingerprint", MessageBoxIcon.Information);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

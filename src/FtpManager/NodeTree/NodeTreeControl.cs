@@ -176,8 +176,7 @@ namespace FtpManager.NodeTree
         private ConfigDataSet.NodeRow GetFocusedNodeRow()
         {
             DataRowView rv = (DataRowView)fileTree.GetDataRecordByNode(fileTree.FocusedNode);
-            ConfigDataSet.NodeRow nodeX = (ConfigDataSet.NodeRow)rv.Row;
-            return nodeX;
+            return (ConfigDataSet.NodeRow)rv.Row;
         }
 
         #endregion
