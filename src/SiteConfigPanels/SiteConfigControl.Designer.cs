@@ -169,14 +169,14 @@ namespace SiteConfigPanels
 			webAppBindingSource = new BindingSource(components);
 			enabledCheck = new RepositoryItemCheckEdit();
 			certificateButton = new RepositoryItemButtonEdit();
-			hostNameText = new RepositoryItemTextEdit();
+			certPasswordEdit = new RepositoryItemTextEdit();
 			pasvIpEditor = new RepositoryItemButtonEdit();
 			portEditor = new RepositoryItemSpinEdit();
 			pasvPortMinEditor = new RepositoryItemSpinEdit();
 			pasvPortMaxEditor = new RepositoryItemSpinEdit();
 			connectionLimitEditor = new RepositoryItemSpinEdit();
 			timeoutEditor = new RepositoryItemTextEdit();
-			protocolChoiceLookUp = new RepositoryItemLookUpEdit();
+			listFormatLookUp = new RepositoryItemLookUpEdit();
 			encodingLookUp = new RepositoryItemLookUpEdit();
 			encodingBindingSource = new BindingSource(components);
 			commentMemo = new RepositoryItemMemoEdit();
@@ -208,7 +208,7 @@ namespace SiteConfigPanels
 			webAppEdit = new RepositoryItemButtonEdit();
 			pasvRedirectSecureEdit = new RepositoryItemRadioGroup();
 			ftpsCipherPopupEdit = new RepositoryItemPopupContainerEdit();
-			homeModeLookUp = new RepositoryItemLookUpEdit();
+			sslVersionLookUp = new RepositoryItemLookUpEdit();
 			httpHeaderEdit = new RepositoryItemButtonEdit();
 			rowName = new EditorRow();
 			rowEnabled = new EditorRow();
@@ -277,7 +277,7 @@ namespace SiteConfigPanels
 			rowHTTPSCipherSuites = new EditorRow();
 			rowHTTPMinimumSSLVersion = new EditorRow();
 			catFileSharing = new CategoryRow();
-			protocolsRow = new EditorRow();
+			sharingEnabledRow = new EditorRow();
 			catFileSystem = new CategoryRow();
 			readOnlyPermissionRow = new EditorRow();
 			rowShowHiddenFiles = new EditorRow();
@@ -327,14 +327,14 @@ namespace SiteConfigPanels
 			((ISupportInitialize)webAppBindingSource).BeginInit();
 			((ISupportInitialize)enabledCheck).BeginInit();
 			((ISupportInitialize)certificateButton).BeginInit();
-			((ISupportInitialize)hostNameText).BeginInit();
+			((ISupportInitialize)certPasswordEdit).BeginInit();
 			((ISupportInitialize)pasvIpEditor).BeginInit();
 			((ISupportInitialize)portEditor).BeginInit();
 			((ISupportInitialize)pasvPortMinEditor).BeginInit();
 			((ISupportInitialize)pasvPortMaxEditor).BeginInit();
 			((ISupportInitialize)connectionLimitEditor).BeginInit();
 			((ISupportInitialize)timeoutEditor).BeginInit();
-			((ISupportInitialize)protocolChoiceLookUp).BeginInit();
+			((ISupportInitialize)listFormatLookUp).BeginInit();
 			((ISupportInitialize)encodingLookUp).BeginInit();
 			((ISupportInitialize)encodingBindingSource).BeginInit();
 			((ISupportInitialize)commentMemo).BeginInit();
@@ -367,7 +367,7 @@ namespace SiteConfigPanels
 			((ISupportInitialize)webAppEdit).BeginInit();
 			((ISupportInitialize)pasvRedirectSecureEdit).BeginInit();
 			((ISupportInitialize)ftpsCipherPopupEdit).BeginInit();
-			((ISupportInitialize)homeModeLookUp).BeginInit();
+			((ISupportInitialize)sslVersionLookUp).BeginInit();
 			((ISupportInitialize)httpHeaderEdit).BeginInit();
 			gridContextMenu.SuspendLayout();
 			SuspendLayout();
@@ -381,13 +381,13 @@ namespace SiteConfigPanels
 			settingsGrid.Name = "siteProperties";
 			settingsGrid.RecordWidth = 86;
 			settingsGrid.RepositoryItems.AddRange(new RepositoryItem[] {
-				anonymousUserEditor, enabledCheck, certificateButton, hostNameText, pasvIpEditor, portEditor,
-				pasvPortMinEditor, pasvPortMaxEditor, connectionLimitEditor, timeoutEditor, protocolChoiceLookUp,
+				anonymousUserEditor, enabledCheck, certificateButton, certPasswordEdit, pasvIpEditor, portEditor,
+				pasvPortMinEditor, pasvPortMaxEditor, connectionLimitEditor, timeoutEditor, listFormatLookUp,
 				encodingLookUp, commentMemo, sshKexPopupEdit, sshCipherPopupEdit, sshCompressionPopupEdit,
 				sshMacPopupEdit, sshKeyPopupEdit, rsaKeyEdit, dsaKeyEdit, sshAuthMethodPopupEdit, ftpInterfaceEdit,
 				sftpInterfaceEdit, filenameFiltersEdit, ipFilterEdit, boolChoiceComboBox, httpInterfaceEdit,
 				customMimeTypeEdit, serversEdit, htmlTemplateEdit, webAppEdit, pasvRedirectSecureEdit,
-				ftpsCipherPopupEdit, homeModeLookUp, httpHeaderEdit});
+				ftpsCipherPopupEdit, sslVersionLookUp, httpHeaderEdit});
 			settingsGrid.RowHeaderWidth = 114;
 			settingsGrid.Rows.AddRange(new BaseRow[] {
 				rowName, rowEnabled, enabledServersRow, catFTP, catSFTP, catHTTP,
@@ -448,12 +448,12 @@ namespace SiteConfigPanels
 			certificateButton.ButtonClick += new ButtonPressedEventHandler(HandleSslCertificateButton);
 			certificateButton.CustomDisplayText += new CustomDisplayTextEventHandler(DisplaySslCertificateSubject);
 			// 
-			// hostNameText
+			// certPasswordEdit
 			// 
-			hostNameText.AutoHeight = false;
-			hostNameText.Name = "certPasswordEdit";
-			hostNameText.PasswordChar = '*';
-			hostNameText.ReadOnly = true;
+			certPasswordEdit.AutoHeight = false;
+			certPasswordEdit.Name = "certPasswordEdit";
+			certPasswordEdit.PasswordChar = '*';
+			certPasswordEdit.ReadOnly = true;
 			// 
 			// pasvIpEditor
 			// 
@@ -531,15 +531,15 @@ namespace SiteConfigPanels
 			timeoutEditor.FormatEditValue += new ConvertEditValueEventHandler(FormatQuotaValue);
 			timeoutEditor.CustomDisplayText += new CustomDisplayTextEventHandler(DisplayQuotaText);
 			// 
-			// protocolChoiceLookUp
+			// listFormatLookUp
 			// 
-			protocolChoiceLookUp.AutoHeight = false;
-			protocolChoiceLookUp.Buttons.AddRange(new EditorButton[] {
+			listFormatLookUp.AutoHeight = false;
+			listFormatLookUp.Buttons.AddRange(new EditorButton[] {
 				new EditorButton(ButtonPredefines.Combo)});
-			protocolChoiceLookUp.Columns.AddRange(new LookUpColumnInfo[] {
+			listFormatLookUp.Columns.AddRange(new LookUpColumnInfo[] {
 				new LookUpColumnInfo("Name", "Name")});
-			protocolChoiceLookUp.Name = "listFormatEdit";
-			protocolChoiceLookUp.NullText = "[Not set]";
+			listFormatLookUp.Name = "listFormatEdit";
+			listFormatLookUp.NullText = "[Not set]";
 			// 
 			// encodingLookUp
 			// 
@@ -820,15 +820,15 @@ namespace SiteConfigPanels
 				new EditorButton(ButtonPredefines.Combo)});
 			ftpsCipherPopupEdit.Name = "ftpsCipherPopupEdit";
 			// 
-			// homeModeLookUp
+			// sslVersionLookUp
 			// 
-			homeModeLookUp.AutoHeight = false;
-			homeModeLookUp.Buttons.AddRange(new EditorButton[] {
+			sslVersionLookUp.AutoHeight = false;
+			sslVersionLookUp.Buttons.AddRange(new EditorButton[] {
 				new EditorButton(ButtonPredefines.Combo)});
-			homeModeLookUp.Columns.AddRange(new LookUpColumnInfo[] {
+			sslVersionLookUp.Columns.AddRange(new LookUpColumnInfo[] {
 				new LookUpColumnInfo("Name", "Available SSL/TLS Versions")});
-			homeModeLookUp.Name = "sslVersionPopupEdit";
-			homeModeLookUp.NullText = "[Not set]";
+			sslVersionLookUp.Name = "sslVersionPopupEdit";
+			sslVersionLookUp.NullText = "[Not set]";
 			// 
 			// httpHeaderEdit
 			// 
@@ -979,7 +979,7 @@ namespace SiteConfigPanels
 			rowFTPListingFormat.OptionsRow.AllowSize = false;
 			rowFTPListingFormat.Properties.Caption = "Folder listing format";
 			rowFTPListingFormat.Properties.FieldName = "ListingFormatID";
-			rowFTPListingFormat.Properties.RowEdit = protocolChoiceLookUp;
+			rowFTPListingFormat.Properties.RowEdit = listFormatLookUp;
 			// 
 			// rowEncoding
 			// 
@@ -1085,7 +1085,7 @@ namespace SiteConfigPanels
 			rowFTPSMinimumSSLVersion.OptionsRow.AllowSize = false;
 			rowFTPSMinimumSSLVersion.Properties.Caption = "Minimum SSL Version";
 			rowFTPSMinimumSSLVersion.Properties.FieldName = "MinimumSSLVersion";
-			rowFTPSMinimumSSLVersion.Properties.RowEdit = homeModeLookUp;
+			rowFTPSMinimumSSLVersion.Properties.RowEdit = sslVersionLookUp;
 			// 
 			// catSFTP
 			// 
@@ -1410,20 +1410,20 @@ namespace SiteConfigPanels
 			rowHTTPMinimumSSLVersion.OptionsRow.AllowSize = false;
 			rowHTTPMinimumSSLVersion.Properties.Caption = "Minimum SSL Version";
 			rowHTTPMinimumSSLVersion.Properties.FieldName = "MinimumSSLVersion";
-			rowHTTPMinimumSSLVersion.Properties.RowEdit = homeModeLookUp;
+			rowHTTPMinimumSSLVersion.Properties.RowEdit = sslVersionLookUp;
 			// 
 			// catFileSharing
 			// 
 			catFileSharing.ChildRows.AddRange(new BaseRow[] {
-				protocolsRow});
+				sharingEnabledRow});
 			catFileSharing.Name = "catFileSharing";
 			catFileSharing.Properties.Caption = "File-Sharing";
 			// 
-			// protocolsRow
+			// sharingEnabledRow
 			// 
-			protocolsRow.Name = "rowSharingEnabled";
-			protocolsRow.Properties.Caption = "Enabled";
-			protocolsRow.Properties.FieldName = "SharingEnabled";
+			sharingEnabledRow.Name = "rowSharingEnabled";
+			sharingEnabledRow.Properties.Caption = "Enabled";
+			sharingEnabledRow.Properties.FieldName = "SharingEnabled";
 			// 
 			// catFileSystem
 			// 
@@ -1769,14 +1769,14 @@ namespace SiteConfigPanels
 			((ISupportInitialize)webAppBindingSource).EndInit();
 			((ISupportInitialize)enabledCheck).EndInit();
 			((ISupportInitialize)certificateButton).EndInit();
-			((ISupportInitialize)hostNameText).EndInit();
+			((ISupportInitialize)certPasswordEdit).EndInit();
 			((ISupportInitialize)pasvIpEditor).EndInit();
 			((ISupportInitialize)portEditor).EndInit();
 			((ISupportInitialize)pasvPortMinEditor).EndInit();
 			((ISupportInitialize)pasvPortMaxEditor).EndInit();
 			((ISupportInitialize)connectionLimitEditor).EndInit();
 			((ISupportInitialize)timeoutEditor).EndInit();
-			((ISupportInitialize)protocolChoiceLookUp).EndInit();
+			((ISupportInitialize)listFormatLookUp).EndInit();
 			((ISupportInitialize)encodingLookUp).EndInit();
 			((ISupportInitialize)encodingBindingSource).EndInit();
 			((ISupportInitialize)commentMemo).EndInit();
@@ -1810,7 +1810,7 @@ namespace SiteConfigPanels
 			((ISupportInitialize)webAppEdit).EndInit();
 			((ISupportInitialize)pasvRedirectSecureEdit).EndInit();
 			((ISupportInitialize)ftpsCipherPopupEdit).EndInit();
-			((ISupportInitialize)homeModeLookUp).EndInit();
+			((ISupportInitialize)sslVersionLookUp).EndInit();
 			((ISupportInitialize)httpHeaderEdit).EndInit();
 			gridContextMenu.ResumeLayout(false);
 			ResumeLayout(false);

@@ -454,7 +454,7 @@ namespace SiteConfigPanels {
             rowSFTPInterfaces.Visible = catSFTP.Visible = showSFTPSCPRows;
 
             bool atLeastPro = (int)e.Edition >= (int)Edition.Professional;
-            catHTTP.Visible = rowSCPEnabled.Visible = rowSSHTerminalEnabled.Visible = rowSSHForwardingEnabled.Visible = catArchiveNavigation.Visible = rowFTPSVerifyClient.Visible = protocolsRow.Visible = catFileSharing.Visible = atLeastPro;
+            catHTTP.Visible = rowSCPEnabled.Visible = rowSSHTerminalEnabled.Visible = rowSSHForwardingEnabled.Visible = catArchiveNavigation.Visible = rowFTPSVerifyClient.Visible = sharingEnabledRow.Visible = catFileSharing.Visible = atLeastPro;
 
             rowSFTPInterfaces.Properties.Caption = atLeastPro ? "SFTP / SCP" : "SFTP";
             catAdvancedSFTP.Properties.Caption = atLeastPro ? "Advanced SFTP/SCP Settings" : "Advanced SFTP Settings";

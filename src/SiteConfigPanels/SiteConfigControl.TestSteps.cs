@@ -142,7 +142,7 @@ void ValidateEditorValue(object s, BaseContainerValidateEditorEventArgs a) {
         // would throw.
         CheckPortInUse(settingsGrid.FocusedRow, (int)(decimal)a.Value);
     }
-    else if (settingsGrid.FocusedRow == protocolsRow) { 
+    else if (settingsGrid.FocusedRow == sharingEnabledRow) { 
         // The check runs only when the value is being switched on. Turning it off never asks the
         // user anything.
         if ((bool)a.Value) {

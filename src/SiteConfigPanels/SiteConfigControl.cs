@@ -53,7 +53,7 @@ namespace SiteConfigPanels
 		private RepositoryItemLookUpEdit anonymousUserEditor;
 		private RepositoryItemCheckEdit enabledCheck;
 		private RepositoryItemButtonEdit certificateButton;
-		private RepositoryItemTextEdit hostNameText;
+		private RepositoryItemTextEdit certPasswordEdit;
 		private EditorRow editorRow1;
 		private EditorRow editorRow2;
 		private CategoryRow categoryRow1;
@@ -100,8 +100,8 @@ namespace SiteConfigPanels
 		private RepositoryItemSpinEdit connectionLimitEditor;
 		private RepositoryItemTextEdit textEdit1;
 		private EditorRow editorRow27;
-		private RepositoryItemLookUpEdit protocolChoiceLookUp;
-		private RepositoryItemLookUpEdit homeModeLookUp;
+		private RepositoryItemLookUpEdit listFormatLookUp;
+		private RepositoryItemLookUpEdit sslVersionLookUp;
 		private EditorRow editorRow28;
 		private RepositoryItemLookUpEdit lookUpEdit1;
 		private BindingSource bindingSource1;
@@ -191,7 +191,7 @@ namespace SiteConfigPanels
 		private RepositoryItemButtonEdit buttonEdit7;
 		private EditorRow webAppsRow;
 		private CategoryRow categoryRow21;
-		private EditorRow protocolsRow;
+		private EditorRow sharingEnabledRow;
 		private EditorRow editorRow61;
 		private RepositoryItemRadioGroup radioGroup1;
 		private EditorRow editorRow62;
@@ -416,16 +416,16 @@ namespace SiteConfigPanels
 
 			PrepareVGridControl(this.settingsGrid);
 
-			// The grid stores the ID of the chosen protocol and shows its Name. The bound field
+			// The grid stores the ID of the chosen listing format and shows its Name. The bound field
 			// must hold values matching ProtocolChoice IDs.
-			protocolChoiceLookUp.DataSource = ProtocolChoice.All;
-			protocolChoiceLookUp.DisplayMember = "Name";
-			protocolChoiceLookUp.ValueMember = "ID";
+			listFormatLookUp.DataSource = ProtocolChoice.All;
+			listFormatLookUp.DisplayMember = "Name";
+			listFormatLookUp.ValueMember = "ID";
 
-			// Same ID/Name mapping as the protocol lookup, using the HomeModeChoice IDs.
-			homeModeLookUp.DataSource = HomeModeChoice.All;
-			homeModeLookUp.DisplayMember = "Name";
-			homeModeLookUp.ValueMember = "ID";
+			// Same ID/Name mapping as the listing-format lookup, using the HomeModeChoice IDs.
+			sslVersionLookUp.DataSource = HomeModeChoice.All;
+			sslVersionLookUp.DisplayMember = "Name";
+			sslVersionLookUp.ValueMember = "ID";
 
 			// Read right after InitializeComponent, so this holds the designer text of the compact
 			// label.
