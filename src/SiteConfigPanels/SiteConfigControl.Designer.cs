@@ -1719,7 +1719,7 @@ namespace SiteConfigPanels
 			exportPrivateKeySECSHMenuItem.Name = "exportPrivateKeySECSHMenuItem";
 			exportPrivateKeySECSHMenuItem.Size = new Size(244, 22);
 			exportPrivateKeySECSHMenuItem.Text = "Export private key in SECSH format";
-			exportPrivateKeySECSHMenuItem.Click += new EventHandler(CopySecshKey);
+			exportPrivateKeySECSHMenuItem.Click += new EventHandler(SaveSecshPrivateKey);
 			// 
 			// saveFileDialog
 			// 

@@ -569,7 +569,7 @@ namespace SiteConfigPanels {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CopySecshKey(object sender, System.EventArgs e) {
+        private void SaveSecshPrivateKey(object sender, System.EventArgs e) {
             ExportPrivateKey("SECSH");
         }
 
