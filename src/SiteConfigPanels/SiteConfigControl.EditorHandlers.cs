@@ -98,12 +98,12 @@ namespace SiteConfigPanels {
                         if(siteRow != this.SelectedRow || rowField != row) {
                             // The cast assumes every port column in portRowLabels holds a non-null
                             // int.
-                            int id = (int) siteRow[rowField.Properties.FieldName];
-                            if(newPort == id) {
-                                string fieldName = this.portRowLabels[rowField];
+                            int usedPort = (int) siteRow[rowField.Properties.FieldName];
+                            if(newPort == usedPort) {
+                                string portLabel = this.portRowLabels[rowField];
                                 // One message box appears for every matching field on every site,
                                 // so a single edit can raise several warnings in a row.
-                                MsgBox.Show(this, "Warning: This port is already being used for " + fieldName + " on " + siteRow.Name + ".  Verify that separate interfaces are used.", "Port in Use", MessageBoxIcon.Warning);
+                                MsgBox.Show(this, "Warning: This port is already being used for " + portLabel + " on " + siteRow.Name + ".  Verify that separate interfaces are used.", "Port in Use", MessageBoxIcon.Warning);
                             }
                         }
                     }

@@ -22,16 +22,16 @@ namespace SiteConfigPanels
 		private void HandleItemCheck(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e)
 		{
 			// The popup's Tag holds the editor bound to the row being edited.
-			FlagsPopupEditor list		= (FlagsPopupEditor)optionPopup.Tag;
-			list.OnItemCheckStateChanged(e.Index, e.State);
-			list.CommitValue(true);
+			FlagsPopupEditor editor		= (FlagsPopupEditor)optionPopup.Tag;
+			editor.OnItemCheckStateChanged(e.Index, e.State);
+			editor.CommitValue(true);
 		}
 
 		private void HandleSiteButtonClick(object sender, EventArgs e)
 		{
-			FlagsPopupEditor list		= (FlagsPopupEditor)optionPopup.Tag;
-			list.CheckMatchingItems();
-			list.CommitValue(true);
+			FlagsPopupEditor editor		= (FlagsPopupEditor)optionPopup.Tag;
+			editor.CheckMatchingItems();
+			editor.CommitValue(true);
 		}
 
 		private static string DescribeWebApp(ConfigDataSet.SiteWebAppRow row)

@@ -260,14 +260,14 @@ namespace SiteConfigPanels
 			// add ASCII
 			encodings.Add(System.Text.Encoding.ASCII);
 			// UI works only on Windows machine or mono/.NET 2.0 with Windows codepages installed
-			Encoding ctrlsEnc = null;
+			Encoding windows1252 = null;
 			// Encoding.GetEncoding throws when the code page is not installed. The warning is
 			// logged and the list is still built without this entry.
 			try
 			{
 				// add Windows-1252
-				ctrlsEnc = Encoding.GetEncoding("Windows-1252");
-				encodings.Add(ctrlsEnc);
+				windows1252 = Encoding.GetEncoding("Windows-1252");
+				encodings.Add(windows1252);
 			}
 			catch (Exception)
 			{
