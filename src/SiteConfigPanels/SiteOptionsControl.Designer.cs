@@ -18,7 +18,7 @@ namespace SiteConfigPanels
 		private bool compactMode;
 
 		private VGridControl propertyGrid;
-		private BindingSource okBtnSiteConfig;
+		private BindingSource siteBindingSource;
 		private EditorRow serverVirtualHosts;
 		private EditorRow ipFilterRow;
 		private PopupContainerControl virtualHostPopup;
@@ -37,7 +37,7 @@ namespace SiteConfigPanels
 
 		public override ConfigDataSet.SiteRow SelectedRow
 		{
-			get { return ViewBase.GetCurrentRow<ConfigDataSet.SiteRow>(okBtnSiteConfig); }
+			get { return ViewBase.GetCurrentRow<ConfigDataSet.SiteRow>(siteBindingSource); }
 		}
 
 		/// <summary>

@@ -53,7 +53,7 @@ namespace SiteConfigPanels
 		/// </summary>
 		/// <param name="sender">The sender.</param>
 		/// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
-		private void ServerVirtualesHost_Leave(object sender, EventArgs e)
+		private void ServerVirtualHost_Leave(object sender, EventArgs e)
 		{
 			SiteVirtualHostsCollection hosts =
 				(SiteVirtualHostsCollection)virtualHostPopup.Tag;
@@ -200,7 +200,7 @@ namespace SiteConfigPanels
 			form.Close();
 			// close editor and commit changes
 			GridControl.CloseEditor();
-			okBtnSiteConfig.EndEdit();
+			siteBindingSource.EndEdit();
 			yield return RunInfo.UpdateGUI();
 		}
 
