@@ -251,10 +251,10 @@ namespace IpFilters
                 return IPFilterAction.AllowAlways;
             }
 
-            bool deny = false;
+            bool allowAlways = false;
             bool allow = false;
-            bool denyAlways = false;
-            string remoteAddress2 = remoteAddress.ToString();
+            bool denied = false;
+            string remoteAddressText = remoteAddress.ToString();
             string resultReasonAllowed = null;
             string resultReasonDenied = null;
 
@@ -278,7 +278,7 @@ namespace IpFilters
                         }
                         else
                         {
-                            denyAlways = true;
+                            denied = true;
                             resultReasonDenied = rule.ToString();
                         }
                     }
@@ -297,7 +297,7 @@ namespace IpFilters
                             allow = true;
                             // Action 2 is mapped to AllowAlways at the end; only the last matching
                             // allow rule sets this flag.
-                            deny = rule.Action == (int)IPFilterAction.AllowAlways;
+                            allowAlways = rule.Action == (int)IPFilterAction.AllowAlways;
                             resultReasonAllowed = rule.ToString();
                         }
                     }
@@ -310,7 +310,7 @@ namespace IpFilters
             {
                 if ( IsActive( r ) )
                 {
-                    if ( IsMatch( remoteAddress2, r.Mask ) && IsValidRule( userID, r ) )
+                    if ( IsMatch( remoteAddressText, r.Mask ) && IsValidRule( userID, r ) )
                     {
                         if ( r.Action == (int)IPFilterAction.Deny )
                         {
@@ -321,7 +321,7 @@ namespace IpFilters
                             }
                             else
                             {
-                                denyAlways = true;
+                                denied = true;
                                 resultReasonDenied = r.ToString();
                             }
                         }
@@ -335,7 +335,7 @@ namespace IpFilters
                             else
                             {
                                 allow = true;
-                                deny = r.Action == (int)IPFilterAction.AllowAlways;
+                                allowAlways = r.Action == (int)IPFilterAction.AllowAlways;
                                 resultReasonAllowed = r.ToString();
                             }
                         }
@@ -347,15 +347,15 @@ namespace IpFilters
             // to Allow.
             if ( ipf.IsDenyBeforeAllow )
             {
-                if ( denyAlways || !allow )
+                if ( denied || !allow )
                 {
-                    resultReason = denyAlways ? resultReasonDenied : INBUILT;
+                    resultReason = denied ? resultReasonDenied : INBUILT;
                     return IPFilterAction.Deny;
                 }
                 else
                 {
                     resultReason = resultReasonAllowed;
-                    if ( !deny )
+                    if ( !allowAlways )
                     {
                         return IPFilterAction.Allow;
                     }
@@ -370,7 +370,7 @@ namespace IpFilters
                 if ( allow )
                 {
                     resultReason = resultReasonAllowed;
-                    if ( !deny )
+                    if ( !allowAlways )
                     {
                         return IPFilterAction.Allow;
                     }
@@ -379,7 +379,7 @@ namespace IpFilters
                         return IPFilterAction.AllowAlways;
                     }
                 }
-                else if ( denyAlways )
+                else if ( denied )
                 {
                     resultReason = resultReasonDenied;
                     return IPFilterAction.Deny;
