@@ -76,23 +76,23 @@ namespace FtpManager.NodeTree
 
             foreach (DataRowView rowView in nodeTypeBindingSource)
             {
-                ConfigDataSet.NodeTypeRow typeX = (ConfigDataSet.NodeTypeRow)rowView.Row;
+                ConfigDataSet.NodeTypeRow nodeType = (ConfigDataSet.NodeTypeRow)rowView.Row;
                 // Folder types whose plug-in needs a higher edition than the current one are left
                 // out. A null minimum edition means the type is offered in every edition.
-                if (!typeX.PlugInRow.IsMinimumEditionNull() && (int)MainForm.Instance.GetEdition() < typeX.PlugInRow.MinimumEdition)
+                if (!nodeType.PlugInRow.IsMinimumEditionNull() && (int)MainForm.Instance.GetEdition() < nodeType.PlugInRow.MinimumEdition)
                     continue;
-                if (!typeX.Visible)
+                if (!nodeType.Visible)
                     continue;
 
                 // Each type goes into both the context-menu "Add" submenu and the link menu. The
                 // tag carries the type row that AddHandler reads back.
-                ToolStripItem menuItem = newRootFolderMenuItem.DropDownItems.Add(typeX.Name);
+                ToolStripItem menuItem = newRootFolderMenuItem.DropDownItems.Add(nodeType.Name);
                 menuItem.Click += new System.EventHandler(AddHandler);
-                menuItem.Tag = typeX;
+                menuItem.Tag = nodeType;
 
-                menuItem = newFolderMenu.Items.Add(typeX.Name);
+                menuItem = newFolderMenu.Items.Add(nodeType.Name);
                 menuItem.Click += new System.EventHandler(AddHandler);
-                menuItem.Tag = typeX;
+                menuItem.Tag = nodeType;
             }
 
         }
@@ -115,8 +115,8 @@ namespace FtpManager.NodeTree
                 if (DesignMode) return null;
                 if (fileTree.FocusedNode == null) return null;
                 DataRowView rv = (DataRowView)fileTree.GetDataRecordByNode(fileTree.FocusedNode);
-                ConfigDataSet.NodeRow nodeX = (ConfigDataSet.NodeRow)rv.Row;
-                return AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, nodeX.NodeID);
+                ConfigDataSet.NodeRow nodeRow = (ConfigDataSet.NodeRow)rv.Row;
+                return AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, nodeRow.NodeID);
             }
             set
             {
@@ -235,28 +235,28 @@ namespace FtpManager.NodeTree
         private void AddHandler(object sender, System.EventArgs e)
         {
             ToolStripItem mi = (ToolStripItem)sender;
-            ConfigDataSet.NodeTypeRow ntr = (ConfigDataSet.NodeTypeRow)mi.Tag;
+            ConfigDataSet.NodeTypeRow nodeType = (ConfigDataSet.NodeTypeRow)mi.Tag;
             ConfigDataSet.NodeRow newNode = AppState.ServerLink.GetConfig().Node.NewNodeRow();
             newNode.NodeID = Guid.NewGuid();
-            newNode.NodeTypeRow = ntr;
+            newNode.NodeTypeRow = nodeType;
             newNode.Hidden = false;
             if (parentNode != null)
             {
-                FolderNode pnt = GetNodeType(parentNode);
+                FolderNode parentFolder = GetFolderNode(parentNode);
                 // The type name plus a trailing space is passed to the parent folder to form the
                 // new name.
-                newNode.Name = pnt.GetNextUniqueNodeName(AppState.ServerLink.Session, ntr.Name + " ");
+                newNode.Name = parentFolder.GetNextUniqueNodeName(AppState.ServerLink.Session, nodeType.Name + " ");
                 // The row gets a ParentNodeID only when the parent's type can have children.
                 // Otherwise it is added without a parent.
-                if (pnt.NodeType.CanHaveChildren)
+                if (parentFolder.NodeType.CanHaveChildren)
                 {
-                    newNode.ParentNodeID = pnt.Identifier;
+                    newNode.ParentNodeID = parentFolder.Identifier;
                 }
             }
             else
             {
                 FolderNode rootNode = AppState.ServerLink.GetFileSystem().GetRootNode();
-                newNode.Name = rootNode.GetNextUniqueNodeName(AppState.ServerLink.Session, ntr.Name + " ");
+                newNode.Name = rootNode.GetNextUniqueNodeName(AppState.ServerLink.Session, nodeType.Name + " ");
                 // Only root folders get explicit permissions "770", the admin user as owner and
                 // the users group. Sub-folders leave these fields unset here.
                 newNode.Permissions = "770";
@@ -271,14 +271,14 @@ namespace FtpManager.NodeTree
                 parentNode.Expanded = true;
             }
 
-            FolderNode newNodeType = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, newNode.NodeID);
-            PlugInEditor fileSystemAdapterEditor = GetEditor(newNodeType);
+            FolderNode newFolder = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, newNode.NodeID);
+            PlugInEditor fileSystemAdapterEditor = GetEditor(newFolder);
 
             if (fileSystemAdapterEditor != null && fileSystemAdapterEditor.IsUserConfigurable)
             {
                 // Only an explicit false result discards the new row. With no configurable editor
                 // the folder is kept as created.
-                if (fileSystemAdapterEditor.ShowConfigDialog(this, newNodeType) == false)
+                if (fileSystemAdapterEditor.ShowConfigDialog(this, newFolder) == false)
                 {
                     newNode.Delete();
                     return;
@@ -288,7 +288,7 @@ namespace FtpManager.NodeTree
             fileTree.FocusedNode = fileTree.FindNodeByKeyID(newNode.NodeID);
         }
 
-        private FolderNode GetNodeType(TreeListNode node)
+        private FolderNode GetFolderNode(TreeListNode node)
         {
             if (node == null) return null;
 
@@ -300,13 +300,13 @@ namespace FtpManager.NodeTree
             }
             return (FolderNode)node.Tag;
         }
-        private PlugInEditor GetEditor(FolderNode ntX)
+        private PlugInEditor GetEditor(FolderNode folder)
         {
             try
             {
                 // If the plug-in editor cannot be loaded, the message is logged and the generic
                 // file-system adapter editor is used instead, so adding still proceeds.
-                return (PlugInEditor)plugInLoader.LoadPlugIn(AppState.ServerLink.Session, ntX.NodeType.PlugInName, true);
+                return (PlugInEditor)plugInLoader.LoadPlugIn(AppState.ServerLink.Session, folder.NodeType.PlugInName, true);
             }
             catch (Exception ex)
             {
@@ -342,7 +342,7 @@ namespace FtpManager.NodeTree
 
         private void DeleteNodes(TreeListNode node)
         {
-            FolderNode item = GetNodeType(node);
+            FolderNode item = GetFolderNode(node);
             string confirmationMessage = string.Format("Are you sure you want to delete {0}", item.Name);
             // The "and all its children" wording is added only when the folder has at least one
             // child.
@@ -374,14 +374,14 @@ namespace FtpManager.NodeTree
                 if (sites.Length > 0)
                 {
                     msg.Text = "This folder cannot be deleted because it or one of its sub-folders is the home for one or more users.";
-                    foreach (ConfigDataSet.SiteUserRow siteUserX in sites)
+                    foreach (ConfigDataSet.SiteUserRow siteUser in sites)
                     {
-                        FolderNode ntHomeFolderX = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, siteUserX.NodeID);
-                        sb.Append(ntHomeFolderX.GetPath(AppState.ServerLink.Session)).Append(" is the home folder for the user, ").Append(siteUserX.UserRow.UserName);
+                        FolderNode homeFolder = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, siteUser.NodeID);
+                        sb.Append(homeFolder.GetPath(AppState.ServerLink.Session)).Append(" is the home folder for the user, ").Append(siteUser.UserRow.UserName);
                         // The site name is appended only when the edition value is 3 or higher.
                         if ((int)MainForm.Instance.GetEdition() >= 3)
                         {
-                            sb.Append(",  on the site, ").Append(siteUserX.SiteRow.Name);
+                            sb.Append(",  on the site, ").Append(siteUser.SiteRow.Name);
                         }
                         sb.AppendLine(".");
                     }
@@ -389,10 +389,10 @@ namespace FtpManager.NodeTree
                 else if (userSites.Length > 0)
                 {
                     msg.Text = "This folder cannot be deleted because it or one of its sub-folders is the users root folder of one or more sites.";
-                    foreach (ConfigDataSet.SiteRow siteX in userSites)
+                    foreach (ConfigDataSet.SiteRow site in userSites)
                     {
-                        FolderNode ntHomeFolderX = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, siteX.DefaultHomeDirID);
-                        sb.Append(ntHomeFolderX.GetPath(AppState.ServerLink.Session)).Append(" is the default home folder for the site, ").AppendLine(siteX.Name).AppendLine();
+                        FolderNode homeFolder = AppState.ServerLink.GetFileSystem().GetNode(AppState.ServerLink.Session, site.DefaultHomeDirID);
+                        sb.Append(homeFolder.GetPath(AppState.ServerLink.Session)).Append(" is the default home folder for the site, ").AppendLine(site.Name).AppendLine();
                     }
                 }
                 msg.Detail = sb.ToString();
