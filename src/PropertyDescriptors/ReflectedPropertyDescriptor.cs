@@ -10,13 +10,13 @@ namespace PropertyDescriptors
     /// </summary>
     internal class ReflectedPropertyDescriptor : PropertyDescriptor
     {
-        private EnterpriseDT.Net.Ftp.Forms.PropertyItem PropertyComponent;
+        private EnterpriseDT.Net.Ftp.Forms.PropertyItem item;
         private PropertyInfo prop;
         private object component;
         internal ReflectedPropertyDescriptor(EnterpriseDT.Net.Ftp.Forms.PropertyItem item, PropertyInfo prop, object component)
             : base(prop.Name, null)
         {
-            PropertyComponent = item;
+            this.item = item;
             this.prop = prop;
             this.component = component;
         }
@@ -25,16 +25,16 @@ namespace PropertyDescriptors
             get
             {
                 // Hidden whenever either the property or its whole category is marked invisible.
-                return PropertyComponent.Category.Visible && PropertyComponent.Visible;
+                return item.Category.Visible && item.Visible;
             }
         }
-        override public string DisplayName { get { return PropertyComponent.GetDisplayName(); } }
-        override public string Category { get { return PropertyComponent.Category.GetDisplayName(); } }
-        override public string Description { get { return PropertyComponent.Description; } }
+        override public string DisplayName { get { return item.GetDisplayName(); } }
+        override public string Category { get { return item.Category.GetDisplayName(); } }
+        override public string Description { get { return item.Description; } }
         public override bool CanResetValue(object c)
         {
-            DefaultValueAttribute db = (DefaultValueAttribute)GetAttribute(prop, typeof(DefaultValueAttribute));
-            return !ReferenceEquals(db, null);
+            DefaultValueAttribute defaultAttribute = (DefaultValueAttribute)GetAttribute(prop, typeof(DefaultValueAttribute));
+            return !ReferenceEquals(defaultAttribute, null);
         }
         override public Type ComponentType
         {
@@ -52,9 +52,9 @@ namespace PropertyDescriptors
         {
             get
             {
-                ReadOnlyAttribute ae = (ReadOnlyAttribute)GetAttribute(prop, typeof(ReadOnlyAttribute));
+                ReadOnlyAttribute readOnlyAttribute = (ReadOnlyAttribute)GetAttribute(prop, typeof(ReadOnlyAttribute));
                 // A property without a setter is read-only even when no ReadOnlyAttribute says so.
-                return !prop.CanWrite || (!ReferenceEquals(ae, null) && ae.IsReadOnly);
+                return !prop.CanWrite || (!ReferenceEquals(readOnlyAttribute, null) && readOnlyAttribute.IsReadOnly);
             }
         }
         public override Type PropertyType
@@ -66,12 +66,12 @@ namespace PropertyDescriptors
         }
         public override void ResetValue(object c)
         {
-            DefaultValueAttribute db = (DefaultValueAttribute)GetAttribute(prop, typeof(DefaultValueAttribute));
-            if (!ReferenceEquals(db, null))
+            DefaultValueAttribute defaultAttribute = (DefaultValueAttribute)GetAttribute(prop, typeof(DefaultValueAttribute));
+            if (!ReferenceEquals(defaultAttribute, null))
             {
                 // Nothing happens when no DefaultValueAttribute is present, matching
                 // CanResetValue.
-                prop.SetValue(c, db.Value, new object[] { });
+                prop.SetValue(c, defaultAttribute.Value, new object[] { });
             }
         }
         public override void SetValue(object c, object v)
@@ -83,13 +83,13 @@ namespace PropertyDescriptors
             // Always false, so the grid never shows a value as changed from its default in bold.
             return false;
         }
-        private object GetAttribute(PropertyInfo a, Type p)
+        private object GetAttribute(PropertyInfo property, Type attributeType)
         {
-            object[] b = a.GetCustomAttributes(p, true);
-            if (!ReferenceEquals(b, null) && (b.Length > 0))
+            object[] attributes = property.GetCustomAttributes(attributeType, true);
+            if (!ReferenceEquals(attributes, null) && (attributes.Length > 0))
             {
                 // Only the first matching attribute counts, inherited ones included.
-                return b[0];
+                return attributes[0];
             }
             return null;
         }
