@@ -176,25 +176,25 @@ namespace AdminConnection
         {
             // Set when any field is empty. Quick-connect then refuses to click Connect and shows a
             // message instead.
-            bool f = false;
+            bool fieldMissing = false;
             if (serverAddressEdit.EditValue == null)
             {
-                f = true;
+                fieldMissing = true;
                 serverAddressEdit.Focus();
             }
             else if (serverPortEdit.EditValue == null)
             {
-                f = true;
+                fieldMissing = true;
                 serverPortEdit.Focus();
             }
             else if (adminUsernameEdit.EditValue == null)
             {
-                f = true;
+                fieldMissing = true;
                 adminUsernameEdit.Focus();
             }
             else if (adminPasswordEdit.EditValue == null)
             {
-                f = true;
+                fieldMissing = true;
                 adminPasswordEdit.Focus();
             }
             else
@@ -207,7 +207,7 @@ namespace AdminConnection
             this.passwordSaveConfirmed = savePasswordCheckBox.Checked;
             if (quickConnect == true)
             {
-                if (f == true)
+                if (fieldMissing == true)
                 {
                     MsgBox.Show(this, "Can't connect immediately unless all connection settings have been set.", "Quick-Connect", MessageBoxIcon.Asterisk);
                 }

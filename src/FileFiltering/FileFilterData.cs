@@ -29,7 +29,7 @@ namespace FileFiltering
         /// <summary>
         /// Read in filter state from XML
         /// </summary>
-        internal bool Load(string call)
+        internal bool Load(string xml)
         {
             bool returnStatus;
 
@@ -38,7 +38,7 @@ namespace FileFiltering
                 XmlDocument d = new XmlDocument();
                 // Malformed XML throws here, before any field changes, so Load returns false with
                 // the current state untouched.
-                d.LoadXml(call);
+                d.LoadXml(xml);
 
                 // get matching-files-blocked setting
                 XmlNodeList matchingFilesBlocked = d.SelectNodes("FilenameFiltering/MatchingFilesBlocked");

@@ -124,7 +124,7 @@ namespace FlagsEditor
         {
             // Reads the bound field directly from the current row instead of from the editor, so
             // the list reflects the stored value.
-            object param = bindingSource.GetItemProperties(null)[fieldPath].GetValue(bindingSource.Current);
+            object storedValue = bindingSource.GetItemProperties(null)[fieldPath].GetValue(bindingSource.Current);
 
             //place the Popup below the repository editor:
             ri.PopupControl = popupContainerControl;
@@ -134,7 +134,7 @@ namespace FlagsEditor
             checkedListBoxControl.Items.Clear();
             // A non-int stored value, such as null, falls back to the default, then to zero, so
             // the list opens with every part of the default ticked.
-            int selectedValue = (int)(param is int ? (int)param : (defaultValue != null ? defaultValue : 0));
+            int selectedValue = (int)(storedValue is int ? (int)storedValue : (defaultValue != null ? defaultValue : 0));
             for (int i = 0; i < names.Length; i++)
             {
                 int code = values[i];

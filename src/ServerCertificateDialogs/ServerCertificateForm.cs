@@ -293,9 +293,9 @@ namespace ServerCertificateDialogs
 
       // The validity starts two days before now and ends three years after that start. For
       // example, now = 10 Mar gives from = 8 Mar and to = 8 Mar three years on.
-      DateTime now = DateTime.Now.AddDays(-2);
-      dateFrom.EditValue = now;
-      dateTo.EditValue = now.AddYears(3);
+      DateTime validFrom = DateTime.Now.AddDays(-2);
+      dateFrom.EditValue = validFrom;
+      dateTo.EditValue = validFrom.AddYears(3);
 
       Set_EditMode ( EditModeType.SelfSignedCert );
 

@@ -60,9 +60,9 @@ namespace SiteNodeAccess
 			// With no node set this returns an empty string instead of querying the mapping store.
 			if (nodeId == null) return "";
 
-			EnterpriseDT.Net.FtpServer.Core.ISession ISessionLocal = AppState.ServerLink.Session;
+			EnterpriseDT.Net.FtpServer.Core.ISession session = AppState.ServerLink.Session;
 
-			return AppState.ServerLink.GetFileSystem().GetNode(ISessionLocal, NodeID).GetVirtualPath(ISessionLocal);
+			return AppState.ServerLink.GetFileSystem().GetNode(session, NodeID).GetVirtualPath(session);
 		}
 
 		/// <summary>

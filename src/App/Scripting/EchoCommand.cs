@@ -16,25 +16,25 @@ namespace App.Scripting
 
         public override CommandResult Execute(ScriptEngine host, ExFTPConnection ftp, string cmd, string args)
         {
-            string scriptvalue = args.Trim();
+            string variableName = args.Trim();
             string message;
             // Empty or whitespace-only arguments fail here too, so indexing the first character is
             // only reached on a non-empty string.
-            if (scriptvalue.Length == 0 || scriptvalue[0] != '$')
+            if (variableName.Length == 0 || variableName[0] != '$')
             {
                 message = "Variable names must be preceded by '$'";
                 return new CommandResult(message, message);
             }
             // Strip the leading '$' so the lookup uses the bare name, e.g. "$user" looks up
             // "user".
-            scriptvalue = scriptvalue.Substring(1);
+            variableName = variableName.Substring(1);
             
-            ScriptVariable var = host.GetVariable(scriptvalue);
+            ScriptVariable var = host.GetVariable(variableName);
             if (var == null)
             {
-                string uknownVar = "Unknown variable '" + scriptvalue + "'";
+                string unknownMessage = "Unknown variable '" + variableName + "'";
                 // Unlike the missing-'$' case, this result is built with the error flag set.
-                return new CommandResult(true, uknownVar, uknownVar);
+                return new CommandResult(true, unknownMessage, unknownMessage);
             }
             return new CommandResult(var.Value, var.Value);
         }
