@@ -293,9 +293,9 @@ namespace ServerCertificateDialogs
 
       // The validity starts two days before now and ends three years after that start. For
       // example, now = 10 Mar gives from = 8 Mar and to = 8 Mar three years on.
-      DateTime now = DateTime.Now.AddDays(-2);
-      dateFrom.EditValue = now;
-      dateTo.EditValue = now.AddYears(3);
+      DateTime validFrom = DateTime.Now.AddDays(-2);
+      dateFrom.EditValue = validFrom;
+      dateTo.EditValue = validFrom.AddYears(3);
 
       Set_EditMode ( EditModeType.SelfSignedCert );
 
@@ -574,7 +574,7 @@ namespace ServerCertificateDialogs
         }
         // Above 8192 bits the warning speaks of hours, and above 4096 bits of minutes. Both
         // generations run to completion once started.
-        if ( ((decimal)keySize.Value) > 8192 )
+        if ( keySize.Value > 8192 )
         {
           if ( ! MsgBox.Ask ( this,
             "Generation of certificates with very large keys can take "
@@ -584,7 +584,7 @@ namespace ServerCertificateDialogs
             return;
           }
         }
-        else if ( ((decimal)keySize.Value) > 4096 )
+        else if ( keySize.Value > 4096 )
         {
           if ( ! MsgBox.Ask ( this,
             "Generation of certificates with large keys can take "

@@ -53,7 +53,7 @@ namespace SiteConfigPanels
 		private RepositoryItemLookUpEdit anonymousUserEditor;
 		private RepositoryItemCheckEdit enabledCheck;
 		private RepositoryItemButtonEdit certificateButton;
-		private RepositoryItemTextEdit hostNameText;
+		private RepositoryItemTextEdit certPasswordEdit;
 		private EditorRow editorRow1;
 		private EditorRow editorRow2;
 		private CategoryRow categoryRow1;
@@ -100,8 +100,8 @@ namespace SiteConfigPanels
 		private RepositoryItemSpinEdit connectionLimitEditor;
 		private RepositoryItemTextEdit textEdit1;
 		private EditorRow editorRow27;
-		private RepositoryItemLookUpEdit protocolChoiceLookUp;
-		private RepositoryItemLookUpEdit homeModeLookUp;
+		private RepositoryItemLookUpEdit listFormatLookUp;
+		private RepositoryItemLookUpEdit sslVersionLookUp;
 		private EditorRow editorRow28;
 		private RepositoryItemLookUpEdit lookUpEdit1;
 		private BindingSource bindingSource1;
@@ -191,7 +191,7 @@ namespace SiteConfigPanels
 		private RepositoryItemButtonEdit buttonEdit7;
 		private EditorRow webAppsRow;
 		private CategoryRow categoryRow21;
-		private EditorRow protocolsRow;
+		private EditorRow sharingEnabledRow;
 		private EditorRow editorRow61;
 		private RepositoryItemRadioGroup radioGroup1;
 		private EditorRow editorRow62;
@@ -260,14 +260,14 @@ namespace SiteConfigPanels
 			// add ASCII
 			encodings.Add(System.Text.Encoding.ASCII);
 			// UI works only on Windows machine or mono/.NET 2.0 with Windows codepages installed
-			Encoding ctrlsEnc = null;
+			Encoding windows1252 = null;
 			// Encoding.GetEncoding throws when the code page is not installed. The warning is
 			// logged and the list is still built without this entry.
 			try
 			{
 				// add Windows-1252
-				ctrlsEnc = Encoding.GetEncoding("Windows-1252");
-				encodings.Add(ctrlsEnc);
+				windows1252 = Encoding.GetEncoding("Windows-1252");
+				encodings.Add(windows1252);
 			}
 			catch (Exception)
 			{
@@ -320,7 +320,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.SECURE_CIPHERS,
 				"FTPS",
 				"cipher",
-				new int[] { Int32.MaxValue, (1024 * 1024), 1300384 });
+				new int[] { (int)EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.ALL, (int)EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.TLS12_CIPHERS, (int)EnterpriseDT.Net.Ftp.Ssl.SSLFTPCipherSuite.SECURE_CIPHERS });
 
 			authTypesBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -333,7 +333,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHAuthenticationType.All,
 				"SFTP/SCP/SSH",
 				"authentication algorithm",
-				new int[] { 7 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHAuthenticationType.All });
 
 			keyExchangeBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -346,7 +346,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHKeyExchangeMethod.All,
 				"SFTP/SCP/SSH",
 				"key exchange algorithm",
-				new int[] { 15 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHKeyExchangeMethod.All });
 
             cipherBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -359,7 +359,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHCipherAlgorithm.All,
 				"SFTP/SCP/SSH",
 				"cipher",
-				new int[] { 255 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHCipherAlgorithm.All });
 
 			macBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -372,7 +372,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHMACAlgorithm.All,
 				"SFTP/SCP/SSH",
 				"MAC algorithm",
-				new int[] { 63 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHMACAlgorithm.All });
 
 			keyAlgorithmBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -385,7 +385,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.ALL,
 				"SFTP/SCP/SSH",
 				"key algorithm",
-				new int[] { 3, 7 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.ALL, (int)EnterpriseDT.Net.Ssh.SSHPublicKeyAlgorithm.AllPreferRSA });
 
 			compressionBinder = new FlagsPopupEditor(
 				this.siteBindingSource, 
@@ -398,7 +398,7 @@ namespace SiteConfigPanels
 				EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm.All,
 				"SFTP/SCP/SSH",
 				"key algorithm",
-				new int[] { 3, 7 });
+				new int[] { (int)EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm.All, (int)EnterpriseDT.Net.Ssh.SSHCompressionAlgorithm.AllPreferZlib });
 		}
 
 
@@ -416,16 +416,16 @@ namespace SiteConfigPanels
 
 			PrepareVGridControl(this.settingsGrid);
 
-			// The grid stores the ID of the chosen protocol and shows its Name. The bound field
+			// The grid stores the ID of the chosen listing format and shows its Name. The bound field
 			// must hold values matching ProtocolChoice IDs.
-			protocolChoiceLookUp.DataSource = ProtocolChoice.All;
-			protocolChoiceLookUp.DisplayMember = "Name";
-			protocolChoiceLookUp.ValueMember = "ID";
+			listFormatLookUp.DataSource = ProtocolChoice.All;
+			listFormatLookUp.DisplayMember = "Name";
+			listFormatLookUp.ValueMember = "ID";
 
-			// Same ID/Name mapping as the protocol lookup, using the HomeModeChoice IDs.
-			homeModeLookUp.DataSource = HomeModeChoice.All;
-			homeModeLookUp.DisplayMember = "Name";
-			homeModeLookUp.ValueMember = "ID";
+			// Same ID/Name mapping as the listing-format lookup, using the HomeModeChoice IDs.
+			sslVersionLookUp.DataSource = HomeModeChoice.All;
+			sslVersionLookUp.DisplayMember = "Name";
+			sslVersionLookUp.ValueMember = "ID";
 
 			// Read right after InitializeComponent, so this holds the designer text of the compact
 			// label.
