@@ -76,8 +76,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                 Level serverLevel = Level.GetLevel(
                     LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfig().MachineServerRow.LogLevel));
 
-                // [CFTP-87] - if message level is set to OFF and the server level is not OFF reset
-                //             to current server level setting.
+                // If message level is set to OFF and the server level is not OFF, reset to the
+                // current server level setting.
                 Level messageLevel = Level.GetLevel(
                     LogLevelHelper.GetLogLevel(Settings.Default.MessageViewLogLevel));
                 // A saved display level at or above the server's level is replaced by the server's
