@@ -503,7 +503,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 		{
 			// Opens the menu at the link's right edge, halfway down.
 			this.contextMenuStrip.Show(this.addPlugIn, 
-				(int) this.addPlugIn.Width, (int) this.addPlugIn.Height / 2);
+				this.addPlugIn.Width, this.addPlugIn.Height / 2);
 		}
 
 		/// <summary>

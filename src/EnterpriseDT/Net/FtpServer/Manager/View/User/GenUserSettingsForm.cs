@@ -164,7 +164,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 		private void AnonChecked (object sender, System.EventArgs e)
 		{
 			CheckBox cb = ((CheckBox)sender);
-			EnableControls (cb as CheckBox);
+			EnableControls (cb);
 		}
 
 		private void EnableControls (CheckBox cb)

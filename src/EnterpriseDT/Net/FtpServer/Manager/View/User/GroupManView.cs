@@ -273,7 +273,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 				// matching row in the live config.
 				ConfigDataSet.UserRow realUser = AppState.ServerLink.GetConfig().User.FindByUserID(user.UserID);
 				if(! (RowAlreadyExists(row, realUser))) {
-					AppState.ServerLink.GetConfig().Membership.AddMembershipRow(realUser, row, DateTime.Now, DateTime.Now, (ConfigDataSet.ChangeSetRow) null);
+					AppState.ServerLink.GetConfig().Membership.AddMembershipRow(realUser, row, DateTime.Now, DateTime.Now, null);
 				}
 				user.Delete();
 			}
