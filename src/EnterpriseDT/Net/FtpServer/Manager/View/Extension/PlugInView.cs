@@ -766,9 +766,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 
 			if (this.selectedPlugIn != null)
 			{
-				TextEdit textEdit = this.dotNetType, typeEdit = this.type;
-				string type = this.selectedPlugIn.PlugInTypeRow.Name;
-				textEdit.EditValue = typeEdit.EditValue = type;
+				this.dotNetType.EditValue = this.type.EditValue = this.selectedPlugIn.PlugInTypeRow.Name;
 
 				if (this.selectedPlugIn.IsJss)
 				{

@@ -500,8 +500,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem {
             // stored.
             e.AcceptValue = true;
             if (e.Value != null && !(e.Value is System.DBNull)) {
-                string path = e.Value.ToString();
-                SelectedRow.Permissions = path;
+                SelectedRow.Permissions = e.Value.ToString();
             } else {
                 SelectedRow.SetPermissionsNull();
             }

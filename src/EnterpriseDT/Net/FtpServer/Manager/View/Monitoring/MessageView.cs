@@ -403,8 +403,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 				return;
 			}
 
-			object row = messageGridView.GetRow(e.RowHandle);
-			LogMessage message = row as LogMessage;
+			LogMessage message = messageGridView.GetRow(e.RowHandle) as LogMessage;
 			if (message != null) 
 			{ 
 				e.Appearance.ForeColor = message.Color;

@@ -1094,8 +1094,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 
             // Select the new row
 
-            int index = triggerBindingSource.Find("EmailNotificationID", row.EmailNotificationID);
-            triggerBindingSource.Position = index;
+            triggerBindingSource.Position = triggerBindingSource.Find("EmailNotificationID", row.EmailNotificationID);
             return new EmailTriggerRow(row);
         }
 

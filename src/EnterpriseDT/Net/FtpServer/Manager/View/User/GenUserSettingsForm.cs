@@ -163,8 +163,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 
 		private void AnonChecked (object sender, System.EventArgs e)
 		{
-			CheckBox cb = ((CheckBox)sender);
-			EnableControls (cb);
+			EnableControls ((CheckBox)sender);
 		}
 
 		private void EnableControls (CheckBox cb)
