@@ -127,7 +127,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 
             sshAuthTypesEditor = new FlagsPopupEditor(bindingSource, "SSHAuthTypes",
                 enumPopup, enumCheckedList, authMethodPopupEdit, propertyGrid, typeof(SSHAuthenticationType),
-                SSHAuthenticationType.All, "SFTP/SCP/SSH", "authentication method", new int[] {7});
+                SSHAuthenticationType.All, "SFTP/SCP/SSH", "authentication method", new int[] {(int)SSHAuthenticationType.All});
 
             this.PrepareVGridControl(GridControl);
         }
@@ -575,7 +575,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
                         if (siteUserRow.Enabled) {
                             AppState.ServerLink.GetConfig().IPFilterRule.AddIPFilterRuleRow(System.Guid.NewGuid(),
                                 siteUserRow.SiteRow.IPFilterRow, newIP, System.DateTime.Now, System.DateTime.Now, 
-                                null, 1, user, false);
+                                null, (int)IPFilterAction.Allow, user, false);
                         }
                     }
                 }

@@ -96,10 +96,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
         {
             ConfigDataSet.IPFilterRuleRow row = (ConfigDataSet.IPFilterRuleRow) e.Row;
             row.IPFilterRuleID = Guid.NewGuid();
-            // New rules start with an empty mask, shown as "All", and action 0. This gives
+            // New rules start with an empty mask, shown as "All", and action Deny. This gives
             // ValidateRow a non-null Mask to check.
             row.Mask = "";
-            row.Action = 0;
+            row.Action = (int)IPFilterAction.Deny;
         }
 
         /// <summary>
