@@ -416,7 +416,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 			BindingSource bs = (BindingSource)gridView.GridControl.DataSource;
 			// This is skipped while column errors remain. CloseEditor pushes the editor value into
 			// the row, and EndEdit commits the row's proposed values.
-			EventHandler ehup = delegate ( object sender2, EventArgs e2 ) {
+			EventHandler commitEdit = delegate ( object sender2, EventArgs e2 ) {
 				if (gridView.HasColumnErrors) {
 					return;
 				}
@@ -435,7 +435,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 				if (ValidateField(tab, column, row, e2)) {
 					// The commit is posted rather than run inline, so the editor is closed and the
 					// row ended after the validating event has finished, not from inside it.
-					BeginInvoke(new MethodInvoker(delegate { ehup(sender2, e2); }));
+					BeginInvoke(new MethodInvoker(delegate { commitEdit(sender2, e2); }));
 				}
 			};
 			gridView.GridControl.QueryAccessibilityHelp += delegate ( object sender, QueryAccessibilityHelpEventArgs e ) {
@@ -509,13 +509,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 		private bool ValidateField ( DataTable table, DataColumn column, DataRow row, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e ) {
 			// Non-string values such as booleans and numbers skip the length and uniqueness checks
 			// and report success.
-			String errorText = e.Value as string;
-			if (errorText == null) {
+			String text = e.Value as string;
+			if (text == null) {
 				return true;
 			}
 			// DataColumn.MaxLength is -1 when unlimited. With MaxLength 20, a 21-character value
 			// is rejected and the editor stays open showing the error.
-			if (column.MaxLength >= 0 && errorText != null && errorText.Length > column.MaxLength) {
+			if (column.MaxLength >= 0 && text != null && text.Length > column.MaxLength) {
 				e.ErrorText = "The length of the field, " + column.ColumnName + ",  must not exceed " + column.MaxLength;
 				e.Valid = false;
 				return false;
@@ -531,11 +531,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 						// "Name='O''Brien' AND Id<>'7'". Quotes are doubled for DataTable.Select
 						// expression syntax. The row being edited is excluded by its key, so
 						// keeping its own value never counts as a duplicate.
-						string filter = String.Format("{0}='{1}' AND {2}<>'{3}'", column.ColumnName, errorText.Replace("'", "''"), pkColumn.ColumnName, Convert.ToString(row[pkColumn]).Replace("'", "''"));
+						string filter = String.Format("{0}='{1}' AND {2}<>'{3}'", column.ColumnName, text.Replace("'", "''"), pkColumn.ColumnName, Convert.ToString(row[pkColumn]).Replace("'", "''"));
 						// Only a unique constraint on exactly the edited column is considered. A
 						// multi-column constraint that includes it is ignored here.
 						if (c.Columns.Length == 1 && c.Columns[0] == column && table.Select(filter).Length > 0) {
-							e.ErrorText = column.ColumnName + " must be unique, but another " + table.TableName.ToLower() + " with the " + column.ColumnName + ", " + errorText + ", already exists.";
+							e.ErrorText = column.ColumnName + " must be unique, but another " + table.TableName.ToLower() + " with the " + column.ColumnName + ", " + text + ", already exists.";
 							e.Valid = false;
 							return false;
 						}
