@@ -647,10 +647,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Help {
         private void edit_Click(object sender, EventArgs e) {
             // Toggles edit mode. The title and text are writable only while the key/redirect panel
             // is shown.
-            bool hide = !editPanel.Visible;
-            helpTextBox.Properties.ReadOnly = !hide;
-            titleLabel.Properties.ReadOnly = !hide;
-            editPanel.Visible = hide;
+            bool show = !editPanel.Visible;
+            helpTextBox.Properties.ReadOnly = !show;
+            titleLabel.Properties.ReadOnly = !show;
+            editPanel.Visible = show;
         }
 
         /// <summary>
