@@ -36,7 +36,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		private DevExpress.XtraGrid.Columns.GridColumn colBanStartTime;
 		private DevExpress.XtraGrid.Columns.GridColumn colBanEndTime;
 		private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit autoBanTimeEdit;
-		private System.Windows.Forms.LinkLabel m_logPermanentlyButton;
+		private System.Windows.Forms.LinkLabel m_banPermanentlyButton;
 		private System.Windows.Forms.ToolTip toolTip;
 		private DevExpress.XtraGrid.Columns.GridColumn colRejectCount;
 
@@ -59,7 +59,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 				// No row is selected when the view opens, so the selection-based links start
 				// disabled.
 				m_bUnbanButton.Enabled	= false;
-				m_logPermanentlyButton.Enabled	= false;
+				m_banPermanentlyButton.Enabled	= false;
 			}
 			catch ( Exception ex )
 			{
@@ -84,7 +84,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		void HandleInterfaceSwitched( object sender, InterfaceSwitchedEventArgs ea )
 		{
 			// The permanent-ban link is shown only for the Standard edition and above.
-			m_logPermanentlyButton.Visible = ea.Edition >= Edition.Standard;
+			m_banPermanentlyButton.Visible = ea.Edition >= Edition.Standard;
 		}
 
 		/// <summary>
@@ -172,12 +172,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		{
 			// This handler and the one below both set the two links, so they stay enabled or
 			// disabled together.
-			m_bUnbanButton.Enabled = m_logPermanentlyButton.Enabled = banGridView.GetSelectedRows( ).Length > 0;
+			m_bUnbanButton.Enabled = m_banPermanentlyButton.Enabled = banGridView.GetSelectedRows( ).Length > 0;
 		}
 
 		void HandleBanBindingCurrentItemChanged( object sender, EventArgs e )
 		{
-			m_bUnbanButton.Enabled = m_logPermanentlyButton.Enabled = ( banBindingSource.Current != null );
+			m_bUnbanButton.Enabled = m_banPermanentlyButton.Enabled = ( banBindingSource.Current != null );
 		}
 
 		void HandleViewBanPermanently( object sender, LinkLabelLinkClickedEventArgs e )
@@ -293,7 +293,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 		private void InitializeComponent( )
 		{
 			this.components = new System.ComponentModel.Container( );
-			this.m_logPermanentlyButton = new System.Windows.Forms.LinkLabel( );
+			this.m_banPermanentlyButton = new System.Windows.Forms.LinkLabel( );
 			this.banGrid = new DevExpress.XtraGrid.GridControl( );
 			this.banBindingSource = new System.Windows.Forms.BindingSource( this.components );
 			this.banGridView = new DevExpress.XtraGrid.Views.Grid.GridView( );
@@ -312,18 +312,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 			( (System.ComponentModel.ISupportInitialize)( this.autoBanTimeEdit ) ).BeginInit( );
 			this.SuspendLayout( );
 			// 
-			// m_logPermanentlyButton
+			// m_banPermanentlyButton
 			// 
-			this.m_logPermanentlyButton.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right ) ) );
-			this.m_logPermanentlyButton.AutoSize = true;
-			this.m_logPermanentlyButton.Enabled = false;
-			this.m_logPermanentlyButton.Location = new System.Drawing.Point( 390, 170 );
-			this.m_logPermanentlyButton.Name = "banPermanently";
-			this.m_logPermanentlyButton.Size = new System.Drawing.Size( 199, 13 );
-			this.m_logPermanentlyButton.TabIndex = 6;
-			this.m_logPermanentlyButton.TabStop = true;
-			this.m_logPermanentlyButton.Text = "Permanently ban selected IP address(es)";
-			this.m_logPermanentlyButton.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler( this.HandleViewBanPermanently );
+			this.m_banPermanentlyButton.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right ) ) );
+			this.m_banPermanentlyButton.AutoSize = true;
+			this.m_banPermanentlyButton.Enabled = false;
+			this.m_banPermanentlyButton.Location = new System.Drawing.Point( 390, 170 );
+			this.m_banPermanentlyButton.Name = "banPermanently";
+			this.m_banPermanentlyButton.Size = new System.Drawing.Size( 199, 13 );
+			this.m_banPermanentlyButton.TabIndex = 6;
+			this.m_banPermanentlyButton.TabStop = true;
+			this.m_banPermanentlyButton.Text = "Permanently ban selected IP address(es)";
+			this.m_banPermanentlyButton.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler( this.HandleViewBanPermanently );
 			// 
 			// banGrid
 			// 
@@ -462,7 +462,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF( 6F, 13F );
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Controls.Add( this.m_logPermanentlyButton );
+			this.Controls.Add( this.m_banPermanentlyButton );
 			this.Controls.Add( this.m_bUnbanAllButton );
 			this.Controls.Add( this.m_bUnbanButton );
 			this.Controls.Add( this.banGrid );
