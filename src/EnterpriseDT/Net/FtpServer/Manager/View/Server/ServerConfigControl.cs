@@ -37,7 +37,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         private static string NoSynchronisation = "No sync.";
 
         private Logger mLogger;
-        private ConnectionEditor mTransferSchedulesEditor;
+        private ConnectionEditor mConnectionEditor;
         /// <summary>
         /// Holds the designer title with its %ServerName% placeholder, so each selection is
         /// substituted into the template rather than into the previous server's name.
@@ -53,20 +53,20 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         public ServerConfigControl()
         {
             mLogger = Logger.GetLogger("ServerConfigControl");
-            mTransferSchedulesEditor = new ConnectionEditor();
+            mConnectionEditor = new ConnectionEditor();
             InitializeComponent();
 
             // build popup containers
             PopupContainerControl pc;
 
             pc = new PopupContainerControl();
-            mTransferSchedulesEditor.NameVisible = false;
-            mTransferSchedulesEditor.CredentialsVisible = true;
-            mTransferSchedulesEditor.Dock = DockStyle.Fill;
+            mConnectionEditor.NameVisible = false;
+            mConnectionEditor.CredentialsVisible = true;
+            mConnectionEditor.Dock = DockStyle.Fill;
             // Each change in the connection editor is written back to the current row's
             // ConnectionInfo.
-            mTransferSchedulesEditor.PropertyChanged += new PropertyChangedEventHandler(TransferScheduleEditor_PropertyChanged);
-            pc.Controls.Add(mTransferSchedulesEditor);
+            mConnectionEditor.PropertyChanged += new PropertyChangedEventHandler(ConnectionEditor_PropertyChanged);
+            pc.Controls.Add(mConnectionEditor);
             // Must follow InitializeComponent, which creates editConnection.
             editConnection.PopupControl = pc;
 
@@ -156,24 +156,24 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             ConfigDataSet.ServerRow serverRow = GetCurrentRow<ConfigDataSet.ServerRow>(serversBindingSource);
             // Cleared first so that a server with no ConnectionInfo does not show the previous
             // server's connection.
-            mTransferSchedulesEditor.Connection.ClearProperties();
+            mConnectionEditor.Connection.ClearProperties();
 
             // Null or blank ConnectionInfo is never passed to Decompress. The editor then stays
             // empty.
             if (serverRow != null && !serverRow.IsConnectionInfoNull() && serverRow.ConnectionInfo.Trim() != "")
             {
                 string xml = PasswordCipher.PasswordCipher.Decrypt(serverRow.ConnectionInfo);
-                mTransferSchedulesEditor.Connection.ReadXml(xml);
+                mConnectionEditor.Connection.ReadXml(xml);
             }
             OnPrimaryChanged(AppState.ServerLink.GetConfig().ConfigEdition);
         }
 
-        private void TransferScheduleEditor_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void ConnectionEditor_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             ConfigDataSet.ServerRow serverRow = GetCurrentRow<ConfigDataSet.ServerRow>(serversBindingSource);
             // Every editor property change rewrites the whole compressed XML. This assumes a
             // current row exists.
-            serverRow.ConnectionInfo = PasswordCipher.PasswordCipher.Encrypt(mTransferSchedulesEditor.Connection.GetXml());
+            serverRow.ConnectionInfo = PasswordCipher.PasswordCipher.Encrypt(mConnectionEditor.Connection.GetXml());
         }
 
         private void serverPropertyGrid_CustomUnboundData(object sender, CustomDataEventArgs e)
@@ -211,7 +211,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
 
         private void connectionInfo_DisplayText(object sender, CustomDisplayTextEventArgs e)
         {
-            e.DisplayText = mTransferSchedulesEditor.Connection.ToString();
+            e.DisplayText = mConnectionEditor.Connection.ToString();
         }
 
         private void ServerConfigControl_Load(object sender, EventArgs e)
