@@ -37,7 +37,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 		private Dictionary<ConfigDataSet.SiteRow,Dictionary<ConfigDataSet.PlugInRow,ConfigDataSet.AuthenticatorRow>>
 			authRows = new Dictionary<ConfigDataSet.SiteRow,Dictionary<ConfigDataSet.PlugInRow,ConfigDataSet.AuthenticatorRow>>();
 
-		PlugInLoader sessionHost;
+		PlugInLoader plugInLoader;
 		private System.Guid siteID = System.Guid.Empty;
 	
 		/// <summary>
@@ -48,7 +48,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 		{
 			InitializeComponent();
 
-			sessionHost = new PlugInLoader(
+			plugInLoader = new PlugInLoader(
 				AppState.ServerLink.Session,
 				AppState.ServerLink.GetConfig(),
 				null);
@@ -247,7 +247,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 					// Check the plug-in to see if it can be configured and create
 					// a configuration form if it can
 					IAuthenticatorPlugInEdit authenticator
-						= (IAuthenticatorPlugInEdit)sessionHost.LoadPlugIn(
+						= (IAuthenticatorPlugInEdit)plugInLoader.LoadPlugIn(
 							AppState.ServerLink.Session,
 							CurrentSite.SiteID,
 							plugInRow.Name,
@@ -372,7 +372,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 					try
 					{
 						IAuthenticatorPlugInEdit editPlugIn
-							= (IAuthenticatorPlugInEdit)sessionHost.LoadPlugIn(
+							= (IAuthenticatorPlugInEdit)plugInLoader.LoadPlugIn(
 								AppState.ServerLink.Session,
 								CurrentSite.SiteID,
 								plugInRow.Name,
@@ -434,7 +434,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User
 			try
 			{
 				// Load the plug in
-				object plugIn = sessionHost.LoadPlugIn(
+				object plugIn = plugInLoader.LoadPlugIn(
 					AppState.ServerLink.Session,
 					plugInRow.Name,
 					false);
