@@ -28,7 +28,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
         /// <summary>
         /// The audit plug-in's row in the server configuration.
         /// </summary>
-        private ConfigDataSet.PlugInRow m_AudiTriggerPlugin;
+        private ConfigDataSet.PlugInRow m_AuditTriggerPlugin;
 
         /// <summary>
         /// Constructor.
@@ -47,7 +47,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
             {
                 // Any failure here becomes the same ApplicationException, including when no
                 // plug-in row matches and the empty result is indexed.
-                m_AudiTriggerPlugin = (ConfigDataSet.PlugInRow) 
+                m_AuditTriggerPlugin = (ConfigDataSet.PlugInRow) 
                     AppState.ServerLink.GetConfig().PlugIn.Select("PlugInID='" + SystemGuids.AuditPlugIn + "'")[ 0 ];
             }
             catch
@@ -58,9 +58,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
             m_NewAuditInfo = new TriggerDataSet();
 
             // if no configuration then create 
-            if (! m_AudiTriggerPlugin.IsConfigurationNull())
+            if (! m_AuditTriggerPlugin.IsConfigurationNull())
             {
-                m_NewAuditInfo.ReadXml( new StringReader( m_AudiTriggerPlugin.Configuration ) );
+                m_NewAuditInfo.ReadXml( new StringReader( m_AuditTriggerPlugin.Configuration ) );
             }
             else
             {
@@ -107,17 +107,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
         /// </summary>
         void AuditInfo_RowChanged(object sender, DataRowChangeEventArgs args)
         {
-            if (m_AudiTriggerPlugin != null)
+            if (m_AuditTriggerPlugin != null)
             {
                 if (m_NewAuditInfo.HasChanges())
                 {
                     string newConfig = m_NewAuditInfo.GetXml();
                     // The plug-in row is only assigned when the XML differs, so unchanged settings
                     // leave it untouched.
-                    if (m_AudiTriggerPlugin.IsConfigurationNull()
-                        || newConfig != m_AudiTriggerPlugin.Configuration)
+                    if (m_AuditTriggerPlugin.IsConfigurationNull()
+                        || newConfig != m_AuditTriggerPlugin.Configuration)
                     {
-                        m_AudiTriggerPlugin.Configuration = newConfig;
+                        m_AuditTriggerPlugin.Configuration = newConfig;
                     }
                 }
             }
