@@ -117,9 +117,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 				propView = value;
 				// A newly attached view gets the focused folder at once instead of waiting for the
 				// next position change.
-				if (GetMouseOverRow() != null)
+				if (GetFocusedRow() != null)
 				{
-					propView.SelectedIDs = new Guid[] { GetMouseOverRow().NodeID };
+					propView.SelectedIDs = new Guid[] { GetFocusedRow().NodeID };
 				}
 			}
 		}
@@ -204,13 +204,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 		/// Returns the node associated with the focused treeview node.
 		/// </summary>
 		/// <returns>The folder node, or null if no node is focused.</returns>
-		FileSystemHost.FolderNode GetMouseOverNode() { return GetNodeAccess(fileTree.FocusedNode); }
+		FileSystemHost.FolderNode GetFocusedNode() { return GetNodeAccess(fileTree.FocusedNode); }
 
 		/// <summary>
 		/// Returns the node represented in the treeview.
 		/// </summary>
 		/// <returns>A <see cref="ConfigDataSet.NodeRow" /> instance.</returns>
-		ConfigDataSet.NodeRow GetMouseOverRow() 
+		ConfigDataSet.NodeRow GetFocusedRow() 
 		{
 			// Returns the row of the focused node, or null when nothing is focused.
 			if (fileTree.FocusedNode == null) return null;
@@ -511,7 +511,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 
 				// Focus returns to the previously focused folder unless the new row survives
 				// below.
-				Guid id = GetMouseOverNode() != null ? GetMouseOverNode().Identifier : Guid.Empty;
+				Guid id = GetFocusedNode() != null ? GetFocusedNode().Identifier : Guid.Empty;
 				try
 				{
 					BeginUpdate();
@@ -616,13 +616,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.FileSystem
 		/// </summary>
 		void treeConfigEditor_ButtonClick(object sender, ButtonPressedEventArgs e)
 		{
-			PluginConfig.PlugInEditor authPlugIn = GetResponder(GetMouseOverNode());
-			if (authPlugIn != null && authPlugIn.IsUserConfigurable)
+			PluginConfig.PlugInEditor plugIn = GetResponder(GetFocusedNode());
+			if (plugIn != null && plugIn.IsUserConfigurable)
 			{
 				try
 				{
 					Cursor = Cursors.WaitCursor;
-					authPlugIn.ShowConfigDialog(this, GetMouseOverNode());
+					plugIn.ShowConfigDialog(this, GetFocusedNode());
 					if (propView != null)
 					{
 						propView.CloseEditor();
