@@ -42,7 +42,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension
 		/// Set while LoadSourceCode or ShowMessage replaces the editor text. codeEdit_TextChanged
 		/// then ignores that text rather than writing it back into the row or the file editor.
 		/// </summary>
-		private bool isEditingJssConfigPath;
+		private bool isReplacingCodeText;
 		/// <summary>
 		/// One open file editor per plug-in ID. Entries survive selection changes, so unsaved edits
 		/// to a file-based script are not lost when another extension is selected. Close an entry
@@ -535,7 +535,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 				// Only file-system scripts (type 0) get a folder type. It is named after the
 				// extension and can have children.
 				ConfigDataSet.NodeTypeRow node = null;
-				bool promptToEnableAuthenticator = false;
+				bool enableAuthenticator = false;
 				switch (pRow.PlugInTypeID)
 				{
 					case 0:
@@ -566,7 +566,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 							"settings in the Users panel.";
 						if (EnterpriseDT.Util.MsgBox.Ask(this, msg, "Enable Authenticator"))
 						{
-							promptToEnableAuthenticator = true;
+							enableAuthenticator = true;
 						}
 						break;
 					case 7:
@@ -585,7 +585,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 					AppState.ServerLink.GetConfig().NodeType.AddNodeTypeRow(node);
 				}
 
-				if (promptToEnableAuthenticator)
+				if (enableAuthenticator)
 				{
 					// One authenticator row per non-system site, each tied to the extension user.
 					foreach (ConfigDataSet.SiteRow sRow in 
@@ -1364,7 +1364,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 		{
 			this.errorMessageLabel.Text = "";
 			// Ignores programmatic loads and the case where no plug-in is selected.
-			if (this.isEditingJssConfigPath || this.selectedPlugIn == null)
+			if (this.isReplacingCodeText || this.selectedPlugIn == null)
 			{
 				return; 
 			}
@@ -1670,7 +1670,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 				}
 				// Suppresses codeEdit_TextChanged during the replacement. ClearUndo stops undo
 				// from reverting into the previously loaded script.
-				this.isEditingJssConfigPath = true;
+				this.isReplacingCodeText = true;
 				this.codeEdit.Language = Language.JS;
 				this.codeEdit.Text = code;
 				this.codeEdit.ClearUndo();
@@ -1682,7 +1682,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			} 
 			finally
 			{
-				this.isEditingJssConfigPath = false;
+				this.isReplacingCodeText = false;
 			}
 		}
 
@@ -1698,7 +1698,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 		{
 			try
 			{
-				this.isEditingJssConfigPath = true;
+				this.isReplacingCodeText = true;
 				this.codeEdit.Language = Language.Custom;
 				this.codeEdit.Text = message;
 				this.codeEdit.ClearUndo();
@@ -1709,7 +1709,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 			} 
 			finally
 			{
-				this.isEditingJssConfigPath = false;
+				this.isReplacingCodeText = false;
 			}
 		}
 
