@@ -87,19 +87,19 @@ namespace SiteConfigPanels
 
 			yield return RunInfo.Trace("Deleting all filter rules");
 			yield return RunInfo.UpdateGUI();
-			yield return RunInfo.Run( form.GetRunInfos() );
+			yield return RunInfo.Run( form.DeleteAllRules() );
 
 			yield return RunInfo.UpdateGUI();
 			yield return RunInfo.Trace("Adding IP filter rule {0} {1}", action, mask != null ? mask : "all");
-			yield return form.CreateRunInfo(action, mask);
+			yield return form.AddRuleFromTest(action, mask);
 
 			yield return RunInfo.Trace("Setting allow-before-deny");
-			yield return form.GetSelectedRunInfo();
+			yield return form.SetAllowOverDenyAndUpdate();
 
 			if (addDenyAllFallback)
 			{
 				yield return RunInfo.Trace("Adding fallback IP filter rule deny all");
-				yield return form.CreateRunInfo(IPFilterAction.Deny, null);
+				yield return form.AddRuleFromTest(IPFilterAction.Deny, null);
 			}
 
 			form.Close();

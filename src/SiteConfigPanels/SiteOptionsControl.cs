@@ -179,22 +179,22 @@ namespace SiteConfigPanels
 			// clear filter
 			yield return RunInfo.Trace("Deleting all filter rules");
 			yield return RunInfo.UpdateGUI();
-			yield return RunInfo.Run( form.GetRunInfos() );
+			yield return RunInfo.Run( form.DeleteAllRules() );
 
 			// add IP
 			yield return RunInfo.UpdateGUI();
 			yield return RunInfo.Trace("Adding IP filter rule {0} {1}", action, (mask != null) ? mask : "all" );
-			yield return form.CreateRunInfo( action, mask);
+			yield return form.AddRuleFromTest( action, mask);
 
 			// default IP filter action
 			yield return RunInfo.Trace("Setting allow-before-deny");
-			yield return form.GetSelectedRunInfo();
+			yield return form.SetAllowOverDenyAndUpdate();
 
 			// always add a fallback rule to deny everything
 			if (addDenyAllFallback)
 			{
 				yield return RunInfo.Trace("Adding fallback IP filter rule deny all");
-				yield return form.CreateRunInfo( IPFilterAction.Deny, null );
+				yield return form.AddRuleFromTest( IPFilterAction.Deny, null );
 			}
 
 			form.Close();

@@ -456,7 +456,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
         }
 
         /// <exclude />
-        internal IEnumerable<RunInfo> RunSteps() 
+        internal IEnumerable<RunInfo> DeleteAllRules() 
         {
 			yield return RunInfo.OnGui();
 

@@ -95,25 +95,25 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
         }
 
         /// <summary>
-        /// Gets the <see cref="IEnumerable{RunInfo}"/>.
+        /// Test steps that delete all the rules of the filter.
         /// </summary>
-        internal IEnumerable<RunInfo> GetRunInfos()
+        internal IEnumerable<RunInfo> DeleteAllRules()
         {
-            return ipFilterControl1.RunSteps();
+            return ipFilterControl1.DeleteAllRules();
         }
 
         /// <summary>
-        /// Gets a <see cref="RunInfo"/> for an action.
+        /// Test step that adds a rule with the given action and address.
         /// </summary>
-        internal RunInfo CreateRunInfo(IPFilterAction action, string address)
+        internal RunInfo AddRuleFromTest(IPFilterAction action, string address)
         {
             return ipFilterControl1.AddRuleFromTest(action, address);
         }
 
         /// <summary>
-        /// Gets the selected <see cref="RunInfo"/>.
+        /// Test step that sets allow-over-deny.
         /// </summary>
-        internal RunInfo GetSelectedRunInfo()
+        internal RunInfo SetAllowOverDenyAndUpdate()
         {
             return ipFilterControl1.SetAllowOverDenyAndUpdate();
         }
