@@ -32,8 +32,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 		/// </summary>
 		private void AdminUserForm_Load(object sender, System.EventArgs e) {
 			userRow = ServerSetup.ConfigBuilder.CreateUserFromAdmin ();
-			siteBindingSource.DataSource = SessionState.AppState.ServerLink.GetConfig();			
-            siteBindingSource.Position = siteBindingSource.Find ("UserID", userRow.UserID);
+			userBindingSource.DataSource = SessionState.AppState.ServerLink.GetConfig();			
+            userBindingSource.Position = userBindingSource.Find ("UserID", userRow.UserID);
 		}
 
 		private void AdminUserForm_FormClosing(object sender, FormClosingEventArgs e) {
@@ -50,7 +50,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 				}
                 userRow.Password = passwordControl1.Password;
                 // This commits the pending user-name edit from the bound text box into the row.
-                siteBindingSource.EndEdit ();
+                userBindingSource.EndEdit ();
             }
 		}
 
@@ -90,10 +90,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             this.label1 = new System.Windows.Forms.Label();
             this.cancel = new System.Windows.Forms.Button();
             this.ok = new System.Windows.Forms.Button();
-            this.siteBindingSource = new System.Windows.Forms.BindingSource(this.components);
+            this.userBindingSource = new System.Windows.Forms.BindingSource(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.panelControl2)).BeginInit();
             this.panelControl2.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.siteBindingSource)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.userBindingSource)).BeginInit();
             this.SuspendLayout();
             // 
             // panelControl2
@@ -120,7 +120,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             // 
             // userName
             // 
-            this.userName.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.siteBindingSource, "UserName", true));
+            this.userName.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.userBindingSource, "UserName", true));
             this.userName.Location = new System.Drawing.Point(15, 25);
             this.userName.Name = "userName";
             this.userName.Size = new System.Drawing.Size(100, 20);
@@ -157,10 +157,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             this.ok.Text = "OK";
             this.ok.UseVisualStyleBackColor = true;
             // 
-            // siteBindingSource
+            // userBindingSource
             // 
-            this.siteBindingSource.DataMember = "User";
-            this.siteBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
+            this.userBindingSource.DataMember = "User";
+            this.userBindingSource.DataSource = new EnterpriseDT.Net.FtpServer.Config.ConfigDataSet();
             // 
             // AdminUserForm
             // 
@@ -182,7 +182,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             ((System.ComponentModel.ISupportInitialize)(this.panelControl2)).EndInit();
             this.panelControl2.ResumeLayout(false);
             this.panelControl2.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.siteBindingSource)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.userBindingSource)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -198,7 +198,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 		private System.Windows.Forms.TextBox userName;
 		private System.Windows.Forms.Label label1;
 		private PasswordControls.PasswordEntryControl passwordControl1;
-		System.Windows.Forms.BindingSource siteBindingSource;
+		System.Windows.Forms.BindingSource userBindingSource;
 		#endregion
 
 	}
