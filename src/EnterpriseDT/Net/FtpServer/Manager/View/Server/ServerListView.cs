@@ -37,11 +37,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
         /// <summary>
         /// -1 means the edge hasn't been captured yet; ViewBase_Layout fills both on its first run.
         /// </summary>
-        private int newW1 = -1;
-        private int newW2 = -1;
+        private int collapsedThreshold = -1;
+        private int removeCollapsedThreshold = -1;
 
         private bool compactMode = false;
-        private Dictionary<GridColumn, bool> visMem;
+        private Dictionary<GridColumn, bool> savedColumnVisibility;
 
         private System.ComponentModel.IContainer components;
         private ImageLink addServer;
@@ -79,13 +79,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             InitializeComponent();
 
             // Remember column vis prefs.
-            visMem = new Dictionary<GridColumn, bool>();
+            savedColumnVisibility = new Dictionary<GridColumn, bool>();
             foreach (GridColumn col in serverGridView.Columns)
             {
                 // This must run before CompactMode is ever set, since leaving compact mode
                 // restores every column from this map; a column missing here would throw
                 // KeyNotFoundException.
-                visMem[col] = col.Visible;
+                savedColumnVisibility[col] = col.Visible;
             }
 
             // Prepare the datagrid.
@@ -153,18 +153,18 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
             int w2 = this.addServer.Image.Width;
             // The right edges are captured once, on the first layout while captions still show,
             // and then stand as the width each caption needs.
-            if (newW1 < 0)
+            if (collapsedThreshold < 0)
             {
-                newW1 = addServer.Right;
+                collapsedThreshold = addServer.Right;
             }
-            if (newW2 < 0)
+            if (removeCollapsedThreshold < 0)
             {
-                newW2 = removeServer.Right;
+                removeCollapsedThreshold = removeServer.Right;
             }
             // A caption is hidden while the panel is narrower than the right edge its link had
             // with the caption shown.
-            addServer.CaptionVisible = this.regPanel.Right > newW1;
-            removeServer.CaptionVisible = this.regPanel.Right > newW2;
+            addServer.CaptionVisible = this.regPanel.Right > collapsedThreshold;
+            removeServer.CaptionVisible = this.regPanel.Right > removeCollapsedThreshold;
         }
         #endregion
 
@@ -648,7 +648,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Server
                     {
                         // Leaving compact mode restores the visibility captured in the
                         // constructor.
-                        col.Visible = visMem[col];
+                        col.Visible = savedColumnVisibility[col];
                     }
                 }
             }
