@@ -72,7 +72,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			// Under Mono the designer's binding source as DataSource cleared the relation member, so
 			// the members grid listed groups (no UserID): set again once the groups are bound.
 			ViewOpening += delegate { membershipBS.DataMember = "FK_Group_Membership"; };
-			if(!AlwaysShowAvailable)HideAvailable(false);
+			if(!AlwaysShowAvailable)ShowAvailable(false);
 			PrepareGridView(groupView);
 			PrepareGridView(memberView);
 			PrepareGridView(availableView);
@@ -117,14 +117,14 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 
 		void addRemove_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
 			// Shows the list when it is collapsed and hides it otherwise.
-			HideAvailable(availableHSplit.Panel1Collapsed);
+			ShowAvailable(availableHSplit.Panel1Collapsed);
 		}
 		/// <summary>
-		/// When a is true the available list is shown.
+		/// When show is true the available list is shown.
 		/// </summary>
-		private void HideAvailable(bool a) {
-			availableHSplit.Panel1Collapsed = ! (a);
-			if(a) {
+		private void ShowAvailable(bool show) {
+			availableHSplit.Panel1Collapsed = ! (show);
+			if(show) {
 				addRemove.Text = "Hide available list";
 			} else {
 				addRemove.Text = "Add/remove users";
