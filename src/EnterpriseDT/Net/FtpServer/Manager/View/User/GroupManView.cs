@@ -95,13 +95,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 				availableHSplit.Panel2Collapsed = value;
 			}
 		}
-		void Instance_ChangesUndone(object a, EventArgs b) {
+		void Instance_ChangesUndone(object sender, EventArgs e) {
 			LoadMemberships();
 		}
-		void Access_EditionChanged(object a, InterfaceSwitchedEventArgs b) {
+		void Access_EditionChanged(object sender, InterfaceSwitchedEventArgs e) {
 			// Below the Pro edition the admins group is filtered out of the group list.
-			bindingSource.Filter = b.Edition < Edition.Professional ? "GroupID<>'" + SystemGuids.AdminsGroup + "'" : "";
-			ShowHelp = b.ShowHelpBrowser;
+			bindingSource.Filter = e.Edition < Edition.Professional ? "GroupID<>'" + SystemGuids.AdminsGroup + "'" : "";
+			ShowHelp = e.ShowHelpBrowser;
 		}
 		public bool ShowHelp {
 			get { return ! (helpSplit.Panel2Collapsed); }
@@ -111,11 +111,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 				helpSplit.Panel2Collapsed = availableVSplit.Panel2Collapsed = !value;
 			}
 		}
-		void helpBrowser_CloseClicked(object a, EventArgs b) {
+		void helpBrowser_CloseClicked(object sender, EventArgs e) {
 			ShowHelp = false;
 		}
 
-		void addRemove_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		void addRemove_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			// Shows the list when it is collapsed and hides it otherwise.
 			ShowAvailable(availableHSplit.Panel1Collapsed);
 		}
@@ -135,27 +135,27 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 		/// Member columns are bound to UserID, and the name is looked up in the live config. An
 		/// unknown ID keeps the default text.
 		/// </summary>
-		private void UsernameEdit_CustomDisplayText(Object a, CustomDisplayTextEventArgs b) {
-			ConfigDataSet.UserRow row = AppState.ServerLink.GetConfig().User.FindByUserID((Guid) b.Value);
+		private void UsernameEdit_CustomDisplayText(Object sender, CustomDisplayTextEventArgs e) {
+			ConfigDataSet.UserRow row = AppState.ServerLink.GetConfig().User.FindByUserID((Guid) e.Value);
 			if(row == null) {
 				return;
 			}
-			b.DisplayText = row.UserName;
+			e.DisplayText = row.UserName;
 		}
-		private void FullNameEdit_CustomDisplayText(Object a, CustomDisplayTextEventArgs b) {
-			ConfigDataSet.UserRow row = AppState.ServerLink.GetConfig().User.FindByUserID((Guid) b.Value);
+		private void FullNameEdit_CustomDisplayText(Object sender, CustomDisplayTextEventArgs e) {
+			ConfigDataSet.UserRow row = AppState.ServerLink.GetConfig().User.FindByUserID((Guid) e.Value);
 			if(row == null) {
 				return;
 			}
 			// A null full name shows as empty text.
-			b.DisplayText = (! (row.IsFullNameNull())) ? row.FullName : "";
+			e.DisplayText = (! (row.IsFullNameNull())) ? row.FullName : "";
 		}
 
 		/// <summary>
 		/// Selections were just cleared, so "select none", add and remove start disabled until
 		/// something is selected.
 		/// </summary>
-		private void bindingSource_CurrentChanged(Object a, EventArgs b) {
+		private void bindingSource_CurrentChanged(Object sender, EventArgs e) {
 			if(bindingSource.Current != null) {
 				LoadMemberships();
 				availableView.ClearSelection();
@@ -172,13 +172,13 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			add.Enabled = false;
 		}
 
-		private void groupView_ValidateRow(Object a, DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs b) {
-			ConfigDataSet.GroupRow groupRow = (ConfigDataSet.GroupRow) ((DataRowView) b.Row).Row;
+		private void groupView_ValidateRow(Object sender, DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs e) {
+			ConfigDataSet.GroupRow groupRow = (ConfigDataSet.GroupRow) ((DataRowView) e.Row).Row;
 			try {
 				ValidateGroup(groupRow);
 			} catch(Exception ex) {
-				b.Valid = false;
-				b.ErrorText = ex.Message;
+				e.Valid = false;
+				e.ErrorText = ex.Message;
 			}
 		}
 		private void ValidateGroup(ConfigDataSet.GroupRow groupRow) {
@@ -215,21 +215,21 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
             configDataSet.AcceptChanges();
         }
 
-		void selectAll_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		void selectAll_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			memberView.SelectAll();
 		}
 
-		void selectNone_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		void selectNone_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			memberView.ClearSelection();
 		}
 
-		void invert_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		void invert_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			for(int i = 0; i < memberView.RowCount; i++) {
 				memberView.InvertRowSelection(i);
 			}
 		}
 
-		void availableView_SelectionChanged(Object a, SelectionChangedEventArgs b) {
+		void availableView_SelectionChanged(Object sender, SelectionChangedEventArgs e) {
 			// "Select all" is enabled only while some row is still unselected.
 			availableSelectAll.Enabled = availableView.SelectedRowsCount < availableView.RowCount && availableView.RowCount > 0;
 			availableSelectNone.Enabled = availableView.SelectedRowsCount > 0;
@@ -237,28 +237,28 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			add.Enabled = availableView.SelectedRowsCount > 0;
 		}
 
-		private void availableSelectAll_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		private void availableSelectAll_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			availableView.SelectAll();
 		}
 
-		private void availableSelectNone_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		private void availableSelectNone_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			availableView.ClearSelection();
 		}
 
-		private void availableInvert_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		private void availableInvert_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			for(int i = 0; i < availableView.RowCount; i++) {
 				availableView.InvertRowSelection(i);
 			}
 		}
 
-		void memberView_SelectionChanged(Object a, SelectionChangedEventArgs b) {
+		void memberView_SelectionChanged(Object sender, SelectionChangedEventArgs e) {
 			membersSelectAll.Enabled = memberView.SelectedRowsCount < memberView.RowCount && memberView.RowCount > 0;
 			membersSelectNone.Enabled = memberView.SelectedRowsCount > 0;
 			membersInvert.Enabled = memberView.RowCount > 0;
 			remove.Enabled = memberView.SelectedRowsCount > 0;
 		}
 
-		private void add_Click(Object a, EventArgs b) {
+		private void add_Click(Object sender, EventArgs e) {
 			ConfigDataSet.GroupRow row = (ConfigDataSet.GroupRow) ((DataRowView) bindingSource.Current).Row;
 			List<ConfigDataSet.UserRow> list = new List<ConfigDataSet.UserRow>();
 			// Selected rows are collected first because deleting rows while walking the view would
@@ -294,7 +294,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			return false;
 		}
 
-		private void remove_Click(Object a, EventArgs b) {
+		private void remove_Click(Object sender, EventArgs e) {
 			List<ConfigDataSet.MembershipRow> list = new List<ConfigDataSet.MembershipRow>();
 			for(int i = 0; i < memberView.RowCount; i++) {
 				if(memberView.IsRowSelected(i)) {
@@ -316,12 +316,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			}
 		}
 
-		private void addGroup_LinkClicked(Object a, LinkLabelLinkClickedEventArgs b) {
+		private void addGroup_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e) {
 			groupView.AddNewRow();
 			groupView.ShowEditor();
 		}
 
-		void removeGroup_LinkClicked(object a, LinkLabelLinkClickedEventArgs b) {
+		void removeGroup_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             ConfigDataSet.GroupRow row = (ConfigDataSet.GroupRow) ((DataRowView) bindingSource.Current).Row;
 			DeleteGroup(this, row);
 		}
@@ -389,10 +389,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.User {
 			}
 		}
 
-		private void helpBrowser_MouseEnter(object a, EventArgs b) {
+		private void helpBrowser_MouseEnter(object sender, EventArgs e) {
 			// The topic is the view type plus the control name, for example
 			// "GroupManView.addGroup".
-			helpBrowser.Topic = GetType().Name + "." + ((Control) a).Name;
+			helpBrowser.Topic = GetType().Name + "." + ((Control) sender).Name;
 		}
 
 		protected override void Dispose(bool disposing) {
