@@ -682,8 +682,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger {
                 EventLogPlaceholders.PlaceholderTokens.WildcardSingle,
                 EventLogPlaceholders.PlaceholderTokens.RegexPrefix };
             ShowMacroMenu(folderFilterMacro, items,
-                new MacroInsertHandler<string, bool>(delegate(string t1, bool t2) {
-                    InsertMacro(folderFilter, t1, t2);
+                new MacroInsertHandler<string, bool>(delegate(string macro, bool placeAtStart) {
+                    InsertMacro(folderFilter, macro, placeAtStart);
                 }));
         }
 
