@@ -8,7 +8,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 	{
 		#region Member variables
 
-		private EnterpriseDT.Net.FtpServer.Trigger.TriggerDataSet.ProcessRuleRow processTriggerRow;
+		private EnterpriseDT.Net.FtpServer.Trigger.TriggerDataSet.ProcessRuleRow processRuleRow;
 
 		#endregion
 
@@ -21,7 +21,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 			base( row )
 		{
 			// Kept as the typed row so the process rule columns are reachable without casting.
-			processTriggerRow = row;
+			processRuleRow = row;
 		}
 		#endregion
 
@@ -34,7 +34,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 		public override void AddEventRow( TriggerEventType eventType )
 		{
 			// Stores the event type by its enum name, linked to this process rule.
-			triggerData.ProcessEvent.AddProcessEventRow( this.processTriggerRow, eventType.ToString() );
+			triggerData.ProcessEvent.AddProcessEventRow( this.processRuleRow, eventType.ToString() );
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 		{
 			// The filter is built from an integer ID, so it needs no quoting. It returns an empty
 			// array when no events are linked.
-			return triggerData.ProcessEvent.Select( "ProcessRuleID=" + this.processTriggerRow.ProcessRuleID );
+			return triggerData.ProcessEvent.Select( "ProcessRuleID=" + this.processRuleRow.ProcessRuleID );
 		}
 		#endregion
 
@@ -55,55 +55,55 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 		{
 			get
 			{
-				return this.processTriggerRow.ProcessRuleID;
+				return this.processRuleRow.ProcessRuleID;
 			}
 		}
 
 		public int ProcessType
 		{
-			get { return this.processTriggerRow.ProcessType; }
-			set { this.processTriggerRow.ProcessType = value; }
+			get { return this.processRuleRow.ProcessType; }
+			set { this.processRuleRow.ProcessType = value; }
 		}
 
 		public string ProcessPath
 		{
 			// The typed row throws when ProcessPath is null, so check IsProcessPathNull before
 			// reading.
-			get { return this.processTriggerRow.ProcessPath; }
-			set { this.processTriggerRow.ProcessPath = value; }
+			get { return this.processRuleRow.ProcessPath; }
+			set { this.processRuleRow.ProcessPath = value; }
 		}
 
 		public bool IsProcessPathNull()
 		{
-			return this.processTriggerRow.IsProcessPathNull();
+			return this.processRuleRow.IsProcessPathNull();
 		}
 
 
 		public string WorkingDirectory
 		{
-			get { return this.processTriggerRow.WorkingDirectory; }
-			set { this.processTriggerRow.WorkingDirectory = value; }
+			get { return this.processRuleRow.WorkingDirectory; }
+			set { this.processRuleRow.WorkingDirectory = value; }
 		}
 
 		public bool IsWorkingDirectoryNull()
 		{
-			return this.processTriggerRow.IsWorkingDirectoryNull();
+			return this.processRuleRow.IsWorkingDirectoryNull();
 		}
 
 		public bool IsArgumentsNull()
 		{
-			return this.processTriggerRow.IsArgumentsNull();
+			return this.processRuleRow.IsArgumentsNull();
 		}
 
 		public string Arguments
 		{
-			get { return this.processTriggerRow.Arguments; }
-			set { this.processTriggerRow.Arguments = value; }
+			get { return this.processRuleRow.Arguments; }
+			set { this.processRuleRow.Arguments = value; }
 		}
 
 		public void SetArgumentsNull()
 		{
-			this.processTriggerRow.SetArgumentsNull();
+			this.processRuleRow.SetArgumentsNull();
 		}
 
 		/// <summary>
@@ -112,21 +112,21 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Trigger
 		/// </summary>
 		public Guid? RunAsUserID
 		{
-			get { return this.processTriggerRow.IsRunAsUserIDNull() ? null : 
-				(Guid?)this.processTriggerRow.RunAsUserID; }
-			set { if( value.HasValue ) { this.processTriggerRow.RunAsUserID = value.Value; }
-					else { this.processTriggerRow.SetRunAsUserIDNull(); } }
+			get { return this.processRuleRow.IsRunAsUserIDNull() ? null : 
+				(Guid?)this.processRuleRow.RunAsUserID; }
+			set { if( value.HasValue ) { this.processRuleRow.RunAsUserID = value.Value; }
+					else { this.processRuleRow.SetRunAsUserIDNull(); } }
 		}
 
 
 		public Guid? RunOnSiteID
 		{
-			get { return this.processTriggerRow.IsRunOnSiteIDNull() ? null :
-				(Guid?)this.processTriggerRow.RunOnSiteID; }
+			get { return this.processRuleRow.IsRunOnSiteIDNull() ? null :
+				(Guid?)this.processRuleRow.RunOnSiteID; }
 			set
 			{
-				if (value.HasValue) { this.processTriggerRow.RunOnSiteID = value.Value; }
-				else { this.processTriggerRow.SetRunOnSiteIDNull(); }
+				if (value.HasValue) { this.processRuleRow.RunOnSiteID = value.Value; }
+				else { this.processRuleRow.SetRunOnSiteIDNull(); }
 			}
 		}
 
