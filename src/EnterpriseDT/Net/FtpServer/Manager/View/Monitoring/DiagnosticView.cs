@@ -313,8 +313,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                         D.LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfig().MachineServerRow.LogLevel);
                         reader = new StreamReader(log);
                         string adminSiteName = AppState.ServerLink.GetConfig().Site[SystemGuids.AdminSite].Name;
-                        string s = ":" + adminSiteName;
-                        string cl = "[Cluster";
+                        string adminSiteMarker = ":" + adminSiteName;
+                        string clusterMarker = "[Cluster";
                         string line = null;
                         bool showAll = showAdminLogging.Checked;
                         while ((line = reader.ReadLine()) != null)
@@ -322,7 +322,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                             // Entries containing ":" plus the admin site name, or "[Cluster", are
                             // dropped unless "Show admin logging" is checked. The checkbox is only
                             // read when a log is loaded.
-                            if(!showAll && (line.Contains(s) || line.Contains(cl)))
+                            if(!showAll && (line.Contains(adminSiteMarker) || line.Contains(clusterMarker)))
                                 continue;
 
                             // Replace any special RTF characters
