@@ -125,17 +125,17 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension {
         }
 
         private void nodeTree_SelectedNodeChanged(object sender, EventArgs e) {
-            FileSystemHost.FolderNode nodePath = nodeTree.SelectedNode;
+            FileSystemHost.FolderNode node = nodeTree.SelectedNode;
 
-            if (nodePath == null) {
+            if (node == null) {
                 if (!SelectedRow.IsNodeIDNull()) {
                     SelectedRow.SetNodeIDNull();
                 }
             } else {
                 // The value is set only when it differs, so re-picking the same folder leaves the
                 // row unchanged.
-                if (SelectedRow.IsNodeIDNull() || nodePath.GetNodeRow().NodeID != SelectedRow.NodeID) {
-                    SelectedRow.NodeID = nodePath.GetNodeRow().NodeID;
+                if (SelectedRow.IsNodeIDNull() || node.GetNodeRow().NodeID != SelectedRow.NodeID) {
+                    SelectedRow.NodeID = node.GetNodeRow().NodeID;
                 }
             }
 
