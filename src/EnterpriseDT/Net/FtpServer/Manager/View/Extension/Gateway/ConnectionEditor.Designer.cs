@@ -231,12 +231,12 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Extension.Gateway
 			{
 				if (child is DevExpress.XtraVerticalGrid.Rows.CategoryRow && FindByCaption(combined, child.Properties.Caption) != null)
 				{
-					DevExpress.XtraVerticalGrid.Rows.BaseRow created = FindByCaption(combined, child.Properties.Caption);
-					if (created != null)
+					DevExpress.XtraVerticalGrid.Rows.BaseRow existing = FindByCaption(combined, child.Properties.Caption);
+					if (existing != null)
 					{
 						foreach (DevExpress.XtraVerticalGrid.Rows.BaseRow category in child.ChildRows)
 						{
-							created.ChildRows.Add(category);
+							existing.ChildRows.Add(category);
 						}
 					}
 				}
