@@ -23,7 +23,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 
 		private D.Logger logger = D.Logger.GetLogger("DiagnosticView");
 		private string logName = null;
-		private bool _inInit = false;
+		private bool _reselectingLog = false;
 
 		private System.ComponentModel.IContainer components = null;
 		private FTPRemoteFileList fileList;
@@ -162,7 +162,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 
 		private void fileList_SelectedIndexChanged(object sender, EventArgs e)
 		{
-            if (_inInit)
+            if (_reselectingLog)
             {
                 return;
             } 
@@ -395,7 +395,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                     // Suppresses fileList_SelectedIndexChanged while the old item is reselected.
                     // Its non-forced ShowLog would return early anyway because the name matches
                     // logName. ShowLog(true) below then reloads it.
-                    _inInit = true;
+                    _reselectingLog = true;
                     foreach (FTPFileListItem item in fileList.FileItems)
                     {
                         if (item.FileName == logName)
@@ -407,7 +407,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                 }
                 finally
                 {
-                    _inInit = false;
+                    _reselectingLog = false;
                 }
                 ShowLog(true);
             }
