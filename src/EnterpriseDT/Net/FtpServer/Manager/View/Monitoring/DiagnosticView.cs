@@ -23,7 +23,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 
 		private D.Logger logger = D.Logger.GetLogger("DiagnosticView");
 		private string logName = null;
-		private bool _inInit = false;
+		private bool _reselectingLog = false;
 
 		private System.ComponentModel.IContainer components = null;
 		private FTPRemoteFileList fileList;
@@ -162,7 +162,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
 
 		private void fileList_SelectedIndexChanged(object sender, EventArgs e)
 		{
-            if (_inInit)
+            if (_reselectingLog)
             {
                 return;
             } 
@@ -313,8 +313,8 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                         D.LogLevelHelper.GetLogLevel(AppState.ServerLink.GetConfig().MachineServerRow.LogLevel);
                         reader = new StreamReader(log);
                         string adminSiteName = AppState.ServerLink.GetConfig().Site[SystemGuids.AdminSite].Name;
-                        string s = ":" + adminSiteName;
-                        string cl = "[Cluster";
+                        string adminSiteMarker = ":" + adminSiteName;
+                        string clusterMarker = "[Cluster";
                         string line = null;
                         bool showAll = showAdminLogging.Checked;
                         while ((line = reader.ReadLine()) != null)
@@ -322,7 +322,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                             // Entries containing ":" plus the admin site name, or "[Cluster", are
                             // dropped unless "Show admin logging" is checked. The checkbox is only
                             // read when a log is loaded.
-                            if(!showAll && (line.Contains(s) || line.Contains(cl)))
+                            if(!showAll && (line.Contains(adminSiteMarker) || line.Contains(clusterMarker)))
                                 continue;
 
                             // Replace any special RTF characters
@@ -395,7 +395,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                     // Suppresses fileList_SelectedIndexChanged while the old item is reselected.
                     // Its non-forced ShowLog would return early anyway because the name matches
                     // logName. ShowLog(true) below then reloads it.
-                    _inInit = true;
+                    _reselectingLog = true;
                     foreach (FTPFileListItem item in fileList.FileItems)
                     {
                         if (item.FileName == logName)
@@ -407,7 +407,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                 }
                 finally
                 {
-                    _inInit = false;
+                    _reselectingLog = false;
                 }
                 ShowLog(true);
             }
