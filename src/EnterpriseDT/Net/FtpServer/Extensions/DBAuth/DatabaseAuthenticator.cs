@@ -30,8 +30,9 @@ namespace EnterpriseDT.Net.FtpServer.Extensions.DBAuth
 	/// Microsoft .NET directory. The built-in ones are already registered.
 	/// </para>
 	/// <para>
-	/// To execute the query the server uses, it first replaces the %UserName% macro with the
-	/// user's name, then runs the query and examines the first row of the returned table.
+	/// To execute the query the server uses, it first replaces the %UserName% macro, with the
+	/// quotes around it, by a parameter that holds the user's name, then runs the query and
+	/// examines the first row of the returned table.
 	/// </para>
 	/// <para>
 	/// The first column must be the user's password. The second column is optional, but must
@@ -126,8 +127,11 @@ namespace EnterpriseDT.Net.FtpServer.Extensions.DBAuth
 			{
 				throw new ConfigException("Database user query does not contain user-name macro, '%UserName%'.");
 			}
-			string safeUserName = userInfo.UserName.Replace("'", "''");
-			string checkQuery = query.Replace("%UserName%", safeUserName);
+			// OLE DB and ODBC take positional markers, one parameter each; Oracle names them with a
+			// colon, the others with an at sign.
+			bool positional = providerName == "System.Data.OleDb" || providerName == "System.Data.Odbc";
+			string marker = positional ? "?" : providerName.Contains("Oracle") ? ":UserName" : "@UserName";
+			string checkQuery = query.Replace("'%UserName%'", marker).Replace("%UserName%", marker);
 			log.Debug("DatabaseAuthenticator.CheckUserName: checkQuery={0}", checkQuery);
 			DbProviderFactory databaseFactory = DbProviderFactories.GetFactory(providerName);
 			DbConnection dbConn = databaseFactory.CreateConnection();
@@ -135,6 +139,14 @@ namespace EnterpriseDT.Net.FtpServer.Extensions.DBAuth
 			DbCommand dbCommand = databaseFactory.CreateCommand();
 			dbCommand.Connection = dbConn;
 			dbCommand.CommandText = checkQuery;
+			int markers = positional ? query.Split(new string[] { "%UserName%" }, StringSplitOptions.None).Length - 1 : 1;
+			for (int i = 0; i < markers; i++)
+			{
+				DbParameter userName = dbCommand.CreateParameter();
+				userName.ParameterName = marker;
+				userName.Value = userInfo.UserName;
+				dbCommand.Parameters.Add(userName);
+			}
 			DbDataAdapter adapter = databaseFactory.CreateDataAdapter();
 			adapter.SelectCommand = dbCommand;
 
