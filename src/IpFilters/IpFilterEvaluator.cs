@@ -463,15 +463,15 @@ namespace IpFilters
 
             // Cases 1,2,3 for this we need equal number of segments
             string[] ipparts = ip.Split( '.' );
-            // Segment-by-segment comparison requires the same number of parts, so "10.1-5" never
-            // matches a four-part address here.
-            if ( ipparts.Length != parts.Length )
+            // Segment-by-segment comparison covers the mask's parts, so a partial mask such as
+            // "10.1-5" matches the addresses whose first parts it covers.
+            if ( ipparts.Length < parts.Length )
             {
                 return false;
             }
 
             // Case 1,2,3
-            for ( int i = 0; i < ipparts.Length; i++ )
+            for ( int i = 0; i < parts.Length; i++ )
             {
                 // Compare the valid exact segments
                 string ipsegment = ipparts[i];

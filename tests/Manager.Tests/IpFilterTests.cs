@@ -63,6 +63,10 @@ namespace Manager.Tests
 			Assert.Null(new HostNameRuleResolver(config).GetMatchingRule(IPAddress.Parse("10.0.0.7")));
 			// Allow before deny: the network's allow wins over the host's deny.
 			Assert.Equal(IPFilterAction.Allow, evaluator.GetAction(IPAddress.Parse("10.0.0.5"), null));
+			// A partial mask with a range covers the addresses that begin with it.
+			AddRule(config, filter, "192.168.2-4", 0);
+			Assert.Equal(IPFilterAction.Deny, evaluator.GetAction(IPAddress.Parse("192.168.3.9"), null));
+			Assert.Equal(IPFilterAction.Allow, evaluator.GetAction(IPAddress.Parse("192.168.5.1"), null));
 		}
 	}
 }
