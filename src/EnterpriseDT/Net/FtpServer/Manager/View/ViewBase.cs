@@ -432,6 +432,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View {
 				}
 				DataRow row = GetCurrentRow<DataRow>(bs);
 				DataColumn column = tab.Columns[gridView.FocusedColumn.FieldName];
+				// Columns whose field is not a table column are not validated.
+				if (column == null) {
+					return;
+				}
 				if (ValidateField(tab, column, row, e2)) {
 					// The commit is posted rather than run inline, so the editor is closed and the
 					// row ended after the validating event has finished, not from inside it.
