@@ -62,6 +62,7 @@ namespace Manager.Tests
 				ConfigDataSet stored = null;
 				ConfigDataSet.PlugInRow plugIn = null;
 				PlugInLoadInfo status = null;
+				ConfigDataSet.PlugInRow trigger = null;
 				object listed = null;
 				session.Run(form =>
 				{
@@ -89,6 +90,12 @@ namespace Manager.Tests
 					groups.UpdateCurrentRow();
 					stored = session.StoredConfig();
 					status = SessionState.AppState.ServerLink.GetPlugInLoadInfo(plugIn.PlugInID);
+					// An event (trigger) script is offered beside the others.
+					foreach (ToolStripItem item in KnotSession.Field<ToolStripMenuItem>(plugIns, "addJssExtMenuItem").DropDownItems)
+						if (((ConfigDataSet.PlugInTypeRow)item.Tag).PlugInTypeID == 2)
+							item.PerformClick();
+					KnotSession.Pump(300);
+					trigger = KnotSession.Field<ConfigDataSet.PlugInRow>(plugIns, "selectedPlugIn");
 				});
 				ConfigDataSet.PlugInRow saved = stored.PlugIn.FindByPlugInID(plugIn.PlugInID);
 				Assert.Equal(saved.Name, listed);
@@ -96,6 +103,8 @@ namespace Manager.Tests
 				Assert.True(saved.IsJss);
 				Assert.Null(status.ErrorMessage);
 				Assert.NotNull(stored.GroupPlugInPermission.FindByPlugInIDGroupID(plugIn.PlugInID, EnterpriseDT.Net.FtpServer.Core.SystemGuids.UsersGroup));
+				Assert.Equal("EnterpriseDT.Net.FtpServer.Extensions.Javascript.TriggerScript", trigger.ClassName);
+				Assert.True(trigger.IsJss);
 			}
 		}
 	

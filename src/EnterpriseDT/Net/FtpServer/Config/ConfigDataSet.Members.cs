@@ -491,7 +491,7 @@ namespace EnterpriseDT.Net.FtpServer.Config
 			/// </summary>
 			public bool IsJss
 			{
-				get { return (PlugInTypeID == 0 || PlugInTypeID == 1 || PlugInTypeID == 3 || PlugInTypeID == 7) && IsAssemblyPathNull(); }
+				get { return (PlugInTypeID == 0 || PlugInTypeID == 1 || PlugInTypeID == 2 || PlugInTypeID == 3 || PlugInTypeID == 7) && IsAssemblyPathNull(); }
 			}
 		}
 

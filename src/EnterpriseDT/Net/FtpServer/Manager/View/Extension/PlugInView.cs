@@ -409,6 +409,7 @@ function copyFile(fromPath, toPath, session, fromNode, toNode) {
 					if (pRow.PlugInTypeID == 3
 						|| pRow.PlugInTypeID == 0
 						|| pRow.PlugInTypeID == 1
+						|| pRow.PlugInTypeID == 2
 						|| pRow.PlugInTypeID == 7)
 					{
 						ToolStripItem item = this.addJssExtMenuItem.DropDownItems.Add(pRow.Name);
