@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -90,6 +91,7 @@ namespace Manager.Tests
 			using (KnotSession session = new KnotSession())
 			{
 				int points = 0;
+				double kilobytes = 0;
 				session.Run(form =>
 				{
 					// The admin link's login is one of all sites' logins.
@@ -100,8 +102,15 @@ namespace Manager.Tests
 					foreach (DevExpress.XtraCharts.Series series in KnotSession.Field<DevExpress.XtraCharts.ChartControl>(performance, "chartControl").Series)
 						if (series.Tag is EnterpriseDT.Net.FtpServer.Core.SiteMonitorSpec && ((EnterpriseDT.Net.FtpServer.Core.SiteMonitorSpec)series.Tag).Spec.Counter == EnterpriseDT.Net.FtpServer.Core.MonitorCounter.Logins)
 							points += series.Points.Count;
+					// A byte counter is plotted in kilobytes a second.
+					EnterpriseDT.Net.FtpServer.Core.SiteMonitorSpec bytes = new EnterpriseDT.Net.FtpServer.Core.SiteMonitorSpec(Guid.Empty, new EnterpriseDT.Net.FtpServer.Core.MonitorSpec(EnterpriseDT.Net.FtpServer.Core.MonitorCounter.BytesDownloaded, EnterpriseDT.Net.FtpServer.Core.MonitorProtocol.Any));
+					KnotSession.Call(performance, "AddSeries", bytes, false);
+					DevExpress.XtraCharts.Series added = KnotSession.Field<DevExpress.XtraCharts.ChartControl>(performance, "chartControl").Series.ToArray().Last();
+					KnotSession.Call(performance, "AppendData", new EnterpriseDT.Net.FtpServer.Core.MonitorData { Series = new[] { new EnterpriseDT.Net.FtpServer.Core.MonitorSeries { SiteID = Guid.Empty, Code = bytes.Spec.Code, Times = new[] { DateTime.Now }, Values = new[] { 25600 } } } }, new[] { added });
+					kilobytes = added.Points[0].Values[0];
 				});
 				Assert.True(points > 0);
+				Assert.Equal(25, kilobytes);
 			}
 		}
 

@@ -401,9 +401,9 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Monitoring
                     double value = timesAndValues[ts];
                     if (isSecondaryAxis)
                     {
-                        // Secondary-axis values are divided by 5000 before plotting, so a raw
-                        // 25000 is drawn as 5.
-                        value = value / 5000d;
+                        // Secondary-axis values are bytes a second, divided by 1024 before
+                        // plotting, so a raw 25600 is drawn as 25.
+                        value = value / 1024d;
                     }
 
                     s.Points.Add(new SeriesPoint(ts, new double[] { value }));
