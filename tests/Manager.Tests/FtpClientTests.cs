@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -119,6 +120,19 @@ namespace Manager.Tests
 				Assert.Equal("/Admin", copy.ServerDirectory);
 				Assert.Equal(5000, copy.Timeout);
 				Assert.Equal("proxy.local", copy.ProxySettings.ProxyAddress);
+
+				// The formatter carries the same settings through the deserialization constructor.
+				using (MemoryStream stream = new MemoryStream())
+				{
+					new BinaryFormatter().Serialize(stream, connection);
+					stream.Position = 0;
+					using (SecureFTPConnection restored = (SecureFTPConnection)new BinaryFormatter().Deserialize(stream))
+					{
+						Assert.Equal(FileTransferProtocol.FTPSExplicit, restored.Protocol);
+						Assert.Equal(2121, restored.ServerPort);
+						Assert.Equal("p<&>ss", restored.Password);
+					}
+				}
 
 				copy.ClearProperties();
 				Assert.Null(copy.ServerAddress);

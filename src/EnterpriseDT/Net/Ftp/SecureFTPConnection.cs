@@ -135,8 +135,9 @@ namespace EnterpriseDT.Net.Ftp
 		/// </summary>
 		/// <param name="information">Serialization data.</param>
 		/// <param name="context">Streaming context.</param>
-		public SecureFTPConnection(SerializationInfo information, StreamingContext context) : base(information, context)
+		public SecureFTPConnection(SerializationInfo information, StreamingContext context) : this()
 		{
+			ReadXml(information.GetString("Xml"));
 			SetMinimumDotNETSSLVersion(sslVersion);
 		}
 
