@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using AdminServer;
 using EnterpriseDT.Net.Ftp.Forms;
 using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.Ftp.Ssh;
 using Xunit;
 
 namespace Manager.Tests
@@ -99,6 +100,15 @@ namespace Manager.Tests
 			{
 				IAsyncResult result = connection.BeginConnect(null, null);
 				Assert.Equal(530, Assert.Throws<FTPException>(() => connection.EndConnect(result)).ReplyCode);
+			}
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			{
+				// The SFTP operations get their arguments; unconnected, each refuses in the client.
+				connection.Protocol = FileTransferProtocol.SFTP;
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndChangeMode(connection.BeginChangeMode("644", "a.txt", null, null))).Message);
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndChangeOwner(connection.BeginChangeOwner(1000, "a.txt", null, null))).Message);
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndChangeGroup(connection.BeginChangeGroup(1000, "a.txt", null, null))).Message);
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndCreateSymbolicLink(connection.BeginCreateSymbolicLink("b.txt", "a.txt", null, null))).Message);
 			}
 		}
 

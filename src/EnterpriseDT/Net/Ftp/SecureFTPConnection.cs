@@ -1815,15 +1815,15 @@ namespace EnterpriseDT.Net.Ftp
         /// <p/>
         /// If the command fails then an exception will be thrown and should be caught.
         /// </summary>
-        /// <param name="command">Command to change the permissions.</param>
-        /// <param name="validCodes">Valid return codes.</param>
+        /// <param name="permissions">An (octal) string representing the permissions.</param>
+        /// <param name="path">The path on the server of which to change the permissions.</param>
         /// <param name="callback">AsyncCallback that will wait for response.</param>
         /// <param name="state">State to be encapsulated within the asynchronous task.</param>
         /// <returns>IAsyncResult</returns>
-        public virtual IAsyncResult BeginChangeMode(string command, string[] validCodes, AsyncCallback callback, Object state)
+        public virtual IAsyncResult BeginChangeMode(string permissions, string path, AsyncCallback callback, Object state)
         {
             CheckFTPType(false);
-            return BeginTask(MethodIdentifier.ChangeMode, false, callback, state, command, validCodes);
+            return BeginTask(MethodIdentifier.ChangeMode, false, callback, state, permissions, path);
         }
 
         /// <summary>
@@ -1847,15 +1847,15 @@ namespace EnterpriseDT.Net.Ftp
         /// <p/>
         /// If the command fails then an exception will be thrown and should be caught.
         /// </summary>
-        /// <param name="command">Command to change the owner.</param>
-        /// <param name="validCodes">Valid return codes.</param>
+        /// <param name="ownerID">ID of the new owner.</param>
+        /// <param name="path">The path on the server of which to change the owner.</param>
         /// <param name="callback">AsyncCallback that will wait for response.</param>
         /// <param name="state">State to be encapsulated within the asynchronous task.</param>
         /// <returns>IAsyncResult</returns>
-        public virtual IAsyncResult BeginChangeOwner(string command, string[] validCodes, AsyncCallback callback, Object state)
+        public virtual IAsyncResult BeginChangeOwner(int ownerID, string path, AsyncCallback callback, Object state)
         {
             CheckFTPType(false);
-            return BeginTask(MethodIdentifier.ChangeOwner, false, callback, state, command, validCodes);
+            return BeginTask(MethodIdentifier.ChangeOwner, false, callback, state, ownerID, path);
         }
 
         /// <summary>
@@ -1879,17 +1879,17 @@ namespace EnterpriseDT.Net.Ftp
         /// <p/>
         /// If the command fails then an exception will be thrown and should be caught.
         /// </summary>
-        /// <param name="command">Command to change the group.</param>
-        /// <param name="validCodes">Valid return codes.</param>
+        /// <param name="groupID">ID of the new group.</param>
+        /// <param name="path">The path on the server of which to change the group.</param>
         /// <param name="callback">AsyncCallback that will wait for response.</param>
         /// <param name="state">State to be encapsulated within the asynchronous task.</param>
         /// <returns>The AsyncResult associated with the requested task.  This 
         /// can be used in a call to EndChangeGroup to wait for 
         /// it to complete and get the results of the request.</returns>
-        public virtual IAsyncResult BeginChangeGroup(string command, string[] validCodes, AsyncCallback callback, Object state)
+        public virtual IAsyncResult BeginChangeGroup(int groupID, string path, AsyncCallback callback, Object state)
         {
             CheckFTPType(false);
-            return BeginTask(MethodIdentifier.ChangeGroup, false, callback, state, command, validCodes);
+            return BeginTask(MethodIdentifier.ChangeGroup, false, callback, state, groupID, path);
         }
 
         /// <summary>
@@ -1913,15 +1913,15 @@ namespace EnterpriseDT.Net.Ftp
         /// <p/>
         /// If the command fails then an exception will be thrown and should be caught.
         /// </summary>
-        /// <param name="command">Command to create a symbolic link.</param>
-        /// <param name="validCodes">Valid return codes.</param>
+        /// <param name="linkPath">The path of the link to create.</param>
+        /// <param name="targetPath">The path the link points to.</param>
         /// <param name="callback">AsyncCallback that will wait for response.</param>
         /// <param name="state">State to be encapsulated within the asynchronous task.</param>
         /// <returns>IAsyncResult</returns>
-        public virtual IAsyncResult BeginCreateSymbolicLink(string command, string[] validCodes, AsyncCallback callback, Object state)
+        public virtual IAsyncResult BeginCreateSymbolicLink(string linkPath, string targetPath, AsyncCallback callback, Object state)
         {
             CheckFTPType(false);
-            return BeginTask(MethodIdentifier.CreateSymbolicLink, false, callback, state, command, validCodes);
+            return BeginTask(MethodIdentifier.CreateSymbolicLink, false, callback, state, linkPath, targetPath);
         }
 
         /// <summary>
