@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,7 @@ using System.Windows.Forms;
 using AdminServer;
 using EnterpriseDT.Net.Ftp;
 using EnterpriseDT.Net.Ftp.Forms;
+using EnterpriseDT.Util.Debug;
 using Xunit;
 
 namespace Manager.Tests
@@ -50,6 +52,14 @@ namespace Manager.Tests
 			connection.Dispose();
 			server.Stop();
 			Directory.Delete(root, true);
+		}
+
+		private class ErrorAppender : Appender
+		{
+			public readonly ConcurrentQueue<Exception> Errors = new ConcurrentQueue<Exception>();
+			public void Log(string msg) { }
+			public void Log(Exception t) { Errors.Enqueue(t); }
+			public void Close() { }
 		}
 
 		private string Remote(string name)
@@ -105,11 +115,25 @@ namespace Manager.Tests
 
 				synchronized.Reset();
 				view.Direction = TransferDirection.DOWNLOAD;
+				File.WriteAllText(Remote("gone.txt"), "removed before the run");
 				connection.GetFileInfos();
 				Assert.Equal(FTPSyncAction.Download, view.Items.Cast<FTPSynchronizeViewItem>().Single(i => i.SyncPair.Name == "down.txt").Action);
-				view.Synchronize();
-				Wait(synchronized);
+				// The server refuses the download of a file removed after the listing; the run
+				// goes on and the refusal is logged.
+				File.Delete(Remote("gone.txt"));
+				ErrorAppender appender = new ErrorAppender();
+				Logger.AddAppender(appender);
+				try
+				{
+					view.Synchronize();
+					Wait(synchronized);
+				}
+				finally
+				{
+					Logger.RemoveAppender(appender);
+				}
 				Assert.Equal("remote only", File.ReadAllText(Path.Combine(local, "down.txt")));
+				Assert.Contains(appender.Errors, e => e is FTPException && ((FTPException)e).ReplyCode == 550);
 
 				// Excluded, a file that matches either pattern is left out of the list.
 				view.FileNameFilter = "*.log;*.txt";

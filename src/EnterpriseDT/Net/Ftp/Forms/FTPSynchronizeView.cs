@@ -1916,6 +1916,20 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		}
 
 		private void OnTransfered(IAsyncResult ar) {
+			// The operation's End method passes on its error, which is logged, as the other
+			// handlers here do.
+			try {
+				MethodIdentifier method = ((FTPTask) ar).MethodIdentifier;
+				if (method == MethodIdentifier.DeleteFile) {
+					Connection.EndDeleteFile(ar);
+				} else if (method == MethodIdentifier.DownloadFile) {
+					Connection.EndDownloadFile(ar);
+				} else {
+					Connection.EndUploadFile(ar);
+				}
+			} catch (Exception ex) {
+				log.Error(ex);
+			}
 			// completion of the last queued operation ends the synchronization
 			if (ar.AsyncState == lastQueuedPair) {
 				this.lastQueuedPair = null;
