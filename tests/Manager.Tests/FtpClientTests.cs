@@ -1,12 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using AdminServer;
 using EnterpriseDT.Net.Ftp.Forms;
 using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.Ftp.Ssh;
 using Xunit;
 
 namespace Manager.Tests
@@ -99,6 +101,15 @@ namespace Manager.Tests
 				IAsyncResult result = connection.BeginConnect(null, null);
 				Assert.Equal(530, Assert.Throws<FTPException>(() => connection.EndConnect(result)).ReplyCode);
 			}
+			using (SecureFTPConnection connection = NewConnection("secret"))
+			{
+				// The SFTP operations get their arguments; unconnected, each refuses in the client.
+				connection.Protocol = FileTransferProtocol.SFTP;
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndChangeMode(connection.BeginChangeMode("644", "a.txt", null, null))).Message);
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndChangeOwner(connection.BeginChangeOwner(1000, "a.txt", null, null))).Message);
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndChangeGroup(connection.BeginChangeGroup(1000, "a.txt", null, null))).Message);
+				Assert.Equal("Not connected", Assert.Throws<SFTPException>(() => connection.EndCreateSymbolicLink(connection.BeginCreateSymbolicLink("b.txt", "a.txt", null, null))).Message);
+			}
 		}
 
 		[Fact]
@@ -119,6 +130,19 @@ namespace Manager.Tests
 				Assert.Equal("/Admin", copy.ServerDirectory);
 				Assert.Equal(5000, copy.Timeout);
 				Assert.Equal("proxy.local", copy.ProxySettings.ProxyAddress);
+
+				// The formatter carries the same settings through the deserialization constructor.
+				using (MemoryStream stream = new MemoryStream())
+				{
+					new BinaryFormatter().Serialize(stream, connection);
+					stream.Position = 0;
+					using (SecureFTPConnection restored = (SecureFTPConnection)new BinaryFormatter().Deserialize(stream))
+					{
+						Assert.Equal(FileTransferProtocol.FTPSExplicit, restored.Protocol);
+						Assert.Equal(2121, restored.ServerPort);
+						Assert.Equal("p<&>ss", restored.Password);
+					}
+				}
 
 				copy.ClearProperties();
 				Assert.Null(copy.ServerAddress);
