@@ -112,10 +112,10 @@ void EditTemplate(object s, ButtonPressedEventArgs a) {
             if (SelectedRow.IsHTMLListingTemplateNull() || SelectedRow.HTMLListingTemplate != templateForm.Template) {
                 SelectedRow.HTMLListingTemplate = templateForm.Template;
             } 
-            else if (!SelectedRow.IsHTMLListingTemplateNull() && SelectedRow.HTMLListingTemplate == templateForm.Template) {
-                // When the dialog returns the same text that is already stored, the field is reset
-                // to null. A null field is shown and edited as the built-in default template, so
-                // the next edit starts from the default again.
+            else if (!SelectedRow.IsHTMLListingTemplateNull() && templateForm.Template == templateForm.DefaultTemplate) {
+                // A stored copy of the built-in default that is confirmed unchanged is reset to
+                // null, which is shown and edited as that same default. Any other stored template
+                // confirmed unchanged is kept.
                 SelectedRow.SetHTMLListingTemplateNull();
             }
         }
@@ -123,9 +123,9 @@ void EditTemplate(object s, ButtonPressedEventArgs a) {
             if (SelectedRow.IsHTMLErrorTemplateNull() || SelectedRow.HTMLErrorTemplate != templateForm.Template) {
                 SelectedRow.HTMLErrorTemplate = templateForm.Template;
             }
-            else if (!SelectedRow.IsHTMLErrorTemplateNull() && SelectedRow.HTMLErrorTemplate == templateForm.Template) {
-                // Same rule as the listing template: confirming the stored text unchanged clears
-                // the field back to null, which makes it fall back to the default error template.
+            else if (!SelectedRow.IsHTMLErrorTemplateNull() && templateForm.Template == templateForm.DefaultTemplate) {
+                // Same rule as the listing template: only a stored copy of the default error
+                // template confirmed unchanged is cleared back to null, which shows that default.
                 SelectedRow.SetHTMLErrorTemplateNull();
             }
         }

@@ -507,20 +507,29 @@ namespace Manager.Tests
 		public void AListingTemplateIsPreviewedAndStored()
 		{
 			string preview = null;
+			const string template = "<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%";
 			session.On<HtmlTemplateForm>(form =>
 			{
-				form.Template = "<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%";
+				form.Template = template;
 				KnotSession.Field<TabControl>(form, "tabs").SelectedIndex = 1;
-				preview = KnotSession.Field<TextBox>(form, "previewText").Text;
+				preview = preview ?? KnotSession.Field<TextBox>(form, "previewText").Text;
 				form.DialogResult = DialogResult.OK;
 			});
 			session.Run(form =>
 			{
 				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
 				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(site, "settingsGrid");
-				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "htmlListingRow");
+				DevExpress.XtraVerticalGrid.Rows.EditorRow listing = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "htmlListingRow");
+				grid.FocusedRow = listing;
 				KnotSession.Call(site, "EditTemplate", null, null);
-				Assert.Equal("<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%", site.SelectedRow.HTMLListingTemplate);
+				Assert.Equal(template, site.SelectedRow.HTMLListingTemplate);
+				// Confirmed unchanged, a stored template stays.
+				KnotSession.Call(site, "EditTemplate", null, null);
+				Assert.Equal(template, site.SelectedRow.HTMLListingTemplate);
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "rowErrorTemplate");
+				KnotSession.Call(site, "EditTemplate", null, null);
+				KnotSession.Call(site, "EditTemplate", null, null);
+				Assert.Equal(template, site.SelectedRow.HTMLErrorTemplate);
 			});
 			Assert.Equal("<h1>/Home/User1/</h1>[ASubfolder/][AnotherSubfolder/][YetAnotherSubfolder/][OneFile.ext][AnotherFile.ext]", preview);
 		}
