@@ -169,14 +169,16 @@ void OpenWebAppForm(object s, ButtonPressedEventArgs a) {
    
 /// <summary>
 /// The grid shows the built-in default in place of a null template, so the cell text matches what
-/// EditTemplate would open.
+/// EditTemplate would open. Both template rows share this editor, so a stored template is taken
+/// from the value of the cell being drawn, not from the focused row; only which default fills a
+/// null cell follows the focused row (both defaults begin with the same line).
 /// </summary>
 void OnCustomDisplayText(object s, CustomDisplayTextEventArgs a){ 
     if (settingsGrid.FocusedRow == htmlListingRow) {
-        a.DisplayText = SelectedRow.IsHTMLListingTemplateNull() ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n<title>\r\nIndex of %FolderPath%</title>\r\n</head>\r\n<body>\r\n<h1>Index of %FolderPath%</h1>\r\n<pre>\r\n%Name,-Max(FileName)%    Last modified            Size      Description\r\n\r\n<a href=\"..\">Parent Directory</a>\r\n%EntryBegin%<a href=\"%FileName%\">%FileName%</a>%,Pad(FileName)%    %FileModified,-25:yyyy-MM-dd hh:mm%%FileLength,-10%\r\n%EntryEnd%</pre>\r\n\r\n<address>In the %TimeZoneName% Zone (GMT %TimeZoneOffset:+#;-#;0%)</address><FORM METHOD=POST ENCTYPE=\"multipart/form-data\" ACTION=\".\"><INPUT TYPE=FILE NAME=\"upfile\"><INPUT TYPE=SUBMIT VALUE=\"Upload File\"></FORM>\r\n</body>\r\n</html>" : SelectedRow.HTMLListingTemplate;
+        a.DisplayText = !(a.Value is string) ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n<title>\r\nIndex of %FolderPath%</title>\r\n</head>\r\n<body>\r\n<h1>Index of %FolderPath%</h1>\r\n<pre>\r\n%Name,-Max(FileName)%    Last modified            Size      Description\r\n\r\n<a href=\"..\">Parent Directory</a>\r\n%EntryBegin%<a href=\"%FileName%\">%FileName%</a>%,Pad(FileName)%    %FileModified,-25:yyyy-MM-dd hh:mm%%FileLength,-10%\r\n%EntryEnd%</pre>\r\n\r\n<address>In the %TimeZoneName% Zone (GMT %TimeZoneOffset:+#;-#;0%)</address><FORM METHOD=POST ENCTYPE=\"multipart/form-data\" ACTION=\".\"><INPUT TYPE=FILE NAME=\"upfile\"><INPUT TYPE=SUBMIT VALUE=\"Upload File\"></FORM>\r\n</body>\r\n</html>" : (string)a.Value;
     }
     else {
-        a.DisplayText = SelectedRow.IsHTMLErrorTemplateNull() ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n" +
+        a.DisplayText = !(a.Value is string) ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n" +
             "  <title>%ErrorCode% %ErrorName%</title>\r\n</head>\r\n<body>\r\n" +
             "  <h1>%ErrorCode% %ErrorName%</h1>\r\n" +
             "  <p>Error while accessing URL: %ErrorMessage%</p>\r\n" +
@@ -185,7 +187,7 @@ void OnCustomDisplayText(object s, CustomDisplayTextEventArgs a){
             "\t  document.write(\"<p>Redirecting to home-folder: <a href='%UserHomePath%'>%UserHomePath%</a></p>\\n\");\r\n" +
             "\t  setTimeout(\"window.location='%UserHomePath%';\", 1000);\r\n\t}\r\n" +
             "  </script>\r\n" +
-            "</body>\r\n</html>\r\n" : SelectedRow.HTMLErrorTemplate;
+            "</body>\r\n</html>\r\n" : (string)a.Value;
     }
 }
 

@@ -526,7 +526,9 @@ namespace Manager.Tests
 				// Confirmed unchanged, a stored template stays.
 				KnotSession.Call(site, "EditTemplate", null, null);
 				Assert.Equal(template, site.SelectedRow.HTMLListingTemplate);
+				// With the error row focused, the listing cell still shows its own template.
 				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "rowErrorTemplate");
+				Assert.Equal(template, listing.Properties.RowEdit.GetDisplayText(grid.GetValue(listing)));
 				KnotSession.Call(site, "EditTemplate", null, null);
 				KnotSession.Call(site, "EditTemplate", null, null);
 				Assert.Equal(template, site.SelectedRow.HTMLErrorTemplate);
