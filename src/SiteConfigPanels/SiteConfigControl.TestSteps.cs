@@ -62,7 +62,7 @@ void EditTemplate(object s, ButtonPressedEventArgs a) {
             new VirtualFileInfo("AnotherSubfolder/", true, 0, new DateTime(2012, 1, 1, 1, 1, 1), new DateTime(2012, 10, 11, 2, 54, 22), null),
             new VirtualFileInfo("YetAnotherSubfolder/", true, 0, new DateTime(2012, 2, 2, 2, 2, 2), new DateTime(2012, 10, 11, 2, 56, 33), null),
             new VirtualFileInfo("OneFile.ext", false, 29942, new DateTime(2012, 3, 3, 3, 3, 3), new DateTime(2012, 10, 10, 5, 13, 44), null),
-            new VirtualFileInfo("AnotherFile.ext", 42389323, new DateTime(211, 4, 4, 4, 4, 4), new DateTime(211, 11, 12, 2, 45, 55), null)
+            new VirtualFileInfo("AnotherFile.ext", false, 42389323, new DateTime(2012, 4, 4, 4, 4, 4), new DateTime(2012, 11, 12, 2, 45, 55), null)
         });
         // These hints list the placeholders offered for listing templates. EntryBegin and EntryEnd
         // mark the block that is repeated once for each entry.

@@ -507,7 +507,7 @@ namespace Manager.Tests
 		public void AListingTemplateIsPreviewedAndStored()
 		{
 			string preview = null;
-			const string template = "<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%";
+			const string template = "<h1>%FolderPath%</h1>%EntryBegin%[%FileName% %FileModified:yyyy%]%EntryEnd%";
 			session.On<HtmlTemplateForm>(form =>
 			{
 				form.Template = template;
@@ -533,7 +533,7 @@ namespace Manager.Tests
 				KnotSession.Call(site, "EditTemplate", null, null);
 				Assert.Equal(template, site.SelectedRow.HTMLErrorTemplate);
 			});
-			Assert.Equal("<h1>/Home/User1/</h1>[ASubfolder/][AnotherSubfolder/][YetAnotherSubfolder/][OneFile.ext][AnotherFile.ext]", preview);
+			Assert.Equal("<h1>/Home/User1/</h1>[ASubfolder/ 2012][AnotherSubfolder/ 2012][YetAnotherSubfolder/ 2012][OneFile.ext 2012][AnotherFile.ext 2012]", preview);
 		}
 
 		[Fact]

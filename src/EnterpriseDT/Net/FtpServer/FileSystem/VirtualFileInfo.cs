@@ -17,14 +17,6 @@ namespace EnterpriseDT.Net.FtpServer.FileSystem
 			Owner = owner;
 		}
 
-		/// <summary>
-		/// A file (not a folder).
-		/// </summary>
-		public VirtualFileInfo(string name, long length, DateTime created, DateTime modified, string owner)
-			: this(name, false, length, created, modified, owner)
-		{
-		}
-
 		public string Name { get; private set; }
 		public bool IsDirectory { get; private set; }
 		public long Length { get; private set; }
