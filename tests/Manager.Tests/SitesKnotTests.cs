@@ -397,7 +397,7 @@ namespace Manager.Tests
 		[Fact]
 		public void AnIPFilterRuleDeniesTheTestedAddress()
 		{
-			string result = null;
+			string result = null, other = null;
 			session.On<IPFilterForm>(form =>
 			{
 				// A rule entered in the grid's new row: deny 10.1.2.3.
@@ -413,6 +413,12 @@ namespace Manager.Tests
 				KnotSession.Field<TextBox>(test, "addressText").Text = "10.1.2.3";
 				KnotSession.Click(KnotSession.Field<Button>(test, "testButton"));
 				result = KnotSession.Field<Label>(test, "resultLabel").Text;
+				// The Admin site selected, Test filter tests its filter, which has no rules.
+				IPFilterControl control = KnotSession.Find<IPFilterControl>(test.Owner);
+				control.SelectSiteRow(AppState.ServerLink.GetConfig().Site.FindBySiteID(SystemGuids.AdminSite));
+				KnotSession.Call(control, "testFilter_LinkClicked", null, null);
+				KnotSession.Click(KnotSession.Field<Button>(test, "testButton"));
+				other = KnotSession.Field<Label>(test, "resultLabel").Text;
 				test.Owner.Close();
 			});
 			session.Run(form =>
@@ -423,6 +429,7 @@ namespace Manager.Tests
 				Assert.False(site.SelectedRow.IsIPFilterIDNull(), "the site has an IP filter");
 				KnotSession.Call(site, "OnIPFilterButtonPressed", null, null);
 				Assert.Equal("Denied by: Deny 10.1.2.3", result);
+				Assert.StartsWith("Allowed", other);
 				ConfigDataSet.IPFilterRuleRow rule = session.StoredConfig().IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>().Single();
 				Assert.Equal("10.1.2.3", rule.Mask);
 				Assert.Equal(site.SelectedRow.IPFilterID, rule.IPFilterID);

@@ -251,12 +251,11 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
         {
             Control owner = this;
             // The test form is created once and reused. It sits to the right of the owning form
-            // with the same height. SiteRow is assigned only here, so it keeps the site selected
-            // at first open.
+            // with the same height. SiteRow is assigned on each open, so the form tests the site
+            // selected last.
             if (ipFilterTestForm == null) 
             {
                 ipFilterTestForm = new IPFilterTestForm();
-                ipFilterTestForm.SiteRow = siteRow;
                 Form form = this.FindForm();
                 if (form != null) 
                 {
@@ -266,6 +265,7 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
                     ipFilterTestForm.Height = form.Height;
                 }
             }
+            ipFilterTestForm.SiteRow = siteRow;
             // An already visible test form is left as it is. The help setting is copied only when
             // the form is shown.
             if (!ipFilterTestForm.Visible) 
