@@ -398,6 +398,7 @@ namespace Manager.Tests
 		public void AnIPFilterRuleDeniesTheTestedAddress()
 		{
 			string result = null, other = null;
+			bool reopened = false;
 			session.On<IPFilterForm>(form =>
 			{
 				// A rule entered in the grid's new row: deny 10.1.2.3.
@@ -419,7 +420,11 @@ namespace Manager.Tests
 				KnotSession.Call(control, "testFilter_LinkClicked", null, null);
 				KnotSession.Click(KnotSession.Field<Button>(test, "testButton"));
 				other = KnotSession.Field<Label>(test, "resultLabel").Text;
-				test.Owner.Close();
+				// Closed by the user, the test form opens again.
+				test.Close();
+				KnotSession.Call(control, "testFilter_LinkClicked", null, null);
+				reopened = KnotSession.Field<Form>(control, "ipFilterTestForm").Visible;
+				control.FindForm().Close();
 			});
 			session.Run(form =>
 			{
@@ -430,6 +435,7 @@ namespace Manager.Tests
 				KnotSession.Call(site, "OnIPFilterButtonPressed", null, null);
 				Assert.Equal("Denied by: Deny 10.1.2.3", result);
 				Assert.StartsWith("Allowed", other);
+				Assert.True(reopened, "the test form opens again");
 				ConfigDataSet.IPFilterRuleRow rule = session.StoredConfig().IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>().Single();
 				Assert.Equal("10.1.2.3", rule.Mask);
 				Assert.Equal(site.SelectedRow.IPFilterID, rule.IPFilterID);

@@ -250,10 +250,10 @@ namespace EnterpriseDT.Net.FtpServer.Manager.View.Site.IPFilter
         private void testFilter_LinkClicked (object sender, LinkLabelLinkClickedEventArgs e)
         {
             Control owner = this;
-            // The test form is created once and reused. It sits to the right of the owning form
-            // with the same height. SiteRow is assigned on each open, so the form tests the site
-            // selected last.
-            if (ipFilterTestForm == null) 
+            // The test form is created once and reused, and made again once the user has closed
+            // it (which disposes it). It sits to the right of the owning form with the same
+            // height. SiteRow is assigned on each open, so the form tests the site selected last.
+            if (ipFilterTestForm == null || ipFilterTestForm.IsDisposed) 
             {
                 ipFilterTestForm = new IPFilterTestForm();
                 Form form = this.FindForm();
