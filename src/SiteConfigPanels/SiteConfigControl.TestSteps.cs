@@ -62,7 +62,7 @@ void EditTemplate(object s, ButtonPressedEventArgs a) {
             new VirtualFileInfo("AnotherSubfolder/", true, 0, new DateTime(2012, 1, 1, 1, 1, 1), new DateTime(2012, 10, 11, 2, 54, 22), null),
             new VirtualFileInfo("YetAnotherSubfolder/", true, 0, new DateTime(2012, 2, 2, 2, 2, 2), new DateTime(2012, 10, 11, 2, 56, 33), null),
             new VirtualFileInfo("OneFile.ext", false, 29942, new DateTime(2012, 3, 3, 3, 3, 3), new DateTime(2012, 10, 10, 5, 13, 44), null),
-            new VirtualFileInfo("AnotherFile.ext", 42389323, new DateTime(211, 4, 4, 4, 4, 4), new DateTime(211, 11, 12, 2, 45, 55), null)
+            new VirtualFileInfo("AnotherFile.ext", false, 42389323, new DateTime(2012, 4, 4, 4, 4, 4), new DateTime(2012, 11, 12, 2, 45, 55), null)
         });
         // These hints list the placeholders offered for listing templates. EntryBegin and EntryEnd
         // mark the block that is repeated once for each entry.
@@ -112,10 +112,10 @@ void EditTemplate(object s, ButtonPressedEventArgs a) {
             if (SelectedRow.IsHTMLListingTemplateNull() || SelectedRow.HTMLListingTemplate != templateForm.Template) {
                 SelectedRow.HTMLListingTemplate = templateForm.Template;
             } 
-            else if (!SelectedRow.IsHTMLListingTemplateNull() && SelectedRow.HTMLListingTemplate == templateForm.Template) {
-                // When the dialog returns the same text that is already stored, the field is reset
-                // to null. A null field is shown and edited as the built-in default template, so
-                // the next edit starts from the default again.
+            else if (!SelectedRow.IsHTMLListingTemplateNull() && templateForm.Template == templateForm.DefaultTemplate) {
+                // A stored copy of the built-in default that is confirmed unchanged is reset to
+                // null, which is shown and edited as that same default. Any other stored template
+                // confirmed unchanged is kept.
                 SelectedRow.SetHTMLListingTemplateNull();
             }
         }
@@ -123,9 +123,9 @@ void EditTemplate(object s, ButtonPressedEventArgs a) {
             if (SelectedRow.IsHTMLErrorTemplateNull() || SelectedRow.HTMLErrorTemplate != templateForm.Template) {
                 SelectedRow.HTMLErrorTemplate = templateForm.Template;
             }
-            else if (!SelectedRow.IsHTMLErrorTemplateNull() && SelectedRow.HTMLErrorTemplate == templateForm.Template) {
-                // Same rule as the listing template: confirming the stored text unchanged clears
-                // the field back to null, which makes it fall back to the default error template.
+            else if (!SelectedRow.IsHTMLErrorTemplateNull() && templateForm.Template == templateForm.DefaultTemplate) {
+                // Same rule as the listing template: only a stored copy of the default error
+                // template confirmed unchanged is cleared back to null, which shows that default.
                 SelectedRow.SetHTMLErrorTemplateNull();
             }
         }
@@ -169,14 +169,16 @@ void OpenWebAppForm(object s, ButtonPressedEventArgs a) {
    
 /// <summary>
 /// The grid shows the built-in default in place of a null template, so the cell text matches what
-/// EditTemplate would open.
+/// EditTemplate would open. Both template rows share this editor, so a stored template is taken
+/// from the value of the cell being drawn, not from the focused row; only which default fills a
+/// null cell follows the focused row (both defaults begin with the same line).
 /// </summary>
 void OnCustomDisplayText(object s, CustomDisplayTextEventArgs a){ 
     if (settingsGrid.FocusedRow == htmlListingRow) {
-        a.DisplayText = SelectedRow.IsHTMLListingTemplateNull() ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n<title>\r\nIndex of %FolderPath%</title>\r\n</head>\r\n<body>\r\n<h1>Index of %FolderPath%</h1>\r\n<pre>\r\n%Name,-Max(FileName)%    Last modified            Size      Description\r\n\r\n<a href=\"..\">Parent Directory</a>\r\n%EntryBegin%<a href=\"%FileName%\">%FileName%</a>%,Pad(FileName)%    %FileModified,-25:yyyy-MM-dd hh:mm%%FileLength,-10%\r\n%EntryEnd%</pre>\r\n\r\n<address>In the %TimeZoneName% Zone (GMT %TimeZoneOffset:+#;-#;0%)</address><FORM METHOD=POST ENCTYPE=\"multipart/form-data\" ACTION=\".\"><INPUT TYPE=FILE NAME=\"upfile\"><INPUT TYPE=SUBMIT VALUE=\"Upload File\"></FORM>\r\n</body>\r\n</html>" : SelectedRow.HTMLListingTemplate;
+        a.DisplayText = !(a.Value is string) ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n<title>\r\nIndex of %FolderPath%</title>\r\n</head>\r\n<body>\r\n<h1>Index of %FolderPath%</h1>\r\n<pre>\r\n%Name,-Max(FileName)%    Last modified            Size      Description\r\n\r\n<a href=\"..\">Parent Directory</a>\r\n%EntryBegin%<a href=\"%FileName%\">%FileName%</a>%,Pad(FileName)%    %FileModified,-25:yyyy-MM-dd hh:mm%%FileLength,-10%\r\n%EntryEnd%</pre>\r\n\r\n<address>In the %TimeZoneName% Zone (GMT %TimeZoneOffset:+#;-#;0%)</address><FORM METHOD=POST ENCTYPE=\"multipart/form-data\" ACTION=\".\"><INPUT TYPE=FILE NAME=\"upfile\"><INPUT TYPE=SUBMIT VALUE=\"Upload File\"></FORM>\r\n</body>\r\n</html>" : (string)a.Value;
     }
     else {
-        a.DisplayText = SelectedRow.IsHTMLErrorTemplateNull() ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n" +
+        a.DisplayText = !(a.Value is string) ? "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 3.2 Final//EN\">\r\n<html>\r\n<head>\r\n" +
             "  <title>%ErrorCode% %ErrorName%</title>\r\n</head>\r\n<body>\r\n" +
             "  <h1>%ErrorCode% %ErrorName%</h1>\r\n" +
             "  <p>Error while accessing URL: %ErrorMessage%</p>\r\n" +
@@ -185,7 +187,7 @@ void OnCustomDisplayText(object s, CustomDisplayTextEventArgs a){
             "\t  document.write(\"<p>Redirecting to home-folder: <a href='%UserHomePath%'>%UserHomePath%</a></p>\\n\");\r\n" +
             "\t  setTimeout(\"window.location='%UserHomePath%';\", 1000);\r\n\t}\r\n" +
             "  </script>\r\n" +
-            "</body>\r\n</html>\r\n" : SelectedRow.HTMLErrorTemplate;
+            "</body>\r\n</html>\r\n" : (string)a.Value;
     }
 }
 

@@ -397,7 +397,8 @@ namespace Manager.Tests
 		[Fact]
 		public void AnIPFilterRuleDeniesTheTestedAddress()
 		{
-			string result = null;
+			string result = null, other = null;
+			bool reopened = false;
 			session.On<IPFilterForm>(form =>
 			{
 				// A rule entered in the grid's new row: deny 10.1.2.3.
@@ -413,7 +414,17 @@ namespace Manager.Tests
 				KnotSession.Field<TextBox>(test, "addressText").Text = "10.1.2.3";
 				KnotSession.Click(KnotSession.Field<Button>(test, "testButton"));
 				result = KnotSession.Field<Label>(test, "resultLabel").Text;
-				test.Owner.Close();
+				// The Admin site selected, Test filter tests its filter, which has no rules.
+				IPFilterControl control = KnotSession.Find<IPFilterControl>(test.Owner);
+				control.SelectSiteRow(AppState.ServerLink.GetConfig().Site.FindBySiteID(SystemGuids.AdminSite));
+				KnotSession.Call(control, "testFilter_LinkClicked", null, null);
+				KnotSession.Click(KnotSession.Field<Button>(test, "testButton"));
+				other = KnotSession.Field<Label>(test, "resultLabel").Text;
+				// Closed by the user, the test form opens again.
+				test.Close();
+				KnotSession.Call(control, "testFilter_LinkClicked", null, null);
+				reopened = KnotSession.Field<Form>(control, "ipFilterTestForm").Visible;
+				control.FindForm().Close();
 			});
 			session.Run(form =>
 			{
@@ -423,6 +434,8 @@ namespace Manager.Tests
 				Assert.False(site.SelectedRow.IsIPFilterIDNull(), "the site has an IP filter");
 				KnotSession.Call(site, "OnIPFilterButtonPressed", null, null);
 				Assert.Equal("Denied by: Deny 10.1.2.3", result);
+				Assert.StartsWith("Allowed", other);
+				Assert.True(reopened, "the test form opens again");
 				ConfigDataSet.IPFilterRuleRow rule = session.StoredConfig().IPFilterRule.Cast<ConfigDataSet.IPFilterRuleRow>().Single();
 				Assert.Equal("10.1.2.3", rule.Mask);
 				Assert.Equal(site.SelectedRow.IPFilterID, rule.IPFilterID);
@@ -507,22 +520,33 @@ namespace Manager.Tests
 		public void AListingTemplateIsPreviewedAndStored()
 		{
 			string preview = null;
+			const string template = "<h1>%FolderPath%</h1>%EntryBegin%[%FileName% %FileModified:yyyy%]%EntryEnd%";
 			session.On<HtmlTemplateForm>(form =>
 			{
-				form.Template = "<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%";
+				form.Template = template;
 				KnotSession.Field<TabControl>(form, "tabs").SelectedIndex = 1;
-				preview = KnotSession.Field<TextBox>(form, "previewText").Text;
+				preview = preview ?? KnotSession.Field<TextBox>(form, "previewText").Text;
 				form.DialogResult = DialogResult.OK;
 			});
 			session.Run(form =>
 			{
 				SiteConfigPanels.SiteConfigControl site = OpenSite(form, "Default Site");
 				DevExpress.XtraVerticalGrid.VGridControl grid = KnotSession.Field<DevExpress.XtraVerticalGrid.VGridControl>(site, "settingsGrid");
-				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "htmlListingRow");
+				DevExpress.XtraVerticalGrid.Rows.EditorRow listing = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "htmlListingRow");
+				grid.FocusedRow = listing;
 				KnotSession.Call(site, "EditTemplate", null, null);
-				Assert.Equal("<h1>%FolderPath%</h1>%EntryBegin%[%FileName%]%EntryEnd%", site.SelectedRow.HTMLListingTemplate);
+				Assert.Equal(template, site.SelectedRow.HTMLListingTemplate);
+				// Confirmed unchanged, a stored template stays.
+				KnotSession.Call(site, "EditTemplate", null, null);
+				Assert.Equal(template, site.SelectedRow.HTMLListingTemplate);
+				// With the error row focused, the listing cell still shows its own template.
+				grid.FocusedRow = KnotSession.Field<DevExpress.XtraVerticalGrid.Rows.EditorRow>(site, "rowErrorTemplate");
+				Assert.Equal(template, listing.Properties.RowEdit.GetDisplayText(grid.GetValue(listing)));
+				KnotSession.Call(site, "EditTemplate", null, null);
+				KnotSession.Call(site, "EditTemplate", null, null);
+				Assert.Equal(template, site.SelectedRow.HTMLErrorTemplate);
 			});
-			Assert.Equal("<h1>/Home/User1/</h1>[ASubfolder/][AnotherSubfolder/][YetAnotherSubfolder/][OneFile.ext][AnotherFile.ext]", preview);
+			Assert.Equal("<h1>/Home/User1/</h1>[ASubfolder/ 2012][AnotherSubfolder/ 2012][YetAnotherSubfolder/ 2012][OneFile.ext 2012][AnotherFile.ext 2012]", preview);
 		}
 
 		[Fact]
