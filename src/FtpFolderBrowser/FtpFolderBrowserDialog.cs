@@ -160,7 +160,7 @@ namespace FtpFolderBrowser
                     searching = false;
                     foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in nodes)
                     {
-                        if (selectedPath.StartsWith(((FileSystemEntry)node.Tag).FullName))
+                        if (IsOnSelectedPath(((FileSystemEntry)node.Tag).FullName))
                         {
                             // This is the node for the folder!
                             folderTree.FocusedNode = node;
@@ -277,10 +277,18 @@ namespace FtpFolderBrowser
         private FileSystemEntry FindAncestorEntry(FileSystemEntry[] entries)
         {
             foreach (FileSystemEntry entry in entries)
-                if (selectedPath.StartsWith(entry.FullName))
+                if (IsOnSelectedPath(entry.FullName))
                     return entry;
 
             return null;
+        }
+
+        // True when the selected path is the given path or lies below it: "/ab" is not on the way
+        // to "/abc/x". A root such as "/" or "C:\" already ends with its separator.
+        private bool IsOnSelectedPath(string path)
+        {
+            return selectedPath.StartsWith(path) && (selectedPath.Length == path.Length ||
+                path.EndsWith("/") || path.EndsWith("\\") || "/\\".IndexOf(selectedPath[path.Length]) >= 0);
         }
 
         private void waitTimer_Tick(object sender, EventArgs e)
@@ -370,7 +378,7 @@ namespace FtpFolderBrowser
 
                     if (focusSelected &&
                         selectedPath != null &&
-                        selectedPath.StartsWith(entry.FullName))
+                        IsOnSelectedPath(entry.FullName))
                         folderTree.FocusedNode = node;
 
                     // A new folder made under a folder not listed yet is selected as it arrives.

@@ -270,6 +270,8 @@ namespace Manager.Tests
 		[Fact]
 		public void ANewFolderMadeUnderAFolderNotListedYetIsTheBrowsedPathAfterApply()
 		{
+			// A sibling whose name begins the home's path ("Site" for "Sites") is not on its way.
+			Directory.CreateDirectory(Path.Combine(session.Root, "Site"));
 			session.On<Dialogs.PromptForm>(prompt =>
 			{
 				prompt.Response = "Incoming";
@@ -292,6 +294,7 @@ namespace Manager.Tests
 				KnotSession.Call(properties, "RepositoryItemConfiguration_ButtonClick", null, null);
 				stored = session.StoredConfig();
 			});
+			Assert.Equal(Path.Combine(session.Root, "Sites", "Default"), parent);
 			Assert.Equal(Path.Combine(parent, "Incoming"), stored.Node.Cast<ConfigDataSet.NodeRow>().Single(n => n.Name == "Home").Configuration);
 		}
 
