@@ -430,6 +430,10 @@ namespace FtpFolderBrowser
 
         private bool ValidateSelection(bool showMessages)
         {
+            // Nothing is focused when the first listing failed and the tree stayed empty.
+            if (folderTree.FocusedNode == null)
+                return false;
+
             FileSystemEntry entry = (FileSystemEntry)folderTree.FocusedNode.Tag;
 
             // A folder is rejected only when files are shown and save mode is off. In save mode a

@@ -298,6 +298,28 @@ namespace Manager.Tests
 			Assert.Equal(Path.Combine(parent, "Incoming"), stored.Node.Cast<ConfigDataSet.NodeRow>().Single(n => n.Name == "Home").Configuration);
 		}
 
+		private class RefusingAccess : IRemoteAccess
+		{
+			public FileSystemEntry[] GetFileSystemEntries(string path, FileAttributes filter, int depth) { throw new IOException("Listing refused"); }
+			public void CreateDirectory(string path) { }
+		}
+
+		[Fact]
+		public void OkInABrowserWhoseFirstListingFailedLeavesItOpen()
+		{
+			bool open = false;
+			session.On<FtpFolderBrowser.FtpFolderBrowserDialog>(browser =>
+			{
+				KnotSession.WaitFor(() => browser.Enabled, "the failed listing");
+				KnotSession.Click(KnotSession.Field<Control>(browser, "ok"));
+				open = browser.DialogResult == DialogResult.None;
+				browser.Close();
+			});
+			session.Run(form => new FtpFolderBrowser.FtpFolderBrowserDialog(new RefusingAccess()).ShowDialog(form));
+			Assert.Contains("MessageBoxForm: Error while getting listing OK", session.Dialogs);
+			Assert.True(open);
+		}
+
 		[Fact]
 		public void TheDatabaseAuthenticatorsEditorTestsItsConnectionAndALoginAgainstSqlite()
 		{
