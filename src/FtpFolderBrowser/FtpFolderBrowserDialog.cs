@@ -483,7 +483,8 @@ namespace FtpFolderBrowser
 
         private bool HasAllowedExtension(string name)
         {
-            return Array.IndexOf<string>(GetAllowedExtensions(),
+            // No list of extensions allows every file, as in AddNodes.
+            return GetAllowedExtensions() == null || Array.IndexOf<string>(GetAllowedExtensions(),
                 System.IO.Path.GetExtension(name).Trim(new char[] { '.' }).ToLower()) >= 0;
         }
 

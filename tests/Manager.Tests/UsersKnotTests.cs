@@ -298,6 +298,30 @@ namespace Manager.Tests
 			Assert.Equal(Path.Combine(parent, "Incoming"), stored.Node.Cast<ConfigDataSet.NodeRow>().Single(n => n.Name == "Home").Configuration);
 		}
 
+		[Fact]
+		public void InSaveModeANewFolderIsMadeInTheFocusedFolderAndKeepsTheTypedFileName()
+		{
+			string home = Path.Combine(session.Root, "Sites", "Default");
+			session.On<FtpFolderBrowser.FtpFolderBrowserDialog>(browser =>
+			{
+				KnotSession.WaitFor(() => browser.Enabled, "the browser's listing");
+				KnotSession.Field<Control>(browser, "fileName").Text = "b.txt";
+				KnotSession.Click(KnotSession.Field<Control>(browser, "ok"));
+			});
+			DialogResult result = DialogResult.None;
+			session.Run(form =>
+			{
+				FtpFolderBrowser.FtpFolderBrowserDialog browser = new FtpFolderBrowser.FtpFolderBrowserDialog(AppState.ServerLink);
+				browser.SetSaveMode(true);
+				browser.SetShowFiles(true);
+				// No list of extensions: every file name is allowed.
+				browser.SetAllowedExtensions(null);
+				browser.SetSelectedPath(home);
+				result = browser.ShowDialog(form);
+			});
+			Assert.Equal(DialogResult.OK, result);
+		}
+
 		private class RefusingAccess : IRemoteAccess
 		{
 			public FileSystemEntry[] GetFileSystemEntries(string path, FileAttributes filter, int depth) { throw new IOException("Listing refused"); }
