@@ -502,7 +502,8 @@ namespace FtpFolderBrowser
             {
                 try
                 {
-                    string path = System.IO.Path.Combine(GetSelectedPath(), folderName);
+                    // The focused folder's own path: in save mode GetSelectedPath adds the file name.
+                    string path = System.IO.Path.Combine(((FileSystemEntry)folderTree.FocusedNode.Tag).FullName, folderName);
 
                     remoteAccess.CreateDirectory(path);
 

@@ -302,10 +302,17 @@ namespace Manager.Tests
 		public void InSaveModeANewFolderIsMadeInTheFocusedFolderAndKeepsTheTypedFileName()
 		{
 			string home = Path.Combine(session.Root, "Sites", "Default");
+			session.On<Dialogs.PromptForm>(prompt =>
+			{
+				prompt.Response = "Made";
+				KnotSession.Call(prompt, "OkClick", null, EventArgs.Empty);
+			});
 			session.On<FtpFolderBrowser.FtpFolderBrowserDialog>(browser =>
 			{
 				KnotSession.WaitFor(() => browser.Enabled, "the browser's listing");
 				KnotSession.Field<Control>(browser, "fileName").Text = "b.txt";
+				KnotSession.Call(browser, "newFolder_Click", null, EventArgs.Empty);
+				KnotSession.WaitFor(() => browser.Enabled, "the listing of " + home);
 				KnotSession.Click(KnotSession.Field<Control>(browser, "ok"));
 			});
 			DialogResult result = DialogResult.None;
@@ -320,6 +327,7 @@ namespace Manager.Tests
 				result = browser.ShowDialog(form);
 			});
 			Assert.Equal(DialogResult.OK, result);
+			Assert.True(Directory.Exists(Path.Combine(home, "Made")));
 		}
 
 		private class RefusingAccess : IRemoteAccess
