@@ -401,7 +401,9 @@ namespace FtpFolderBrowser
         {
             FileSystemEntry entry = (FileSystemEntry)folderTree.FocusedNode.Tag;
 
-            fileName.Text = entry.Name;
+            // A focused folder keeps the typed name, which GetSelectedPath adds to its path.
+            if (entry.Type == "File")
+                fileName.Text = entry.Name;
         }
 
         private void folderTree_MouseDoubleClick(object sender, MouseEventArgs e)

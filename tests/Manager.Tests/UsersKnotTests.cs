@@ -301,7 +301,7 @@ namespace Manager.Tests
 		[Fact]
 		public void InSaveModeANewFolderIsMadeInTheFocusedFolderAndKeepsTheTypedFileName()
 		{
-			string home = Path.Combine(session.Root, "Sites", "Default");
+			string home = Path.Combine(session.Root, "Sites", "Default"), chosen = null;
 			session.On<Dialogs.PromptForm>(prompt =>
 			{
 				prompt.Response = "Made";
@@ -313,6 +313,7 @@ namespace Manager.Tests
 				KnotSession.Field<Control>(browser, "fileName").Text = "b.txt";
 				KnotSession.Call(browser, "newFolder_Click", null, EventArgs.Empty);
 				KnotSession.WaitFor(() => browser.Enabled, "the listing of " + home);
+				chosen = browser.GetSelectedPath();
 				KnotSession.Click(KnotSession.Field<Control>(browser, "ok"));
 			});
 			DialogResult result = DialogResult.None;
@@ -328,6 +329,8 @@ namespace Manager.Tests
 			});
 			Assert.Equal(DialogResult.OK, result);
 			Assert.True(Directory.Exists(Path.Combine(home, "Made")));
+			// The new folder is focused and the typed name is kept.
+			Assert.Equal(Path.Combine(home, "Made", "b.txt"), chosen);
 		}
 
 		private class RefusingAccess : IRemoteAccess
