@@ -253,9 +253,9 @@ namespace UserWizard {
     }
 
     private void wizard_KeyUp(object sender, KeyEventArgs e) {
-      // Enter in any field acts like Next but, unlike the button, never applies on the last page
-      // because NextPage has no apply branch.
-      if (e.KeyCode == Keys.Return) {
+      // Enter in any field but the description, where it starts a new line, acts like Next but,
+      // unlike the button, never applies on the last page because NextPage has no apply branch.
+      if (e.KeyCode == Keys.Return && sender != this.description) {
         e.Handled = true;
         this.NextPage();
       }

@@ -101,16 +101,21 @@ namespace Manager.Tests
 		[Fact]
 		public void TheWizardRefusesAUserNameAnotherUserHas()
 		{
-			int page = -1;
+			int page = -1, afterEnter = -1;
 			session.On<UserWizard.AddUserForm>(wizard =>
 			{
 				KnotSession.Field<TextBox>(wizard, "userName").Text = "Admin";
 				KnotSession.Click(KnotSession.Field<Control>(wizard, "next"));
 				page = KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(wizard, "wizard").SelectedTabPageIndex;
+				// Enter in the description starts a new line there; it does not go on to the next page.
+				KnotSession.Field<TextBox>(wizard, "userName").Text = "zed";
+				KnotSession.Call(KnotSession.Field<TextBox>(wizard, "description"), "OnKeyUp", new KeyEventArgs(Keys.Return));
+				afterEnter = KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(wizard, "wizard").SelectedTabPageIndex;
 				KnotSession.Click(KnotSession.Field<Control>(wizard, "cancel"));
 			});
 			session.Run(form => KnotSession.Click(KnotSession.Field<ImageLink>(OpenUsers(form), "addLink")));
 			Assert.Equal(0, page);
+			Assert.Equal(0, afterEnter);
 			Assert.Contains(session.Dialogs, d => d.Contains("'Admin' is already present"));
 		}
 
