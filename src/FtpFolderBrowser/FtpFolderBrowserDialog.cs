@@ -160,7 +160,7 @@ namespace FtpFolderBrowser
                     searching = false;
                     foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in nodes)
                     {
-                        if (selectedPath.StartsWith(((FileSystemEntry)node.Tag).FullName))
+                        if (IsOnSelectedPath(((FileSystemEntry)node.Tag).FullName))
                         {
                             // This is the node for the folder!
                             folderTree.FocusedNode = node;
@@ -277,10 +277,18 @@ namespace FtpFolderBrowser
         private FileSystemEntry FindAncestorEntry(FileSystemEntry[] entries)
         {
             foreach (FileSystemEntry entry in entries)
-                if (selectedPath.StartsWith(entry.FullName))
+                if (IsOnSelectedPath(entry.FullName))
                     return entry;
 
             return null;
+        }
+
+        // True when the selected path is the given path or lies below it: "/ab" is not on the way
+        // to "/abc/x". A root such as "/" or "C:\" already ends with its separator.
+        private bool IsOnSelectedPath(string path)
+        {
+            return selectedPath.StartsWith(path) && (selectedPath.Length == path.Length ||
+                path.EndsWith("/") || path.EndsWith("\\") || "/\\".IndexOf(selectedPath[path.Length]) >= 0);
         }
 
         private void waitTimer_Tick(object sender, EventArgs e)
@@ -370,7 +378,7 @@ namespace FtpFolderBrowser
 
                     if (focusSelected &&
                         selectedPath != null &&
-                        selectedPath.StartsWith(entry.FullName))
+                        IsOnSelectedPath(entry.FullName))
                         folderTree.FocusedNode = node;
 
                     // A new folder made under a folder not listed yet is selected as it arrives.
@@ -393,7 +401,9 @@ namespace FtpFolderBrowser
         {
             FileSystemEntry entry = (FileSystemEntry)folderTree.FocusedNode.Tag;
 
-            fileName.Text = entry.Name;
+            // A focused folder keeps the typed name, which GetSelectedPath adds to its path.
+            if (entry.Type == "File")
+                fileName.Text = entry.Name;
         }
 
         private void folderTree_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -422,6 +432,10 @@ namespace FtpFolderBrowser
 
         private bool ValidateSelection(bool showMessages)
         {
+            // Nothing is focused when the first listing failed and the tree stayed empty.
+            if (folderTree.FocusedNode == null)
+                return false;
+
             FileSystemEntry entry = (FileSystemEntry)folderTree.FocusedNode.Tag;
 
             // A folder is rejected only when files are shown and save mode is off. In save mode a
@@ -471,7 +485,8 @@ namespace FtpFolderBrowser
 
         private bool HasAllowedExtension(string name)
         {
-            return Array.IndexOf<string>(GetAllowedExtensions(),
+            // No list of extensions allows every file, as in AddNodes.
+            return GetAllowedExtensions() == null || Array.IndexOf<string>(GetAllowedExtensions(),
                 System.IO.Path.GetExtension(name).Trim(new char[] { '.' }).ToLower()) >= 0;
         }
 
@@ -489,7 +504,8 @@ namespace FtpFolderBrowser
             {
                 try
                 {
-                    string path = System.IO.Path.Combine(GetSelectedPath(), folderName);
+                    // The focused folder's own path: in save mode GetSelectedPath adds the file name.
+                    string path = System.IO.Path.Combine(((FileSystemEntry)folderTree.FocusedNode.Tag).FullName, folderName);
 
                     remoteAccess.CreateDirectory(path);
 

@@ -101,16 +101,21 @@ namespace Manager.Tests
 		[Fact]
 		public void TheWizardRefusesAUserNameAnotherUserHas()
 		{
-			int page = -1;
+			int page = -1, afterEnter = -1;
 			session.On<UserWizard.AddUserForm>(wizard =>
 			{
 				KnotSession.Field<TextBox>(wizard, "userName").Text = "Admin";
 				KnotSession.Click(KnotSession.Field<Control>(wizard, "next"));
 				page = KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(wizard, "wizard").SelectedTabPageIndex;
+				// Enter in the description starts a new line there; it does not go on to the next page.
+				KnotSession.Field<TextBox>(wizard, "userName").Text = "zed";
+				KnotSession.Call(KnotSession.Field<TextBox>(wizard, "description"), "OnKeyUp", new KeyEventArgs(Keys.Return));
+				afterEnter = KnotSession.Field<DevExpress.XtraTab.XtraTabControl>(wizard, "wizard").SelectedTabPageIndex;
 				KnotSession.Click(KnotSession.Field<Control>(wizard, "cancel"));
 			});
 			session.Run(form => KnotSession.Click(KnotSession.Field<ImageLink>(OpenUsers(form), "addLink")));
 			Assert.Equal(0, page);
+			Assert.Equal(0, afterEnter);
 			Assert.Contains(session.Dialogs, d => d.Contains("'Admin' is already present"));
 		}
 
@@ -270,6 +275,8 @@ namespace Manager.Tests
 		[Fact]
 		public void ANewFolderMadeUnderAFolderNotListedYetIsTheBrowsedPathAfterApply()
 		{
+			// A sibling whose name begins the home's path ("Site" for "Sites") is not on its way.
+			Directory.CreateDirectory(Path.Combine(session.Root, "Site"));
 			session.On<Dialogs.PromptForm>(prompt =>
 			{
 				prompt.Response = "Incoming";
@@ -292,7 +299,65 @@ namespace Manager.Tests
 				KnotSession.Call(properties, "RepositoryItemConfiguration_ButtonClick", null, null);
 				stored = session.StoredConfig();
 			});
+			Assert.Equal(Path.Combine(session.Root, "Sites", "Default"), parent);
 			Assert.Equal(Path.Combine(parent, "Incoming"), stored.Node.Cast<ConfigDataSet.NodeRow>().Single(n => n.Name == "Home").Configuration);
+		}
+
+		[Fact]
+		public void InSaveModeANewFolderIsMadeInTheFocusedFolderAndKeepsTheTypedFileName()
+		{
+			string home = Path.Combine(session.Root, "Sites", "Default"), chosen = null;
+			session.On<Dialogs.PromptForm>(prompt =>
+			{
+				prompt.Response = "Made";
+				KnotSession.Call(prompt, "OkClick", null, EventArgs.Empty);
+			});
+			session.On<FtpFolderBrowser.FtpFolderBrowserDialog>(browser =>
+			{
+				KnotSession.WaitFor(() => browser.Enabled, "the browser's listing");
+				KnotSession.Field<Control>(browser, "fileName").Text = "b.txt";
+				KnotSession.Call(browser, "newFolder_Click", null, EventArgs.Empty);
+				KnotSession.WaitFor(() => browser.Enabled, "the listing of " + home);
+				chosen = browser.GetSelectedPath();
+				KnotSession.Click(KnotSession.Field<Control>(browser, "ok"));
+			});
+			DialogResult result = DialogResult.None;
+			session.Run(form =>
+			{
+				FtpFolderBrowser.FtpFolderBrowserDialog browser = new FtpFolderBrowser.FtpFolderBrowserDialog(AppState.ServerLink);
+				browser.SetSaveMode(true);
+				browser.SetShowFiles(true);
+				// No list of extensions: every file name is allowed.
+				browser.SetAllowedExtensions(null);
+				browser.SetSelectedPath(home);
+				result = browser.ShowDialog(form);
+			});
+			Assert.Equal(DialogResult.OK, result);
+			Assert.True(Directory.Exists(Path.Combine(home, "Made")));
+			// The new folder is focused and the typed name is kept.
+			Assert.Equal(Path.Combine(home, "Made", "b.txt"), chosen);
+		}
+
+		private class RefusingAccess : IRemoteAccess
+		{
+			public FileSystemEntry[] GetFileSystemEntries(string path, FileAttributes filter, int depth) { throw new IOException("Listing refused"); }
+			public void CreateDirectory(string path) { }
+		}
+
+		[Fact]
+		public void OkInABrowserWhoseFirstListingFailedLeavesItOpen()
+		{
+			bool open = false;
+			session.On<FtpFolderBrowser.FtpFolderBrowserDialog>(browser =>
+			{
+				KnotSession.WaitFor(() => browser.Enabled, "the failed listing");
+				KnotSession.Click(KnotSession.Field<Control>(browser, "ok"));
+				open = browser.DialogResult == DialogResult.None;
+				browser.Close();
+			});
+			session.Run(form => new FtpFolderBrowser.FtpFolderBrowserDialog(new RefusingAccess()).ShowDialog(form));
+			Assert.Contains("MessageBoxForm: Error while getting listing OK", session.Dialogs);
+			Assert.True(open);
 		}
 
 		[Fact]
