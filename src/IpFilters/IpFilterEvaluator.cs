@@ -461,7 +461,7 @@ namespace IpFilters
                 return false;
             }
 
-            // Cases 1,2,3 for this we need equal number of segments
+            // Cases 1,2,3 for this we need at least as many segments as the mask has
             string[] ipparts = ip.Split( '.' );
             // Segment-by-segment comparison covers the mask's parts, so a partial mask such as
             // "10.1-5" matches the addresses whose first parts it covers.
