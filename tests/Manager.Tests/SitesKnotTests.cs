@@ -88,6 +88,11 @@ namespace Manager.Tests
 			handlers[typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm")] = f =>
 			{
 				FileDialog shown = dialog ?? Field<FileDialog>(f, "owner");
+				// Mono opens the dialog in the folder its last use left in ~/.mono/mwf_config; in a
+				// virtual one (Desktop://) the typed path is not taken.
+				object view = Field<object>(shown, "mwfFileView");
+				view.GetType().GetMethod("ChangeDirectory", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(object), typeof(string) }, null)
+					.Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
 				Field<ComboBox>(shown, "fileNameComboBox").Text = path;
 				Click(Field<Button>(shown, "openSaveButton"));
 			};
