@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -52,14 +51,6 @@ namespace Manager.Tests
 			connection.Dispose();
 			server.Stop();
 			Directory.Delete(root, true);
-		}
-
-		private class ErrorAppender : Appender
-		{
-			public readonly ConcurrentQueue<Exception> Errors = new ConcurrentQueue<Exception>();
-			public void Log(string msg) { }
-			public void Log(Exception t) { Errors.Enqueue(t); }
-			public void Close() { }
 		}
 
 		private string Remote(string name)
@@ -121,7 +112,7 @@ namespace Manager.Tests
 				// The server refuses the download of a file removed after the listing; the run
 				// goes on and the refusal is logged.
 				File.Delete(Remote("gone.txt"));
-				ErrorAppender appender = new ErrorAppender();
+				InfrastructureTests.ListAppender appender = new InfrastructureTests.ListAppender();
 				Logger.AddAppender(appender);
 				try
 				{

@@ -12,7 +12,7 @@ namespace Manager.Tests
 {
 	public class InfrastructureTests
 	{
-		private class ListAppender : Appender
+		internal class ListAppender : Appender
 		{
 			public readonly List<string> Lines = new List<string>();
 			public readonly List<Exception> Errors = new List<Exception>();
